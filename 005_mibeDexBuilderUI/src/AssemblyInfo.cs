@@ -1,0 +1,12 @@
+namespace mibeDex.Builder.UI
+{
+    using System.Reflection;
+    using mibeDex.Utils;
+
+    public class AssemblyInfo : AssemblyInfoBase
+    {
+        public AssemblyInfo() : base(Assembly.GetExecutingAssembly())
+        {
+        }
+    }
+}

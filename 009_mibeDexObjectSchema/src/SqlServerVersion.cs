@@ -1,0 +1,93 @@
+using System;
+
+namespace mibeDex.ObjectSchema
+{
+  /// <summary>Major and minor SQL Server version.</summary>
+  public class SqlServerVersion
+  {
+    private string sMajorVersion;
+    private string sMinorVersion;
+    private string sBuildNumber;
+    private string sFullVersion;
+    private string sEdition;
+
+    /// <summary>
+    /// sEdition is not set here, so Edition returns null for a default instance.
+    /// </summary>
+    public SqlServerVersion()
+    {
+      sFullVersion                      = string.Empty;
+      sMajorVersion                     = string.Empty;
+      sMinorVersion                     = string.Empty;
+      sBuildNumber                      = string.Empty;
+    }
+
+    public SqlServerVersion(string fullVersion, string majorVersion, string minorVersion, 
+      string buildNumber, string edition)
+    {
+      sFullVersion                      = fullVersion;
+      sMajorVersion                     = majorVersion;
+      sMinorVersion                     = minorVersion;
+      sBuildNumber                      = buildNumber;
+      sEdition                          = edition;
+    }
+
+    /// <summary>Sql Server version.</summary>
+    public string Version
+    {
+      get
+      {
+        return sFullVersion;
+      }
+    }
+
+    /// <summary>Sql Server major version.</summary>
+    public string MajorVersion
+    {
+      get
+      {
+        return sMajorVersion;
+      }
+    }
+    
+    /// <summary>Sql Server service pack version.</summary>
+    public string MinorVersion
+    {
+      get
+      {
+        return sMinorVersion;
+      }
+    }    
+    
+    /// <summary>Sql Server build version.</summary>
+    public string BuildNumber
+    {
+      get
+      {
+        return sBuildNumber;
+      }
+    }    
+
+    /// <summary>Sql Server edition.</summary>
+    public string Edition
+    {
+      get
+      {
+        return sEdition;
+      }
+    }    
+    
+    /// <summary>
+    /// With major "10", minor "50" and build "1600" this gives "10.50.1600". An empty minor returns
+    /// only the major part, even when a build number exists. A null minor is not equal to
+    /// string.Empty, so it takes the dotted form.
+    /// </summary>
+    override public string ToString()
+    {
+      if (sMinorVersion != string.Empty)
+        return sMajorVersion + "." + sMinorVersion + "." + BuildNumber;
+      else
+        return sMajorVersion;
+    }
+  }
+}

@@ -1,0 +1,12 @@
+using mibeDex.Profiler.SDK;
+using mibeDex.Profiler.Interfaces;
+
+namespace mibeDex.Profiler.Service
+{
+    /// <summary>
+    /// Holds no members.
+    /// </summary>
+    internal class SqlTraceAssembler
+    {        
+    }
+}

@@ -1,0 +1,57 @@
+namespace mibeDex.SchemaCompare
+{
+	/// <summary>
+	/// Each action is a single bit, so any set of actions can be joined in one int.
+	/// </summary>
+	internal enum mibeDexSynchronizeAction : int
+	{
+		//This is just for filling sync set to document sync setting
+		Nothing = 0,
+		NoActionNonComparable = 1,
+
+		//both sides can sync
+		SyncDrop  = 2,
+		SyncAdd  = 4,
+		SyncAlter  = 8,
+
+		//no sync
+		SyncEqual = 16,
+
+		//sync action that defines how a top false branch should be handled
+		DependencyDrop = 32,
+		DependencyAdd = 64,
+		DependencyUnbind = 128,
+		DependencyBind = 256,
+
+		//sync action for intertables only but not use any more
+		InterTbl = 512,
+		InterTblDrop = 1024,
+		InterTblAdd = 2048,
+
+		//table related sync dependant entity action
+        SyncAddColDefault = 4096,
+		SyncColUDDTUnbind = 8192,
+		SyncColComputedUnbind = 16384,
+        SyncAlterOwner = 32768,
+        InterTblPSDrop = 65536,
+        InterTblPSAdd = 131072,
+        /// <summary>
+        /// These values carry on the powers of two from 65536 and 131072, now in hex.
+        /// </summary>
+        SyncUserDifferentSchema = 0x40000,
+		SyncDifferentNameCase = 0x80000,
+		AssemblyContentDifferent = 0x100000,
+
+        /// <summary>
+        /// From here the bits are written as shifts. Bit 21 follows 0x100000, which is bit 20.
+        /// </summary>
+        ChangeTracking = 1 << 21,
+        TableDataCompression = 1<<22,
+		SyncFTIndexChangeTracking = 1 << 23,
+		SyncFTIndexStatus = 1 << 24,
+        /// <summary>
+        /// This is bit 25. Any new action should take the next free bit, not a reused one.
+        /// </summary>
+        SyncFTIndexStopList = 1<<25
+	}
+}

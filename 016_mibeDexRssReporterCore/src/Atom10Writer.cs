@@ -203,7 +203,7 @@ namespace mibeDex.RssReporter.Core
 		private void WriteFeedId(string id)
 		{
 			// The id is written as a UUID URN, so it is expected to be a bare GUID string.
-			WriteElement(FEED_ID, string.Format("urn:uuid:{0}", id), false, this.LEVEL_2_SPACES);
+			WriteElement(FEED_ID, string.Format("urn:uuid:{0}", id), false, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -212,7 +212,7 @@ namespace mibeDex.RssReporter.Core
 		/// <param name="title"></param>
 		private void WriteFeedTitle(FeedData.FeedTitle title)
 		{
-			WriteTextElement(FEED_TITLE, title, this.LEVEL_2_SPACES);
+			WriteTextElement(FEED_TITLE, title, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -232,7 +232,7 @@ namespace mibeDex.RssReporter.Core
 			attributes.Add(new FeedData.FeedElementAttribute("href", Utils.EscapeForXml(link.Href)));
 			attributes.CopyFrom(link.Attributes, false);
 
-			WriteElement(FEED_LINK, attributes, link.Title, false, this.LEVEL_2_SPACES);
+			WriteElement(FEED_LINK, attributes, link.Title, false, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -254,7 +254,7 @@ namespace mibeDex.RssReporter.Core
 			attributes.Add(new FeedData.FeedElementAttribute("type", "application/atom+xml"));
 			attributes.CopyFrom(link.Attributes, false);
 
-			WriteElement(FEED_LINK, attributes, link.Title, true, this.LEVEL_2_SPACES);
+			WriteElement(FEED_LINK, attributes, link.Title, true, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -263,7 +263,7 @@ namespace mibeDex.RssReporter.Core
 		/// <param name="updateDate"></param>
 		private void WriteFeedUpdate(DateTime updateDate)
 		{
-			WriteElement(FEED_UPDATE, Utils.ConvertToISO8601(updateDate), false, this.LEVEL_2_SPACES);
+			WriteElement(FEED_UPDATE, Utils.ConvertToISO8601(updateDate), false, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -272,7 +272,7 @@ namespace mibeDex.RssReporter.Core
 		/// <param name="subtitle"></param>
 		private void WriteFeedSubtitle(FeedData.FeedDescription subtitle)
 		{
-			WriteTextElement(FEED_SUBTITLE, subtitle, this.LEVEL_2_SPACES);
+			WriteTextElement(FEED_SUBTITLE, subtitle, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -290,7 +290,7 @@ namespace mibeDex.RssReporter.Core
 
 			attributes.Add(new FeedData.FeedElementAttribute("term", category.Term));
 
-			WriteElement(FEED_CATEGORY, attributes, category.Label, true, this.LEVEL_2_SPACES);
+			WriteElement(FEED_CATEGORY, attributes, category.Label, true, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -315,7 +315,7 @@ namespace mibeDex.RssReporter.Core
 				attributes.Add(new FeedData.FeedElementAttribute("version", generator.Version));
 			}
 
-			WriteElement(FEED_GENERATOR, attributes, generator.Text, true, this.LEVEL_2_SPACES);
+			WriteElement(FEED_GENERATOR, attributes, generator.Text, true, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -324,7 +324,7 @@ namespace mibeDex.RssReporter.Core
 		/// <param name="copyright"></param>
 		private void WriteFeedCopyright(string copyright)
 		{
-			WriteElement(FEED_COPYRIGHT, copyright, true, this.LEVEL_2_SPACES);
+			WriteElement(FEED_COPYRIGHT, copyright, true, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -338,7 +338,7 @@ namespace mibeDex.RssReporter.Core
 				return;
 			}
 
-			WriteElement(FEED_LOGO, image.ImageUrl, false, this.LEVEL_2_SPACES);
+			WriteElement(FEED_LOGO, image.ImageUrl, false, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -346,7 +346,7 @@ namespace mibeDex.RssReporter.Core
 		/// </summary>
 		private void StartItemElement()
 		{
-			WriteElementOpeningTag(FEED_ENTRY, this.LEVEL_2_SPACES);
+			WriteElementOpeningTag(FEED_ENTRY, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -354,7 +354,7 @@ namespace mibeDex.RssReporter.Core
 		/// </summary>
 		private void EndItemElement()
 		{
-			WriteElementClosingTag(FEED_ENTRY, this.LEVEL_2_SPACES);
+			WriteElementClosingTag(FEED_ENTRY, LEVEL_2_SPACES);
 		}
 
 		/// <summary>
@@ -363,7 +363,7 @@ namespace mibeDex.RssReporter.Core
 		/// <param name="id"></param>
 		private void WriteItemId(string id)
 		{
-			WriteElement(ENTRY_ID, string.Format("urn:uuid:{0}", id), false, this.LEVEL_3_SPACES);
+			WriteElement(ENTRY_ID, string.Format("urn:uuid:{0}", id), false, LEVEL_3_SPACES);
 		}
 
 		/// <summary>
@@ -372,7 +372,7 @@ namespace mibeDex.RssReporter.Core
 		/// <param name="title"></param>
 		private void WriteItemTitle(FeedData.FeedTitle title)
 		{
-			WriteTextElement(ENTRY_TITLE, title, this.LEVEL_3_SPACES);
+			WriteTextElement(ENTRY_TITLE, title, LEVEL_3_SPACES);
 		}
 
 		/// <summary>
@@ -381,7 +381,7 @@ namespace mibeDex.RssReporter.Core
 		/// <param name="updateDate"></param>
 		private void WriteItemUpdate(DateTime updateDate)
 		{
-			WriteElement(ENTRY_UPDATE, Utils.ConvertToISO8601(updateDate), false, this.LEVEL_3_SPACES);
+			WriteElement(ENTRY_UPDATE, Utils.ConvertToISO8601(updateDate), false, LEVEL_3_SPACES);
 		}
 
 		/// <summary>
@@ -400,7 +400,7 @@ namespace mibeDex.RssReporter.Core
 			attributes.Add(new FeedData.FeedElementAttribute("href", Utils.EscapeForXml(link.Href)));
 			attributes.CopyFrom(link.Attributes, false);
 
-			WriteElement(ENTRY_LINK, attributes, link.Title, false, this.LEVEL_3_SPACES);
+			WriteElement(ENTRY_LINK, attributes, link.Title, false, LEVEL_3_SPACES);
 		}
 
 		/// <summary>
@@ -409,7 +409,7 @@ namespace mibeDex.RssReporter.Core
 		/// <param name="content"></param>
 		private void WriteItemContent(FeedData.FeedContent content)
 		{
-			WriteTextElement(ENTRY_CONTENT, content, this.LEVEL_3_SPACES);
+			WriteTextElement(ENTRY_CONTENT, content, LEVEL_3_SPACES);
 		}
 
 		#endregion
@@ -546,7 +546,7 @@ namespace mibeDex.RssReporter.Core
 			// flag.
 			foreach (FeedData.FeedElement feedElement in feedItem.Elements)
 			{
-				WriteElement(feedElement.Prefix, feedElement.Name, feedElement.Attributes, feedElement.Value, feedElement.Escaped, this.LEVEL_3_SPACES);
+				WriteElement(feedElement.Prefix, feedElement.Name, feedElement.Attributes, feedElement.Value, feedElement.Escaped, LEVEL_3_SPACES);
 			}
 
 			EndItemElement();

@@ -90,7 +90,14 @@ namespace mibeDex.RssReporter.Core
 			/// <summary>
 			/// XHTML encoded content, will be read with the same path
 			/// </summary>
-			Xhtml
+			Xhtml,
+			/// <summary>
+			/// Plain text under the other names the feeds use; written as Text
+			/// </summary>
+			TextPlain = Text,
+			TextPlainEscaped = Text,
+			Plain = Text,
+			Xml = Text
 		}
 	}
 
@@ -179,7 +186,15 @@ namespace mibeDex.RssReporter.Core
 		Jobs = 0,
 		Steps = 1,
 		Schendules = 2,
+		Schedule = Schendules,
 		History = 4,
+		/// <summary>
+		/// What each feed reads: the history summary the runs, the last execution the steps and
+		/// their runs, the definition the steps.
+		/// </summary>
+		Summary = History,
+		LastExecution = Steps | History,
+		Definition = Steps,
 		/// <summary>
 		/// All is the union of Steps, Schendules and History (1 | 2 | 4 = 7).
 		/// </summary>
@@ -243,13 +258,15 @@ namespace mibeDex.RssReporter.Core
 	}
 
 	/// <summary>
-	/// Default is zero, so an unset protocol falls back to Default.
+	/// The first three values index InternalSettings.CONNECTION_PROTOCOLS; TcpIpDynamic (also
+	/// Default) sets no network library.
 	/// </summary>
 	public enum SqlConnectionProtocolEnum : byte
 	{
-		Default,
 		SharedMemory,
 		TcpIp,
-		NamedPipes
+		NamedPipes,
+		TcpIpDynamic,
+		Default = TcpIpDynamic
 	}
 }

@@ -1,24 +1,7 @@
 using System;
 
-using mibeDex.Licensing;
-
 namespace mibeDex.RssReporter.Core
 {
-    /// <summary>
-    /// Defines values related with job's notification level.
-    /// </summary>
-    public enum JobActionEnum
-    {
-        /// <summary>
-        /// Values follow the order Always, OnSuccess, OnFailure, Never; code that casts from stored
-        /// integers depends on this order.
-        /// </summary>
-        Always,
-        OnSuccess,
-        OnFailure,
-        Never
-    };
-
     /// <summary>
     /// Keeps all required informaton about SQL Job. 
     /// </summary>

@@ -25,6 +25,7 @@ namespace mibeDex.RssReporter.Core
                                                                         "Succeeded", 
                                                                         "Retrying", 
                                                                         "Canceled", 
+                                                                        "In progress", 
                                                                         "Unknown"
                                                                     };
 
@@ -56,8 +57,8 @@ namespace mibeDex.RssReporter.Core
 		/// <returns>A string in line with the SQL Server Enterprise Management Studio</returns>
 		public static string GetJobStatus(JobStatusEnum status)
 		{
-			// Same indexing rule: enum values 0 to 4 map to Failed, Succeeded, Retrying, Canceled,
-			// Unknown.
+			// Same indexing rule: the msdb values 0 to 5 map to Failed, Succeeded, Retrying,
+			// Canceled, In progress, Unknown.
 			return JOB_STATUS[(byte)status];
 		}
 	}

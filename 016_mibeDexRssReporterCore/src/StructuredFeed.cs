@@ -262,7 +262,7 @@ namespace mibeDex.RssReporter.Core
             if (itemBuffer.Length > 0)
             {
                 feedItem.Title = new FeedTitle(titleBuffer.ToString(), FeedTextElementContentEnum.Text);
-                feedItem.Content = new FeedContent(string.Format(this.GetFeedItemTemplate(), itemBuffer.ToString()), FeedTextElementContentEnum.Text);
+                feedItem.Content = new FeedContent(string.Format(this.GetFeedItemTemplate(), itemBuffer.ToString()), FeedTextElementContentEnum.Html);
 
                 feedWriter.WriteFeedItem(feedItem);
             }

@@ -341,11 +341,16 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             foreach (string a in args.Keys)
                 if (!declared.ContainsKey(a)) throw new SqlError(8145, a + " is not a parameter for procedure " + name + ".");
             int pos = asAt + 1;
-            while (pos < tokens.Count && !scope.Returned)
+            bool callerNoCount = noCount;
+            try
             {
-                if (tokens[pos].Is(";")) { pos++; continue; }
-                Exec(Parse(tokens, ref pos), scope);
+                while (pos < tokens.Count && !scope.Returned)
+                {
+                    if (tokens[pos].Is(";")) { pos++; continue; }
+                    Exec(Parse(tokens, ref pos), scope);
+                }
             }
+            finally { noCount = callerNoCount; }
             foreach (KeyValuePair<string, Variable> a in args)
                 if (a.Value.Output) { a.Value.Value = declared[a.Key].Value; a.Value.Type = declared[a.Key].Type; }
             index = 0;

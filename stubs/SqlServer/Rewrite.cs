@@ -61,6 +61,7 @@ namespace SqlServerStandIn
                     continue;
                 }
                 if (k.Kind != 'w' && k.Kind != 'p') continue;
+                if (u == "INSERT" && !next.Is("INTO")) { t.Insert(i + 1, new Tok('w', "INTO")); continue; }
                 if (u == "TABLE" && i > 0 && t[i - 1].Is("CREATE") && next.Text.StartsWith("#")) { t.Insert(i, new Tok('w', "TEMP")); i++; continue; }
                 if (next.Is("("))
                 {
@@ -157,7 +158,27 @@ namespace SqlServerStandIn
             }
             Top(t);
             if (t[0].Is("SELECT")) SelectIntoTable(t);
+            if (hints != null)
+                for (int h = 0; h < hints.Count; h++)
+                    if (hints[h] != null && hints[h].Lookup) hints[h] = ColumnType(t, hints[h].Name);
             return Tok.Join(t);
+        }
+
+        /// <summary>The declared type of a column of one of the statement's tables (for MIN/MAX/SUM/AVG of it).</summary>
+        private TdsColumn ColumnType(List<Tok> t, string column)
+        {
+            for (int i = 0; i + 1 < t.Count; i++)
+            {
+                if (!(t[i].Is("FROM") || t[i].Is("JOIN")) || !t[i + 1].IsName) continue;
+                using (SqliteCommand cmd = new SqliteCommand("SELECT type FROM pragma_table_info(@t) WHERE name = @c COLLATE NOCASE", db))
+                {
+                    cmd.Parameters.AddWithValue("@t", t[i + 1].Text);
+                    cmd.Parameters.AddWithValue("@c", column);
+                    string type = cmd.ExecuteScalar() as string;
+                    if (type != null) return TdsColumn.FromType("", type);
+                }
+            }
+            return null;
         }
 
         private static bool IsText(Tok k, Scope sc)
@@ -386,6 +407,9 @@ namespace SqlServerStandIn
                 case "COUNT_BIG": return TdsColumn.FromType("", "bigint");
                 case "GETDATE": case "GETUTCDATE": case "SYSDATETIME": case "DATEADD": case "CURRENT_TIMESTAMP": return TdsColumn.FromType("", "datetime");
                 case "NEWID": return TdsColumn.FromType("", "uniqueidentifier");
+                case "MIN": case "MAX": case "SUM": case "AVG":
+                    if (end == 3 || (end == 5 && x[3].Is("."))) return new TdsColumn { Name = x[end - 1].Text, Lookup = true };
+                    break;
                 case "CAST":
                     {
                         int at = end;
@@ -566,6 +590,16 @@ namespace SqlServerStandIn
             public override object Invoke(object[] a)
             {
                 return a[0] is DBNull ? DBNull.Value : a[0] is byte[] ? (long)((byte[])a[0]).Length : (object)(long)Encoding.Unicode.GetByteCount(Convert.ToString(a[0], CultureInfo.InvariantCulture));
+            }
+        }
+
+        [SqliteFunction(Name = "replicate", Arguments = 2, FuncType = FunctionType.Scalar)]
+        private class Replicate : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                if (a[0] is DBNull || a[1] is DBNull) return DBNull.Value;
+                return new StringBuilder().Insert(0, Convert.ToString(a[0], CultureInfo.InvariantCulture), Math.Max(0, Convert.ToInt32(a[1]))).ToString();
             }
         }
 

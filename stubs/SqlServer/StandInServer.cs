@@ -505,7 +505,7 @@ namespace SqlServerStandIn
                         if (Byte() != 0) { Chars(Byte()); Chars(Byte()); Chars(U16()); }
                         type = "xml";
                         byte[] b = Plp();
-                        return b == null ? (object)DBNull.Value : Encoding.Unicode.GetString(b);
+                        return b == null ? (object)DBNull.Value : Encoding.Unicode.GetString(b).TrimStart('\uFEFF');
                     }
                 default:
                     throw new NotSupportedException("The parameter type 0x" + t.ToString("X2") + " is not supported by the SQL Server stand-in.");

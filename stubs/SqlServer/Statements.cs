@@ -95,6 +95,7 @@ namespace SqlServerStandIn
                     {
                         List<List<Tok>> a = Arguments(t, w0 == "THROW" ? 1 : 2);
                         if (w0 == "THROW" && a.Count == 0) throw new SqlError(10704, "To rethrow an error, a TRY/CATCH block is required.");
+                        if (w0 == "RAISERROR" && a.Count > 1 && Convert.ToInt32(Expression(a[1], sc)) <= 10) return;
                         object message = Expression(w0 == "THROW" ? a[1] : a[0], sc);
                         throw new SqlError(w0 == "THROW" ? Convert.ToInt32(Expression(a[0], sc)) : 50000, Convert.ToString(message));
                     }
@@ -142,6 +143,12 @@ namespace SqlServerStandIn
                     if (w1 == "PROC" || w1 == "PROCEDURE")
                     {
                         Procedure(w0, t);
+                        return;
+                    }
+                    if (w0 == "ALTER" && w1 == "VIEW")
+                    {
+                        Query(Tok.Split("DROP VIEW").Concat(t.Skip(2).Take(NameParts(t, 2) * 2 - 1)).ToList(), sc, false);
+                        Query(new[] { new Tok('w', "CREATE") }.Concat(t.Skip(1)).ToList(), sc, false);
                         return;
                     }
                     if (w0 == "CREATE" && (w1 == "LOGIN" || w1 == "USER" || w1 == "ROLE" || w1 == "SCHEMA")) return;
@@ -356,6 +363,9 @@ namespace SqlServerStandIn
                         }
                         changes = r.RecordsAffected;
                     }
+                    if (columns != null)
+                        foreach (object[] row in rows)
+                            for (int c = 0; c < row.Length; c++) row[c] = TdsColumn.Convert(columns[c].Kind, row[c]);
                     if (!send) return rows;
                     if (columns != null)
                     {
@@ -394,6 +404,7 @@ namespace SqlServerStandIn
                 case Kind.Decimal: return "decimal(" + c.Precision + "," + c.Scale + ")";
                 case Kind.Text: return "nvarchar";
                 case Kind.Binary: return "varbinary";
+                case Kind.Guid: return "uniqueidentifier";
                 default: return c.Kind.ToString().ToLowerInvariant();
             }
         }
@@ -402,7 +413,7 @@ namespace SqlServerStandIn
         private static object ValueOf(SqliteDataReader r, int c)
         {
             try { return r.GetValue(c); }
-            catch (FormatException) { return r.GetString(c); }
+            catch (Exception e) { throw new SqlError(241, "Conversion failed when reading column '" + r.GetName(c) + "' as " + r.GetDataTypeName(c) + ": " + e.Message); }
         }
 
         /// <summary>A .NET value as SQLite stores it: dates as text, GUIDs as upper-case text, decimals as reals.</summary>

@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace SqlServerStandIn
 {
@@ -14,8 +15,13 @@ namespace SqlServerStandIn
         public string Name;
         public Kind Kind;
         public int Precision = 18, Scale;
+        public bool Lookup;
         private bool plp;
         private int maxBytes = 8000;
+
+        // what the stand-in stores for datetime and uniqueidentifier values (Engine.ToSqlite)
+        private static readonly Regex DateLike = new Regex(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$");
+        private static readonly Regex GuidLike = new Regex(@"^[0-9A-F]{8}-[0-9A-F]{4}-[0-9A-F]{4}-[0-9A-F]{4}-[0-9A-F]{12}$");
 
         /// <summary>The kind for a T-SQL type name such as "nvarchar(50)" or "decimal(18,2)"; null when unknown.</summary>
         public static TdsColumn FromType(string name, string type)
@@ -65,12 +71,12 @@ namespace SqlServerStandIn
                 {
                     object v = row[index];
                     if (v is DBNull || v == null) continue;
-                    Kind k = v is string ? Kind.Text : v is byte[] ? Kind.Binary : v is double || v is float ? Kind.Float
+                    Kind k = v is string ? (DateLike.IsMatch((string)v) ? Kind.DateTime : GuidLike.IsMatch((string)v) ? Kind.Guid : Kind.Text) : v is byte[] ? Kind.Binary : v is double || v is float ? Kind.Float
                         : v is decimal ? Kind.Decimal : v is DateTime ? Kind.DateTime : v is Guid ? Kind.Guid : v is bool ? Kind.Bit
                         : System.Convert.ToInt64(v) >= int.MinValue && System.Convert.ToInt64(v) <= int.MaxValue ? Kind.Int : Kind.BigInt;
                     if (!seen) c.Kind = k;
                     else if (k != c.Kind) c.Kind = (c.Kind == Kind.Int && k == Kind.BigInt) || (c.Kind == Kind.BigInt && k == Kind.Int) ? Kind.BigInt
-                        : (c.Kind == Kind.Int || c.Kind == Kind.BigInt) && k == Kind.Float || c.Kind == Kind.Float ? Kind.Float : Kind.Text;
+                        : (c.Kind == Kind.Int || c.Kind == Kind.BigInt) && k == Kind.Float || c.Kind == Kind.Float && (k == Kind.Int || k == Kind.BigInt) ? Kind.Float : Kind.Text;
                     seen = true;
                 }
                 if (c.Kind == Kind.Decimal) { c.Precision = 38; c.Scale = 10; }

@@ -185,7 +185,10 @@ namespace SqlServerStandIn
             string first = condition ? "" : t[s].Upper;
             if ((first == "CREATE" || first == "ALTER") && s + 1 < t.Count
                 && new[] { "PROC", "PROCEDURE", "FUNCTION", "TRIGGER", "VIEW" }.Any(w => t[s + 1].Is(w)))
-                return t.Count;
+            {
+                int go = t.FindIndex(s, k => k.Kind == 'w' && k.Is("GO"));
+                return go < 0 ? t.Count : go;
+            }
             int depth = 0, cases = 0;
             bool seenSelect = false, seenSet = false;
             for (int j = condition ? s : s + 1; j < t.Count; j++)
@@ -207,7 +210,7 @@ namespace SqlServerStandIn
                 if (u == "VALUES") seenSelect = true;
                 if (!StartWords.Contains(u) || (condition && j == s)) continue;
                 string prev = t[j - 1].Upper;
-                if (prev == "ON" || first == "GRANT" || first == "DENY" || first == "REVOKE") continue;
+                if ((prev == "ON" && (u == "DELETE" || u == "UPDATE")) || first == "GRANT" || first == "DENY" || first == "REVOKE") continue;
                 if (u == "SELECT" && (prev == "UNION" || prev == "ALL" || prev == "EXCEPT" || prev == "INTERSECT" || prev == "FOR")) continue;
                 if ((first == "INSERT" || first == "WITH") && !seenSelect && (u == "SELECT" || u == "EXEC" || u == "EXECUTE" || (first == "WITH" && (u == "INSERT" || u == "UPDATE" || u == "DELETE"))))
                 {

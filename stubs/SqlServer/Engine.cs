@@ -31,7 +31,7 @@ namespace SqlServerStandIn
     {
         public Dictionary<string, Variable> Vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
         public int DoneToken = 0xFD;
-        public bool Returned, Break;
+        public bool Returned, Break, Continue;
         public int ReturnStatus;
         public int Depth;
     }

@@ -1,6 +1,6 @@
 // Stand-in for SQL Server: the few rewrites of T-SQL that SQLite lacks (TOP, dbo./three-part names, table hints,
 // IDENTITY, ISNULL, CONVERT, SCOPE_IDENTITY(), @@ variables, sys./INFORMATION_SCHEMA views, ...), the result
-// types that expressions have in T-SQL, and the T-SQL functions SQLite lacks (NEWID, GETDATE, DATEADD, ...).
+// types that expressions have in T-SQL, and the few T-SQL functions SQLite lacks (NEWID, GETDATE, ...).
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -71,8 +71,6 @@ namespace SqlServerStandIn
                         case "LEN": t[i] = new Tok('w', "length"); continue;
                         case "SUBSTRING": t[i] = new Tok('w', "substr"); continue;
                         case "COUNT_BIG": t[i] = new Tok('w', "count"); continue;
-                        case "LEFT": t[i] = new Tok('w', "tsql_left"); continue;
-                        case "RIGHT": t[i] = new Tok('w', "tsql_right"); continue;
                         case "SYSDATETIME": t[i] = new Tok('w', "getdate"); continue;
                         case "SCOPE_IDENTITY": t[i] = new Tok('w', "last_insert_rowid"); continue;
                         case "DB_NAME":
@@ -85,9 +83,6 @@ namespace SqlServerStandIn
                                 t.RemoveRange(i, 3);
                                 t.Insert(i, new Tok('s', u == "DB_NAME" ? Database : u == "HOST_NAME" ? Environment.MachineName : Login));
                             }
-                            continue;
-                        case "DATEADD": case "DATEDIFF": case "DATEPART": case "DATENAME":
-                            if (i + 2 < t.Count && t[i + 2].Kind == 'w') t[i + 2] = new Tok('s', t[i + 2].Text);
                             continue;
                         case "OBJECT_ID":
                             if (i + 2 < t.Count && t[i + 2].Kind == 's')
@@ -402,10 +397,10 @@ namespace SqlServerStandIn
             {
                 case "@@IDENTITY": case "SCOPE_IDENTITY": case "IDENT_CURRENT": return TdsColumn.FromType("", "decimal(38,0)");
                 case "@@ROWCOUNT": case "@@SPID": case "@@ERROR": case "@@TRANCOUNT": case "@@FETCH_STATUS":
-                case "COUNT": case "LEN": case "DATALENGTH": case "DATEDIFF": case "DATEPART": case "YEAR": case "MONTH": case "DAY": case "CHARINDEX": case "ROW_NUMBER": case "RANK":
+                case "COUNT": case "LEN": case "ROW_NUMBER": case "RANK":
                     return TdsColumn.FromType("", "int");
                 case "COUNT_BIG": return TdsColumn.FromType("", "bigint");
-                case "GETDATE": case "GETUTCDATE": case "SYSDATETIME": case "DATEADD": case "CURRENT_TIMESTAMP": return TdsColumn.FromType("", "datetime");
+                case "GETDATE": case "GETUTCDATE": case "SYSDATETIME": case "CURRENT_TIMESTAMP": return TdsColumn.FromType("", "datetime");
                 case "NEWID": return TdsColumn.FromType("", "uniqueidentifier");
                 case "MIN": case "MAX": case "SUM": case "AVG":
                     if (end == 3 || (end == 5 && x[3].Is("."))) return new TdsColumn { Name = x[end - 1].Text, Lookup = true };
@@ -440,32 +435,6 @@ namespace SqlServerStandIn
                 if (typeof(SqliteFunction).IsAssignableFrom(f)) SqliteFunction.RegisterFunction(f);
         }
 
-        private static DateTime? Date(object v)
-        {
-            if (v == null || v is DBNull) return null;
-            if (v is DateTime) return (DateTime)v;
-            return DateTime.Parse(Convert.ToString(v, CultureInfo.InvariantCulture), CultureInfo.InvariantCulture);
-        }
-
-        private static string Part(object p)
-        {
-            string s = Convert.ToString(p).ToLowerInvariant();
-            switch (s)
-            {
-                case "yy": case "yyyy": return "year";
-                case "qq": case "q": return "quarter";
-                case "mm": case "m": return "month";
-                case "dd": case "d": case "dy": case "y": case "dayofyear": return s == "dy" || s == "y" || s == "dayofyear" ? "dayofyear" : "day";
-                case "wk": case "ww": return "week";
-                case "dw": case "w": return "weekday";
-                case "hh": return "hour";
-                case "mi": case "n": return "minute";
-                case "ss": case "s": return "second";
-                case "ms": return "millisecond";
-                default: return s;
-            }
-        }
-
         [SqliteFunction(Name = "newid", Arguments = 0, FuncType = FunctionType.Scalar)]
         private class NewId : SqliteFunction
         {
@@ -484,115 +453,6 @@ namespace SqlServerStandIn
             public override object Invoke(object[] a) { return DateText(DateTime.UtcNow); }
         }
 
-        [SqliteFunction(Name = "dateadd", Arguments = 3, FuncType = FunctionType.Scalar)]
-        private class DateAdd : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                DateTime? d = Date(a[2]);
-                if (d == null || a[1] is DBNull) return DBNull.Value;
-                double n = Convert.ToDouble(a[1], CultureInfo.InvariantCulture);
-                switch (Part(a[0]))
-                {
-                    case "year": return DateText(d.Value.AddYears((int)n));
-                    case "quarter": return DateText(d.Value.AddMonths(3 * (int)n));
-                    case "month": return DateText(d.Value.AddMonths((int)n));
-                    case "week": return DateText(d.Value.AddDays(7 * n));
-                    case "hour": return DateText(d.Value.AddHours(n));
-                    case "minute": return DateText(d.Value.AddMinutes(n));
-                    case "second": return DateText(d.Value.AddSeconds(n));
-                    case "millisecond": return DateText(d.Value.AddMilliseconds(n));
-                    default: return DateText(d.Value.AddDays(n));
-                }
-            }
-        }
-
-        [SqliteFunction(Name = "datediff", Arguments = 3, FuncType = FunctionType.Scalar)]
-        private class DateDiff : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                DateTime? x = Date(a[1]), y = Date(a[2]);
-                if (x == null || y == null) return DBNull.Value;
-                DateTime s = x.Value, e = y.Value;
-                switch (Part(a[0]))
-                {
-                    case "year": return (long)(e.Year - s.Year);
-                    case "quarter": return (long)((e.Year - s.Year) * 4 + (e.Month - 1) / 3 - (s.Month - 1) / 3);
-                    case "month": return (long)((e.Year - s.Year) * 12 + e.Month - s.Month);
-                    case "week": return (long)Math.Floor((e.Date.AddDays(-(int)e.DayOfWeek) - s.Date.AddDays(-(int)s.DayOfWeek)).TotalDays / 7);
-                    case "hour": return (long)Math.Floor((e - s).TotalHours + (s.Minute * 60 + s.Second) / 3600.0 - (e.Minute * 60 + e.Second) / 3600.0 + 1e-9);
-                    case "minute": return (long)((e.Ticks / TimeSpan.TicksPerMinute) - (s.Ticks / TimeSpan.TicksPerMinute));
-                    case "second": return (long)((e.Ticks / TimeSpan.TicksPerSecond) - (s.Ticks / TimeSpan.TicksPerSecond));
-                    case "millisecond": return (long)((e.Ticks / TimeSpan.TicksPerMillisecond) - (s.Ticks / TimeSpan.TicksPerMillisecond));
-                    default: return (long)(e.Date - s.Date).TotalDays;
-                }
-            }
-        }
-
-        [SqliteFunction(Name = "datepart", Arguments = 2, FuncType = FunctionType.Scalar)]
-        private class DatePart : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                DateTime? x = Date(a[1]);
-                if (x == null) return DBNull.Value;
-                DateTime d = x.Value;
-                switch (Part(a[0]))
-                {
-                    case "year": return (long)d.Year;
-                    case "quarter": return (long)((d.Month - 1) / 3 + 1);
-                    case "month": return (long)d.Month;
-                    case "dayofyear": return (long)d.DayOfYear;
-                    case "weekday": return (long)d.DayOfWeek + 1;
-                    case "hour": return (long)d.Hour;
-                    case "minute": return (long)d.Minute;
-                    case "second": return (long)d.Second;
-                    case "millisecond": return (long)d.Millisecond;
-                    default: return (long)d.Day;
-                }
-            }
-        }
-
-        [SqliteFunction(Name = "year", Arguments = 1, FuncType = FunctionType.Scalar)]
-        private class Year : SqliteFunction
-        {
-            public override object Invoke(object[] a) { DateTime? d = Date(a[0]); return d == null ? (object)DBNull.Value : (long)d.Value.Year; }
-        }
-
-        [SqliteFunction(Name = "month", Arguments = 1, FuncType = FunctionType.Scalar)]
-        private class Month : SqliteFunction
-        {
-            public override object Invoke(object[] a) { DateTime? d = Date(a[0]); return d == null ? (object)DBNull.Value : (long)d.Value.Month; }
-        }
-
-        [SqliteFunction(Name = "day", Arguments = 1, FuncType = FunctionType.Scalar)]
-        private class Day : SqliteFunction
-        {
-            public override object Invoke(object[] a) { DateTime? d = Date(a[0]); return d == null ? (object)DBNull.Value : (long)d.Value.Day; }
-        }
-
-        [SqliteFunction(Name = "charindex", Arguments = -1, FuncType = FunctionType.Scalar)]
-        private class CharIndex : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                if (a[0] is DBNull || a[1] is DBNull) return DBNull.Value;
-                int start = a.Length > 2 ? Math.Max(Convert.ToInt32(a[2]) - 1, 0) : 0;
-                string s = Convert.ToString(a[1], CultureInfo.InvariantCulture);
-                return start > s.Length ? 0L : (long)s.IndexOf(Convert.ToString(a[0], CultureInfo.InvariantCulture), start, StringComparison.OrdinalIgnoreCase) + 1;
-            }
-        }
-
-        [SqliteFunction(Name = "datalength", Arguments = 1, FuncType = FunctionType.Scalar)]
-        private class DataLength : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                return a[0] is DBNull ? DBNull.Value : a[0] is byte[] ? (long)((byte[])a[0]).Length : (object)(long)Encoding.Unicode.GetByteCount(Convert.ToString(a[0], CultureInfo.InvariantCulture));
-            }
-        }
-
         [SqliteFunction(Name = "replicate", Arguments = 2, FuncType = FunctionType.Scalar)]
         private class Replicate : SqliteFunction
         {
@@ -600,29 +460,6 @@ namespace SqlServerStandIn
             {
                 if (a[0] is DBNull || a[1] is DBNull) return DBNull.Value;
                 return new StringBuilder().Insert(0, Convert.ToString(a[0], CultureInfo.InvariantCulture), Math.Max(0, Convert.ToInt32(a[1]))).ToString();
-            }
-        }
-
-        [SqliteFunction(Name = "tsql_left", Arguments = 2, FuncType = FunctionType.Scalar)]
-        private class Left : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                if (a[0] is DBNull) return DBNull.Value;
-                string s = Convert.ToString(a[0], CultureInfo.InvariantCulture);
-                return s.Substring(0, Math.Min(s.Length, Math.Max(0, Convert.ToInt32(a[1]))));
-            }
-        }
-
-        [SqliteFunction(Name = "tsql_right", Arguments = 2, FuncType = FunctionType.Scalar)]
-        private class Right : SqliteFunction
-        {
-            public override object Invoke(object[] a)
-            {
-                if (a[0] is DBNull) return DBNull.Value;
-                string s = Convert.ToString(a[0], CultureInfo.InvariantCulture);
-                int n = Math.Min(s.Length, Math.Max(0, Convert.ToInt32(a[1])));
-                return s.Substring(s.Length - n);
             }
         }
 

@@ -12,11 +12,11 @@ namespace SqlServerStandIn
     {
         private void Exec(Stmt st, Scope sc)
         {
-            if (sc.Returned || sc.Break) return;
+            if (sc.Returned || sc.Break || sc.Continue) return;
             switch (st.Kind)
             {
                 case "block":
-                    foreach (Stmt s in st.Body) { Exec(s, sc); if (sc.Returned || sc.Break) return; }
+                    foreach (Stmt s in st.Body) { Exec(s, sc); if (sc.Returned || sc.Break || sc.Continue) return; }
                     break;
                 case "try":
                     try { foreach (Stmt s in st.Body) { Exec(s, sc); if (sc.Returned || sc.Break) return; } }
@@ -31,6 +31,7 @@ namespace SqlServerStandIn
                     {
                         if (guard > 1000000) throw new SqlError(50000, "The WHILE loop ran more than 1000000 times.");
                         Exec(st.Then, sc);
+                        sc.Continue = false;
                         if (sc.Break) { sc.Break = false; break; }
                     }
                     break;
@@ -73,7 +74,10 @@ namespace SqlServerStandIn
             string w0 = t[0].Upper, w1 = t.Count > 1 ? t[1].Upper : "";
             switch (w0)
             {
-                case "GO": case "PRINT": case "GRANT": case "DENY": case "REVOKE": case "CONTINUE":
+                case "GO": case "PRINT": case "GRANT": case "DENY": case "REVOKE":
+                    return;
+                case "CONTINUE":
+                    sc.Continue = true;
                     return;
                 case "BREAK":
                     sc.Break = true;
@@ -93,7 +97,7 @@ namespace SqlServerStandIn
                 case "RAISERROR":
                 case "THROW":
                     {
-                        List<List<Tok>> a = Arguments(t, w0 == "THROW" ? 1 : 2);
+                        List<List<Tok>> a = Arguments(t, 1);
                         if (w0 == "THROW" && a.Count == 0) throw new SqlError(10704, "To rethrow an error, a TRY/CATCH block is required.");
                         if (w0 == "RAISERROR" && a.Count > 1 && Convert.ToInt32(Expression(a[1], sc)) <= 10) return;
                         object message = Expression(w0 == "THROW" ? a[1] : a[0], sc);
@@ -163,16 +167,18 @@ namespace SqlServerStandIn
             Query(t, sc, true);
         }
 
+        /// <summary>The comma-separated arguments from start on, inside one pair of parentheses if they are all in it.</summary>
         private static List<List<Tok>> Arguments(List<Tok> t, int start)
         {
+            int end = t.Count, depth = 0;
+            if (start < t.Count && t[start].Is("(") && Close(t, start) == t.Count - 1) { start++; end--; }
             List<List<Tok>> args = new List<List<Tok>>();
-            int depth = 0;
             List<Tok> current = new List<Tok>();
-            for (int i = start; i < t.Count; i++)
+            for (int i = start; i < end; i++)
             {
-                if (t[i].Is("(")) { depth++; if (depth == 1 && start > 1) continue; }
-                if (t[i].Is(")")) { depth--; if (depth == 0 && start > 1) break; }
-                if (t[i].Is(",") && depth == (start > 1 ? 1 : 0)) { args.Add(current); current = new List<Tok>(); continue; }
+                if (t[i].Is("(")) depth++;
+                if (t[i].Is(")")) depth--;
+                if (t[i].Is(",") && depth == 0) { args.Add(current); current = new List<Tok>(); continue; }
                 current.Add(t[i]);
             }
             if (current.Count > 0) args.Add(current);

@@ -211,6 +211,7 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
         {
             try
             {
+                if (verb == "SAVE") return null;
                 if (verb == "BEGIN") { if (transaction == null) transaction = db.BeginTransaction(); }
                 else if (transaction == null) return "The " + verb + " TRANSACTION request has no corresponding BEGIN TRANSACTION.";
                 else
@@ -225,10 +226,10 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
 
         // ---- requests ----
 
-        /// <summary>Runs a text batch; parameters are the variables an sp_executesql call declared.</summary>
-        public void RunBatch(string text, Scope scope, bool inProc)
+        /// <summary>Runs a text batch (SQL batch request).</summary>
+        public void RunBatch(string text)
         {
-            scope = scope ?? new Scope();
+            Scope scope = new Scope();
             try
             {
                 RunText(text, scope);

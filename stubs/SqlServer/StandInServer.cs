@@ -306,7 +306,7 @@ namespace SqlServerStandIn
         {
             int start = SkipHeaders(data);
             string text = Encoding.Unicode.GetString(data, start, data.Length - start);
-            Engine.RunBatch(text, null, false);
+            Engine.RunBatch(text);
         }
 
         private void Rpc(byte[] data)

@@ -314,7 +314,7 @@ namespace SqlServerStandIn
             using (SqliteCommand cmd = new SqliteCommand((verb == "CREATE" ? "INSERT" : "REPLACE") + " INTO main.__procedures (name, text) VALUES (@n, @t)", db))
             {
                 cmd.Parameters.AddWithValue("@n", name);
-                cmd.Parameters.AddWithValue("@t", "CREATE PROCEDURE " + Tok.Join(t.Skip(i + 1 + 2 * (NameParts(t, i) - 1)).Select(k => k)));
+                cmd.Parameters.AddWithValue("@t", "CREATE PROCEDURE " + string.Join(" ", t.Skip(i + 1 + 2 * (NameParts(t, i) - 1)).Select(k => k.Kind == 'x' ? "0x" + k.Text : k.ToString())));
                 try { cmd.ExecuteNonQuery(); }
                 catch (SqliteException) { throw new SqlError(2714, "There is already an object named '" + name + "' in the database."); }
             }

@@ -119,11 +119,9 @@ namespace SqlServerStandIn
                     if (t[1].Kind == 'v')
                     {
                         Variable v = Var(sc, t[1].Text);
-                        object value = Expression(t.Skip(3).ToList(), sc);
-                        if (t[2].Is("+=") || t[2].Is("-="))
-                            value = Expression(new List<Tok> { t[1], new Tok('p', t[2].Text.Substring(0, 1)), new Tok('p', "(") }
+                        v.Value = t[2].Is("=") ? Expression(t.Skip(3).ToList(), sc)
+                            : Expression(new List<Tok> { t[1], new Tok('p', t[2].Text.Substring(0, 1)), new Tok('p', "(") }
                                 .Concat(t.Skip(3)).Concat(new[] { new Tok('p', ")") }).ToList(), sc);
-                        v.Value = value;
                     }
                     else if (w1 == "NOCOUNT") noCount = t[2].Is("ON");
                     else if (w1 == "FMTONLY") fmtOnly = t[2].Is("ON");

@@ -17,7 +17,6 @@ namespace SqlServerStandIn
         public int Precision = 18, Scale;
         public bool Lookup;
         private bool plp;
-        private int maxBytes = 8000;
 
         // what the stand-in stores for datetime and uniqueidentifier values (Engine.ToSqlite)
         private static readonly Regex DateLike = new Regex(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$");
@@ -91,7 +90,6 @@ namespace SqlServerStandIn
                     else if (v is byte[]) longest = Math.Max(longest, ((byte[])v).Length);
                 }
                 c.plp = longest > 8000;
-                c.maxBytes = c.Kind == Kind.Text ? 8000 : 8000;
             }
             return c;
         }
@@ -144,8 +142,8 @@ namespace SqlServerStandIn
                 case Kind.DateTime: s.B(0x6F); s.B(8); break;
                 case Kind.Date: s.B(0x28); break;
                 case Kind.Guid: s.B(0x24); s.B(16); break;
-                case Kind.Text: s.B(0xE7); s.U16(plp ? 0xFFFF : maxBytes); s.Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); break;
-                default: s.B(0xA5); s.U16(plp ? 0xFFFF : maxBytes); break;
+                case Kind.Text: s.B(0xE7); s.U16(plp ? 0xFFFF : 8000); s.Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); break;
+                default: s.B(0xA5); s.U16(plp ? 0xFFFF : 8000); break;
             }
         }
 

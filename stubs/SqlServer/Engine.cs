@@ -79,7 +79,7 @@ namespace SqlServerStandIn
         {
             SqliteConnection c = new SqliteConnection("Data Source=" + file + ";Version=3");
             c.Open();
-            Run(c, "PRAGMA busy_timeout = 10000; CREATE TABLE IF NOT EXISTS __procedures (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
+            Run(c, "PRAGMA busy_timeout = 10000; PRAGMA synchronous = OFF; CREATE TABLE IF NOT EXISTS __procedures (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
             return c;
         }
 
@@ -129,7 +129,13 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
         {
             noCount = false;
             fmtOnly = false;
-            Use(database);
+            if (transaction != null) Transaction("ROLLBACK");
+            if (!string.Equals(database, Database, StringComparison.OrdinalIgnoreCase)) { Use(database); return; }
+            List<string> temp = new List<string>();
+            using (SqliteCommand cmd = new SqliteCommand("SELECT name FROM sqlite_temp_master WHERE type = 'table' AND name LIKE '#%'", db))
+            using (SqliteDataReader r = cmd.ExecuteReader())
+                while (r.Read()) temp.Add(r.GetString(0));
+            foreach (string name in temp) Run(db, "DROP TABLE temp.[" + name.Replace("]", "]]") + "]");
         }
 
         /// <summary>Fills sys_databases with the databases whose files are in the data folder.</summary>

@@ -29,7 +29,8 @@ namespace mibeDex.RssReporter.Core
             this.FeedGenerator = InternalSettings.CONNECTION_APP_NAME;
             this.FeedGeneratorUrl = string.Empty;
             this.FeedImage = null;
-            this.LicenseSubFolder = @"mibeDex\RssReporter";
+            // Empty: the licence store opens the product's own folder.
+            this.LicenseSubFolder = string.Empty;
         }
 
         public bool AtomFeed { get; set; }

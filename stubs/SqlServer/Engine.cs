@@ -338,7 +338,7 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             foreach (KeyValuePair<string, Variable> d in declared)
             {
                 Variable given;
-                if (args.TryGetValue(d.Key, out given) || (index < positional.Count && (given = positional[index]) != null))
+                if ((args.TryGetValue(d.Key, out given) || (index < positional.Count && (given = positional[index]) != null)) && given.Value != null)
                     d.Value.Value = given.Value;
                 else if (d.Value.Required)
                     throw new SqlError(201, "Procedure or function '" + name + "' expects parameter '" + d.Key + "', which was not supplied.");

@@ -205,7 +205,9 @@ namespace SqlServerStandIn
                 if (schema != null && schema.Text.Equals("sys", StringComparison.OrdinalIgnoreCase)) { objName = "sys_" + objName; catalog = true; }
                 else if (schema != null && schema.Text.Equals("INFORMATION_SCHEMA", StringComparison.OrdinalIgnoreCase)) { objName = "INFORMATION_SCHEMA_" + objName; catalog = true; }
                 else if (objName.Equals("sysdatabases", StringComparison.OrdinalIgnoreCase) || objName.Equals("sysobjects", StringComparison.OrdinalIgnoreCase)) catalog = true;
-                if (parts.Count == 2)
+                if (parts.Count == 3 && parts[0].Text.Equals("dbo", StringComparison.OrdinalIgnoreCase))
+                    replacement = new List<Tok> { parts[1], new Tok('p', "."), parts[2] };
+                else if (parts.Count == 2)
                 {
                     if (catalog || schema.Text.Equals("dbo", StringComparison.OrdinalIgnoreCase)) replacement = new List<Tok> { new Tok('i', objName) };
                 }

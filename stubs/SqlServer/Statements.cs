@@ -76,6 +76,8 @@ namespace SqlServerStandIn
             {
                 case "GO": case "PRINT": case "GRANT": case "DENY": case "REVOKE":
                     return;
+                case "END": case "ELSE": case "PRAGMA": case "VACUUM": case "ATTACH": case "DETACH": case "REINDEX": case "ANALYZE": case "REPLACE": case "EXPLAIN":
+                    throw new SqlError(156, "Incorrect syntax near the keyword '" + t[0].Text + "'.");
                 case "CONTINUE":
                     sc.Continue = true;
                     return;
@@ -251,7 +253,6 @@ namespace SqlServerStandIn
                 RunText(string.Concat(Arguments(t, i).SelectMany(a => a).Where(k => !k.Is("+")).Select(k => Convert.ToString(k.Kind == 's' ? k.Text : Expression(new List<Tok> { k }, sc)))), inner);
                 return;
             }
-            int nameStart = i;
             while (i + 1 < t.Count && t[i + 1].Is(".")) i += 2;
             string name = t[i].Text;
             if (t[i].Kind == 'v') name = Convert.ToString(Var(sc, name).Value);

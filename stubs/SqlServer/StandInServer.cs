@@ -102,16 +102,26 @@ namespace SqlServerStandIn
                 byte[] data;
                 while ((data = ReadMessage(out type, out status)) != null)
                 {
-                    if ((status & 0x18) != 0 && loginDatabase != null) Engine.Reset(loginDatabase);
-                    switch (type)
+                    try
                     {
-                        case 0x12: PreLogin(); break;
-                        case 0x10: Login(data); break;
-                        case 0x01: Batch(data); break;
-                        case 0x03: Rpc(data); break;
-                        case 0x0E: Transaction(data); break;
-                        case 0x06: Done(0xFD, 0x20, 0, 0); break;
-                        default: return;
+                        if ((status & 0x18) != 0 && loginDatabase != null) Engine.Reset(loginDatabase);
+                        switch (type)
+                        {
+                            case 0x12: PreLogin(); break;
+                            case 0x10: Login(data); break;
+                            case 0x01: Batch(data); break;
+                            case 0x03: Rpc(data); break;
+                            case 0x0E: Transaction(data); break;
+                            case 0x06: Done(0xFD, 0x20, 0, 0); break;
+                            default: return;
+                        }
+                    }
+                    catch (Exception e) when (!(e is IOException))
+                    {
+                        // a request the stand-in cannot read (e.g. a table-valued parameter) is answered as an error
+                        output.SetLength(0);
+                        Error(50000, e.Message, 16);
+                        Done(0xFD, 0x02, 0, 0);
                     }
                     Flush();
                 }

@@ -116,7 +116,8 @@ CREATE TEMP VIEW INFORMATION_SCHEMA_TABLES AS SELECT '" + catalog + @"' AS TABLE
   CASE type WHEN 'U' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM sys_objects WHERE type IN ('U', 'V');
 CREATE TEMP VIEW INFORMATION_SCHEMA_COLUMNS AS SELECT '" + catalog + @"' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, o.name AS TABLE_NAME,
   c.name AS COLUMN_NAME, c.cid + 1 AS ORDINAL_POSITION, c.dflt_value AS COLUMN_DEFAULT,
-  CASE c.""notnull"" WHEN 1 THEN 'NO' ELSE 'YES' END AS IS_NULLABLE, lower(c.type) AS DATA_TYPE
+  CASE c.""notnull"" WHEN 1 THEN 'NO' ELSE 'YES' END AS IS_NULLABLE,
+  replace(lower(trim(substr(c.type, 1, instr(c.type || '(', '(') - 1))), 'integer', 'int') AS DATA_TYPE
   FROM sys_objects o JOIN pragma_table_info(o.name) c WHERE o.type IN ('U', 'V');
 CREATE TEMP TABLE sys_databases (name TEXT COLLATE NOCASE, database_id INT, create_date DATETIME, compatibility_level INT,
   state INT, state_desc TEXT, is_read_only BIT, is_distributor BIT, recovery_model_desc TEXT);

@@ -439,7 +439,7 @@ namespace SqlServerStandIn
             string m = e.Message;
             int at = m.LastIndexOf("\r\n", StringComparison.Ordinal);
             string detail = at >= 0 ? m.Substring(at + 2) : m;
-            if (detail.StartsWith("no such table: ")) return new SqlError(208, "Invalid object name '" + detail.Substring(15) + "'.");
+            if (detail.StartsWith("no such table: ")) return new SqlError(208, "Invalid object name '" + detail.Substring(15).Replace("sys_", "sys.") + "'.");
             if (detail.StartsWith("no such column: ")) return new SqlError(207, "Invalid column name '" + detail.Substring(16) + "'.");
             if (detail.StartsWith("no such function: ")) return new SqlError(195, "'" + detail.Substring(18) + "' is not a recognized built-in function name.");
             if (detail.Contains("already exists")) return new SqlError(2714, "There is already an object named '" + detail.Split(' ').Reverse().Skip(2).FirstOrDefault() + "' in the database. (" + detail + ")");

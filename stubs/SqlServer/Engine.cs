@@ -79,7 +79,7 @@ namespace SqlServerStandIn
         {
             SqliteConnection c = new SqliteConnection("Data Source=" + file + ";Version=3");
             c.Open();
-            Run(c, "PRAGMA busy_timeout = 10000; PRAGMA synchronous = OFF; CREATE TABLE IF NOT EXISTS __procedures (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
+            Run(c, "PRAGMA busy_timeout = 10000; PRAGMA synchronous = OFF; PRAGMA foreign_keys = ON; CREATE TABLE IF NOT EXISTS __procedures (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
             return c;
         }
 

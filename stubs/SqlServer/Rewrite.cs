@@ -292,11 +292,21 @@ namespace SqlServerStandIn
             result.RemoveAll(c => c.Any(k => k.Is("PRIMARY")) && c[0].Is("CONSTRAINT") | c[0].Is("PRIMARY") && identity.Count > 0
                 && c.Where(k => k.IsName && !new[] { "CONSTRAINT", "PRIMARY", "KEY", "ASC", "DESC", "CLUSTERED", "NONCLUSTERED" }.Any(w => k.Is(w))).Skip(c[0].Is("CONSTRAINT") ? 1 : 0)
                     .TakeWhile(k => !k.Is("WITH") && !k.Is("ON")).Select(k => k.Text).SequenceEqual(identity, StringComparer.OrdinalIgnoreCase));
+            // another primary key beside the IDENTITY column stays a unique key (SQLite takes one primary key)
             List<Tok> body = new List<Tok>();
             foreach (List<Tok> c in result)
             {
                 if (body.Count > 0) body.Add(new Tok('p', ","));
-                body.AddRange(c);
+                for (int i = 0; i < c.Count; i++)
+                {
+                    if (identity.Count > 0 && c[i].Is("PRIMARY") && i + 1 < c.Count && c[i + 1].Is("KEY") && !(i + 2 < c.Count && c[i + 2].Is("AUTOINCREMENT")))
+                    {
+                        body.Add(new Tok('w', "UNIQUE"));
+                        i++;
+                        continue;
+                    }
+                    body.Add(c[i]);
+                }
             }
             t.RemoveRange(open + 1, close - open - 1);
             t.InsertRange(open + 1, body);

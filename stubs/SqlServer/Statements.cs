@@ -76,6 +76,8 @@ namespace SqlServerStandIn
             {
                 case "GO": case "PRINT": case "GRANT": case "DENY": case "REVOKE":
                     return;
+                case "END": case "ELSE": case "PRAGMA": case "VACUUM": case "ATTACH": case "DETACH": case "REINDEX": case "ANALYZE": case "REPLACE": case "EXPLAIN":
+                    throw new SqlError(156, "Incorrect syntax near the keyword '" + t[0].Text + "'.");
                 case "CONTINUE":
                     sc.Continue = true;
                     return;
@@ -251,7 +253,6 @@ namespace SqlServerStandIn
                 RunText(string.Concat(Arguments(t, i).SelectMany(a => a).Where(k => !k.Is("+")).Select(k => Convert.ToString(k.Kind == 's' ? k.Text : Expression(new List<Tok> { k }, sc)))), inner);
                 return;
             }
-            int nameStart = i;
             while (i + 1 < t.Count && t[i + 1].Is(".")) i += 2;
             string name = t[i].Text;
             if (t[i].Kind == 'v') name = Convert.ToString(Var(sc, name).Value);
@@ -438,7 +439,7 @@ namespace SqlServerStandIn
             string m = e.Message;
             int at = m.LastIndexOf("\r\n", StringComparison.Ordinal);
             string detail = at >= 0 ? m.Substring(at + 2) : m;
-            if (detail.StartsWith("no such table: ")) return new SqlError(208, "Invalid object name '" + detail.Substring(15) + "'.");
+            if (detail.StartsWith("no such table: ")) return new SqlError(208, "Invalid object name '" + detail.Substring(15).Replace("sys_", "sys.") + "'.");
             if (detail.StartsWith("no such column: ")) return new SqlError(207, "Invalid column name '" + detail.Substring(16) + "'.");
             if (detail.StartsWith("no such function: ")) return new SqlError(195, "'" + detail.Substring(18) + "' is not a recognized built-in function name.");
             if (detail.Contains("already exists")) return new SqlError(2714, "There is already an object named '" + detail.Split(' ').Reverse().Skip(2).FirstOrDefault() + "' in the database. (" + detail + ")");

@@ -79,7 +79,8 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
 
         public SqlServer CreateServer()
         {
-            return new SqlServer("SRV", new SqlServerConnection("SRV", ConnectionString));
+            // SQL login with the PublicSettings defaults (TCP/IP without a network library).
+            return new SqlServer("SRV", new SqlServerConnection("127.0.0.1," + server.Port, "sa", "x"));
         }
 
         private void Run(string database, string script)

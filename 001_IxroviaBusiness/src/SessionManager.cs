@@ -438,6 +438,12 @@ namespace Ixrovia.Business
             }
         }
 
+        public static EntityCollection<T> GetEntityListFromDataTable<T>(DataTable table)
+            where T : BaseEntity
+        {
+            return GetEntityListFromDataTable<T>(table, null);
+        }
+
         public static EntityCollection<T> GetEntityListFromDataTable<T>(
             DataTable table,
             BaseEntity owner)
@@ -805,7 +811,7 @@ namespace Ixrovia.Business
                     }
 
                     sortingList.Append(dataColumnMapping.SourceColumn);
-                    sortingList.Append((entry.Order == SortOrder.Ascending) ? " ASC," : " DESC,");
+                    sortingList.Append((entry.Order == SortingOrder.Asceding) ? " ASC," : " DESC,");
                 }
 
                 if (sortingList.Length > 1)
@@ -838,7 +844,7 @@ namespace Ixrovia.Business
                 {
                     filterList.Append("( ");
                     filterList.Append(GetFilterCriteria(filter.LeftExpression, sqlAdapter, getDataCommand, entityType, ref paramCount));
-                    if (filter.Operator == FilterOperator.And)
+                    if (filter.Operator == LogicalOperator.AND)
                     {
                         filterList.Append(" AND ");
                     }

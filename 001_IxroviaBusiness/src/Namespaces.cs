@@ -1,0 +1,4 @@
+// Namespace that ISessionManagerProvider.cs imports; nothing is used from it.
+namespace Ixrovia.Common.Util
+{
+}

@@ -12,8 +12,8 @@ namespace mibeDex.Profiler.DataAccess {
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             protected override void OnRowDeleting(DataRowChangeEventArgs e) {
                 base.OnRowDeleting(e);
-                if ((this.en != null)) {
-                    this.en(this, new ApplicationSettingsRowChangeEvent(((ApplicationSettingsRow)(e.Row)), e.Action));
+                if ((this.ApplicationSettingsRowDeleting != null)) {
+                    this.ApplicationSettingsRowDeleting(this, new ApplicationSettingsRowChangeEvent(((ApplicationSettingsRow)(e.Row)), e.Action));
                 }
             }
             

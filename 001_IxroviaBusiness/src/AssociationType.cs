@@ -68,6 +68,26 @@ namespace Ixrovia.Business
 		/// <summary>
 		/// Association type used by the profiler SDK entities.
 		/// </summary>
-		PartOf
+		PartOf,
+		/// <summary>
+		/// Association type used by the profiler SDK entities.
+		/// </summary>
+		Association,
+		/// <summary>
+		/// Association type used by the profiler SDK entities.
+		/// </summary>
+		Children,
+		/// <summary>
+		/// Association type used by the profiler SDK entities.
+		/// </summary>
+		Composition,
+		/// <summary>
+		/// Association type used by the profiler SDK entities.
+		/// </summary>
+		Many,
+		/// <summary>
+		/// Association type used by the profiler SDK entities.
+		/// </summary>
+		One
 	}
 }

@@ -19,6 +19,13 @@ namespace Ixrovia.Business
         #endregion
 
         /// <summary>
+        /// Class constructor: the property is required.
+        /// </summary>
+        public RequiredAttribute() : this(true)
+        {
+        }
+
+        /// <summary>
         /// Class constructor.
         /// </summary>
         /// <param name="required">Whether a property is required or not.</param>

@@ -1,3 +1,4 @@
+using ProfilerDataSetTableAdapters = mibeDex.Profiler.DataAccess.ProfilerDataSetTableAdapters;
 using System;
 using System.Data;
 using System.Xml.Schema;

@@ -1,5 +1,6 @@
 namespace mibeDex.Profiler.SDK
 {
+    using ProfilerDataSetTableAdapters = mibeDex.Profiler.DataAccess.ProfilerDataSetTableAdapters;
     using System;
     using System.Data;
     using mibeDex.Profiler.DataAccess.ProfilerDataSetTableAdapters;

@@ -1,5 +1,6 @@
 namespace mibeDex.Profiler.SDK
 {
+    using EventDefinitionDataSetTableAdapters = mibeDex.Profiler.DataAccess.EventDefinitionDataSetTableAdapters;
     using System;
     using System.Data;
     using mibeDex.Profiler.DataAccess.EventDefinitionDataSetTableAdapters;

@@ -1,3 +1,4 @@
+using QueryTemplateDataSetTableAdapters = mibeDex.Profiler.DataAccess.QueryTemplateDataSetTableAdapters;
 using System;
 using System.Data;
 using System.Xml.Schema;

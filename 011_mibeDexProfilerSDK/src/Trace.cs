@@ -959,12 +959,12 @@ namespace mibeDex.Profiler.SDK
         {
             get
             {
-                return this.row.TotalRows;
+                return this.row.TotalRowsFromDb;
             }
 
             set
             {
-                this.row.TotalRows = value;
+                this.row.TotalRowsFromDb = value;
             }
         }
 

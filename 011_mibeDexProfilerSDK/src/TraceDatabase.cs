@@ -1,3 +1,4 @@
+using TraceDataSetTableAdapters = mibeDex.Profiler.DataAccess.TraceDataSetTableAdapters;
 using System;
 using System.Data;
 using System.Data.SqlTypes;

@@ -1,5 +1,6 @@
 namespace mibeDex.Profiler.SDK
 {
+    using TraceRawDataDatasetTableAdapters = mibeDex.Profiler.DataAccess.TraceRawDataDatasetTableAdapters;
     using System;
     using System.Data;
     using mibeDex.Profiler.DataAccess.TraceRawDataDatasetTableAdapters;

@@ -21,6 +21,7 @@ namespace mibeDex.Profiler.DataAccess
 		private readonly string[] columns;
 		private readonly bool readOnly;
 		private bool clearBeforeFill = true;
+		private int maxRows;
 
 		/// <param name="tableName">The table or view in the profiler database.</param>
 		/// <param name="keyColumn">The key column, used by the update and delete commands.</param>
@@ -51,6 +52,15 @@ namespace mibeDex.Profiler.DataAccess
 		{
 			get { return clearBeforeFill; }
 			set { clearBeforeFill = value; }
+		}
+
+		/// <summary>
+		/// The most rows a query fills (0: all).
+		/// </summary>
+		public int MaxRows
+		{
+			get { return maxRows; }
+			set { maxRows = value; }
 		}
 
 		protected internal SqlDataAdapter Adapter
@@ -186,7 +196,7 @@ namespace mibeDex.Profiler.DataAccess
 			{
 				dataTable.Clear();
 			}
-			return Adapter.Fill(dataTable);
+			return Adapter.Fill(0, maxRows, dataTable);
 		}
 
 		protected int ExecuteNonQuery(string commandText, params object[] parameters)

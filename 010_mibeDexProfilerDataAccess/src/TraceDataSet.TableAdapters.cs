@@ -518,6 +518,11 @@ namespace mibeDex.Profiler.DataAccess.TraceDataSetTableAdapters {
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public virtual object CountForTraceSqlServer(global::System.Guid TraceId, global::System.Guid SqlServerId) {
+            return this.ExecuteScalar("SELECT COUNT(*) FROM RAW_TRACE_DATA WHERE TraceId = @TraceId AND SqlServerId = @SqlServerId", "@TraceId", TraceId, "@SqlServerId", SqlServerId);
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public virtual int Update(TraceDataSet.RawTraceDataDataTable dataTable) {
             return this.Adapter.Update(dataTable);
         }

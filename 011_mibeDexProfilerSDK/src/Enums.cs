@@ -9,10 +9,12 @@ namespace mibeDex.Profiler.SDK
 		///		The trace is stoped.
 		/// </summary>
 		Stoped = 0,
+		Stopped = 0,
 		/// <summary>
 		///		The trace is started.
 		/// </summary>
 		Started = 1,
+		Running = 1,
 		/// <summary>
 		///		The trace is closed.
 		/// </summary>
@@ -32,6 +34,8 @@ namespace mibeDex.Profiler.SDK
 		///		Trace files could not be deleted.
 		/// </summary>
 		FilesNotDeleted = 1,
+		WithErrors = 5,
+		Error = 6,
 	}
 
 	/// <summary>

@@ -58,6 +58,11 @@ namespace mibeDex.Profiler.SDK
             }
         }
         
+        internal static int CountForTraceSqlServer(Guid traceId, Guid sqlServerId)
+        {
+            return Convert.ToInt32(RawTraceData.TableAdapter.CountForTraceSqlServer(traceId, sqlServerId));
+        }
+
         internal static void DeleteForTrace(Trace trace)
         {
             // Deletes the rows in the database through the adapter directly, without loading

@@ -119,6 +119,31 @@ namespace mibeDex.Profiler.SDK
         }
 
         [MaxLength(250)]
+        public string LoadDataTracePath
+        {
+            get { return _row.IsLoadDataTracePathNull() ? null : _row.LoadDataTracePath; }
+            set
+            {
+                if (value == null)
+                    _row.SetLoadDataTracePathNull();
+                else
+                    _row.LoadDataTracePath = value;
+            }
+        }
+
+        public int? DefaultLoadIntervalInSeconds
+        {
+            get { return _row.IsDefaultLoadIntervalInSecondsNull() ? (int?)null : _row.DefaultLoadIntervalInSeconds; }
+            set
+            {
+                if (value.HasValue)
+                    _row.DefaultLoadIntervalInSeconds = value.Value;
+                else
+                    _row.SetDefaultLoadIntervalInSecondsNull();
+            }
+        }
+
+        [MaxLength(250)]
         public string Password
         {
             get 

@@ -210,11 +210,12 @@ namespace mibeDex.Profiler.SDK
         /// </summary>
         /// <param name="sm">SessionManager.</param>
         /// <param name="enableDisableValue">Enable or Disable Value.</param>
-        public void Stop(SessionManager sm, bool enableDisableValue)
+        public List<TraceLog> Stop(SessionManager sm, bool enableDisableValue)
         {
             bool isOk = false;
             bool allIsOk;
             List<Exception> generatedExceptions = new List<Exception>();
+            List<TraceLog> log = new List<TraceLog>();
             LogUtils.Write(string.Format("Started 'Stop Trace' with ID = {0}...", this.Key.ToString()));
             int result;
 
@@ -291,6 +292,7 @@ namespace mibeDex.Profiler.SDK
                 {
                     tss.Completed = false;
                     LogUtils.Write(System.Diagnostics.TraceLevel.Error, "Error while stopping trace for " + tss.SqlServer.ServerName, ex);
+                    log.Add(new TraceLog(System.Diagnostics.TraceLevel.Error, "Error while stopping trace for " + tss.SqlServer.ServerName + ": " + ex.Message));
                 }
             }
 
@@ -311,10 +313,12 @@ namespace mibeDex.Profiler.SDK
                 foreach (Exception ex in generatedExceptions)
                 {
                     LogUtils.Write(System.Diagnostics.TraceLevel.Error, " - Error -", ex);
+                    log.Add(new TraceLog(System.Diagnostics.TraceLevel.Error, ex.Message));
                 }
             }
 
             LogUtils.Write(string.Format("Finished 'Stop Trace' with ID = {0}...", this.Key.ToString()));
+            return log;
         }
 
         /// <summary>
@@ -323,6 +327,14 @@ namespace mibeDex.Profiler.SDK
         /// <param name="session">current session manager.</param>
         public void LoadData(SessionManager session)
         {
+            LoadData(session, null);
+        }
+
+        /// <summary>
+        /// Load data for a running trace from one of its servers (all servers when null).
+        /// </summary>
+        internal void LoadData(SessionManager session, TraceSqlServer onlyServer)
+        {
             bool ok;
             List<Exception> generatedExceptions = new List<Exception>();
             try
@@ -330,6 +342,9 @@ namespace mibeDex.Profiler.SDK
                 // Cicle through every TraceSqlServer, to then cycle through every SqlTrace, to load data and stop and close that trace
                 foreach (TraceSqlServer tss in this.TraceSqlServers)
                 {
+                    if (onlyServer != null && tss != onlyServer)
+                        continue;
+
                     tss.IncorrectSqlTraceStatus = false;
 
                     foreach (SqlTrace serverTrace in tss.ServerTraces)
@@ -610,6 +625,11 @@ namespace mibeDex.Profiler.SDK
         /// Gets the Trace Data corresponding with this trace.
         /// </summary>
         /// <returns>List of Trace Data.</returns>
+        public EntityCollection<TraceRawDataReadOnly> GetTraceData(int maxRows)
+        {
+            return TraceRawDataReadOnly.GetForTrace(this, maxRows);
+        }
+
         public EntityCollection<TraceRawDataReadOnly> GetTraceData()
         {
             EntityCollection<TraceRawDataReadOnly> response = new EntityCollection<TraceRawDataReadOnly>();
@@ -885,6 +905,30 @@ namespace mibeDex.Profiler.SDK
                     this.row.SetLastRunNull();
                 }
             }
+        }
+
+        public TraceStatus TraceStatus
+        {
+            get { return (TraceStatus)this.Status; }
+            set { this.Status = (int)value; }
+        }
+
+        public bool IsServerLevelTrace
+        {
+            get { return this.row.IsServerLevelTrace; }
+            set { this.row.IsServerLevelTrace = value; }
+        }
+
+        public bool LoadTraceFilesDirectlyToProfilerDb
+        {
+            get { return this.row.LoadTraceFilesDirectlyToProfilerDb; }
+            set { this.row.LoadTraceFilesDirectlyToProfilerDb = value; }
+        }
+
+        public int TotalRowsFromDb
+        {
+            get { return this.row.TotalRowsFromDb; }
+            set { this.row.TotalRowsFromDb = value; }
         }
 
         /// <summary>

@@ -1182,6 +1182,33 @@ namespace mibeDex.Profiler.SDK
             return GetFilteredTraceData(servername, startTime, endTime, user, textdata, databaseId, traceId, profilerEventId, trace);
         }
 
+        public static EntityCollection<TraceRawDataReadOnly> GetForTrace(Trace trace, int maxRows)
+        {
+            TableAdapter.MaxRows = maxRows;
+            try
+            {
+                return GetForTrace(trace);
+            }
+            finally
+            {
+                TableAdapter.MaxRows = 0;
+            }
+        }
+
+        public static EntityCollection<TraceRawDataReadOnly> GetFilteredTraceData(Trace trace, string servername, int databaseId,
+            Nullable<DateTime> startTime, Nullable<DateTime> endTime, string user, string textdata, Guid profilerEventId, int? maxRows)
+        {
+            TableAdapter.MaxRows = maxRows ?? 0;
+            try
+            {
+                return GetFilteredTraceData(trace, servername, databaseId, startTime, endTime, user, textdata, profilerEventId);
+            }
+            finally
+            {
+                TableAdapter.MaxRows = 0;
+            }
+        }
+
         public static EntityCollection<TraceRawDataReadOnly> GetForTrace(Trace trace)
         {
             // Trace must not be null, because its key is read without a check.

@@ -1444,6 +1444,80 @@ namespace mibeDex.Profiler.SDK
             set { row.Status = value; }
         }
 
+        public TraceSqlServerStatus TraceSqlServerStatus
+        {
+            get { return (TraceSqlServerStatus)row.Status; }
+            set { row.Status = (int)value; }
+        }
+
+        public DateTime? LastRun
+        {
+            get { return row.IsLastRunNull() ? (DateTime?)null : row.LastRun; }
+            set
+            {
+                if (value.HasValue)
+                    row.LastRun = value.Value;
+                else
+                    row.SetLastRunNull();
+            }
+        }
+
+        /// <summary>
+        /// Seconds between two loads of this server's trace data; null takes the trace's
+        /// LoadInterval (milliseconds).
+        /// </summary>
+        public int? LoadIntervalInSeconds
+        {
+            get { return row.IsLoadIntervalInSecondsNull() ? (int?)null : row.LoadIntervalInSeconds; }
+            set
+            {
+                if (value.HasValue)
+                    row.LoadIntervalInSeconds = value.Value;
+                else
+                    row.SetLoadIntervalInSecondsNull();
+            }
+        }
+
+        public DateTime? LastLoadDataTime
+        {
+            get { return row.IsLastLoadDataTimeNull() ? (DateTime?)null : row.LastLoadDataTime; }
+            set
+            {
+                if (value.HasValue)
+                    row.LastLoadDataTime = value.Value;
+                else
+                    row.SetLastLoadDataTimeNull();
+            }
+        }
+
+        /// <summary>
+        /// The trace data rows stored for this trace from this server.
+        /// </summary>
+        public int TotalRows
+        {
+            get { return RawTraceData.CountForTraceSqlServer(row.TraceId, row.SqlServerId); }
+        }
+
+        /// <summary>
+        /// True when this server's data was never loaded or its load interval has passed since.
+        /// </summary>
+        public bool IntervalElapsed()
+        {
+            if (!LastLoadDataTime.HasValue)
+                return true;
+
+            double interval = LoadIntervalInSeconds.HasValue ? LoadIntervalInSeconds.Value * 1000.0 : Trace.LoadInterval;
+            return DateTime.Now.Subtract(LastLoadDataTime.Value).TotalMilliseconds >= interval;
+        }
+
+        /// <summary>
+        /// Loads the data of this server's running SQL traces, as Trace.LoadData does for all servers.
+        /// </summary>
+        public void LoadData(SessionManager session)
+        {
+            Trace.LoadData(session, this);
+        }
+
         [Association(AssociationType.Parent)]
         [Required(true)]
         public Trace Trace

@@ -617,6 +617,14 @@ namespace Ixrovia.Business
             ConstructorInfo constructor = entityType.GetConstructor(
                 flags, null, CallingConventions.Any, parameterTypes, null);
 
+            if (constructor == null && key != null)
+            {
+                // An entity without a key constructor is built as a new one; the caller then
+                // loads it under the key (Load replaces its row and key).
+                constructor = entityType.GetConstructor(flags, null, CallingConventions.Any, Type.EmptyTypes, null);
+                key = null;
+            }
+
             if (constructor == null)
             {
                 throw new InvalidOperationException(

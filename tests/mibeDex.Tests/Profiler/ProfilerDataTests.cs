@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Ixrovia.Business;
 using mibeDex.Profiler.DataAccess;
@@ -209,6 +210,12 @@ namespace mibeDex.Tests.Profiler
         }
 
         [Fact]
+        public void ServerDatabasesAreListed()
+        {
+            Assert.Contains("Profiler", mibeDex.Profiler.SDK.Profiler.GetServerDatabases(fixture.ConnectionString("master")).Cast<string>());
+        }
+
+        [Fact]
         public void LoadedTraceDataIsStoredAndReadFiltered()
         {
             SessionManager session = new SessionManager();
@@ -256,6 +263,8 @@ namespace mibeDex.Tests.Profiler
             Assert.Equal("Load trace", row.TraceName);
             Assert.Single(TraceRawDataReadOnly.GetFilteredTraceData(trace, null, 6, null, null, null, null, (Guid)definition.Key, null));
             Assert.Empty(TraceRawDataReadOnly.GetFilteredTraceData(trace, null, 0, new DateTime(2026, 1, 5, 11, 0, 0), null, null, null, Guid.Empty, null));
+            Assert.Equal(1, Convert.ToInt32(TraceRawDataReadOnly.GetForCustomQuery(
+                "SELECT COUNT(*) FROM TRACE_RAW_DATA WHERE LoginName = 'bob'").Rows[0][0]));
         }
     }
 }

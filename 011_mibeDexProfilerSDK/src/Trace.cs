@@ -649,7 +649,7 @@ namespace mibeDex.Profiler.SDK
         /// <returns>List of Trace Data.</returns>
         public EntityCollection<RawTraceData> GetFilteredTraceData(SqlServer server, Database db, DateTime timeFrom, DateTime timeTo, string user, string textData)
         {
-            return this.GetFilteredTraceData(server, db, timeFrom, timeTo, user, textData);
+            return RawTraceData.GetFilteredTraceData(this, server.ServerName, db.Name, timeFrom, timeTo, user, textData);
         }
 
         /// <summary>

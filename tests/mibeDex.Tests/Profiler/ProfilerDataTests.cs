@@ -216,6 +216,23 @@ namespace mibeDex.Tests.Profiler
         }
 
         [Fact]
+        public void CleanUpRemovesDataOfDeletedTraces()
+        {
+            using (SqlConnection connection = new SqlConnection(fixture.ConnectionString("Profiler")))
+            {
+                connection.Open();
+                SqlCommand insert = new SqlCommand("INSERT INTO RAW_TRACE_DATA (Id, TraceId, SqlServerId, ProfilerEventId, LoginName) VALUES (@Id, @TraceId, @TraceId, @TraceId, 'orphan')", connection);
+                insert.Parameters.AddWithValue("@Id", Guid.NewGuid());
+                insert.Parameters.AddWithValue("@TraceId", Guid.NewGuid());
+                insert.ExecuteNonQuery();
+
+                mibeDex.Profiler.SDK.Profiler.CleanUpDatabase();
+
+                Assert.Equal(0, Convert.ToInt32(new SqlCommand("SELECT COUNT(*) FROM RAW_TRACE_DATA WHERE LoginName = 'orphan'", connection).ExecuteScalar()));
+            }
+        }
+
+        [Fact]
         public void LoadedTraceDataIsStoredAndReadFiltered()
         {
             SessionManager session = new SessionManager();

@@ -1,0 +1,15 @@
+using System;
+
+namespace mibeDex.Licensing.Oracle
+{
+    /// <summary>
+    /// Oracle Data Compare; its code is the one its updater reports.
+    /// </summary>
+    public class OracleDataUIProduct : ProductBase
+    {
+        public OracleDataUIProduct()
+            : base("700", "Oracle Data Compare", @"mibeDex Software\Oracle Data Compare\License\")
+        {
+        }
+    }
+}

@@ -1,0 +1,79 @@
+using System;
+
+namespace mibeDex.Licensing
+{
+    /// <summary>
+    /// A product that licences are issued for. The code is the first group of the product's licence
+    /// numbers; the sub-folder is where its store lives when the caller names none.
+    /// </summary>
+    public abstract class ProductBase
+    {
+        /// <summary>
+        /// Every product's trial runs this many days from its first use.
+        /// </summary>
+        public const int DEFAULT_TRIAL_DAYS = 14;
+
+        private string code;
+        private string name;
+        private string defaultSubFolder;
+        private int trialDays;
+
+        protected ProductBase(string code, string name, string defaultSubFolder)
+        {
+            this.code = code;
+            this.name = name;
+            this.defaultSubFolder = defaultSubFolder;
+            this.trialDays = DEFAULT_TRIAL_DAYS;
+        }
+
+        public string Code
+        {
+            get { return this.code; }
+        }
+
+        public string Name
+        {
+            get { return this.name; }
+        }
+
+        public string DefaultSubFolder
+        {
+            get { return this.defaultSubFolder; }
+        }
+
+        public int TrialDays
+        {
+            get { return this.trialDays; }
+        }
+    }
+
+    /// <summary>
+    /// The builder under the name the older wizard validates with; it is the same product as
+    /// SqlBuilderProduct and shares its store.
+    /// </summary>
+    public class ProductBuilder : mibeDex.Licensing.SqlServer.SqlBuilderProduct
+    {
+    }
+
+    /// <summary>
+    /// The schema compare engine driven from the command line.
+    /// </summary>
+    public class ProductObjectCmd : ProductBase
+    {
+        public ProductObjectCmd()
+            : base("110", "mibeDex Object Compare Command Line", @"mibeDex Software\Object Compare\License\")
+        {
+        }
+    }
+
+    /// <summary>
+    /// The schema compare engine driven from its user interface.
+    /// </summary>
+    public class ProductObjectGui : ProductBase
+    {
+        public ProductObjectGui()
+            : base("100", "mibeDex Object Compare", @"mibeDex Software\Object Compare\License\")
+        {
+        }
+    }
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace mibeDex.Licensing.SqlServer
+{
+    /// <summary>
+    /// The builder (command line, wizard and the licence activator).
+    /// </summary>
+    public class SqlBuilderProduct : ProductBase
+    {
+        public SqlBuilderProduct()
+            : base("300", "mibeDex Builder", @"mibeDex Software\mibeDex Builder\License\")
+        {
+        }
+    }
+
+    /// <summary>
+    /// The RSS Reporter web sites.
+    /// </summary>
+    public class RssReporterProduct : ProductBase
+    {
+        public RssReporterProduct()
+            : base("400", "mibeDex RSS Reporter", @"mibeDex Software\RSS Reporter\License\")
+        {
+        }
+    }
+}

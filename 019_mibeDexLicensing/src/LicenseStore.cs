@@ -7,8 +7,8 @@ namespace mibeDex.Licensing
 {
     /// <summary>
     /// One product's licences and trial on this machine, kept in a file under the user's
-    /// application data folder (the sub-folder the caller names; a rooted sub-folder is used as
-    /// it is). The trial starts when the store is first created and ends TrialDays later.
+    /// application data folder (the sub-folder the caller names, else the product's; a rooted
+    /// sub-folder is used as it is). The trial starts when the store is first created and ends TrialDays later.
     /// </summary>
     public abstract class LicenseStore
     {
@@ -29,7 +29,7 @@ namespace mibeDex.Licensing
         {
             this.product = product;
             string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
-                (subFolder ?? product.DefaultSubFolder).Replace('\\', Path.DirectorySeparatorChar));
+                (string.IsNullOrEmpty(subFolder) ? product.DefaultSubFolder : subFolder).Replace('\\', Path.DirectorySeparatorChar));
             this.fileName = Path.Combine(folder, string.Format(STORE_FILE, product.Code));
 
             if (File.Exists(this.fileName))

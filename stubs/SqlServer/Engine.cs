@@ -31,7 +31,7 @@ namespace SqlServerStandIn
     {
         public Dictionary<string, Variable> Vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
         public int DoneToken = 0xFD;
-        public bool Returned, Break;
+        public bool Returned, Break, Continue;
         public int ReturnStatus;
         public int Depth;
     }
@@ -211,6 +211,7 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
         {
             try
             {
+                if (verb == "SAVE") return null;
                 if (verb == "BEGIN") { if (transaction == null) transaction = db.BeginTransaction(); }
                 else if (transaction == null) return "The " + verb + " TRANSACTION request has no corresponding BEGIN TRANSACTION.";
                 else
@@ -225,10 +226,10 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
 
         // ---- requests ----
 
-        /// <summary>Runs a text batch; parameters are the variables an sp_executesql call declared.</summary>
-        public void RunBatch(string text, Scope scope, bool inProc)
+        /// <summary>Runs a text batch (SQL batch request).</summary>
+        public void RunBatch(string text)
         {
-            scope = scope ?? new Scope();
+            Scope scope = new Scope();
             try
             {
                 RunText(text, scope);
@@ -341,11 +342,16 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             foreach (string a in args.Keys)
                 if (!declared.ContainsKey(a)) throw new SqlError(8145, a + " is not a parameter for procedure " + name + ".");
             int pos = asAt + 1;
-            while (pos < tokens.Count && !scope.Returned)
+            bool callerNoCount = noCount;
+            try
             {
-                if (tokens[pos].Is(";")) { pos++; continue; }
-                Exec(Parse(tokens, ref pos), scope);
+                while (pos < tokens.Count && !scope.Returned)
+                {
+                    if (tokens[pos].Is(";")) { pos++; continue; }
+                    Exec(Parse(tokens, ref pos), scope);
+                }
             }
+            finally { noCount = callerNoCount; }
             foreach (KeyValuePair<string, Variable> a in args)
                 if (a.Value.Output) { a.Value.Value = declared[a.Key].Value; a.Value.Type = declared[a.Key].Type; }
             index = 0;

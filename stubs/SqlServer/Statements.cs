@@ -12,11 +12,11 @@ namespace SqlServerStandIn
     {
         private void Exec(Stmt st, Scope sc)
         {
-            if (sc.Returned || sc.Break) return;
+            if (sc.Returned || sc.Break || sc.Continue) return;
             switch (st.Kind)
             {
                 case "block":
-                    foreach (Stmt s in st.Body) { Exec(s, sc); if (sc.Returned || sc.Break) return; }
+                    foreach (Stmt s in st.Body) { Exec(s, sc); if (sc.Returned || sc.Break || sc.Continue) return; }
                     break;
                 case "try":
                     try { foreach (Stmt s in st.Body) { Exec(s, sc); if (sc.Returned || sc.Break) return; } }
@@ -31,6 +31,7 @@ namespace SqlServerStandIn
                     {
                         if (guard > 1000000) throw new SqlError(50000, "The WHILE loop ran more than 1000000 times.");
                         Exec(st.Then, sc);
+                        sc.Continue = false;
                         if (sc.Break) { sc.Break = false; break; }
                     }
                     break;
@@ -73,7 +74,10 @@ namespace SqlServerStandIn
             string w0 = t[0].Upper, w1 = t.Count > 1 ? t[1].Upper : "";
             switch (w0)
             {
-                case "GO": case "PRINT": case "GRANT": case "DENY": case "REVOKE": case "CONTINUE":
+                case "GO": case "PRINT": case "GRANT": case "DENY": case "REVOKE":
+                    return;
+                case "CONTINUE":
+                    sc.Continue = true;
                     return;
                 case "BREAK":
                     sc.Break = true;
@@ -93,8 +97,9 @@ namespace SqlServerStandIn
                 case "RAISERROR":
                 case "THROW":
                     {
-                        List<List<Tok>> a = Arguments(t, w0 == "THROW" ? 1 : 2);
+                        List<List<Tok>> a = Arguments(t, 1);
                         if (w0 == "THROW" && a.Count == 0) throw new SqlError(10704, "To rethrow an error, a TRY/CATCH block is required.");
+                        if (w0 == "RAISERROR" && a.Count > 1 && Convert.ToInt32(Expression(a[1], sc)) <= 10) return;
                         object message = Expression(w0 == "THROW" ? a[1] : a[0], sc);
                         throw new SqlError(w0 == "THROW" ? Convert.ToInt32(Expression(a[0], sc)) : 50000, Convert.ToString(message));
                     }
@@ -114,11 +119,9 @@ namespace SqlServerStandIn
                     if (t[1].Kind == 'v')
                     {
                         Variable v = Var(sc, t[1].Text);
-                        object value = Expression(t.Skip(3).ToList(), sc);
-                        if (t[2].Is("+=") || t[2].Is("-="))
-                            value = Expression(new List<Tok> { t[1], new Tok('p', t[2].Text.Substring(0, 1)), new Tok('p', "(") }
+                        v.Value = t[2].Is("=") ? Expression(t.Skip(3).ToList(), sc)
+                            : Expression(new List<Tok> { t[1], new Tok('p', t[2].Text.Substring(0, 1)), new Tok('p', "(") }
                                 .Concat(t.Skip(3)).Concat(new[] { new Tok('p', ")") }).ToList(), sc);
-                        v.Value = value;
                     }
                     else if (w1 == "NOCOUNT") noCount = t[2].Is("ON");
                     else if (w1 == "FMTONLY") fmtOnly = t[2].Is("ON");
@@ -144,6 +147,12 @@ namespace SqlServerStandIn
                         Procedure(w0, t);
                         return;
                     }
+                    if (w0 == "ALTER" && w1 == "VIEW")
+                    {
+                        Query(Tok.Split("DROP VIEW").Concat(t.Skip(2).Take(NameParts(t, 2) * 2 - 1)).ToList(), sc, false);
+                        Query(new[] { new Tok('w', "CREATE") }.Concat(t.Skip(1)).ToList(), sc, false);
+                        return;
+                    }
                     if (w0 == "CREATE" && (w1 == "LOGIN" || w1 == "USER" || w1 == "ROLE" || w1 == "SCHEMA")) return;
                     if (w0 == "ALTER" && w1 == "TABLE" && t.Any(k => k.Is("CONSTRAINT")) && !t.Any(k => k.Is("DROP"))) return; // constraints are not kept
                     break;
@@ -156,16 +165,18 @@ namespace SqlServerStandIn
             Query(t, sc, true);
         }
 
+        /// <summary>The comma-separated arguments from start on, inside one pair of parentheses if they are all in it.</summary>
         private static List<List<Tok>> Arguments(List<Tok> t, int start)
         {
+            int end = t.Count, depth = 0;
+            if (start < t.Count && t[start].Is("(") && Close(t, start) == t.Count - 1) { start++; end--; }
             List<List<Tok>> args = new List<List<Tok>>();
-            int depth = 0;
             List<Tok> current = new List<Tok>();
-            for (int i = start; i < t.Count; i++)
+            for (int i = start; i < end; i++)
             {
-                if (t[i].Is("(")) { depth++; if (depth == 1 && start > 1) continue; }
-                if (t[i].Is(")")) { depth--; if (depth == 0 && start > 1) break; }
-                if (t[i].Is(",") && depth == (start > 1 ? 1 : 0)) { args.Add(current); current = new List<Tok>(); continue; }
+                if (t[i].Is("(")) depth++;
+                if (t[i].Is(")")) depth--;
+                if (t[i].Is(",") && depth == 0) { args.Add(current); current = new List<Tok>(); continue; }
                 current.Add(t[i]);
             }
             if (current.Count > 0) args.Add(current);
@@ -301,7 +312,7 @@ namespace SqlServerStandIn
             using (SqliteCommand cmd = new SqliteCommand((verb == "CREATE" ? "INSERT" : "REPLACE") + " INTO main.__procedures (name, text) VALUES (@n, @t)", db))
             {
                 cmd.Parameters.AddWithValue("@n", name);
-                cmd.Parameters.AddWithValue("@t", "CREATE PROCEDURE " + Tok.Join(t.Skip(i + 1 + 2 * (NameParts(t, i) - 1)).Select(k => k)));
+                cmd.Parameters.AddWithValue("@t", "CREATE PROCEDURE " + string.Join(" ", t.Skip(i + 1 + 2 * (NameParts(t, i) - 1)).Select(k => k.Kind == 'x' ? "0x" + k.Text : k.ToString())));
                 try { cmd.ExecuteNonQuery(); }
                 catch (SqliteException) { throw new SqlError(2714, "There is already an object named '" + name + "' in the database."); }
             }
@@ -356,6 +367,9 @@ namespace SqlServerStandIn
                         }
                         changes = r.RecordsAffected;
                     }
+                    if (columns != null)
+                        foreach (object[] row in rows)
+                            for (int c = 0; c < row.Length; c++) row[c] = TdsColumn.Convert(columns[c].Kind, row[c]);
                     if (!send) return rows;
                     if (columns != null)
                     {
@@ -394,6 +408,7 @@ namespace SqlServerStandIn
                 case Kind.Decimal: return "decimal(" + c.Precision + "," + c.Scale + ")";
                 case Kind.Text: return "nvarchar";
                 case Kind.Binary: return "varbinary";
+                case Kind.Guid: return "uniqueidentifier";
                 default: return c.Kind.ToString().ToLowerInvariant();
             }
         }
@@ -402,7 +417,7 @@ namespace SqlServerStandIn
         private static object ValueOf(SqliteDataReader r, int c)
         {
             try { return r.GetValue(c); }
-            catch (FormatException) { return r.GetString(c); }
+            catch (Exception e) { throw new SqlError(241, "Conversion failed when reading column '" + r.GetName(c) + "' as " + r.GetDataTypeName(c) + ": " + e.Message); }
         }
 
         /// <summary>A .NET value as SQLite stores it: dates as text, GUIDs as upper-case text, decimals as reals.</summary>

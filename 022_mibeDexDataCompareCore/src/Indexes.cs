@@ -1,0 +1,88 @@
+using System;
+using System.Collections.Generic;
+
+namespace mibeDex.DataCompare.Core
+{
+    public enum DataIndexTypeEnum
+    {
+        PrimaryKey,
+        UniqueKey,
+        UniqueConstraint,
+        UniqueIndex,
+        Index,
+        CustomIndex
+    }
+
+    public enum DataIndexColumnSortOrder
+    {
+        Asc,
+        Desc,
+        Ascending = Asc,
+        Descending = Desc
+    }
+
+    public class DataIndexColumn : EntityBase
+    {
+        public DataIndexColumn(int position, string name, DataIndexColumnSortOrder sortOrder) : base(name)
+        {
+            this.Position = position;
+            this.SortOrder = sortOrder;
+        }
+
+        public int Position { get; private set; }
+
+        public DataIndexColumnSortOrder SortOrder { get; private set; }
+    }
+
+    public class DataIndexColumnCollection : EntityCollection<DataIndexColumn>
+    {
+    }
+
+    /// <summary>
+    /// A key or index of a table or view: a primary key, unique constraint, index, or a key the user
+    /// made (CustomIndex).
+    /// </summary>
+    public class DataIndex : EntityBase
+    {
+        private readonly DataIndexColumnCollection columns = new DataIndexColumnCollection();
+
+        public DataIndex(TableViewBase parent, string name, DataIndexTypeEnum indexType) : base(name)
+        {
+            this.Parent = parent;
+            this.IndexType = indexType;
+        }
+
+        public DataIndexTypeEnum IndexType { get; private set; }
+
+        public DataIndexColumnCollection Columns
+        {
+            get { return this.columns; }
+        }
+
+        public TableViewBase Entity
+        {
+            get { return (TableViewBase)this.Parent; }
+        }
+    }
+
+    public class CustomIndex : DataIndex
+    {
+        public CustomIndex(TableViewBase entity, string name) : base(entity, name, DataIndexTypeEnum.CustomIndex)
+        {
+        }
+    }
+
+    public class DataIndexCollection : EntityCollection<DataIndex>
+    {
+    }
+
+    public class DataIndexEventArgs : EventArgs
+    {
+        public DataIndexEventArgs(DataIndex index)
+        {
+            this.Index = index;
+        }
+
+        public DataIndex Index { get; private set; }
+    }
+}

@@ -1,0 +1,793 @@
+using System;
+using System.Collections.Generic;
+using System.Data.OracleClient;
+using System.Globalization;
+using System.IO;
+using System.Text;
+using mibeDex.DataCompare.Core;
+using mibeDex.DataCompare.Core.DB;
+using mibeDex.DataCompare.Core.Schema;
+using mibeDex.DataCompare.Core.Services;
+using mibeDex.DataCompare.Oracle.DataTypes;
+
+namespace mibeDex.DataCompare.Oracle
+{
+    /// <summary>
+    /// Compares the data of a left and a right Oracle schema: reads both schemas, pairs their tables
+    /// and views, matches rows by key, and writes or runs the script that makes one side equal to
+    /// the other.
+    /// </summary>
+    public class OracleDataCompare : IDisposable
+    {
+        private const string TERMINATOR = ";";
+        private const string COMMIT = "COMMIT";
+
+        private readonly PairedTableCollection pairedTables = new PairedTableCollection();
+        private readonly PairedViewCollection pairedViews = new PairedViewCollection();
+        private readonly PairedObjectCollection manuallyPairedObjects = new PairedObjectCollection();
+
+        public OracleDataCompare(OracleDatabase leftDatabase, string leftSchema, OracleDatabase rightDatabase, string rightSchema, OracleDataCompareOptions options)
+        {
+            this.LeftDatabase = leftDatabase;
+            this.LeftSchema = leftSchema;
+            this.RightDatabase = rightDatabase;
+            this.RightSchema = rightSchema;
+            this.Options = options ?? OracleDataCompareOptions.DefaultOptions;
+            this.Session = new DataCompareSession();
+        }
+
+        #region events
+
+        public event EventHandler<DataOperationEventArgs> DataOperationReported;
+
+        public event EventHandler<DataProgressChangedEventArgs> DataProgressChanged;
+
+        public event EventHandler<UnsupportedTableEventArgs> TableNotSupported;
+
+        public event EventHandler<UnsupportedViewEventArgs> ViewNotSupported;
+
+        public event EventHandler<UnsupportedColumnEventArgs> ColumnNotSupported;
+
+        /// <summary>Raised when a progress handler cancelled the comparison or synchronization.</summary>
+        public event EventHandler OperationInterrupted;
+
+        #endregion
+
+        #region properties
+
+        public OracleDatabase LeftDatabase { get; private set; }
+
+        public OracleDatabase RightDatabase { get; private set; }
+
+        public string LeftSchema { get; private set; }
+
+        public string RightSchema { get; private set; }
+
+        public DataCompareOptions Options { get; set; }
+
+        public DataCompareSession Session { get; private set; }
+
+        public PairedTableCollection PairedTables
+        {
+            get { return this.pairedTables; }
+        }
+
+        public PairedViewCollection PairedViews
+        {
+            get { return this.pairedViews; }
+        }
+
+        /// <summary>Pairs the user made by hand; PairEntities pairs them first.</summary>
+        public PairedObjectCollection ManuallyPairedObjects
+        {
+            get { return this.manuallyPairedObjects; }
+        }
+
+        public OracleMappingRule TableMappingRule { get; set; }
+
+        public OracleMappingRule ViewMappingRule { get; set; }
+
+        #endregion
+
+        #region public methods
+
+        public void StartNewSession()
+        {
+            this.Session = new DataCompareSession();
+        }
+
+        public void CollectSchema()
+        {
+            this.Report(string.Format("Reading schema {0} of {1}.", this.LeftSchema, this.LeftDatabase.Name), OperationMessageTypeEnum.Information);
+            this.LeftDatabase.PreferredSchema = this.LeftSchema;
+            this.LeftDatabase.CollectSchema();
+            this.Report(string.Format("Reading schema {0} of {1}.", this.RightSchema, this.RightDatabase.Name), OperationMessageTypeEnum.Information);
+            this.RightDatabase.PreferredSchema = this.RightSchema;
+            this.RightDatabase.CollectSchema();
+        }
+
+        /// <summary>
+        /// Pairs the tables and views of the two schemas (manual pairs first, then the mapping
+        /// rules), and their columns by name. A pair whose objects share no comparable column, or
+        /// that has no key on either side, is not valid.
+        /// </summary>
+        public void PairEntities()
+        {
+            this.pairedTables.Clear();
+            this.pairedViews.Clear();
+            if (this.Options.CompareTables)
+            {
+                foreach (KeyValuePair<Table, Table> pair in this.CreatePairer<Table>(this.TableMappingRule)
+                    .Pair(this.LeftDatabase.Tables, this.RightDatabase.Tables, this.manuallyPairedObjects, true))
+                {
+                    PairedTable paired = new PairedTable(pair.Key, pair.Value);
+                    if (this.PairColumns(paired))
+                    {
+                        this.pairedTables.Add(paired);
+                    }
+                    else if (this.TableNotSupported != null)
+                    {
+                        this.TableNotSupported(this, new UnsupportedTableEventArgs(pair.Key, paired.Reason));
+                    }
+                }
+            }
+            if (this.Options.CompareViews)
+            {
+                foreach (KeyValuePair<View, View> pair in this.CreatePairer<View>(this.ViewMappingRule)
+                    .Pair(this.LeftDatabase.Views, this.RightDatabase.Views, this.manuallyPairedObjects, false))
+                {
+                    PairedView paired = new PairedView(pair.Key, pair.Value);
+                    if (this.PairColumns(paired))
+                    {
+                        this.pairedViews.Add(paired);
+                    }
+                    else if (this.ViewNotSupported != null)
+                    {
+                        this.ViewNotSupported(this, new UnsupportedViewEventArgs(pair.Key, paired.Reason));
+                    }
+                }
+            }
+            this.Report(string.Format("{0} table pairs and {1} view pairs found.", this.pairedTables.Count, this.pairedViews.Count), OperationMessageTypeEnum.Information);
+        }
+
+        /// <summary>
+        /// Reads the rows of every included, valid pair and sorts them into rows only on the left,
+        /// only on the right, different and equal. A progress handler may cancel; the pairs compared
+        /// so far keep their results.
+        /// </summary>
+        public void CompareData()
+        {
+            this.Session.ComparisonStartTime = DateTime.Now;
+            List<object> pairs = new List<object>();
+            foreach (PairedTable pair in this.pairedTables)
+            {
+                pair.ClearResults();
+                pairs.Add(pair);
+            }
+            foreach (PairedView pair in this.pairedViews)
+            {
+                pair.ClearResults();
+                pairs.Add(pair);
+            }
+            RowComparer rowComparer = new RowComparer(this.Options);
+            for (int i = 0; i < pairs.Count; i++)
+            {
+                if (!this.OnProgress(i * 100 / pairs.Count))
+                {
+                    return;
+                }
+                PairedTable table = pairs[i] as PairedTable;
+                try
+                {
+                    if (table != null)
+                    {
+                        this.ComparePair(table, rowComparer);
+                    }
+                    else
+                    {
+                        this.ComparePair((PairedView)pairs[i], rowComparer);
+                    }
+                }
+                catch (OperationException ex)
+                {
+                    // The pair stays not compared; the others go on.
+                    ErrorRepository.Instance.Add(ex.ToString());
+                    this.Report(ex.Message, OperationMessageTypeEnum.Error);
+                }
+            }
+            this.OnProgress(100);
+            this.Session.ComparisonEndTime = DateTime.Now;
+        }
+
+        /// <summary>True when every compared pair holds equal data.</summary>
+        public bool IsDataEqual()
+        {
+            foreach (PairedTable pair in this.pairedTables)
+            {
+                if (pair.Compared && !pair.IsDataEqual)
+                {
+                    return false;
+                }
+            }
+            foreach (PairedView pair in this.pairedViews)
+            {
+                if (pair.Compared && !pair.IsDataEqual)
+                {
+                    return false;
+                }
+            }
+            return true;
+        }
+
+        /// <summary>The script that makes the left schema's data equal to the right's.</summary>
+        public ScriptContainer GetLeftScript()
+        {
+            return this.GetScript(true);
+        }
+
+        /// <summary>The script that makes the right schema's data equal to the left's.</summary>
+        public ScriptContainer GetRightScript()
+        {
+            return this.GetScript(false);
+        }
+
+        public void SynchronizeLeftDatabase()
+        {
+            this.Synchronize(true);
+        }
+
+        public void SynchronizeRightDatabase()
+        {
+            this.Synchronize(false);
+        }
+
+        public void Dispose()
+        {
+            this.pairedTables.Clear();
+            this.pairedViews.Clear();
+        }
+
+        #endregion
+
+        #region pairing
+
+        private EntityPairer<T> CreatePairer<T>(OracleMappingRule rule) where T : TableViewBase
+        {
+            return new EntityPairer<T>(this.LeftSchema, this.RightSchema,
+                rule == null ? null : rule.SchemaMapping, rule == null ? null : rule.NameMapping);
+        }
+
+        private bool PairColumns<T>(PairedTableViewBase<T> pair) where T : TableViewBase
+        {
+            foreach (Column column in pair.LeftEntity.Columns)
+            {
+                Column right = pair.RightEntity.Columns[column.Name];
+                if (right == null)
+                {
+                    continue;
+                }
+                if (pair.LeftEntity.ExcludedColumns.Contains(column) || pair.RightEntity.ExcludedColumns.Contains(right))
+                {
+                    Column unsupported = pair.LeftEntity.ExcludedColumns.Contains(column) ? column : right;
+                    if (this.ColumnNotSupported != null)
+                    {
+                        this.ColumnNotSupported(this, new UnsupportedColumnEventArgs(unsupported,
+                            string.Format("data type {0} is not supported", unsupported.PlatformDataType.GetCondensedName())));
+                    }
+                    continue;
+                }
+                pair.PairedColumns.Add(new PairedColumn(column, right));
+            }
+            if (pair.PairedColumns.Count == 0)
+            {
+                pair.Reason = "the objects have no comparable column in common";
+                return false;
+            }
+            this.CheckKeys(pair);
+            return true;
+        }
+
+        /// <summary>A pair is valid when both keys have the same number of columns, all of them among the included paired columns.</summary>
+        private void CheckKeys<T>(PairedTableViewBase<T> pair) where T : TableViewBase
+        {
+            pair.Valid = false;
+            DataIndex left = pair.LeftIndex, right = pair.RightIndex;
+            if (left == null || right == null || !new OracleIndexSelector().CompatibleIndexes(left, right))
+            {
+                pair.Reason = "no matching key on both sides";
+                return;
+            }
+            List<Column> leftColumns, rightColumns;
+            GetMappedColumns(pair, out leftColumns, out rightColumns);
+            if (KeyPositions(left, leftColumns) == null || KeyPositions(right, rightColumns) == null)
+            {
+                pair.Reason = "a key column is not among the compared columns";
+                return;
+            }
+            pair.Valid = true;
+            pair.Reason = string.Empty;
+        }
+
+        private static void GetMappedColumns<T>(PairedTableViewBase<T> pair, out List<Column> left, out List<Column> right) where T : TableViewBase
+        {
+            left = new List<Column>();
+            right = new List<Column>();
+            foreach (PairedColumn column in pair.PairedColumns)
+            {
+                if (column.Included)
+                {
+                    left.Add(column.LeftEntity);
+                    right.Add(column.RightEntity);
+                }
+            }
+        }
+
+        /// <summary>The positions of the key's columns among the columns, or null when one is missing.</summary>
+        private static int[] KeyPositions(DataIndex index, List<Column> columns)
+        {
+            int[] positions = new int[index.Columns.Count];
+            for (int i = 0; i < positions.Length; i++)
+            {
+                positions[i] = columns.FindIndex(c => StringHelper.Compare(c.Name, index.Columns[i].Name) == 0);
+                if (positions[i] < 0)
+                {
+                    return null;
+                }
+            }
+            return positions;
+        }
+
+        #endregion
+
+        #region comparison
+
+        private void ComparePair<T>(PairedTableViewBase<T> pair, RowComparer rowComparer) where T : TableViewBase
+        {
+            this.CheckKeys(pair);
+            if (!pair.Included || !pair.Valid)
+            {
+                return;
+            }
+            this.Report(string.Format("Comparing {0} with {1}.", pair.LeftEntity.FullNameDelimited, pair.RightEntity.FullNameDelimited), OperationMessageTypeEnum.Information);
+
+            List<Column> leftColumns, rightColumns;
+            GetMappedColumns(pair, out leftColumns, out rightColumns);
+            SetMappedColumns(pair.LeftEntity, leftColumns);
+            SetMappedColumns(pair.RightEntity, rightColumns);
+            int[] leftKey = KeyPositions(pair.LeftIndex, leftColumns);
+            int[] rightKey = KeyPositions(pair.RightIndex, rightColumns);
+            bool[] approximate = new bool[leftColumns.Count];
+            for (int i = 0; i < approximate.Length; i++)
+            {
+                approximate[i] = ((OracleDataType)leftColumns[i].PlatformDataType).Approximate || ((OracleDataType)rightColumns[i].PlatformDataType).Approximate;
+            }
+
+            List<object[]> leftRows = this.ReadRows(this.LeftDatabase, pair.LeftEntity, leftColumns);
+            List<object[]> rightRows = this.ReadRows(this.RightDatabase, pair.RightEntity, rightColumns);
+            Dictionary<string, object[]> right = new Dictionary<string, object[]>();
+            foreach (object[] values in rightRows)
+            {
+                right[rowComparer.GetKey(values, rightKey)] = values;
+            }
+            foreach (object[] values in leftRows)
+            {
+                string key = rowComparer.GetKey(values, leftKey);
+                object[] other;
+                if (!right.TryGetValue(key, out other))
+                {
+                    pair.LeftRows.Add(new Row(values));
+                    continue;
+                }
+                right.Remove(key);
+                if (rowComparer.AreEqual(values, other, approximate))
+                {
+                    pair.EqualRowCount++;
+                    if (this.Options.ReportEqualRows)
+                    {
+                        pair.EqualRows.Add(new Row(values));
+                    }
+                }
+                else
+                {
+                    pair.DifferentRows.Add(new DifferentRow(values, other));
+                }
+            }
+            foreach (object[] values in rightRows)
+            {
+                if (right.ContainsKey(rowComparer.GetKey(values, rightKey)))
+                {
+                    pair.RightRows.Add(new Row(values));
+                }
+            }
+            pair.Compared = true;
+            this.Report(string.Format("{0}: {1} equal, {2} different, {3} only left, {4} only right.", pair.LeftEntity.FullNameDelimited,
+                pair.EqualRowCount, pair.DifferentRowCount, pair.LeftRowCount, pair.RightRowCount), OperationMessageTypeEnum.Other);
+        }
+
+        private static void SetMappedColumns(TableViewBase entity, List<Column> columns)
+        {
+            entity.MappedColumns.Clear();
+            foreach (Column column in columns)
+            {
+                entity.MappedColumns.Add(column);
+            }
+        }
+
+        private List<object[]> ReadRows(OracleDatabase database, TableViewBase entity, List<Column> columns)
+        {
+            List<object[]> rows = new List<object[]>();
+            StringBuilder sql = new StringBuilder("SELECT ");
+            for (int i = 0; i < columns.Count; i++)
+            {
+                sql.Append(i == 0 ? string.Empty : ", ").Append(columns[i].FullNameDelimited);
+            }
+            sql.Append(" FROM ").Append(entity.FullNameDelimited);
+            if (!string.IsNullOrEmpty(entity.WhereClause))
+            {
+                sql.Append(" WHERE (").Append(entity.WhereClause).Append(")");
+            }
+            database.Run(string.Format("reading the rows of {0}", entity.FullNameDelimited), connection =>
+            {
+                using (OracleCommand command = database.CreateCommand(connection, sql.ToString()))
+                using (OracleDataReader reader = command.ExecuteReader())
+                {
+                    while (reader.Read())
+                    {
+                        object[] values = new object[columns.Count];
+                        for (int i = 0; i < values.Length; i++)
+                        {
+                            values[i] = reader.GetValue(i);
+                        }
+                        rows.Add(values);
+                    }
+                }
+            });
+            return rows;
+        }
+
+        #endregion
+
+        #region scripts
+
+        private ScriptContainer GetScript(bool leftTarget)
+        {
+            List<string> deletes = new List<string>(), updates = new List<string>(), inserts = new List<string>();
+            List<TableViewBase> targets = new List<TableViewBase>();
+            StringBuilder log = new StringBuilder();
+            StatementBuilder builder = new StatementBuilder(Literal, TERMINATOR);
+            foreach (PairedTable pair in this.pairedTables)
+            {
+                this.ScriptPair(pair, leftTarget, builder, deletes, updates, inserts, targets, log);
+            }
+            foreach (PairedView pair in this.pairedViews)
+            {
+                this.ScriptPair(pair, leftTarget, builder, deletes, updates, inserts, targets, log);
+            }
+
+            List<string> statements = new List<string>();
+            int size = this.Options.GenerateTransactionalScript ? Math.Max(1, this.Options.TransactionSize) : int.MaxValue;
+            int inTransaction = 0;
+            foreach (List<string> part in new List<string>[] { deletes, updates, inserts })
+            {
+                foreach (string statement in part)
+                {
+                    statements.Add(statement);
+                    if (++inTransaction == size)
+                    {
+                        statements.Add(COMMIT + TERMINATOR);
+                        inTransaction = 0;
+                    }
+                }
+            }
+            if (inTransaction > 0)
+            {
+                statements.Add(COMMIT + TERMINATOR);
+            }
+
+            ScriptContainer script = new ScriptContainer(statements);
+            if (this.Options.DisableTriggers || this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
+            {
+                StringBuilder foreignKeys = new StringBuilder(), triggers = new StringBuilder(), post = new StringBuilder();
+                foreach (TableViewBase target in targets)
+                {
+                    if (!(target is Table))
+                    {
+                        continue;
+                    }
+                    if (this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
+                    {
+                        foreignKeys.AppendFormat("ALTER TABLE {0} DISABLE ALL CONSTRAINTS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                        post.AppendFormat("ALTER TABLE {0} ENABLE ALL CONSTRAINTS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                    }
+                    if (this.Options.DisableTriggers)
+                    {
+                        triggers.AppendFormat("ALTER TABLE {0} DISABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                        post.AppendFormat("ALTER TABLE {0} ENABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                    }
+                }
+                script.PreDataScripts.Add(foreignKeys.ToString());
+                script.PreDataScripts.Add(triggers.ToString());
+                script.PostDataScripts.Add(post.ToString());
+            }
+            script.AddLog(string.Format("Synchronization script for {0} ({1}), {2:yyyy-MM-dd HH:mm:ss}",
+                leftTarget ? this.LeftDatabase.Name : this.RightDatabase.Name, leftTarget ? this.LeftSchema : this.RightSchema, DateTime.Now));
+            script.AddLog(log.ToString().TrimEnd());
+            script.AddLog(string.Format("{0} deletes, {1} updates, {2} inserts.", deletes.Count, updates.Count, inserts.Count));
+            return script;
+        }
+
+        private void ScriptPair<T>(PairedTableViewBase<T> pair, bool leftTarget, StatementBuilder builder,
+            List<string> deletes, List<string> updates, List<string> inserts, List<TableViewBase> targets, StringBuilder log) where T : TableViewBase
+        {
+            if (!pair.Included || !pair.Valid || !pair.Compared || pair.IsDataEqual)
+            {
+                return;
+            }
+            T target = leftTarget ? pair.LeftEntity : pair.RightEntity;
+            List<Column> leftColumns, rightColumns;
+            GetMappedColumns(pair, out leftColumns, out rightColumns);
+            List<Column> columns = leftTarget ? leftColumns : rightColumns;
+            int[] key = KeyPositions(leftTarget ? pair.LeftIndex : pair.RightIndex, columns);
+            int before = deletes.Count + updates.Count + inserts.Count;
+
+            // Rows only on the target side are deleted, rows only on the source side inserted.
+            RowCollection targetOnly = leftTarget ? pair.LeftRows : pair.RightRows;
+            RowCollection sourceOnly = leftTarget ? pair.RightRows : pair.LeftRows;
+            if (leftTarget ? this.Options.SynchronizeLeftRows : this.Options.SynchronizeRightRows)
+            {
+                foreach (Row row in targetOnly)
+                {
+                    if (row.Included)
+                    {
+                        deletes.Add(builder.Delete(target, columns, key, row.Values));
+                    }
+                }
+            }
+            if (this.Options.SynchronizeDifferentRows)
+            {
+                foreach (DifferentRow row in pair.DifferentRows)
+                {
+                    if (row.Included)
+                    {
+                        string update = builder.Update(target, columns, leftTarget ? row.RightValues : row.Values, key, leftTarget ? row.Values : row.RightValues);
+                        if (update != null)
+                        {
+                            updates.Add(update);
+                        }
+                    }
+                }
+            }
+            if (leftTarget ? this.Options.SynchronizeRightRows : this.Options.SynchronizeLeftRows)
+            {
+                foreach (Row row in sourceOnly)
+                {
+                    if (row.Included)
+                    {
+                        inserts.Add(builder.Insert(target, columns, row.Values));
+                    }
+                }
+            }
+            int count = deletes.Count + updates.Count + inserts.Count - before;
+            if (count > 0)
+            {
+                targets.Add(target);
+                log.AppendFormat("{0}: {1} statements", target.FullNameDelimited, count).AppendLine();
+            }
+        }
+
+        /// <summary>The Oracle literal of a value.</summary>
+        private static string Literal(object value, Column column)
+        {
+            if (value == null || value is DBNull)
+            {
+                return "NULL";
+            }
+            if (value is DateTime)
+            {
+                return string.Format("TO_DATE('{0:yyyy-MM-dd HH:mm:ss}', 'YYYY-MM-DD HH24:MI:SS')", (DateTime)value);
+            }
+            byte[] bytes = value as byte[];
+            if (bytes != null)
+            {
+                StringBuilder hex = new StringBuilder();
+                foreach (byte b in bytes)
+                {
+                    hex.Append(b.ToString("X2"));
+                }
+                return "HEXTORAW('" + hex + "')";
+            }
+            string text = value as string;
+            if (text == null)
+            {
+                return Convert.ToString(value, CultureInfo.InvariantCulture);
+            }
+            OracleDataType type = (OracleDataType)column.PlatformDataType;
+            bool lob = type.DataType == OracleDataTypeEnum.Clob || type.DataType == OracleDataTypeEnum.NClob;
+            int piece = type.DataType == OracleDataTypeEnum.NClob ? OracleInternalSettings.NClobInlineDataSize : OracleInternalSettings.ClobInlineDataSize;
+            if (OracleInternalSettings.SANITIZE_UNICODE_DATA)
+            {
+                StringBuilder clean = new StringBuilder(text.Length);
+                foreach (char c in text)
+                {
+                    if (!char.IsControl(c) || c == '\t' || c == '\r' || c == '\n')
+                    {
+                        clean.Append(c);
+                    }
+                }
+                text = clean.ToString();
+            }
+            List<string> parts = new List<string>();
+            StringBuilder current = new StringBuilder();
+            foreach (char c in text)
+            {
+                if (OracleInternalSettings.PARSE_LINE_BREAKS && (c == '\r' || c == '\n'))
+                {
+                    if (current.Length > 0)
+                    {
+                        parts.Add(Quote(current.ToString(), lob));
+                        current.Length = 0;
+                    }
+                    parts.Add(c == '\r' ? "CHR(13)" : "CHR(10)");
+                    continue;
+                }
+                current.Append(c);
+                if (lob && current.Length >= piece)
+                {
+                    parts.Add(Quote(current.ToString(), true));
+                    current.Length = 0;
+                }
+            }
+            if (current.Length > 0 || parts.Count == 0)
+            {
+                parts.Add(Quote(current.ToString(), lob));
+            }
+            return string.Join(" || ", parts.ToArray());
+        }
+
+        private static string Quote(string text, bool lob)
+        {
+            string literal = "'" + text.Replace("'", "''") + "'";
+            return lob ? "TO_CLOB(" + literal + ")" : literal;
+        }
+
+        #endregion
+
+        #region synchronization
+
+        /// <summary>
+        /// Runs the script on the target in transactions (committed where the script commits); a
+        /// failed statement rolls back the open transaction and ends the run with OperationException.
+        /// </summary>
+        private void Synchronize(bool leftTarget)
+        {
+            OracleDatabase database = leftTarget ? this.LeftDatabase : this.RightDatabase;
+            this.Session.SynchronizationStartTime = DateTime.Now;
+            List<string> statements = new List<string>();
+            using (ScriptContainer script = this.GetScript(leftTarget))
+            {
+                foreach (string pre in script.PreDataScripts)
+                {
+                    statements.AddRange(pre.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+                }
+                statements.AddRange(script.Statements);
+                foreach (string post in script.PostDataScripts)
+                {
+                    statements.AddRange(post.Split(new string[] { Environment.NewLine }, StringSplitOptions.RemoveEmptyEntries));
+                }
+            }
+            StringBuilder log = new StringBuilder();
+            log.AppendFormat("{0:yyyy-MM-dd HH:mm:ss} Synchronizing {1} ({2}): {3} statements.", DateTime.Now, database.Name, database.PreferredSchema, statements.Count).AppendLine();
+            try
+            {
+                database.Run("running the synchronization script", connection =>
+                {
+                    OracleTransaction transaction = connection.BeginTransaction();
+                    try
+                    {
+                        for (int i = 0; i < statements.Count; i++)
+                        {
+                            if (!this.OnProgress(i * 100 / Math.Max(1, statements.Count)))
+                            {
+                                transaction.Rollback();
+                                transaction = null;
+                                log.AppendLine("Interrupted; the open transaction was rolled back.");
+                                return;
+                            }
+                            string sql = statements[i].Trim();
+                            if (sql.EndsWith(TERMINATOR))
+                            {
+                                sql = sql.Substring(0, sql.Length - TERMINATOR.Length);
+                            }
+                            if (string.Equals(sql, COMMIT, StringComparison.OrdinalIgnoreCase))
+                            {
+                                transaction.Commit();
+                                transaction = connection.BeginTransaction();
+                                continue;
+                            }
+                            if (this.Options.GenerateDetailedLog)
+                            {
+                                log.AppendLine(sql);
+                            }
+                            using (OracleCommand command = database.CreateCommand(connection, sql))
+                            {
+                                command.Transaction = transaction;
+                                command.ExecuteNonQuery();
+                            }
+                        }
+                        transaction.Commit();
+                        transaction = null;
+                        this.OnProgress(100);
+                    }
+                    finally
+                    {
+                        if (transaction != null)
+                        {
+                            transaction.Rollback();
+                        }
+                    }
+                });
+                log.AppendFormat("{0:yyyy-MM-dd HH:mm:ss} Synchronization finished.", DateTime.Now).AppendLine();
+            }
+            catch (Exception ex)
+            {
+                log.AppendFormat("{0:yyyy-MM-dd HH:mm:ss} Synchronization failed: {1}", DateTime.Now, ex.Message).AppendLine();
+                throw;
+            }
+            finally
+            {
+                this.Session.SynchronizationEndTime = DateTime.Now;
+                this.WriteExecutionLog(log.ToString());
+            }
+        }
+
+        private void WriteExecutionLog(string text)
+        {
+            if (!this.Options.LogScriptExecution || string.IsNullOrEmpty(this.Options.ScriptExecutionLogFile))
+            {
+                return;
+            }
+            try
+            {
+                File.AppendAllText(this.Options.ScriptExecutionLogFile, text);
+            }
+            catch (Exception ex)
+            {
+                this.Report(string.Format("The execution log {0} could not be written: {1}", this.Options.ScriptExecutionLogFile, ex.Message), OperationMessageTypeEnum.Warning);
+            }
+        }
+
+        #endregion
+
+        #region event raising
+
+        private void Report(string text, OperationMessageTypeEnum type)
+        {
+            if (this.DataOperationReported != null)
+            {
+                this.DataOperationReported(this, new DataOperationEventArgs(new OperationMessage(text, type)));
+            }
+        }
+
+        /// <summary>Reports progress; false when a handler cancelled (OperationInterrupted is then raised).</summary>
+        private bool OnProgress(int percentage)
+        {
+            if (this.DataProgressChanged == null)
+            {
+                return true;
+            }
+            DataProgressChangedEventArgs e = new DataProgressChangedEventArgs(percentage);
+            this.DataProgressChanged(this, e);
+            if (e.Cancel)
+            {
+                if (this.OperationInterrupted != null)
+                {
+                    this.OperationInterrupted(this, EventArgs.Empty);
+                }
+                return false;
+            }
+            return true;
+        }
+
+        #endregion
+    }
+}

@@ -1,0 +1,167 @@
+using System;
+using System.Data.OracleClient;
+using System.IO;
+using mibeDex.DataCompare.Core;
+using mibeDex.DataCompare.Oracle;
+using Xunit;
+
+namespace mibeDex.Tests.DataCompare
+{
+    /// <summary>
+    /// The data compare engine as 006's OracleDataCompareManager drives it, on two schemas the
+    /// tests make themselves (the Oracle client stand-in keeps each schema in a SQLite file).
+    /// </summary>
+    public class OracleDataCompareTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "odc_" + Guid.NewGuid().ToString("N"));
+
+        public OracleDataCompareTests()
+        {
+            Directory.CreateDirectory(this.folder);
+            this.Run("LEFT_S",
+                "CREATE TABLE EMP (ID NUMBER(10) PRIMARY KEY, NAME VARCHAR2(30), HIRED DATE, SALARY NUMBER(10,2))",
+                "INSERT INTO EMP VALUES (1, 'Ann', '2020-01-02 00:00:00', 100.5)",
+                "INSERT INTO EMP VALUES (2, 'Bob', '2021-03-04 00:00:00', 200)",
+                "INSERT INTO EMP VALUES (3, 'Cid', NULL, 300)",
+                "CREATE TABLE NOKEY (A NUMBER, B VARCHAR2(10))",
+                "INSERT INTO NOKEY VALUES (1, 'x')");
+            this.Run("RIGHT_S",
+                "CREATE TABLE EMP (ID NUMBER(10) PRIMARY KEY, NAME VARCHAR2(30), HIRED DATE, SALARY NUMBER(10,2))",
+                "INSERT INTO EMP VALUES (1, 'Ann', '2020-01-02 00:00:00', 100.5)",
+                "INSERT INTO EMP VALUES (2, 'Bob', '2021-03-04 00:00:00', 250)",
+                "INSERT INTO EMP VALUES (4, 'Dan', '2022-05-06 00:00:00', 400)",
+                "CREATE TABLE NOKEY (A NUMBER, B VARCHAR2(10))",
+                "INSERT INTO NOKEY VALUES (1, 'x')",
+                "INSERT INTO NOKEY VALUES (1, 'y')");
+        }
+
+        public void Dispose()
+        {
+            Directory.Delete(this.folder, true);
+        }
+
+        [Fact]
+        public void ComparesByKeyAndSynchronizingMakesTheSchemasEqual()
+        {
+            OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
+
+            Assert.Equal(2, comparer.PairedTables.Count);
+            PairedTable emp = comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
+            Assert.True(emp.Valid);
+            Assert.Equal(1, emp.EqualRowCount);
+            Assert.Equal(1, emp.DifferentRowCount);
+            Assert.Equal(1, emp.LeftRowCount);
+            Assert.Equal(1, emp.RightRowCount);
+            Assert.Equal(3m, emp.LeftRows[0].Values[0]);
+            Assert.Equal(4m, emp.RightRows[0].Values[0]);
+            DifferentRow different = (DifferentRow)emp.DifferentRows[0];
+            Assert.Equal(200m, different.PairedValues[3].LeftValue);
+            Assert.Equal(250m, different.PairedValues[3].RightValue);
+            Assert.False(comparer.IsDataEqual());
+
+            // A table without a key is paired but cannot be compared.
+            Assert.False(comparer.PairedTables["LEFT_S", "NOKEY", "RIGHT_S", "NOKEY"].Valid);
+
+            ScriptContainer script = comparer.GetRightScript();
+            script.LoadFirstPage();
+            string text = script.GetCurrentPageScript();
+            Assert.Contains("DELETE FROM \"RIGHT_S\".\"EMP\" WHERE \"ID\" = 4;", text);
+            Assert.Contains("UPDATE \"RIGHT_S\".\"EMP\" SET", text);
+            Assert.Contains("INSERT INTO \"RIGHT_S\".\"EMP\"", text);
+            Assert.True(script.IsEntireScriptAvailable);
+
+            comparer.SynchronizeRightDatabase();
+            Assert.NotEqual(string.Empty, comparer.Session.SynchronizationEndTimeFormatted);
+
+            OracleDataCompare again = this.Compare(OracleDataCompareOptions.DefaultOptions);
+            PairedTable after = again.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
+            Assert.True(again.IsDataEqual());
+            Assert.Equal(3, after.EqualRowCount);
+        }
+
+        [Fact]
+        public void WhereClausesKeysAndOptionsShapeTheComparison()
+        {
+            OracleDataCompareOptions options = OracleDataCompareOptions.DefaultOptions;
+            OracleDataCompare comparer = this.Compare(options);
+            PairedTable emp = comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
+            emp.LeftEntity.WhereClause = "ID < 3";
+            emp.RightEntity.WhereClause = "ID < 3";
+            comparer.CompareData();
+            Assert.Equal(0, emp.LeftRowCount + emp.RightRowCount);
+            Assert.Equal(1, emp.DifferentRowCount);
+
+            // A key the user makes turns the keyless pair valid; its uniqueness is checked on the data.
+            PairedTable nokey = comparer.PairedTables["LEFT_S", "NOKEY", "RIGHT_S", "NOKEY"];
+            CustomIndex left = new CustomIndex(nokey.LeftEntity, "K");
+            left.Columns.Add(new OracleIndexColumn(1, "A", DataIndexColumnSortOrder.Asc));
+            CustomIndex right = new CustomIndex(nokey.RightEntity, "K");
+            right.Columns.Add(new OracleIndexColumn(1, "A", DataIndexColumnSortOrder.Asc));
+            Assert.True(nokey.LeftEntity.IsCustomIndexUnique(left));
+            Assert.False(nokey.RightEntity.IsCustomIndexUnique(right));
+            nokey.LeftEntity.SelectedIndex = left;
+            nokey.RightEntity.SelectedIndex = right;
+            comparer.CompareData();
+            Assert.True(nokey.Valid);
+            Assert.True(nokey.Compared);
+
+            // Excluding the differing column makes the rows equal.
+            emp.PairedColumns["SALARY", "SALARY"].Included = false;
+            comparer.CompareData();
+            Assert.Equal(0, emp.DifferentRowCount);
+            Assert.Equal(2, emp.EqualRowCount);
+        }
+
+        [Fact]
+        public void ConnectionAndWhereClauseErrorsComeBackAsOperationExceptions()
+        {
+            OperationException missing = Assert.Throws<OperationException>(() =>
+                new OracleDatabase("none", Path.Combine(this.folder, "missing"), "LEFT_S", "x", OracleDbaPrivilegeEnum.None, 5, false));
+            Assert.Contains("ORA-12154", missing.ToString());
+            OperationException user = Assert.Throws<OperationException>(() =>
+                new OracleDatabase("left", this.folder, "NOBODY", "x", OracleDbaPrivilegeEnum.None, 5, false));
+            Assert.Contains("ORA-01017", user.ToString());
+
+            OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
+            PairedTable emp = comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
+            Assert.Throws<OperationException>(() => emp.LeftEntity.ValidateWhereClause("NO_SUCH_COLUMN = 1"));
+            emp.LeftEntity.ValidateWhereClause("NAME = 'Ann'");
+
+            // A bad where clause in a run is recorded, and that pair stays not compared.
+            ErrorRepository.Instance.Clear();
+            emp.RightEntity.WhereClause = "NO_SUCH_COLUMN = 1";
+            comparer.CompareData();
+            Assert.True(ErrorRepository.Instance.HasErrors());
+            Assert.Contains("ORA-00904", ErrorRepository.Instance.GetErrors());
+            Assert.False(emp.Compared);
+        }
+
+        private OracleDataCompare Compare(OracleDataCompareOptions options)
+        {
+            OracleDatabase left = new OracleDatabase("left", this.folder, "LEFT_S", "x", OracleDbaPrivilegeEnum.None, 5, true);
+            OracleDatabase right = new OracleDatabase("right", this.folder, "RIGHT_S", "x", OracleDbaPrivilegeEnum.None, 5, true);
+            OracleDataCompare comparer = new OracleDataCompare(left, "LEFT_S", right, "RIGHT_S", options);
+            comparer.StartNewSession();
+            comparer.CollectSchema();
+            comparer.PairEntities();
+            comparer.CompareData();
+            return comparer;
+        }
+
+        private void Run(string schema, params string[] statements)
+        {
+            File.WriteAllBytes(Path.Combine(this.folder, schema + ".db"), new byte[0]);
+            using (OracleConnection connection = new OracleConnection("Data Source=" + this.folder + ";User ID=" + schema + ";Password=x"))
+            {
+                connection.Open();
+                foreach (string sql in statements)
+                {
+                    using (OracleCommand command = new OracleCommand(sql.Replace("TABLE ", "TABLE " + schema + "."), connection))
+                    {
+                        command.ExecuteNonQuery();
+                    }
+                }
+            }
+        }
+    }
+}

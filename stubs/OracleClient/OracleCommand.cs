@@ -5,10 +5,14 @@ namespace System.Data.OracleClient
     using System;
     using System.Collections.Generic;
     using System.Data;
+    using System.Text.RegularExpressions;
     using Mono.Data.Sqlite;
 
     public sealed class OracleCommand : IDisposable
     {
+        private static readonly Regex CreateUnqualified = new Regex(
+            @"^\s*CREATE\s+(UNIQUE\s+)?(TABLE|VIEW|INDEX)\s+(?!""?\w+""?\s*\.)", RegexOptions.IgnoreCase);
+
         private readonly OracleParameterCollection parameters = new OracleParameterCollection();
 
         public OracleCommand()
@@ -85,6 +89,13 @@ namespace System.Data.OracleClient
             }
             SqliteCommand command = this.Connection.Sqlite.CreateCommand();
             command.CommandText = this.CommandText;
+            // As in Oracle, an object created without a schema goes into the user's schema (SQLite
+            // would put it into its "main" database).
+            if (this.Connection.UserSchema.Length > 0)
+            {
+                command.CommandText = CreateUnqualified.Replace(this.CommandText,
+                    m => m.Value + "\"" + this.Connection.UserSchema.Replace("\"", "\"\"") + "\".", 1);
+            }
             if (this.Transaction != null) {
                 command.Transaction = this.Transaction.Sqlite;
             }

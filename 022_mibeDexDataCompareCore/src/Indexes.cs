@@ -8,7 +8,6 @@ namespace mibeDex.DataCompare.Core
         PrimaryKey,
         UniqueKey,
         UniqueConstraint,
-        UniqueIndex,
         Index,
         CustomIndex
     }
@@ -39,8 +38,8 @@ namespace mibeDex.DataCompare.Core
     }
 
     /// <summary>
-    /// A key or index of a table or view: a primary key, unique constraint, index, or a key the user
-    /// made (CustomIndex).
+    /// A key of a table or view that rows can be matched by: a primary key, a unique constraint, a
+    /// unique index (Index), or a key the user made (CustomIndex).
     /// </summary>
     public class DataIndex : EntityBase
     {

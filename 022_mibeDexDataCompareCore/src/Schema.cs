@@ -258,7 +258,7 @@ namespace mibeDex.DataCompare.Core
                 case DataIndexTypeEnum.PrimaryKey: return 1;
                 case DataIndexTypeEnum.UniqueConstraint:
                 case DataIndexTypeEnum.UniqueKey: return 2;
-                case DataIndexTypeEnum.UniqueIndex: return 3;
+                case DataIndexTypeEnum.Index: return 3;
                 default: return 0;
             }
         }

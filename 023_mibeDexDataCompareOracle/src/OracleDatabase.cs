@@ -240,7 +240,7 @@ namespace mibeDex.DataCompare.Oracle
             }
         }
 
-        /// <summary>Primary keys and unique constraints, then indexes (unique ones as candidate keys).</summary>
+        /// <summary>The keys rows can be matched by: primary keys and unique constraints, then unique indexes.</summary>
         private void ReadIndexes(OracleConnection connection, Dictionary<string, TableViewBase> entities)
         {
             Dictionary<string, DataIndex> indexes = new Dictionary<string, DataIndex>(StringComparer.OrdinalIgnoreCase);
@@ -255,12 +255,12 @@ namespace mibeDex.DataCompare.Oracle
                 "WHERE (:OWNER IS NULL OR I.OWNER = :OWNER) ORDER BY I.OWNER, I.TABLE_NAME, I.INDEX_NAME, C.COLUMN_POSITION", values =>
             {
                 string key = values[0] + "." + values[1] + "." + values[2];
-                if (indexes.ContainsKey(key) && indexes[key].IndexType != DataIndexTypeEnum.UniqueIndex && indexes[key].IndexType != DataIndexTypeEnum.Index)
+                if (!"UNIQUE".Equals(values[3]) || (indexes.ContainsKey(key) && indexes[key].IndexType != DataIndexTypeEnum.Index))
                 {
-                    // The index that enforces a constraint is listed once, as the constraint.
+                    // Only unique indexes can match rows; the index that enforces a constraint is listed once, as the constraint.
                     return;
                 }
-                this.AddIndexColumn(entities, indexes, values, "UNIQUE".Equals(values[3]) ? DataIndexTypeEnum.UniqueIndex : DataIndexTypeEnum.Index,
+                this.AddIndexColumn(entities, indexes, values, DataIndexTypeEnum.Index,
                     "DESC".Equals(values[6]) ? DataIndexColumnSortOrder.Desc : DataIndexColumnSortOrder.Asc);
             });
         }

@@ -180,8 +180,8 @@ namespace mibeDex.DataCompare.Core
     }
 
     /// <summary>
-    /// Engine-wide settings the UI sets from its own: where logs go, and when rows and scripts are
-    /// kept on disk instead of in memory.
+    /// Engine-wide settings the UI sets from its own: where logs go, and how long scripts are paged.
+    /// The row serialization settings are kept for the UI; this engine holds compared rows in memory.
     /// </summary>
     public static class InternalSettings
     {
@@ -204,7 +204,7 @@ namespace mibeDex.DataCompare.Core
 
         public static bool ScriptSerialization { get { return scriptSerialization; } }
 
-        /// <summary>Scripts longer than this many characters are written to a temporary file and paged from it.</summary>
+        /// <summary>With script serialization on, a script is handed to viewers in pages of about this many characters.</summary>
         public static int ScriptSizeSerializationThreshold { get { return scriptSizeSerializationThreshold; } }
 
         public static void SetRowSerializationStatus(bool enabled) { rowSerialization = enabled; }

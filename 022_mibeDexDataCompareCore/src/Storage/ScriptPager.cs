@@ -6,17 +6,28 @@ namespace mibeDex.DataCompare.Core.Storage
 {
     /// <summary>
     /// Splits a long script into pages of whole statements, so a viewer loads one page at a time.
+    /// With script serialization on (InternalSettings), a page ends once it passes the script size
+    /// threshold; with it off, the whole script is one page.
     /// </summary>
     public sealed class ScriptPager : IDisposable
     {
-        public const int DEFAULT_PAGE_SIZE = 2000;
-
         private readonly List<string> statements;
+        private readonly List<int> pageStarts = new List<int>();
 
         public ScriptPager(IList<string> statements)
         {
             this.statements = new List<string>(statements);
-            this.PageSize = DEFAULT_PAGE_SIZE;
+            this.pageStarts.Add(0);
+            long size = 0;
+            for (int i = 0; i < this.statements.Count; i++)
+            {
+                size += this.statements[i].Length + Environment.NewLine.Length;
+                if (InternalSettings.ScriptSerialization && size >= InternalSettings.ScriptSizeSerializationThreshold && i + 1 < this.statements.Count)
+                {
+                    this.pageStarts.Add(i + 1);
+                    size = 0;
+                }
+            }
         }
 
         public IList<string> Statements
@@ -24,21 +35,18 @@ namespace mibeDex.DataCompare.Core.Storage
             get { return this.statements.AsReadOnly(); }
         }
 
-        /// <summary>Statements per page.</summary>
-        public int PageSize { get; set; }
-
         public int CurrentPage { get; set; }
 
         public int PageCount
         {
-            get { return Math.Max(1, (this.statements.Count + this.PageSize - 1) / this.PageSize); }
+            get { return this.pageStarts.Count; }
         }
 
         public string GetPage(int page)
         {
             StringBuilder text = new StringBuilder();
-            int end = Math.Min(this.statements.Count, (page + 1) * this.PageSize);
-            for (int i = page * this.PageSize; i < end; i++)
+            int end = page + 1 < this.pageStarts.Count ? this.pageStarts[page + 1] : this.statements.Count;
+            for (int i = this.pageStarts[page]; i < end; i++)
             {
                 text.AppendLine(this.statements[i]);
             }

@@ -24,7 +24,8 @@ namespace mibeDex.Tests.DataCompare
                 "INSERT INTO EMP VALUES (2, 'Bob', '2021-03-04 00:00:00', 200)",
                 "INSERT INTO EMP VALUES (3, 'Cid', NULL, 300)",
                 "CREATE TABLE NOKEY (A NUMBER, B VARCHAR2(10))",
-                "INSERT INTO NOKEY VALUES (1, 'x')");
+                "INSERT INTO NOKEY VALUES (1, 'x')",
+                "CREATE TABLE OLD_DEPT (ID NUMBER PRIMARY KEY)");
             this.Run("RIGHT_S",
                 "CREATE TABLE EMP (ID NUMBER(10) PRIMARY KEY, NAME VARCHAR2(30), HIRED DATE, SALARY NUMBER(10,2))",
                 "INSERT INTO EMP VALUES (1, 'Ann', '2020-01-02 00:00:00', 100.5)",
@@ -32,7 +33,9 @@ namespace mibeDex.Tests.DataCompare
                 "INSERT INTO EMP VALUES (4, 'Dan', '2022-05-06 00:00:00', 400)",
                 "CREATE TABLE NOKEY (A NUMBER, B VARCHAR2(10))",
                 "INSERT INTO NOKEY VALUES (1, 'x')",
-                "INSERT INTO NOKEY VALUES (1, 'y')");
+                "INSERT INTO NOKEY VALUES (1, 'y')",
+                "CREATE TABLE NEW_DEPT (ID NUMBER PRIMARY KEY)",
+                "CREATE TABLE OTHER (ID NUMBER PRIMARY KEY)");
         }
 
         public void Dispose()
@@ -134,6 +137,40 @@ namespace mibeDex.Tests.DataCompare
             Assert.True(ErrorRepository.Instance.HasErrors());
             Assert.Contains("ORA-00904", ErrorRepository.Instance.GetErrors());
             Assert.False(emp.Compared);
+        }
+
+        [Fact]
+        public void MappingRulesAndManualPairsPairOtherNames()
+        {
+            OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
+            Assert.Null(comparer.PairedTables["LEFT_S", "OLD_DEPT", "RIGHT_S", "NEW_DEPT"]);
+
+            OracleMappingManager manager = new OracleMappingManager(comparer);
+            OracleMappingRule rule = new OracleMappingRule();
+            rule.NameMapping = new NameMappingRule(NameMappingRuleEnum.Prefix);
+            rule.NameMapping.LeftPart = "OLD_";
+            rule.NameMapping.RightPart = "NEW_";
+            manager.TableMappingRule = rule;
+            manager.UpdateComparer();
+            comparer.PairEntities();
+            Assert.NotNull(comparer.PairedTables["LEFT_S", "OLD_DEPT", "RIGHT_S", "NEW_DEPT"]);
+            Assert.Null(comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"]);
+
+            comparer.ManuallyPairedObjects.Add(new PairedObject("LEFT_S", "EMP", "RIGHT_S", "OTHER", true));
+            comparer.PairEntities();
+            Assert.NotNull(comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "OTHER"]);
+        }
+
+        [Fact]
+        public void CancellingFromProgressInterruptsTheComparison()
+        {
+            OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
+            bool interrupted = false;
+            comparer.DataProgressChanged += (sender, e) => e.Cancel = true;
+            comparer.OperationInterrupted += (sender, e) => interrupted = true;
+            comparer.CompareData();
+            Assert.True(interrupted);
+            Assert.False(comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"].Compared);
         }
 
         private OracleDataCompare Compare(OracleDataCompareOptions options)

@@ -6,8 +6,8 @@ namespace mibeDex.DataCompare.Core
     public enum ForeignKeyDataActionEnum : byte
     {
         None = 0,
-        DisableForeignKeys = 1,
-        DropForeignKeys = 2
+        /// <summary>The target schema's foreign keys are disabled before the data changes and enabled after.</summary>
+        DisableForeignKeys = 1
     }
 
     /// <summary>

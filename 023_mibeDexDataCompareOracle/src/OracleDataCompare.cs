@@ -488,21 +488,25 @@ namespace mibeDex.DataCompare.Oracle
             if (this.Options.DisableTriggers || this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
             {
                 StringBuilder foreignKeys = new StringBuilder(), triggers = new StringBuilder(), post = new StringBuilder();
-                foreach (TableViewBase target in targets)
+                if (this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
                 {
-                    if (!(target is Table))
+                    OracleDatabase database = leftTarget ? this.LeftDatabase : this.RightDatabase;
+                    foreach (string[] key in ReadForeignKeys(database, leftTarget ? this.LeftSchema : this.RightSchema))
                     {
-                        continue;
+                        string table = EntityBase.Delimit(key[0]) + "." + EntityBase.Delimit(key[1]);
+                        foreignKeys.AppendFormat("ALTER TABLE {0} DISABLE CONSTRAINT {1}{2}", table, EntityBase.Delimit(key[2]), TERMINATOR).AppendLine();
+                        post.AppendFormat("ALTER TABLE {0} ENABLE CONSTRAINT {1}{2}", table, EntityBase.Delimit(key[2]), TERMINATOR).AppendLine();
                     }
-                    if (this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
+                }
+                if (this.Options.DisableTriggers)
+                {
+                    foreach (TableViewBase target in targets)
                     {
-                        foreignKeys.AppendFormat("ALTER TABLE {0} DISABLE ALL CONSTRAINTS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
-                        post.AppendFormat("ALTER TABLE {0} ENABLE ALL CONSTRAINTS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
-                    }
-                    if (this.Options.DisableTriggers)
-                    {
-                        triggers.AppendFormat("ALTER TABLE {0} DISABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
-                        post.AppendFormat("ALTER TABLE {0} ENABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                        if (target is Table)
+                        {
+                            triggers.AppendFormat("ALTER TABLE {0} DISABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                            post.AppendFormat("ALTER TABLE {0} ENABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                        }
                     }
                 }
                 script.PreDataScripts.Add(foreignKeys.ToString());
@@ -514,6 +518,28 @@ namespace mibeDex.DataCompare.Oracle
             script.AddLog(log.ToString().TrimEnd());
             script.AddLog(string.Format("{0} deletes, {1} updates, {2} inserts.", deletes.Count, updates.Count, inserts.Count));
             return script;
+        }
+
+        /// <summary>Owner, table and name of each foreign key in the schema.</summary>
+        private static List<string[]> ReadForeignKeys(OracleDatabase database, string schema)
+        {
+            List<string[]> keys = new List<string[]>();
+            database.Run("reading the foreign keys", connection =>
+            {
+                using (OracleCommand command = database.CreateCommand(connection,
+                    "SELECT OWNER, TABLE_NAME, CONSTRAINT_NAME FROM ALL_CONSTRAINTS WHERE CONSTRAINT_TYPE = 'R' AND OWNER = :OWNER ORDER BY TABLE_NAME, CONSTRAINT_NAME"))
+                {
+                    command.Parameters.AddWithValue("OWNER", schema);
+                    using (OracleDataReader reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            keys.Add(new string[] { reader.GetString(0), reader.GetString(1), reader.GetString(2) });
+                        }
+                    }
+                }
+            });
+            return keys;
         }
 
         private void ScriptPair<T>(PairedTableViewBase<T> pair, bool leftTarget, StatementBuilder builder,

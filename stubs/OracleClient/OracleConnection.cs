@@ -207,7 +207,9 @@ namespace System.Data.OracleClient
                     "SELECT {0} AS OWNER, 'PK_' || m.name AS CONSTRAINT_NAME, 'P' AS CONSTRAINT_TYPE, m.name AS TABLE_NAME " +
                     "FROM {1}.sqlite_master m WHERE m.type = 'table' AND EXISTS (SELECT 1 FROM pragma_table_info(m.name, {0}) p WHERE p.pk > 0) " +
                     "UNION ALL SELECT {0}, i.name, 'U', m.name FROM {1}.sqlite_master m, pragma_index_list(m.name, {0}) i " +
-                    "WHERE m.type = 'table' AND i.origin = 'u'", s, q);
+                    "WHERE m.type = 'table' AND i.origin = 'u' " +
+                    "UNION ALL SELECT DISTINCT {0}, 'FK_' || m.name || '_' || f.id, 'R', m.name FROM {1}.sqlite_master m, pragma_foreign_key_list(m.name, {0}) f " +
+                    "WHERE m.type = 'table'", s, q);
                 consColumns.Append(sep).AppendFormat(
                     "SELECT {0} AS OWNER, 'PK_' || m.name AS CONSTRAINT_NAME, m.name AS TABLE_NAME, p.name AS COLUMN_NAME, p.pk AS POSITION " +
                     "FROM {1}.sqlite_master m, pragma_table_info(m.name, {0}) p WHERE m.type = 'table' AND p.pk > 0 " +

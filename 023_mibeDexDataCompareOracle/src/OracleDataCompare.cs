@@ -7,7 +7,7 @@ using System.Text;
 using mibeDex.DataCompare.Core;
 using mibeDex.DataCompare.Core.DB;
 using mibeDex.DataCompare.Core.Schema;
-using mibeDex.DataCompare.Core.Services;
+using mibeDex.DataCompare.Core.Results;
 using mibeDex.DataCompare.Oracle.DataTypes;
 
 namespace mibeDex.DataCompare.Oracle
@@ -169,7 +169,6 @@ namespace mibeDex.DataCompare.Oracle
                 pair.ClearResults();
                 pairs.Add(pair);
             }
-            RowComparer rowComparer = new RowComparer(this.Options);
             for (int i = 0; i < pairs.Count; i++)
             {
                 if (!this.OnProgress(i * 100 / pairs.Count))
@@ -181,11 +180,11 @@ namespace mibeDex.DataCompare.Oracle
                 {
                     if (table != null)
                     {
-                        this.ComparePair(table, rowComparer);
+                        this.ComparePair(table);
                     }
                     else
                     {
-                        this.ComparePair((PairedView)pairs[i], rowComparer);
+                        this.ComparePair((PairedView)pairs[i]);
                     }
                 }
                 catch (OperationException ex)
@@ -341,7 +340,7 @@ namespace mibeDex.DataCompare.Oracle
 
         #region comparison
 
-        private void ComparePair<T>(PairedTableViewBase<T> pair, RowComparer rowComparer) where T : TableViewBase
+        private void ComparePair<T>(PairedTableViewBase<T> pair) where T : TableViewBase
         {
             this.CheckKeys(pair);
             if (!pair.Included || !pair.Valid)
@@ -364,42 +363,7 @@ namespace mibeDex.DataCompare.Oracle
 
             List<object[]> leftRows = this.ReadRows(this.LeftDatabase, pair.LeftEntity, leftColumns);
             List<object[]> rightRows = this.ReadRows(this.RightDatabase, pair.RightEntity, rightColumns);
-            Dictionary<string, object[]> right = new Dictionary<string, object[]>();
-            foreach (object[] values in rightRows)
-            {
-                right[rowComparer.GetKey(values, rightKey)] = values;
-            }
-            foreach (object[] values in leftRows)
-            {
-                string key = rowComparer.GetKey(values, leftKey);
-                object[] other;
-                if (!right.TryGetValue(key, out other))
-                {
-                    pair.LeftRows.Add(new Row(values));
-                    continue;
-                }
-                right.Remove(key);
-                if (rowComparer.AreEqual(values, other, approximate))
-                {
-                    pair.EqualRowCount++;
-                    if (this.Options.ReportEqualRows)
-                    {
-                        pair.EqualRows.Add(new Row(values));
-                    }
-                }
-                else
-                {
-                    pair.DifferentRows.Add(new DifferentRow(values, other));
-                }
-            }
-            foreach (object[] values in rightRows)
-            {
-                if (right.ContainsKey(rowComparer.GetKey(values, rightKey)))
-                {
-                    pair.RightRows.Add(new Row(values));
-                }
-            }
-            pair.Compared = true;
+            new RowMatcher(this.Options).Match(pair, leftRows, rightRows, leftKey, rightKey, approximate);
             this.Report(string.Format("{0}: {1} equal, {2} different, {3} only left, {4} only right.", pair.LeftEntity.FullNameDelimited,
                 pair.EqualRowCount, pair.DifferentRowCount, pair.LeftRowCount, pair.RightRowCount), OperationMessageTypeEnum.Other);
         }

@@ -314,6 +314,23 @@ namespace mibeDex.DataCompare.Core
         }
     }
 
+    /// <summary>Names (assembly-qualified) the ITypeFormatter that displays values of a type.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class TypeFormatterAttribute : Attribute
+    {
+        public TypeFormatterAttribute(string formatter)
+        {
+            this.Formatter = formatter;
+        }
+
+        public string Formatter { get; private set; }
+    }
+
+    public interface ITypeFormatter
+    {
+        string GetFormatted(PlatformDataTypeBase dataType, object value);
+    }
+
     public class Column : EntityBase
     {
         public Column(TableViewBase parent, string name, PlatformDataTypeBase platformDataType, bool nullable) : base(name)

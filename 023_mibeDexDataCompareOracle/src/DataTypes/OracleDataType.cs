@@ -43,23 +43,6 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
         public Type SystemType { get; private set; }
     }
 
-    /// <summary>Names (assembly-qualified) the ITypeFormatter that displays values of a type.</summary>
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class TypeFormatterAttribute : Attribute
-    {
-        public TypeFormatterAttribute(string formatter)
-        {
-            this.Formatter = formatter;
-        }
-
-        public string Formatter { get; private set; }
-    }
-
-    public interface ITypeFormatter
-    {
-        string GetFormatted(PlatformDataTypeBase dataType, object value);
-    }
-
     /// <summary>
     /// An Oracle column type as ALL_TAB_COLUMNS gives it (name, length, precision, scale).
     /// </summary>

@@ -180,8 +180,8 @@ namespace mibeDex.DataCompare.Core
     }
 
     /// <summary>
-    /// Engine-wide settings the UI sets from its own: where logs go, and how long scripts are paged.
-    /// The row serialization settings are kept for the UI; this engine holds compared rows in memory.
+    /// Engine-wide settings the UI sets from its own: where logs go, when compared rows go to a
+    /// temporary file instead of memory, and how long scripts are paged.
     /// </summary>
     public static class InternalSettings
     {
@@ -198,6 +198,7 @@ namespace mibeDex.DataCompare.Core
         private static bool scriptSerialization = DEFAULT_SCRIPT_SERIALIZATION;
         private static int scriptSizeSerializationThreshold = DEFAULT_SCRIPT_SERIALIZATION_THRESHOLD;
 
+        /// <summary>With row serialization on, a row collection keeps this many rows in memory and the rest in a temporary file.</summary>
         public static bool RowSerialization { get { return rowSerialization; } }
 
         public static int RowSerializationThreshold { get { return rowSerializationThreshold; } }

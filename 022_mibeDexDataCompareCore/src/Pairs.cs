@@ -142,6 +142,13 @@ namespace mibeDex.DataCompare.Core
 
         public void ClearResults()
         {
+            if (this.LeftRows != null)
+            {
+                this.LeftRows.Dispose();
+                this.RightRows.Dispose();
+                this.DifferentRows.Dispose();
+                this.EqualRows.Dispose();
+            }
             this.Compared = false;
             this.EqualRowCount = 0;
             this.LeftRows = new RowCollection(this.LeftEntity, this.LeftEntity.ComparisonIndex);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using mibeDex.DataCompare.Core.Storage;
 
 namespace mibeDex.DataCompare.Core
 {
@@ -54,11 +55,15 @@ namespace mibeDex.DataCompare.Core
     }
 
     /// <summary>
-    /// The rows of one kind (left only, right only, different or equal) found for a pair.
+    /// The rows of one kind (left only, right only, different or equal) found for a pair. With row
+    /// serialization on, rows past the threshold are kept in a RowStore and read back when asked for.
     /// </summary>
-    public class RowCollection : IEnumerable<Row>
+    public class RowCollection : IEnumerable<Row>, IDisposable
     {
         private readonly List<Row> rows = new List<Row>();
+        private readonly RowStore store = new RowStore();
+        private readonly List<bool> storedIncluded = new List<bool>();
+        private readonly Dictionary<int, Row> readRows = new Dictionary<int, Row>();
 
         public RowCollection(TableViewBase entity, DataIndex selectedIndex)
         {
@@ -76,22 +81,53 @@ namespace mibeDex.DataCompare.Core
 
         public int Count
         {
-            get { return this.rows.Count; }
+            get { return this.rows.Count + this.store.Count; }
         }
 
         public Row this[int index]
         {
-            get { return this.rows[index]; }
+            get
+            {
+                if (index < this.rows.Count)
+                {
+                    return this.rows[index];
+                }
+                int stored = index - this.rows.Count;
+                Row row;
+                if (!this.readRows.TryGetValue(stored, out row))
+                {
+                    object[][] values = this.store.Read(stored);
+                    row = values[1] == null ? new Row(values[0]) : new DifferentRow(values[0], values[1]);
+                    row.Included = this.storedIncluded[stored];
+                    this.readRows[stored] = row;
+                }
+                return row;
+            }
         }
 
         public void Add(Row row)
         {
-            this.rows.Add(row);
+            if (!InternalSettings.RowSerialization || this.rows.Count < InternalSettings.RowSerializationThreshold)
+            {
+                this.rows.Add(row);
+                return;
+            }
+            DifferentRow different = row as DifferentRow;
+            this.store.Add(row.Values, different == null ? null : different.RightValues);
+            this.storedIncluded.Add(row.Included);
         }
 
         public void ToggleIncludedFlag(bool included)
         {
             foreach (Row row in this.rows)
+            {
+                row.Included = included;
+            }
+            for (int i = 0; i < this.storedIncluded.Count; i++)
+            {
+                this.storedIncluded[i] = included;
+            }
+            foreach (Row row in this.readRows.Values)
             {
                 row.Included = included;
             }
@@ -105,12 +141,20 @@ namespace mibeDex.DataCompare.Core
 
         public IEnumerator<Row> GetEnumerator()
         {
-            return this.rows.GetEnumerator();
+            for (int i = 0; i < this.Count; i++)
+            {
+                yield return this[i];
+            }
         }
 
         System.Collections.IEnumerator System.Collections.IEnumerable.GetEnumerator()
         {
-            return this.rows.GetEnumerator();
+            return this.GetEnumerator();
+        }
+
+        public void Dispose()
+        {
+            this.store.Dispose();
         }
     }
 }

@@ -242,6 +242,14 @@ namespace mibeDex.DataCompare.Oracle
 
         public void Dispose()
         {
+            foreach (PairedTable pair in this.pairedTables)
+            {
+                pair.ClearResults();
+            }
+            foreach (PairedView pair in this.pairedViews)
+            {
+                pair.ClearResults();
+            }
             this.pairedTables.Clear();
             this.pairedViews.Clear();
         }

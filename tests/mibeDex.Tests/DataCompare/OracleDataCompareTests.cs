@@ -140,6 +140,27 @@ namespace mibeDex.Tests.DataCompare
         }
 
         [Fact]
+        public void RowsPastTheSerializationThresholdComeBackFromTheStore()
+        {
+            InternalSettings.SetRowSerializationThreshold(0);
+            try
+            {
+                OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
+                PairedTable emp = comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
+                Assert.Equal(3m, emp.LeftRows[0].Values[0]);
+                Assert.Equal(250m, ((DifferentRow)emp.DifferentRows[0]).PairedValues[3].RightValue);
+
+                emp.RightRows.ToggleIncludedFlag(false);
+                Assert.DoesNotContain("DELETE", comparer.GetRightScript().GetScript());
+                comparer.Dispose();
+            }
+            finally
+            {
+                InternalSettings.ResetRowSerializationThreshold();
+            }
+        }
+
+        [Fact]
         public void MappingRulesAndManualPairsPairOtherNames()
         {
             OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);

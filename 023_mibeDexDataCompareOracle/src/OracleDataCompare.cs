@@ -96,14 +96,24 @@ namespace mibeDex.DataCompare.Oracle
             this.Session = new DataCompareSession();
         }
 
+        /// <summary>
+        /// Reads the two compared schemas; every schema of both databases when a mapping rule pairs
+        /// other schemas (MappedSchemas).
+        /// </summary>
         public void CollectSchema()
         {
+            bool allSchemas = MapsSchemas(this.TableMappingRule) || MapsSchemas(this.ViewMappingRule);
             this.Report(string.Format("Reading schema {0} of {1}.", this.LeftSchema, this.LeftDatabase.Name), OperationMessageTypeEnum.Information);
             this.LeftDatabase.PreferredSchema = this.LeftSchema;
-            this.LeftDatabase.CollectSchema();
+            this.LeftDatabase.CollectSchema(allSchemas ? string.Empty : this.LeftSchema);
             this.Report(string.Format("Reading schema {0} of {1}.", this.RightSchema, this.RightDatabase.Name), OperationMessageTypeEnum.Information);
             this.RightDatabase.PreferredSchema = this.RightSchema;
-            this.RightDatabase.CollectSchema();
+            this.RightDatabase.CollectSchema(allSchemas ? string.Empty : this.RightSchema);
+        }
+
+        private static bool MapsSchemas(OracleMappingRule rule)
+        {
+            return rule != null && rule.SchemaMapping != null && rule.SchemaMapping.MappingRule == SchemaMappingRuleEnum.MappedSchemas;
         }
 
         /// <summary>

@@ -85,6 +85,12 @@ namespace mibeDex.DataCompare.Oracle
 
         public override void CollectSchema()
         {
+            this.CollectSchema(this.SchemaFilter);
+        }
+
+        /// <summary>Reads the objects of one schema, or of every schema when the filter is empty.</summary>
+        public void CollectSchema(string schemaFilter)
+        {
             this.Tables.Clear();
             this.Views.Clear();
             this.Run("reading the schema", connection =>
@@ -93,7 +99,7 @@ namespace mibeDex.DataCompare.Oracle
                 string owner = " WHERE (:OWNER IS NULL OR OWNER = :OWNER)";
                 if (this.Options.CollectTables)
                 {
-                    this.ReadRows(connection, "SELECT OWNER, TABLE_NAME FROM ALL_TABLES" + owner + " ORDER BY OWNER, TABLE_NAME", values =>
+                    this.ReadRows(connection, "SELECT OWNER, TABLE_NAME FROM ALL_TABLES" + owner + " ORDER BY OWNER, TABLE_NAME", schemaFilter, values =>
                     {
                         Table table = new Table(this, (string)values[0], (string)values[1]);
                         this.Tables.Add(table);
@@ -102,7 +108,7 @@ namespace mibeDex.DataCompare.Oracle
                 }
                 if (this.Options.CollectViews)
                 {
-                    this.ReadRows(connection, "SELECT OWNER, VIEW_NAME FROM ALL_VIEWS" + owner + " ORDER BY OWNER, VIEW_NAME", values =>
+                    this.ReadRows(connection, "SELECT OWNER, VIEW_NAME FROM ALL_VIEWS" + owner + " ORDER BY OWNER, VIEW_NAME", schemaFilter, values =>
                     {
                         View view = new View(this, (string)values[0], (string)values[1]);
                         this.Views.Add(view);
@@ -112,7 +118,7 @@ namespace mibeDex.DataCompare.Oracle
                 if (this.Options.CollectColumns)
                 {
                     this.ReadRows(connection, "SELECT OWNER, TABLE_NAME, COLUMN_NAME, DATA_TYPE, DATA_LENGTH, DATA_PRECISION, DATA_SCALE, NULLABLE FROM ALL_TAB_COLUMNS"
-                        + owner + " ORDER BY OWNER, TABLE_NAME, COLUMN_ID", values =>
+                        + owner + " ORDER BY OWNER, TABLE_NAME, COLUMN_ID", schemaFilter, values =>
                     {
                         TableViewBase entity;
                         if (entities.TryGetValue(values[0] + "." + values[1], out entity))
@@ -129,7 +135,7 @@ namespace mibeDex.DataCompare.Oracle
                 }
                 if (this.Options.CollectIndexes)
                 {
-                    this.ReadIndexes(connection, entities);
+                    this.ReadIndexes(connection, entities, schemaFilter);
                 }
             });
         }
@@ -220,11 +226,11 @@ namespace mibeDex.DataCompare.Oracle
             }
         }
 
-        private void ReadRows(OracleConnection connection, string sql, Action<object[]> row)
+        private void ReadRows(OracleConnection connection, string sql, string schemaFilter, Action<object[]> row)
         {
             using (OracleCommand command = this.CreateCommand(connection, sql))
             {
-                command.Parameters.AddWithValue("OWNER", string.IsNullOrEmpty(this.SchemaFilter) ? (object)DBNull.Value : this.SchemaFilter);
+                command.Parameters.AddWithValue("OWNER", string.IsNullOrEmpty(schemaFilter) ? (object)DBNull.Value : schemaFilter);
                 using (OracleDataReader reader = command.ExecuteReader())
                 {
                     while (reader.Read())
@@ -241,18 +247,18 @@ namespace mibeDex.DataCompare.Oracle
         }
 
         /// <summary>The keys rows can be matched by: primary keys and unique constraints, then unique indexes.</summary>
-        private void ReadIndexes(OracleConnection connection, Dictionary<string, TableViewBase> entities)
+        private void ReadIndexes(OracleConnection connection, Dictionary<string, TableViewBase> entities, string schemaFilter)
         {
             Dictionary<string, DataIndex> indexes = new Dictionary<string, DataIndex>(StringComparer.OrdinalIgnoreCase);
             this.ReadRows(connection, "SELECT C.OWNER, C.TABLE_NAME, C.CONSTRAINT_NAME, C.CONSTRAINT_TYPE, K.COLUMN_NAME, K.POSITION " +
                 "FROM ALL_CONSTRAINTS C JOIN ALL_CONS_COLUMNS K ON K.OWNER = C.OWNER AND K.CONSTRAINT_NAME = C.CONSTRAINT_NAME AND K.TABLE_NAME = C.TABLE_NAME " +
-                "WHERE C.CONSTRAINT_TYPE IN ('P', 'U') AND (:OWNER IS NULL OR C.OWNER = :OWNER) ORDER BY C.OWNER, C.TABLE_NAME, C.CONSTRAINT_NAME, K.POSITION", values =>
+                "WHERE C.CONSTRAINT_TYPE IN ('P', 'U') AND (:OWNER IS NULL OR C.OWNER = :OWNER) ORDER BY C.OWNER, C.TABLE_NAME, C.CONSTRAINT_NAME, K.POSITION", schemaFilter, values =>
             {
                 this.AddIndexColumn(entities, indexes, values, "P".Equals(values[3]) ? DataIndexTypeEnum.PrimaryKey : DataIndexTypeEnum.UniqueConstraint, DataIndexColumnSortOrder.Asc);
             });
             this.ReadRows(connection, "SELECT I.OWNER, I.TABLE_NAME, I.INDEX_NAME, I.UNIQUENESS, C.COLUMN_NAME, C.COLUMN_POSITION, C.DESCEND " +
                 "FROM ALL_INDEXES I JOIN ALL_IND_COLUMNS C ON C.INDEX_OWNER = I.OWNER AND C.INDEX_NAME = I.INDEX_NAME AND C.TABLE_NAME = I.TABLE_NAME " +
-                "WHERE (:OWNER IS NULL OR I.OWNER = :OWNER) ORDER BY I.OWNER, I.TABLE_NAME, I.INDEX_NAME, C.COLUMN_POSITION", values =>
+                "WHERE (:OWNER IS NULL OR I.OWNER = :OWNER) ORDER BY I.OWNER, I.TABLE_NAME, I.INDEX_NAME, C.COLUMN_POSITION", schemaFilter, values =>
             {
                 string key = values[0] + "." + values[1] + "." + values[2];
                 if (!"UNIQUE".Equals(values[3]) || (indexes.ContainsKey(key) && indexes[key].IndexType != DataIndexTypeEnum.Index))

@@ -2,12 +2,14 @@ using System;
 
 namespace mibeDex.DataCompare.Core
 {
-    /// <summary>What the script does about foreign keys while rows are changed.</summary>
+    /// <summary>What the script does with the target's foreign keys while rows are changed (in the order the UI labels them).</summary>
     public enum ForeignKeyDataActionEnum : byte
     {
         None = 0,
-        /// <summary>The target schema's foreign keys are disabled before the data changes and enabled after.</summary>
-        DisableForeignKeys = 1
+        /// <summary>Dropped before the data changes, created again after.</summary>
+        DropCreate = 1,
+        /// <summary>Disabled before the data changes, enabled after.</summary>
+        DisableEnable = 2
     }
 
     /// <summary>
@@ -27,6 +29,7 @@ namespace mibeDex.DataCompare.Core
             this.TransactionSize = 1000;
             this.ScriptExecutionLogFile = string.Empty;
             this.ForeignKeyAction = ForeignKeyDataActionEnum.None;
+            this.PerformDependencyAnalysis = true;
         }
 
         public bool CompareTables { get; set; }
@@ -50,6 +53,7 @@ namespace mibeDex.DataCompare.Core
         public string ScriptExecutionLogFile { get; set; }
         /// <summary>The log names each statement run, not only the totals.</summary>
         public bool GenerateDetailedLog { get; set; }
+        /// <summary>The script changes tables in the order their foreign keys require.</summary>
         public bool PerformDependencyAnalysis { get; set; }
         /// <summary>Equal rows are kept for display, not only counted.</summary>
         public bool ReportEqualRows { get; set; }

@@ -431,34 +431,67 @@ namespace mibeDex.DataCompare.Oracle
 
         #region scripts
 
+        /// <summary>The statements of one target table (or view).</summary>
+        private sealed class TableScript
+        {
+            public TableViewBase Target;
+            public List<string> Deletes = new List<string>();
+            public List<string> Updates = new List<string>();
+            public List<string> Inserts = new List<string>();
+        }
+
+        /// <summary>
+        /// Deletes come first, then updates, then inserts. With dependency analysis, tables are
+        /// ordered by their foreign keys: inserts into a referenced table before its referencing
+        /// tables, deletes the other way round.
+        /// </summary>
         private ScriptContainer GetScript(bool leftTarget)
         {
-            List<string> deletes = new List<string>(), updates = new List<string>(), inserts = new List<string>();
-            List<TableViewBase> targets = new List<TableViewBase>();
+            List<TableScript> tables = new List<TableScript>();
             StringBuilder log = new StringBuilder();
             StatementBuilder builder = new StatementBuilder(Literal, TERMINATOR);
             foreach (PairedTable pair in this.pairedTables)
             {
-                this.ScriptPair(pair, leftTarget, builder, deletes, updates, inserts, targets, log);
+                this.ScriptPair(pair, leftTarget, builder, tables, log);
             }
             foreach (PairedView pair in this.pairedViews)
             {
-                this.ScriptPair(pair, leftTarget, builder, deletes, updates, inserts, targets, log);
+                this.ScriptPair(pair, leftTarget, builder, tables, log);
+            }
+            List<ForeignKey> keys = (this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None || this.Options.PerformDependencyAnalysis)
+                ? ReadForeignKeys(leftTarget ? this.LeftDatabase : this.RightDatabase, leftTarget ? this.LeftSchema : this.RightSchema)
+                : new List<ForeignKey>();
+            if (this.Options.PerformDependencyAnalysis)
+            {
+                tables = OrderByDependency(tables, keys);
             }
 
             List<string> statements = new List<string>();
             int size = this.Options.GenerateTransactionalScript ? Math.Max(1, this.Options.TransactionSize) : int.MaxValue;
-            int inTransaction = 0;
-            foreach (List<string> part in new List<string>[] { deletes, updates, inserts })
+            int inTransaction = 0, deletes = 0, updates = 0, inserts = 0;
+            List<string> ordered = new List<string>();
+            for (int i = tables.Count - 1; i >= 0; i--)
             {
-                foreach (string statement in part)
+                ordered.AddRange(tables[i].Deletes);
+                deletes += tables[i].Deletes.Count;
+            }
+            foreach (TableScript table in tables)
+            {
+                ordered.AddRange(table.Updates);
+                updates += table.Updates.Count;
+            }
+            foreach (TableScript table in tables)
+            {
+                ordered.AddRange(table.Inserts);
+                inserts += table.Inserts.Count;
+            }
+            foreach (string statement in ordered)
+            {
+                statements.Add(statement);
+                if (++inTransaction == size)
                 {
-                    statements.Add(statement);
-                    if (++inTransaction == size)
-                    {
-                        statements.Add(COMMIT + TERMINATOR);
-                        inTransaction = 0;
-                    }
+                    statements.Add(COMMIT + TERMINATOR);
+                    inTransaction = 0;
                 }
             }
             if (inTransaction > 0)
@@ -472,22 +505,29 @@ namespace mibeDex.DataCompare.Oracle
                 StringBuilder foreignKeys = new StringBuilder(), triggers = new StringBuilder(), post = new StringBuilder();
                 if (this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
                 {
-                    OracleDatabase database = leftTarget ? this.LeftDatabase : this.RightDatabase;
-                    foreach (string[] key in ReadForeignKeys(database, leftTarget ? this.LeftSchema : this.RightSchema))
+                    foreach (ForeignKey key in keys)
                     {
-                        string table = EntityBase.Delimit(key[0]) + "." + EntityBase.Delimit(key[1]);
-                        foreignKeys.AppendFormat("ALTER TABLE {0} DISABLE CONSTRAINT {1}{2}", table, EntityBase.Delimit(key[2]), TERMINATOR).AppendLine();
-                        post.AppendFormat("ALTER TABLE {0} ENABLE CONSTRAINT {1}{2}", table, EntityBase.Delimit(key[2]), TERMINATOR).AppendLine();
+                        if (this.Options.ForeignKeyAction == ForeignKeyDataActionEnum.DropCreate)
+                        {
+                            foreignKeys.AppendFormat("ALTER TABLE {0} DROP CONSTRAINT {1}{2}", key.Table, key.Name, TERMINATOR).AppendLine();
+                            post.AppendFormat("ALTER TABLE {0} ADD CONSTRAINT {1} FOREIGN KEY ({2}) REFERENCES {3} ({4}){5}{6}", key.Table, key.Name,
+                                key.Columns, key.ReferencedTable, key.ReferencedColumns, key.DeleteRule == "NO ACTION" ? string.Empty : " ON DELETE " + key.DeleteRule, TERMINATOR).AppendLine();
+                        }
+                        else
+                        {
+                            foreignKeys.AppendFormat("ALTER TABLE {0} DISABLE CONSTRAINT {1}{2}", key.Table, key.Name, TERMINATOR).AppendLine();
+                            post.AppendFormat("ALTER TABLE {0} ENABLE CONSTRAINT {1}{2}", key.Table, key.Name, TERMINATOR).AppendLine();
+                        }
                     }
                 }
                 if (this.Options.DisableTriggers)
                 {
-                    foreach (TableViewBase target in targets)
+                    foreach (TableScript table in tables)
                     {
-                        if (target is Table)
+                        if (table.Target is Table)
                         {
-                            triggers.AppendFormat("ALTER TABLE {0} DISABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
-                            post.AppendFormat("ALTER TABLE {0} ENABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                            triggers.AppendFormat("ALTER TABLE {0} DISABLE ALL TRIGGERS{1}", table.Target.FullNameDelimited, TERMINATOR).AppendLine();
+                            post.AppendFormat("ALTER TABLE {0} ENABLE ALL TRIGGERS{1}", table.Target.FullNameDelimited, TERMINATOR).AppendLine();
                         }
                     }
                 }
@@ -498,25 +538,52 @@ namespace mibeDex.DataCompare.Oracle
             script.AddLog(string.Format("Synchronization script for {0} ({1}), {2:yyyy-MM-dd HH:mm:ss}",
                 leftTarget ? this.LeftDatabase.Name : this.RightDatabase.Name, leftTarget ? this.LeftSchema : this.RightSchema, DateTime.Now));
             script.AddLog(log.ToString().TrimEnd());
-            script.AddLog(string.Format("{0} deletes, {1} updates, {2} inserts.", deletes.Count, updates.Count, inserts.Count));
+            script.AddLog(string.Format("{0} deletes, {1} updates, {2} inserts.", deletes, updates, inserts));
             return script;
         }
 
-        /// <summary>Owner, table and name of each foreign key in the schema.</summary>
-        private static List<string[]> ReadForeignKeys(OracleDatabase database, string schema)
+        /// <summary>A foreign key of the target schema, its names delimited as a script writes them.</summary>
+        private sealed class ForeignKey
         {
-            List<string[]> keys = new List<string[]>();
+            public string Table;
+            public string Name;
+            public string Columns;
+            public string ReferencedTable;
+            public string ReferencedColumns;
+            public string DeleteRule;
+        }
+
+        private static List<ForeignKey> ReadForeignKeys(OracleDatabase database, string schema)
+        {
+            List<ForeignKey> keys = new List<ForeignKey>();
             database.Run("reading the foreign keys", connection =>
             {
                 using (OracleCommand command = database.CreateCommand(connection,
-                    "SELECT OWNER, TABLE_NAME, CONSTRAINT_NAME FROM ALL_CONSTRAINTS WHERE CONSTRAINT_TYPE = 'R' AND OWNER = :OWNER ORDER BY TABLE_NAME, CONSTRAINT_NAME"))
+                    "SELECT C.OWNER, C.TABLE_NAME, C.CONSTRAINT_NAME, C.DELETE_RULE, K.COLUMN_NAME, R.OWNER, R.TABLE_NAME, RK.COLUMN_NAME " +
+                    "FROM ALL_CONSTRAINTS C JOIN ALL_CONS_COLUMNS K ON K.OWNER = C.OWNER AND K.CONSTRAINT_NAME = C.CONSTRAINT_NAME AND K.TABLE_NAME = C.TABLE_NAME " +
+                    "JOIN ALL_CONSTRAINTS R ON R.OWNER = C.R_OWNER AND R.CONSTRAINT_NAME = C.R_CONSTRAINT_NAME " +
+                    "JOIN ALL_CONS_COLUMNS RK ON RK.OWNER = R.OWNER AND RK.CONSTRAINT_NAME = R.CONSTRAINT_NAME AND RK.TABLE_NAME = R.TABLE_NAME AND RK.POSITION = K.POSITION " +
+                    "WHERE C.CONSTRAINT_TYPE = 'R' AND C.OWNER = :OWNER ORDER BY C.TABLE_NAME, C.CONSTRAINT_NAME, K.POSITION"))
                 {
                     command.Parameters.AddWithValue("OWNER", schema);
                     using (OracleDataReader reader = command.ExecuteReader())
                     {
+                        ForeignKey key = null;
                         while (reader.Read())
                         {
-                            keys.Add(new string[] { reader.GetString(0), reader.GetString(1), reader.GetString(2) });
+                            string table = EntityBase.Delimit(reader.GetString(0)) + "." + EntityBase.Delimit(reader.GetString(1));
+                            string name = EntityBase.Delimit(reader.GetString(2));
+                            if (key == null || key.Table != table || key.Name != name)
+                            {
+                                key = new ForeignKey();
+                                key.Table = table;
+                                key.Name = name;
+                                key.DeleteRule = reader.GetString(3);
+                                key.ReferencedTable = EntityBase.Delimit(reader.GetString(5)) + "." + EntityBase.Delimit(reader.GetString(6));
+                                keys.Add(key);
+                            }
+                            key.Columns = (key.Columns == null ? string.Empty : key.Columns + ", ") + EntityBase.Delimit(reader.GetString(4));
+                            key.ReferencedColumns = (key.ReferencedColumns == null ? string.Empty : key.ReferencedColumns + ", ") + EntityBase.Delimit(reader.GetString(7));
                         }
                     }
                 }
@@ -524,19 +591,18 @@ namespace mibeDex.DataCompare.Oracle
             return keys;
         }
 
-        private void ScriptPair<T>(PairedTableViewBase<T> pair, bool leftTarget, StatementBuilder builder,
-            List<string> deletes, List<string> updates, List<string> inserts, List<TableViewBase> targets, StringBuilder log) where T : TableViewBase
+        private void ScriptPair<T>(PairedTableViewBase<T> pair, bool leftTarget, StatementBuilder builder, List<TableScript> tables, StringBuilder log) where T : TableViewBase
         {
             if (!pair.Included || !pair.Valid || !pair.Compared || pair.IsDataEqual)
             {
                 return;
             }
-            T target = leftTarget ? pair.LeftEntity : pair.RightEntity;
+            TableScript script = new TableScript();
+            script.Target = leftTarget ? (TableViewBase)pair.LeftEntity : pair.RightEntity;
             List<Column> leftColumns, rightColumns;
             GetMappedColumns(pair, out leftColumns, out rightColumns);
             List<Column> columns = leftTarget ? leftColumns : rightColumns;
             int[] key = KeyPositions(leftTarget ? pair.LeftIndex : pair.RightIndex, columns);
-            int before = deletes.Count + updates.Count + inserts.Count;
 
             // Rows only on the target side are deleted, rows only on the source side inserted.
             RowCollection targetOnly = leftTarget ? pair.LeftRows : pair.RightRows;
@@ -547,7 +613,7 @@ namespace mibeDex.DataCompare.Oracle
                 {
                     if (row.Included)
                     {
-                        deletes.Add(builder.Delete(target, columns, key, row.Values));
+                        script.Deletes.Add(builder.Delete(script.Target, columns, key, row.Values));
                     }
                 }
             }
@@ -557,10 +623,10 @@ namespace mibeDex.DataCompare.Oracle
                 {
                     if (row.Included)
                     {
-                        string update = builder.Update(target, columns, leftTarget ? row.RightValues : row.Values, key, leftTarget ? row.Values : row.RightValues);
+                        string update = builder.Update(script.Target, columns, leftTarget ? row.RightValues : row.Values, key, leftTarget ? row.Values : row.RightValues);
                         if (update != null)
                         {
-                            updates.Add(update);
+                            script.Updates.Add(update);
                         }
                     }
                 }
@@ -571,16 +637,63 @@ namespace mibeDex.DataCompare.Oracle
                 {
                     if (row.Included)
                     {
-                        inserts.Add(builder.Insert(target, columns, row.Values));
+                        script.Inserts.Add(builder.Insert(script.Target, columns, row.Values));
                     }
                 }
             }
-            int count = deletes.Count + updates.Count + inserts.Count - before;
+            int count = script.Deletes.Count + script.Updates.Count + script.Inserts.Count;
             if (count > 0)
             {
-                targets.Add(target);
-                log.AppendFormat("{0}: {1} statements", target.FullNameDelimited, count).AppendLine();
+                tables.Add(script);
+                log.AppendFormat("{0}: {1} statements", script.Target.FullNameDelimited, count).AppendLine();
             }
+        }
+
+        /// <summary>Referenced tables before the tables that reference them (a cycle keeps its tables' order).</summary>
+        private static List<TableScript> OrderByDependency(List<TableScript> tables, List<ForeignKey> keys)
+        {
+            Dictionary<string, int> depth = new Dictionary<string, int>();
+            List<TableScript> ordered = new List<TableScript>(tables);
+            List<int> depths = new List<int>();
+            foreach (TableScript table in tables)
+            {
+                depths.Add(Depth(table.Target.FullNameDelimited, keys, depth, new HashSet<string>()));
+            }
+            int[] positions = new int[tables.Count];
+            for (int i = 0; i < positions.Length; i++)
+            {
+                positions[i] = i;
+            }
+            Array.Sort(positions, (x, y) => depths[x] != depths[y] ? depths[x].CompareTo(depths[y]) : x.CompareTo(y));
+            for (int i = 0; i < positions.Length; i++)
+            {
+                ordered[i] = tables[positions[i]];
+            }
+            return ordered;
+        }
+
+        private static int Depth(string table, List<ForeignKey> keys, Dictionary<string, int> known, HashSet<string> visiting)
+        {
+            int result;
+            if (known.TryGetValue(table, out result))
+            {
+                return result;
+            }
+            if (!visiting.Add(table))
+            {
+                return 0;
+            }
+            result = 0;
+            foreach (ForeignKey key in keys)
+            {
+                if (key.Table == table && key.ReferencedTable != table)
+                {
+                    result = Math.Max(result, Depth(key.ReferencedTable, keys, known, visiting) + 1);
+                }
+            }
+            visiting.Remove(table);
+            known[table] = result;
+            return result;
         }
 
         /// <summary>The Oracle literal of a value.</summary>

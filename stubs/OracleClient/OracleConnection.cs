@@ -90,6 +90,11 @@ namespace System.Data.OracleClient
                     }
                 }
                 this.CreateDictionaryViews(connection);
+                // Foreign keys are enforced, as Oracle does.
+                using (SqliteCommand command = connection.CreateCommand()) {
+                    command.CommandText = "PRAGMA foreign_keys = ON";
+                    command.ExecuteNonQuery();
+                }
             }
             catch (SqliteException ex) {
                 connection.Dispose();
@@ -203,18 +208,24 @@ namespace System.Data.OracleClient
                     "SELECT {0} AS OWNER, m.name AS TABLE_NAME, p.name AS COLUMN_NAME, p.cid + 1 AS COLUMN_ID, " +
                     "CASE p.\"notnull\" WHEN 0 THEN 'Y' ELSE 'N' END AS NULLABLE, p.type AS TYPE_TEXT " +
                     "FROM {1}.sqlite_master m, pragma_table_info(m.name, {0}) p WHERE m.type IN ('table', 'view') AND m.name NOT LIKE 'sqlite_%'", s, q);
+                // Foreign keys (SQLite keeps them within one schema) are named FK_<table>_<n> and
+                // point at the referenced table's primary key.
                 constraints.Append(sep).AppendFormat(
-                    "SELECT {0} AS OWNER, 'PK_' || m.name AS CONSTRAINT_NAME, 'P' AS CONSTRAINT_TYPE, m.name AS TABLE_NAME " +
+                    "SELECT {0} AS OWNER, 'PK_' || m.name AS CONSTRAINT_NAME, 'P' AS CONSTRAINT_TYPE, m.name AS TABLE_NAME, " +
+                    "NULL AS R_OWNER, NULL AS R_CONSTRAINT_NAME, NULL AS DELETE_RULE " +
                     "FROM {1}.sqlite_master m WHERE m.type = 'table' AND EXISTS (SELECT 1 FROM pragma_table_info(m.name, {0}) p WHERE p.pk > 0) " +
-                    "UNION ALL SELECT {0}, i.name, 'U', m.name FROM {1}.sqlite_master m, pragma_index_list(m.name, {0}) i " +
+                    "UNION ALL SELECT {0}, i.name, 'U', m.name, NULL, NULL, NULL FROM {1}.sqlite_master m, pragma_index_list(m.name, {0}) i " +
                     "WHERE m.type = 'table' AND i.origin = 'u' " +
-                    "UNION ALL SELECT DISTINCT {0}, 'FK_' || m.name || '_' || f.id, 'R', m.name FROM {1}.sqlite_master m, pragma_foreign_key_list(m.name, {0}) f " +
-                    "WHERE m.type = 'table'", s, q);
+                    "UNION ALL SELECT {0}, 'FK_' || m.name || '_' || f.id, 'R', m.name, {0}, 'PK_' || f.\"table\", " +
+                    "CASE f.on_delete WHEN 'CASCADE' THEN 'CASCADE' WHEN 'SET NULL' THEN 'SET NULL' ELSE 'NO ACTION' END " +
+                    "FROM {1}.sqlite_master m, pragma_foreign_key_list(m.name, {0}) f WHERE m.type = 'table' AND f.seq = 0", s, q);
                 consColumns.Append(sep).AppendFormat(
                     "SELECT {0} AS OWNER, 'PK_' || m.name AS CONSTRAINT_NAME, m.name AS TABLE_NAME, p.name AS COLUMN_NAME, p.pk AS POSITION " +
                     "FROM {1}.sqlite_master m, pragma_table_info(m.name, {0}) p WHERE m.type = 'table' AND p.pk > 0 " +
                     "UNION ALL SELECT {0}, i.name, m.name, c.name, c.seqno + 1 FROM {1}.sqlite_master m, pragma_index_list(m.name, {0}) i, " +
-                    "pragma_index_info(i.name, {0}) c WHERE m.type = 'table' AND i.origin = 'u'", s, q);
+                    "pragma_index_info(i.name, {0}) c WHERE m.type = 'table' AND i.origin = 'u' " +
+                    "UNION ALL SELECT {0}, 'FK_' || m.name || '_' || f.id, m.name, f.\"from\", f.seq + 1 " +
+                    "FROM {1}.sqlite_master m, pragma_foreign_key_list(m.name, {0}) f WHERE m.type = 'table'", s, q);
                 indexes.Append(sep).AppendFormat(
                     "SELECT {0} AS OWNER, i.name AS INDEX_NAME, m.name AS TABLE_NAME, CASE i.\"unique\" WHEN 1 THEN 'UNIQUE' ELSE 'NONUNIQUE' END AS UNIQUENESS " +
                     "FROM {1}.sqlite_master m, pragma_index_list(m.name, {0}) i WHERE m.type = 'table' AND i.origin = 'c'", s, q);
@@ -228,7 +239,7 @@ namespace System.Data.OracleClient
                 tables.Append("SELECT NULL AS OWNER, NULL AS TABLE_NAME WHERE 0");
                 views.Append("SELECT NULL AS OWNER, NULL AS VIEW_NAME, NULL AS TEXT WHERE 0");
                 columns.Append("SELECT NULL AS OWNER, NULL AS TABLE_NAME, NULL AS COLUMN_NAME, NULL AS COLUMN_ID, NULL AS NULLABLE, '' AS TYPE_TEXT WHERE 0");
-                constraints.Append("SELECT NULL AS OWNER, NULL AS CONSTRAINT_NAME, NULL AS CONSTRAINT_TYPE, NULL AS TABLE_NAME WHERE 0");
+                constraints.Append("SELECT NULL AS OWNER, NULL AS CONSTRAINT_NAME, NULL AS CONSTRAINT_TYPE, NULL AS TABLE_NAME, NULL AS R_OWNER, NULL AS R_CONSTRAINT_NAME, NULL AS DELETE_RULE WHERE 0");
                 consColumns.Append("SELECT NULL AS OWNER, NULL AS CONSTRAINT_NAME, NULL AS TABLE_NAME, NULL AS COLUMN_NAME, NULL AS POSITION WHERE 0");
                 indexes.Append("SELECT NULL AS OWNER, NULL AS INDEX_NAME, NULL AS TABLE_NAME, NULL AS UNIQUENESS WHERE 0");
                 indColumns.Append("SELECT NULL AS INDEX_OWNER, NULL AS INDEX_NAME, NULL AS TABLE_NAME, NULL AS COLUMN_NAME, NULL AS COLUMN_POSITION, NULL AS DESCEND WHERE 0");

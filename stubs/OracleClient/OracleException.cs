@@ -28,6 +28,9 @@ namespace System.Data.OracleClient
             if (text.Contains("UNIQUE constraint")) {
                 return new OracleException(1, "unique constraint violated (" + text.Trim() + ")");
             }
+            if (text.Contains("FOREIGN KEY constraint")) {
+                return new OracleException(2291, "integrity constraint violated - parent key not found (" + text.Trim() + ")");
+            }
             if (text.Contains("NOT NULL constraint")) {
                 return new OracleException(1400, "cannot insert NULL (" + text.Trim() + ")");
             }

@@ -25,7 +25,9 @@ namespace mibeDex.Tests.DataCompare
                 "INSERT INTO EMP VALUES (3, 'Cid', NULL, 300)",
                 "CREATE TABLE NOKEY (A NUMBER, B VARCHAR2(10))",
                 "INSERT INTO NOKEY VALUES (1, 'x')",
-                "CREATE TABLE OLD_DEPT (ID NUMBER PRIMARY KEY)");
+                "CREATE TABLE OLD_DEPT (ID NUMBER PRIMARY KEY)",
+                "CREATE TABLE A_CHILD (ID NUMBER PRIMARY KEY, P NUMBER REFERENCES Z_PARENT (ID))",
+                "CREATE TABLE Z_PARENT (ID NUMBER PRIMARY KEY)");
             this.Run("RIGHT_S",
                 "CREATE TABLE EMP (ID NUMBER(10) PRIMARY KEY, NAME VARCHAR2(30), HIRED DATE, SALARY NUMBER(10,2))",
                 "INSERT INTO EMP VALUES (1, 'Ann', '2020-01-02 00:00:00', 100.5)",
@@ -35,7 +37,11 @@ namespace mibeDex.Tests.DataCompare
                 "INSERT INTO NOKEY VALUES (1, 'x')",
                 "INSERT INTO NOKEY VALUES (1, 'y')",
                 "CREATE TABLE NEW_DEPT (ID NUMBER PRIMARY KEY)",
-                "CREATE TABLE OTHER (ID NUMBER PRIMARY KEY)");
+                "CREATE TABLE OTHER (ID NUMBER PRIMARY KEY)",
+                "CREATE TABLE A_CHILD (ID NUMBER PRIMARY KEY, P NUMBER REFERENCES Z_PARENT (ID))",
+                "CREATE TABLE Z_PARENT (ID NUMBER PRIMARY KEY)",
+                "INSERT INTO Z_PARENT VALUES (1)",
+                "INSERT INTO A_CHILD VALUES (10, 1)");
         }
 
         public void Dispose()
@@ -48,7 +54,7 @@ namespace mibeDex.Tests.DataCompare
         {
             OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
 
-            Assert.Equal(2, comparer.PairedTables.Count);
+            Assert.Equal(4, comparer.PairedTables.Count);
             PairedTable emp = comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
             Assert.True(emp.Valid);
             Assert.Equal(1, emp.EqualRowCount);
@@ -151,7 +157,7 @@ namespace mibeDex.Tests.DataCompare
                 Assert.Equal(250m, ((DifferentRow)emp.DifferentRows[0]).PairedValues[3].RightValue);
 
                 emp.RightRows.ToggleIncludedFlag(false);
-                Assert.DoesNotContain("DELETE", comparer.GetRightScript().GetScript());
+                Assert.DoesNotContain("DELETE FROM \"RIGHT_S\".\"EMP\"", comparer.GetRightScript().GetScript());
                 comparer.Dispose();
             }
             finally
@@ -180,6 +186,20 @@ namespace mibeDex.Tests.DataCompare
             comparer.ManuallyPairedObjects.Add(new PairedObject("LEFT_S", "EMP", "RIGHT_S", "OTHER", true));
             comparer.PairEntities();
             Assert.NotNull(comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "OTHER"]);
+        }
+
+        [Fact]
+        public void DependencyAnalysisOrdersTablesByTheirForeignKeys()
+        {
+            OracleDataCompareOptions options = OracleDataCompareOptions.DefaultOptions;
+            options.PerformDependencyAnalysis = false;
+            OracleDataCompare comparer = this.Compare(options);
+            OperationException failed = Assert.Throws<OperationException>(() => comparer.SynchronizeLeftDatabase());
+            Assert.Contains("ORA-02291", failed.ToString());
+
+            options.PerformDependencyAnalysis = true;
+            comparer.SynchronizeLeftDatabase();
+            Assert.True(this.Compare(options).PairedTables["LEFT_S", "A_CHILD", "RIGHT_S", "A_CHILD"].IsDataEqual);
         }
 
         [Fact]

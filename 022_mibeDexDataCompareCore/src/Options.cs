@@ -34,9 +34,9 @@ namespace mibeDex.DataCompare.Core
 
         public bool CompareTables { get; set; }
         public bool CompareViews { get; set; }
-        /// <summary>Rows only on the left are acted on (deleted from the left, inserted into the right).</summary>
+        /// <summary>Rows found only in the source are inserted into the target (for the usual right target: the left's rows).</summary>
         public bool SynchronizeLeftRows { get; set; }
-        /// <summary>Rows only on the right are acted on (inserted into the left, deleted from the right).</summary>
+        /// <summary>Rows found only in the target are deleted from it (for the usual right target: the right's rows).</summary>
         public bool SynchronizeRightRows { get; set; }
         public bool SynchronizeDifferentRows { get; set; }
         public bool DisableTriggers { get; set; }

@@ -607,7 +607,7 @@ namespace mibeDex.DataCompare.Oracle
             // Rows only on the target side are deleted, rows only on the source side inserted.
             RowCollection targetOnly = leftTarget ? pair.LeftRows : pair.RightRows;
             RowCollection sourceOnly = leftTarget ? pair.RightRows : pair.LeftRows;
-            if (leftTarget ? this.Options.SynchronizeLeftRows : this.Options.SynchronizeRightRows)
+            if (this.Options.SynchronizeRightRows)
             {
                 foreach (Row row in targetOnly)
                 {
@@ -631,7 +631,7 @@ namespace mibeDex.DataCompare.Oracle
                     }
                 }
             }
-            if (leftTarget ? this.Options.SynchronizeRightRows : this.Options.SynchronizeLeftRows)
+            if (this.Options.SynchronizeLeftRows)
             {
                 foreach (Row row in sourceOnly)
                 {

@@ -42,6 +42,7 @@ namespace mibeDex.DataCompare.Core
         public bool DisableTriggers { get; set; }
         public ForeignKeyDataActionEnum ForeignKeyAction { get; set; }
         public bool IgnoreCharCase { get; set; }
+        /// <summary>Trailing spaces are removed before text values are compared.</summary>
         public bool TrimSpaces { get; set; }
         /// <summary>Approximate numbers (FLOAT, BINARY_*) are compared after rounding to RoundPrecision decimals.</summary>
         public bool RoundApproximateNumber { get; set; }
@@ -51,7 +52,7 @@ namespace mibeDex.DataCompare.Core
         public int TransactionSize { get; set; }
         public bool LogScriptExecution { get; set; }
         public string ScriptExecutionLogFile { get; set; }
-        /// <summary>The log names each statement run, not only the totals.</summary>
+        /// <summary>The execution log gives each statement's row count too.</summary>
         public bool GenerateDetailedLog { get; set; }
         /// <summary>The script changes tables in the order their foreign keys require.</summary>
         public bool PerformDependencyAnalysis { get; set; }

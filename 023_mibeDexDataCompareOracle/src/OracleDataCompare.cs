@@ -778,6 +778,8 @@ namespace mibeDex.DataCompare.Oracle
         /// <summary>
         /// Runs the script on the target in transactions (committed where the script commits); a
         /// failed statement rolls back the open transaction and ends the run with OperationException.
+        /// With LogScriptExecution, every statement run goes to the log file (with its row count when
+        /// the log is detailed).
         /// </summary>
         private void Synchronize(bool leftTarget)
         {
@@ -825,14 +827,15 @@ namespace mibeDex.DataCompare.Oracle
                                 transaction = connection.BeginTransaction();
                                 continue;
                             }
-                            if (this.Options.GenerateDetailedLog)
-                            {
-                                log.AppendLine(sql);
-                            }
+                            log.AppendLine(sql);
                             using (OracleCommand command = database.CreateCommand(connection, sql))
                             {
                                 command.Transaction = transaction;
-                                command.ExecuteNonQuery();
+                                int rows = command.ExecuteNonQuery();
+                                if (this.Options.GenerateDetailedLog)
+                                {
+                                    log.AppendFormat("  {0} row(s) affected.", rows).AppendLine();
+                                }
                             }
                         }
                         transaction.Commit();

@@ -6,8 +6,8 @@ using System.Text;
 namespace mibeDex.DataCompare.Core.Services
 {
     /// <summary>
-    /// Compares the values of two rows under the comparison options: character case, trailing and
-    /// leading spaces, and rounding of approximate numbers.
+    /// Compares the values of two rows under the comparison options: character case, trailing
+    /// spaces, and rounding of approximate numbers.
     /// </summary>
     public sealed class RowComparer
     {
@@ -85,7 +85,7 @@ namespace mibeDex.DataCompare.Core.Services
             {
                 if (this.options.TrimSpaces)
                 {
-                    text = text.Trim();
+                    text = text.TrimEnd(' ');
                 }
                 if (this.options.IgnoreCharCase)
                 {

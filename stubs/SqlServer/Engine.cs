@@ -79,7 +79,7 @@ namespace SqlServerStandIn
         {
             SqliteConnection c = new SqliteConnection("Data Source=" + file + ";Version=3");
             c.Open();
-            Run(c, "PRAGMA busy_timeout = 10000; CREATE TABLE IF NOT EXISTS __procedures (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
+            Run(c, "PRAGMA busy_timeout = 10000; PRAGMA synchronous = OFF; PRAGMA foreign_keys = ON; CREATE TABLE IF NOT EXISTS __procedures (name TEXT PRIMARY KEY COLLATE NOCASE, text TEXT)");
             return c;
         }
 
@@ -116,7 +116,8 @@ CREATE TEMP VIEW INFORMATION_SCHEMA_TABLES AS SELECT '" + catalog + @"' AS TABLE
   CASE type WHEN 'U' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM sys_objects WHERE type IN ('U', 'V');
 CREATE TEMP VIEW INFORMATION_SCHEMA_COLUMNS AS SELECT '" + catalog + @"' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, o.name AS TABLE_NAME,
   c.name AS COLUMN_NAME, c.cid + 1 AS ORDINAL_POSITION, c.dflt_value AS COLUMN_DEFAULT,
-  CASE c.""notnull"" WHEN 1 THEN 'NO' ELSE 'YES' END AS IS_NULLABLE, lower(c.type) AS DATA_TYPE
+  CASE c.""notnull"" WHEN 1 THEN 'NO' ELSE 'YES' END AS IS_NULLABLE,
+  replace(lower(trim(substr(c.type, 1, instr(c.type || '(', '(') - 1))), 'integer', 'int') AS DATA_TYPE
   FROM sys_objects o JOIN pragma_table_info(o.name) c WHERE o.type IN ('U', 'V');
 CREATE TEMP TABLE sys_databases (name TEXT COLLATE NOCASE, database_id INT, create_date DATETIME, compatibility_level INT,
   state INT, state_desc TEXT, is_read_only BIT, is_distributor BIT, recovery_model_desc TEXT);
@@ -129,7 +130,13 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
         {
             noCount = false;
             fmtOnly = false;
-            Use(database);
+            if (transaction != null) Transaction("ROLLBACK");
+            if (!string.Equals(database, Database, StringComparison.OrdinalIgnoreCase)) { Use(database); return; }
+            List<string> temp = new List<string>();
+            using (SqliteCommand cmd = new SqliteCommand("SELECT name FROM sqlite_temp_master WHERE type = 'table' AND name LIKE '#%'", db))
+            using (SqliteDataReader r = cmd.ExecuteReader())
+                while (r.Read()) temp.Add(r.GetString(0));
+            foreach (string name in temp) Run(db, "DROP TABLE temp.[" + name.Replace("]", "]]") + "]");
         }
 
         /// <summary>Fills sys_databases with the databases whose files are in the data folder.</summary>
@@ -332,7 +339,7 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             foreach (KeyValuePair<string, Variable> d in declared)
             {
                 Variable given;
-                if (args.TryGetValue(d.Key, out given) || (index < positional.Count && (given = positional[index]) != null))
+                if ((args.TryGetValue(d.Key, out given) || (index < positional.Count && (given = positional[index]) != null)) && given.Value != null)
                     d.Value.Value = given.Value;
                 else if (d.Value.Required)
                     throw new SqlError(201, "Procedure or function '" + name + "' expects parameter '" + d.Key + "', which was not supplied.");

@@ -438,6 +438,12 @@ namespace Ixrovia.Business
             }
         }
 
+        public static EntityCollection<T> GetEntityListFromDataTable<T>(DataTable table)
+            where T : BaseEntity
+        {
+            return GetEntityListFromDataTable<T>(table, null);
+        }
+
         public static EntityCollection<T> GetEntityListFromDataTable<T>(
             DataTable table,
             BaseEntity owner)
@@ -610,6 +616,14 @@ namespace Ixrovia.Business
 
             ConstructorInfo constructor = entityType.GetConstructor(
                 flags, null, CallingConventions.Any, parameterTypes, null);
+
+            if (constructor == null && key != null)
+            {
+                // An entity without a key constructor is built as a new one; the caller then
+                // loads it under the key (Load replaces its row and key).
+                constructor = entityType.GetConstructor(flags, null, CallingConventions.Any, Type.EmptyTypes, null);
+                key = null;
+            }
 
             if (constructor == null)
             {
@@ -805,7 +819,7 @@ namespace Ixrovia.Business
                     }
 
                     sortingList.Append(dataColumnMapping.SourceColumn);
-                    sortingList.Append((entry.Order == SortOrder.Ascending) ? " ASC," : " DESC,");
+                    sortingList.Append((entry.Order == SortingOrder.Asceding) ? " ASC," : " DESC,");
                 }
 
                 if (sortingList.Length > 1)
@@ -838,7 +852,7 @@ namespace Ixrovia.Business
                 {
                     filterList.Append("( ");
                     filterList.Append(GetFilterCriteria(filter.LeftExpression, sqlAdapter, getDataCommand, entityType, ref paramCount));
-                    if (filter.Operator == FilterOperator.And)
+                    if (filter.Operator == LogicalOperator.AND)
                     {
                         filterList.Append(" AND ");
                     }

@@ -9,6 +9,7 @@ namespace mibeDex.telneLio
     public enum ColumnActionEnum
     {
         Add = 1,
-        Alter = 2
+        Alter = 2,
+        ADD_COLUMN = Add
     }
 }

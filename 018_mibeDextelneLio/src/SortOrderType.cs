@@ -6,6 +6,7 @@ namespace mibeDex.telneLio
     public enum SortOrderType
     {
         ASC = 1,
-        DESC = 2
+        DESC = 2,
+        Ascending = ASC, Descending = DESC
     }
 }

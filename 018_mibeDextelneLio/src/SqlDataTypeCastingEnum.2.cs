@@ -11,6 +11,7 @@ namespace mibeDex.telneLio
         NotAllowed = 1,
         Explicit = 2,
         Implicit = 4,
-        RequiredExplicit = 8
+        RequiredExplicit = 8,
+        None = NotAllowed, IMPLICIT = Implicit, Full = Implicit, DataLoss = Explicit
     }
 }

@@ -57,6 +57,13 @@ namespace mibeDex.telneLio
         /// <summary>
         /// Catch-all for CLR user-defined types.
         /// </summary>
-        sql_clrtype = 38
+        sql_clrtype = 38,
+        // Names the scripters and the comparer use for the same types.
+        Unknown = sql_unknown, BigInt = sql_bigint, Integer = sql_int, Image = sql_image, Text = sql_text, NText = sql_ntext,
+        DateTime = sql_datetime, SmallDateTime = sql_smalldatetime, Date = sql_date, Time = sql_time,
+        DateTime2 = sql_datetime2, DateTimeOffset = sql_datetimeoffset, TimeStamp = sql_timestamp, Xml = sql_xml,
+        VarCharMax = sql_varchar_max, NVarCharMax = sql_nvarchar_max, VarBinaryMax = sql_varbinary_max, SysName = sql_nvarchar,
+        CharacterString = sql_varchar, NationalCharacterString = sql_nvarchar, BinaryString = sql_varbinary, NationalBinaryString = sql_nchar,
+        DateDatetimeString = sql_datetime, TimeString = sql_time, AppSpecific = sql_clrtype
     }
 }

@@ -10,6 +10,7 @@ namespace mibeDex.telneLio
         /// </summary>
         NoBatch = 1,
         SingleStatementBatch = 2,
-        MultipleStatementBatch = 4
+        MultipleStatementBatch = 4,
+        WrapWithTransaction = NoBatch, WrapWithEachDDL = SingleStatementBatch, UseGO = MultipleStatementBatch
     }
 }

@@ -11,6 +11,8 @@ namespace mibeDex.telneLio
         DropScript = 1,
         AlterScript = 2,
         AddScript = 4,
-        ChangeTracking = 8
+        ChangeTracking = 8,
+        Drop = DropScript, Alter = AlterScript, Add = AddScript, Create = AddScript,
+        FullScript = DropScript | AlterScript | AddScript
     }
 }

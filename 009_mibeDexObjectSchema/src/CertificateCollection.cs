@@ -1,4 +1,5 @@
 using System;
+using mibeDex.telneLio;
 using System.Collections;
 using System.IO;
 using System.ComponentModel;

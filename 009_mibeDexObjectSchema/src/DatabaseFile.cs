@@ -1,6 +1,5 @@
 using System;
 using System.ComponentModel;
-using mibeDex.mibeDexLicensing;
 using mibeDex.telneLio;
 
 namespace mibeDex.ObjectSchema

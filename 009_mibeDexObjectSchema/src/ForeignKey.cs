@@ -4,7 +4,6 @@ using System.Collections.Generic;
 using System.Collections;
 
 using mibeDex.telneLio;
-using mibeDex.mibeDexLicensing;
 
 namespace mibeDex.ObjectSchema
 {

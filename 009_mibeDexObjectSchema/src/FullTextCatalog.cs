@@ -92,12 +92,12 @@ namespace mibeDex.ObjectSchema
 
 			// Create takes precedence when both flags are set; with neither flag set the result is
 			// an empty string.
-			if ((scriptType & (long)ScriptType.Create) != 0)
+			if ((scriptType & (long)mibeDexScriptType.CREATE) != 0)
 			{
 				// script just create statement
 				chunk = mibeDexScriptObject.Script(this, scriptType, batchSeparator, FullTextCatalogScriptingOptions.DomainIntegrityChecks );
 			}
-			else if ((scriptType & (long)ScriptType.Drop) != 0)
+			else if ((scriptType & (long)mibeDexScriptType.DROP) != 0)
 			{
 				// script just drop statement
 				chunk = mibeDexScriptObject.Script(this, scriptType, batchSeparator, FullTextCatalogScriptingOptions.WithDependencies );

@@ -115,7 +115,7 @@ namespace mibeDex.ObjectSchema
 			// Layout: name, Int32 length, then the bytes. The reader must be given the same
 			// SerializeCompact flag to parse this back.
 			oWriter.Write(name);
-			if ((iOptions & (byte)SerializationOptions.SerializeCompact) != 0)
+			if ((iOptions & (byte)mibeDexSerializeOptions.SerializeCompact) != 0)
 			{
 				// In compact mode the stored length is the compressed size, not the file size.
 				byte[] compressValue = mibeDexCompress.CompressData(fileBytes);
@@ -151,7 +151,7 @@ namespace mibeDex.ObjectSchema
 
 			name = oReader.ReadString();
 			// The hash is not stored in the stream. It is rebuilt from the expanded bytes.
-			if ((iOptions & (byte)SerializationOptions.SerializeCompact) != 0)
+			if ((iOptions & (byte)mibeDexSerializeOptions.SerializeCompact) != 0)
 			{
 				iCount = oReader.ReadInt32();
 				compressedValue = oReader.ReadBytes(iCount); 

@@ -4,9 +4,7 @@ using System.Collections.Generic;
 using System.ComponentModel;
 using Microsoft.Win32;
 
-using mibeDex.DataObject;
 using mibeDex.telneLio;
-using mibeDex.xSQLSTMParser;
 
 namespace mibeDex.ObjectSchema
 {
@@ -315,6 +313,7 @@ namespace mibeDex.ObjectSchema
                         columnItem[0] = oReader.ReadString();
                         columnItem[1] = oReader.ReadString();
                         columnItem[2] = oReader.ReadString();
+                        colBoundColumns.Add(columnItem);
                     }
                 }
 
@@ -329,9 +328,10 @@ namespace mibeDex.ObjectSchema
                     iColumns = oReader.ReadInt32();
                     for (int i = 0; i < iColumns; i++)
                     {
-                        columnItem = new PropertyContainer(3);
+                        columnItem = new PropertyContainer(2);
                         columnItem[0] = oReader.ReadString();
                         columnItem[1] = oReader.ReadString();
+                        colBoundDataTypes.Add(columnItem);
                     }
                 }
 

@@ -206,6 +206,7 @@ namespace mibeDex.ObjectSchema
     [Flags]
     public enum SchemaFilterType
     {
+        None = 0,
         Prefix = 1,
         Postfix = 2,
         Text = 4,

@@ -431,14 +431,14 @@ namespace mibeDex.ObjectSchema
 				// Version 9 has its own status query; every other version uses the shared query.
 				if(version == 9)
 				{
-					// The name is formatted into the SQL text with String.Format and is not passed
-					// as a parameter.
+					// The name goes to the query as the @DatabaseName parameter.
 					_cmd.CommandText = String.Format(SystemQuery2005.Instance.DatabaseStatus, mibeDexFormat.FormatForOutputScript(databaseName));
 				}
 				else
 				{
 					_cmd.CommandText = String.Format(mibeDexSysQueryConst.sDatabaseStatusSysQuery, mibeDexFormat.FormatForOutputScript(databaseName));
 				}
+				_cmd.Parameters.AddWithValue("@DatabaseName", databaseName);
 				_cmd.Connection = _conn;
 				_cmd.CommandType = CommandType.Text;
 				_cmd.CommandTimeout = 30;

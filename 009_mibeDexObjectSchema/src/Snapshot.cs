@@ -2,10 +2,7 @@ using System;
 using System.Data.SqlClient;
 using System.IO;
 using C1.C1Zip;
-using mibeDex.mibeDexLibrary;
 using mibeDex.telneLio;
-using mibeDex.mibeDexSecurity;
-using mibeDexLibrary = mibeDex.mibeDexLibrary;
 
 namespace mibeDex.ObjectSchema
 {

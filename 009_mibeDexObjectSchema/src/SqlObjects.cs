@@ -393,7 +393,7 @@ namespace mibeDex.ObjectSchema
 					npt.Number = oReader.ReadInt32();
 					// Must test the same CompressText flag as the writer: a length-prefixed
 					// compressed block when set, otherwise a plain string.
-					if((iOptions & (byte)SerializeOptions.CompressText) != 0)
+					if((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
 					{
 						int iLen = oReader.ReadInt32();
 						byte[] iBArr = oReader.ReadBytes(iLen);
@@ -729,7 +729,7 @@ namespace mibeDex.ObjectSchema
 					// reader can take exactly that many bytes before expanding; without it, the
 					// writer's own length-prefixed string is used. Reader and writer must use the
 					// same options byte.
-					if((iOptions & (byte)SerializeOptions.CompressText) != 0)
+					if((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
 					{
 						byte[] iBArr = mibeDexCompress.CompressData(npt.Text);
 						oWriter.Write(iBArr.Length);

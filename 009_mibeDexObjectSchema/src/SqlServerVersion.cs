@@ -5,6 +5,10 @@ namespace mibeDex.ObjectSchema
   /// <summary>Major and minor SQL Server version.</summary>
   public class SqlServerVersion
   {
+    // Major version numbers, as kept in Entity.SqlServerVersion.
+    public const int SQL2000 = 8;
+    public const int SQL2005 = 9;
+
     private string sMajorVersion;
     private string sMinorVersion;
     private string sBuildNumber;

@@ -1,4 +1,5 @@
 using System.Xml.Serialization;
+using mibeDex.telneLio;
 using System.Runtime.Serialization.Formatters.Binary;
 
 namespace mibeDex.ObjectSchema{

@@ -30,6 +30,8 @@ namespace mibeDex.ObjectSchema
 		/// <summary>
 		/// Asymmetric key
 		/// </summary>
-		AsymmetricKey = 4
+		AsymmetricKey = 4,
+		WindowsLogin = WindowsUser,
+		NewLogin = SqlServerLogin
 	}
 }

@@ -117,7 +117,7 @@ namespace mibeDex.ObjectSchema
 							{
                                 row	= tempLoopVar_row;
 
-								dep = (DependencyEntity)query.InitObject(row, null);
+								dep = (DependencyEntity)query.InitObject(row, (object[])null);
 								depList.Dependencies.Add(dep);
 							}
 						}
@@ -243,7 +243,7 @@ namespace mibeDex.ObjectSchema
 						foreach(System.Data.DataRow tempLoopVar_row in resultTable.Rows)
 						{
                             row	= tempLoopVar_row;
-							dep = (DependencyEntity)query.InitObject(row, null);
+							dep = (DependencyEntity)query.InitObject(row, (object[])null);
 							depList.Dependencies.Add(dep);
 						}
 					}

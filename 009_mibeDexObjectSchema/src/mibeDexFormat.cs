@@ -54,6 +54,18 @@ namespace mibeDex.ObjectSchema
         }
 
         [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        public static string FormatLineBreak()
+        {
+            return FormatLineBreak(1);
+        }
+
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+        public static string FormatTabs()
+        {
+            return FormatTabs(1);
+        }
+
+        [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
         public static Int32 FormatLineBreakLen()
         {
             // Always 2, since the line break is CRLF.

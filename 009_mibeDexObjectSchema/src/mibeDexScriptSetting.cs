@@ -10,6 +10,11 @@ namespace mibeDex.ObjectSchema
     /// </summary>
     public class mibeDexScriptSetting
     {
+        public static String ObjectHeader(Entity oEntity)
+        {
+            return ObjectHeader(oEntity, false);
+        }
+
         public static String ObjectHeader(Entity oEntity, Boolean ShowParent)
         {
             // A null entity yields an empty string, so callers can append the result without

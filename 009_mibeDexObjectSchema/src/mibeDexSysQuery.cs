@@ -14,6 +14,10 @@ namespace mibeDex.ObjectSchema
 		protected string[] SystemQueryPKFields;
 		protected SysQueryParam[] SysParameters;
 
+		public mibeDexSysQuery() : this(string.Empty)
+		{
+		}
+
 		public mibeDexSysQuery(string SystemQuery)
 		{
 			sSystemQuery = SystemQuery;

@@ -1,4 +1,5 @@
 using System;
+using mibeDex.telneLio;
 using System.Data ;
 
 namespace mibeDex.ObjectSchema

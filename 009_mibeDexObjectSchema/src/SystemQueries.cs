@@ -45,9 +45,8 @@ namespace mibeDex.ObjectSchema
 					return "SELECT name FROM master.dbo.sysdatabases ORDER BY name";
 				case mibeDexSysQueryEnum.DBLogFiles:
 					return
-						"SELECT f.name AS LogName, f.physical_name AS FileName, CAST(f.size AS bigint) * 8 AS Size, \n" +
-						"CAST(f.max_size AS bigint) AS MaxSize, CAST(f.growth AS bigint) AS Growth, f.is_percent_growth AS IsPercentGrowth \n" +
-						"FROM sys.database_files f WHERE f.type = 1 ORDER BY f.name";
+						"SELECT name, CAST(file_id AS smallint) AS fileid, CAST(is_percent_growth AS int) AS g_percent, growth, size, \n" +
+						"max_size AS maxsize, physical_name AS filename FROM sys.database_files WHERE type = 1";
 			}
 			return string.Empty;
 		}

@@ -161,12 +161,15 @@ namespace mibeDex.ObjectSchema
 		}
 
 		/// <summary>
-		/// dbid, Status, Updateability and UserAccess of the database named @DatabaseName.
+		/// dbid, Status, Updateability and UserAccess of the database named @DatabaseName, from
+		/// the status bits of sysdatabases (512 offline, 1024 read only, 2048 restricted, 4096
+		/// single user).
 		/// </summary>
 		internal static string sDatabaseStatusSysQuery =
-			"SELECT CAST(dbid AS int) AS dbid, CAST(DATABASEPROPERTYEX(name, 'Status') AS nvarchar(60)) AS Status, \n" +
-			"CAST(DATABASEPROPERTYEX(name, 'Updateability') AS nvarchar(60)) AS Updateability, \n" +
-			"CAST(DATABASEPROPERTYEX(name, 'UserAccess') AS nvarchar(60)) AS UserAccess \n" +
+			"SELECT CAST(dbid AS int) AS dbid, \n" +
+			"CAST(CASE WHEN status & 512 <> 0 THEN N'OFFLINE' ELSE N'ONLINE' END AS nvarchar(60)) AS Status, \n" +
+			"CAST(CASE WHEN status & 1024 <> 0 THEN N'READ_ONLY' ELSE N'READ_WRITE' END AS nvarchar(60)) AS Updateability, \n" +
+			"CAST(CASE WHEN status & 4096 <> 0 THEN N'SINGLE_USER' WHEN status & 2048 <> 0 THEN N'RESTRICTED_USER' ELSE N'MULTI_USER' END AS nvarchar(60)) AS UserAccess \n" +
 			"FROM master.dbo.sysdatabases WHERE name = @DatabaseName";
 
 		internal static string sObjectCount =

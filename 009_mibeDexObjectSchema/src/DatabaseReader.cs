@@ -45,8 +45,19 @@ namespace mibeDex.ObjectSchema
 				Read(conn, schemaObjects, ObjectType.StoredProcedure, report, "stored procedures", ReadProcedures);
 				Read(conn, schemaObjects, ObjectType.UserDefinedFunction, report, "functions", ReadFunctions);
 				Read(conn, schemaObjects, ObjectType.Synonym, report, "synonyms", ReadSynonyms);
+				ReadOtherObjects(conn, schemaObjects, report);
 				Read(conn, schemaObjects, ObjectType.ExtendedProperty, report, "extended properties", ReadExtendedProperties);
 				Read(conn, schemaObjects, ObjectType.Permission, report, "permissions", ReadPermissions);
+
+				// Views, functions and procedures are ranked by their dependencies when asked to be
+				// ordered so.
+				long ordered = 0;
+				if ((schemaOptions & (long)SchemaCompareOption.OrderViewsByDependency) != 0) ordered |= (long)ObjectType.View;
+				if ((schemaOptions & (long)SchemaCompareOption.OrderFunctionsByDependency) != 0) ordered |= (long)ObjectType.UserDefinedFunction;
+				if ((schemaOptions & (long)SchemaCompareOption.OrderProceduresByDependency) != 0) ordered |= (long)ObjectType.StoredProcedure;
+				ordered &= schemaObjects;
+				if (ordered != 0)
+					new DependencyHelper(this, ordered, report ? oObjectEvent : null).BuildDependencies(conn, oConnection.CommandTimeout > 0 ? oConnection.CommandTimeout : 30, version);
 			}
 			catch (SchemaDataException)
 			{

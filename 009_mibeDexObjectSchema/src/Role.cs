@@ -224,7 +224,8 @@ namespace mibeDex.ObjectSchema
 				// value.
 				version	= oReader.ReadInt32();
 				objectType	= ObjectType.Role;
-				// Unlike the other constructors, no comparer is set here.
+				// As in the other constructors, roles compare by name only.
+				comparer	= new mibeDexNameComparer();
 				Parent		= oParent;
 				bIsAppRole	= oReader.ReadBoolean();
 				bIsFixedRole	= oReader.ReadBoolean();

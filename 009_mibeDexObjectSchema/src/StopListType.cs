@@ -16,6 +16,7 @@ namespace mibeDex.ObjectSchema
 		/// <summary>
 		/// Custom stop list
 		/// </summary>
-		Custom = 2
+		Custom = 2,
+		CustomStopListUsed = Custom
 	}
 }

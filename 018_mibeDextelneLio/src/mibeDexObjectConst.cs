@@ -8,6 +8,33 @@ using System;
 [System.ComponentModel.EditorBrowsableAttribute(System.ComponentModel.EditorBrowsableState.Never)]
 public sealed class mibeDexObjectConst
 {
+	#region Object and option bits under their short names
+
+	// Object kinds as long bits of the schemaObjects mask (the ObjectType values).
+	public const long V_TABLE = (long)ObjectType.Table, V_VIEW = (long)ObjectType.View, V_PROCEDURE = (long)ObjectType.StoredProcedure,
+		V_UDF = (long)ObjectType.UserDefinedFunction, V_UDDT = (long)ObjectType.UserDefinedDataType, V_DEFAULT = (long)ObjectType.Default,
+		V_RULE = (long)ObjectType.Rule, V_ROLE = (long)ObjectType.Role, V_USER = (long)ObjectType.User, V_PERMISSION = (long)ObjectType.Permission,
+		V_EXTENDED_PROP = (long)ObjectType.ExtendedProperty, V_FT_CATALOG = (long)ObjectType.FullTextCatalog, V_FT_INDEX = (long)ObjectType.FullTextIndex,
+		V_PK = (long)ObjectType.PrimaryKey, V_UQ = (long)ObjectType.UniqueConstraint, V_FK = (long)ObjectType.ForeignKey, V_INDEX = (long)ObjectType.Index,
+		V_CHECK = (long)ObjectType.CheckConstraint, V_DEF = (long)ObjectType.DefaultConstraint, V_TRIGGER = (long)ObjectType.Trigger,
+		V_DEFAULTBOUND_COLUMN = (long)ObjectType.DefaultBoundColumn, V_DEFAULTBOUND_USERDEFINEDDATATYPE = (long)ObjectType.DefaultBoundUDDT,
+		V_RULEBOUND_COLUMN = (long)ObjectType.RuleBoundColumn, V_RULEBOUND_USERDEFINEDDATATYPE = (long)ObjectType.RuleBoundUDDT,
+		V_CERTIFICATE = (long)ObjectType.Certificate, V_SYMMETRICKEY = (long)ObjectType.SymmetricKey, V_ASYMMETRICKEY = (long)ObjectType.AsymmetricKey;
+
+	// Options of the schemaOptions mask (the SchemaCompareOption values).
+	public const long O_REPORT_PROGRESS = (long)SchemaCompareOption.RaiseObjectsEvents,
+		O_SYNC_DEFAULTBOUNDCOL = (long)SchemaCompareOption.BindDefaultsColumns, O_SYNC_DEFAULTBOUNDUDDT = (long)SchemaCompareOption.BindDefaultsDataTypes,
+		O_SYNC_RULEBOUNDCOL = (long)SchemaCompareOption.BindRulesColumns, O_SYNC_RULEBOUNDUDDT = (long)SchemaCompareOption.BindRulesDataTypes;
+
+	// Object kinds of the synchronization steps.
+	public const ObjectType INDEX = ObjectType.Index, TRIGGER = ObjectType.Trigger, PRIMARY_KEY = ObjectType.PrimaryKey,
+		FOREIGN_KEY = ObjectType.ForeignKey, UNIQUE_CONSTRAINT = ObjectType.UniqueConstraint;
+
+	// Dependency ranks that keep plain, XML and spatial indexes of one table apart.
+	public const int I_INDEX = 1, I_XML_INDEX = 2, I_SPATIAL_INDEX = 3;
+
+	#endregion
+
 	#region Public Methods
 
 	/// <summary>

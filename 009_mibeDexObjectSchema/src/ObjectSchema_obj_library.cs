@@ -169,7 +169,8 @@ namespace mibeDex.ObjectSchema
         /// <summary>
         /// Password takes the next value, 2.
         /// </summary>
-        Password
+        Password,
+        ByPassword = Password
     }
 
     /// <summary>

@@ -219,14 +219,6 @@ namespace mibeDex.ObjectSchema
 			set { bFulltextEnabled = value; }
 		}
 
-		/// <summary>
-		/// The major version of the server the database was read from (8, 9, 10...).
-		/// </summary>
-		public int SqlServerMajorVersion
-		{
-			get { return version; }
-		}
-
 		public DateTime SnapshotCreationDate
 		{
 			get { return dSnapshotCreationDate; }

@@ -42,6 +42,7 @@ namespace mibeDex.ObjectSchema
 				Read(conn, schemaObjects, ObjectType.Rule, report, "rules", ReadRules);
 				Read(conn, schemaObjects, ObjectType.Table, report, "tables", ReadTables);
 				Read(conn, schemaObjects, ObjectType.View, report, "views", ReadViews);
+				Read(conn, schemaObjects, (ObjectType)((long)ObjectType.Table | (long)ObjectType.View), report, "triggers", ReadTriggers);
 				Read(conn, schemaObjects, ObjectType.StoredProcedure, report, "stored procedures", ReadProcedures);
 				Read(conn, schemaObjects, ObjectType.UserDefinedFunction, report, "functions", ReadFunctions);
 				Read(conn, schemaObjects, ObjectType.Synonym, report, "synonyms", ReadSynonyms);
@@ -295,7 +296,8 @@ namespace mibeDex.ObjectSchema
 			string typeName = Str(r, typeColumn);
 			string baseName = Str(r, baseColumn);
 			bool userType = Bool(r, "is_user_defined");
-			bool assemblyType = Bool(r, "is_assembly_type");
+			// CLR types of the user; the system's own (hierarchyid, geometry...) are written as native.
+			bool assemblyType = userType && Bool(r, "is_assembly_type");
 			SqlDataType type = new SqlDataType(userType ? Str(r, "type_schema") : "", typeName);
 			int maxLength = Int(r, "max_length");
 			string native = baseName;
@@ -346,6 +348,8 @@ namespace mibeDex.ObjectSchema
 				SqlDataType baseType = ReadDataType(r, "base_name", "base_name");
 				baseType.Owner = "";
 				baseType.DataTypeDefinition = SqlDataTypeDefinition.SqlNativeType;
+				if (baseType.NativeType.EndsWith("(max)"))
+					baseType.Name = baseType.NativeType;
 				uddt.DataType = baseType;
 				uddt.AllowNull = Bool(r, "is_nullable");
 				uddt.BoundDefault.DefaultOwner = Str(r, "default_schema");
@@ -360,7 +364,7 @@ namespace mibeDex.ObjectSchema
 		{
 			return Query(conn,
 				"SELECT o.object_id, s.name AS schema_name, o.name, RTRIM(o.type) AS type, m.definition, m.uses_ansi_nulls, m.uses_quoted_identifier, \n" +
-				"CAST(CASE WHEN m.object_id IS NULL THEN 1 ELSE 0 END AS bit) AS is_encrypted, \n" +
+				"CAST(CASE WHEN m.definition IS NULL THEN 1 ELSE 0 END AS bit) AS is_encrypted, \n" +
 				"CAST(ISNULL(OBJECTPROPERTY(o.object_id, N'IsSchemaBound'), 0) AS bit) AS is_schema_bound, \n" +
 				"CAST(ISNULL(m.is_schema_bound, 0) AS bit) AS module_schema_bound, o.parent_object_id \n" +
 				"FROM sys.objects o INNER JOIN sys.schemas s ON s.schema_id = o.schema_id \n" +
@@ -431,7 +435,6 @@ namespace mibeDex.ObjectSchema
 			ReadKeysAndIndexes(conn, byId);
 			ReadForeignKeys(conn, byId);
 			ReadCheckConstraints(conn, byId);
-			ReadTriggers(conn, byId);
 		}
 
 		private void ReadColumns(SqlConnection conn, System.Collections.Hashtable tablesById)
@@ -625,21 +628,33 @@ namespace mibeDex.ObjectSchema
 			}
 		}
 
-		private void ReadTriggers(SqlConnection conn, System.Collections.Hashtable tablesById)
+		/// <summary>
+		/// DML triggers of the tables and views read.
+		/// </summary>
+		private void ReadTriggers(SqlConnection conn)
 		{
 			DataTable t = Query(conn,
-				"SELECT tr.object_id, tr.parent_id, s.name AS schema_name, tr.name, tr.is_disabled, tr.is_instead_of_trigger, \n" +
-				"tr.is_not_for_replication, m.definition, m.uses_ansi_nulls, m.uses_quoted_identifier, \n" +
-				"CAST(CASE WHEN m.object_id IS NULL THEN 1 ELSE 0 END AS bit) AS is_encrypted, \n" +
+				"SELECT s.name AS schema_name, tr.name, ps.name AS parent_schema, po.name AS parent_name, RTRIM(po.type) AS parent_type, \n" +
+				"tr.is_disabled, tr.is_instead_of_trigger, tr.is_not_for_replication, m.definition, m.uses_ansi_nulls, m.uses_quoted_identifier, \n" +
+				"CAST(CASE WHEN m.definition IS NULL THEN 1 ELSE 0 END AS bit) AS is_encrypted, \n" +
 				"CAST(OBJECTPROPERTY(tr.object_id, N'ExecIsInsertTrigger') AS int) AS on_insert, \n" +
 				"CAST(OBJECTPROPERTY(tr.object_id, N'ExecIsUpdateTrigger') AS int) AS on_update, \n" +
 				"CAST(OBJECTPROPERTY(tr.object_id, N'ExecIsDeleteTrigger') AS int) AS on_delete \n" +
 				"FROM sys.triggers tr INNER JOIN sys.objects o ON o.object_id = tr.object_id \n" +
-				"INNER JOIN sys.schemas s ON s.schema_id = o.schema_id LEFT JOIN sys.sql_modules m ON m.object_id = tr.object_id \n" +
+				"INNER JOIN sys.schemas s ON s.schema_id = o.schema_id \n" +
+				"INNER JOIN sys.objects po ON po.object_id = tr.parent_id INNER JOIN sys.schemas ps ON ps.schema_id = po.schema_id \n" +
+				"LEFT JOIN sys.sql_modules m ON m.object_id = tr.object_id \n" +
 				"WHERE tr.parent_class = 1 AND tr.is_ms_shipped = 0 ORDER BY tr.name");
 			foreach (DataRow r in t.Rows)
 			{
-				Entity parentObject = (Entity)tablesById[Int(r, "parent_id")];
+				Table table = null;
+				View view = null;
+				if (Str(r, "parent_type") == "U")
+					table = tables.GetItem(Str(r, "parent_schema"), Str(r, "parent_name"));
+				else
+					view = views.GetItem(Str(r, "parent_schema"), Str(r, "parent_name"));
+				if (table == null && view == null)
+					continue;
 				Trigger trigger = new Trigger(Str(r, "schema_name"), Str(r, "name"));
 				trigger.SqlServerVersion = version;
 				trigger.Text = Str(r, "definition");
@@ -652,9 +667,13 @@ namespace mibeDex.ObjectSchema
 				trigger.OnInsert = Bool(r, "on_insert");
 				trigger.OnUpdate = Bool(r, "on_update");
 				trigger.OnDelete = Bool(r, "on_delete");
-				Table table = parentObject as Table;
 				if (table != null)
 					table.AddObjectToCollection(trigger);
+				else
+				{
+					trigger.Parent = view;
+					view.Triggers.Add(trigger);
+				}
 			}
 		}
 

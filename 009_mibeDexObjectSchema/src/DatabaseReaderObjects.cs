@@ -170,7 +170,7 @@ namespace mibeDex.ObjectSchema
 			DataTable t = Query(conn,
 				"SELECT s.name AS schema_name, x.name, CAST(XML_SCHEMA_NAMESPACE(s.name, x.name) AS nvarchar(max)) AS definition \n" +
 				"FROM sys.xml_schema_collections x INNER JOIN sys.schemas s ON s.schema_id = x.schema_id \n" +
-				"WHERE x.xml_collection_id > 65535 ORDER BY s.name, x.name");
+				"WHERE s.name <> N'sys' ORDER BY s.name, x.name");
 			foreach (DataRow r in t.Rows)
 			{
 				SqlXmlSchema schema = new SqlXmlSchema(Str(r, "schema_name"), Str(r, "name"));
@@ -265,7 +265,7 @@ namespace mibeDex.ObjectSchema
 		{
 			DataTable t = Query(conn,
 				"SELECT tr.name, tr.is_disabled, tr.is_not_for_replication, m.definition, m.uses_ansi_nulls, m.uses_quoted_identifier, \n" +
-				"CAST(CASE WHEN m.object_id IS NULL THEN 1 ELSE 0 END AS bit) AS is_encrypted \n" +
+				"CAST(CASE WHEN m.definition IS NULL THEN 1 ELSE 0 END AS bit) AS is_encrypted \n" +
 				"FROM sys.triggers tr LEFT JOIN sys.sql_modules m ON m.object_id = tr.object_id \n" +
 				"WHERE tr.parent_class = 0 AND tr.is_ms_shipped = 0 ORDER BY tr.name");
 			foreach (DataRow r in t.Rows)
@@ -309,7 +309,8 @@ namespace mibeDex.ObjectSchema
 				"SELECT m.message_type_id, m.name, p.name AS owner_name, m.validation, x.name AS xml_collection, xs.name AS xml_collection_schema \n" +
 				"FROM sys.service_message_types m LEFT JOIN sys.database_principals p ON p.principal_id = m.principal_id \n" +
 				"LEFT JOIN sys.xml_schema_collections x ON x.xml_collection_id = m.xml_collection_id \n" +
-				"LEFT JOIN sys.schemas xs ON xs.schema_id = x.schema_id WHERE m.message_type_id > 65535 ORDER BY m.name");
+				"LEFT JOIN sys.schemas xs ON xs.schema_id = x.schema_id \n" +
+				"WHERE m.name NOT LIKE N'http://schemas.microsoft.com/SQL/%' AND m.name <> N'DEFAULT' ORDER BY m.name");
 			foreach (DataRow r in t.Rows)
 			{
 				ServiceMessageType messageType = new ServiceMessageType(Str(r, "owner_name"), Str(r, "name"));
@@ -331,7 +332,7 @@ namespace mibeDex.ObjectSchema
 		{
 			DataTable t = Query(conn,
 				"SELECT c.service_contract_id, c.name, p.name AS owner_name FROM sys.service_contracts c \n" +
-				"LEFT JOIN sys.database_principals p ON p.principal_id = c.principal_id WHERE c.service_contract_id > 65535 ORDER BY c.name");
+				"LEFT JOIN sys.database_principals p ON p.principal_id = c.principal_id WHERE c.name NOT LIKE N'http://schemas.microsoft.com/SQL/%' AND c.name <> N'DEFAULT' ORDER BY c.name");
 			DataTable usages = Query(conn,
 				"SELECT u.service_contract_id, m.name, u.is_sent_by_initiator, u.is_sent_by_target FROM sys.service_contract_message_usages u \n" +
 				"INNER JOIN sys.service_message_types m ON m.message_type_id = u.message_type_id");
@@ -397,7 +398,7 @@ namespace mibeDex.ObjectSchema
 				"SELECT sv.service_id, sv.name, p.name AS owner_name, qs.name AS queue_schema, q.name AS queue_name \n" +
 				"FROM sys.services sv LEFT JOIN sys.database_principals p ON p.principal_id = sv.principal_id \n" +
 				"INNER JOIN sys.service_queues q ON q.object_id = sv.service_queue_id INNER JOIN sys.schemas qs ON qs.schema_id = q.schema_id \n" +
-				"WHERE sv.service_id > 65535 ORDER BY sv.name");
+				"WHERE sv.name NOT LIKE N'http://schemas.microsoft.com/SQL/%' ORDER BY sv.name");
 			DataTable usages = Query(conn,
 				"SELECT u.service_id, c.name FROM sys.service_contract_usages u \n" +
 				"INNER JOIN sys.service_contracts c ON c.service_contract_id = u.service_contract_id");

@@ -112,6 +112,17 @@ namespace mibeDex.ObjectSchema
 			}
 		}
     
+		/// <summary>
+		/// The major version of the server the object was read from (8, 9, 10...).
+		/// </summary>
+		public int SqlServerMajorVersion
+		{
+			get
+			{
+				return version;
+			}
+		}
+
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public virtual mibeDexScriptChunk ScriptObject(long scriptType, string batchSeparator, SqlServerCompatibility compatibility)
 		{

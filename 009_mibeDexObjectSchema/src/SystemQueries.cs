@@ -103,7 +103,7 @@ namespace mibeDex.ObjectSchema
 		/// </summary>
 		private const string PermissionQuery =
 			"SELECT p.class AS PermClass, p.major_id AS MajorID, p.minor_id AS MinorID, p.type AS PermType, p.state AS PermState, \n" +
-			"gr.name AS Grantee, gr.type AS GranteeType, go.name AS Grantor, \n" +
+			"gr.name AS Grantee, gr.type AS GranteeType, gp.name AS Grantor, \n" +
 			"CASE p.class \n" +
 			"	WHEN 1 THEN OBJECT_SCHEMA_NAME(p.major_id) \n" +
 			"	ELSE N'' END AS ObjOwner, \n" +
@@ -128,7 +128,7 @@ namespace mibeDex.ObjectSchema
 			"CASE WHEN p.class = 1 AND p.minor_id > 0 THEN COL_NAME(p.major_id, p.minor_id) ELSE N'' END AS ColName \n" +
 			"FROM sys.database_permissions p \n" +
 			"	INNER JOIN sys.database_principals gr ON gr.principal_id = p.grantee_principal_id \n" +
-			"	INNER JOIN sys.database_principals go ON go.principal_id = p.grantor_principal_id \n" +
+			"	INNER JOIN sys.database_principals gp ON gp.principal_id = p.grantor_principal_id \n" +
 			"WHERE p.class = @SecurableClass AND gr.name NOT IN (N'dbo', N'sys', N'INFORMATION_SCHEMA')";
 
 		internal string Perm_Columns { get { return PermissionQuery + " AND p.minor_id > 0"; } }

@@ -43,6 +43,7 @@ namespace mibeDex.ObjectSchema
 				Read(conn, schemaObjects, ObjectType.Table, report, "tables", ReadTables);
 				Read(conn, schemaObjects, ObjectType.View, report, "views", ReadViews);
 				Read(conn, schemaObjects, (ObjectType)((long)ObjectType.Table | (long)ObjectType.View), report, "triggers", ReadTriggers);
+				Read(conn, schemaObjects, ObjectType.Table, report, "bound defaults and rules", ReadBindings);
 				Read(conn, schemaObjects, ObjectType.StoredProcedure, report, "stored procedures", ReadProcedures);
 				Read(conn, schemaObjects, ObjectType.UserDefinedFunction, report, "functions", ReadFunctions);
 				Read(conn, schemaObjects, ObjectType.Synonym, report, "synonyms", ReadSynonyms);
@@ -384,6 +385,21 @@ namespace mibeDex.ObjectSchema
 				item.Text = Str(r, "definition");
 				defaults.Add(item);
 			}
+			// The data types read before, bound to these defaults.
+			foreach (UserDefinedDataType uddt in userDefinedDataTypes)
+			{
+				Default item = defaults.GetItem(uddt.BoundDefault.DefaultOwner, uddt.BoundDefault.DefaultName);
+				if (item != null)
+					item.BoundDataTypes.Add(DataTypeItem(uddt));
+			}
+		}
+
+		private static PropertyContainer DataTypeItem(UserDefinedDataType uddt)
+		{
+			PropertyContainer item = new PropertyContainer(2);
+			item[0] = uddt.Owner;
+			item[1] = uddt.Name;
+			return item;
 		}
 
 		private void ReadRules(SqlConnection conn)
@@ -396,6 +412,12 @@ namespace mibeDex.ObjectSchema
 				item.Parent = this;
 				item.Text = Str(r, "definition");
 				rules.Add(item);
+			}
+			foreach (UserDefinedDataType uddt in userDefinedDataTypes)
+			{
+				Rule item = rules.GetItem(uddt.BoundRule.RuleOwner, uddt.BoundRule.RuleName);
+				if (item != null)
+					item.BoundDataTypes.Add(DataTypeItem(uddt));
 			}
 		}
 
@@ -678,6 +700,50 @@ namespace mibeDex.ObjectSchema
 		}
 
 		#endregion
+
+		/// <summary>
+		/// Stand-alone defaults and rules bound to table columns, kept on both the table and the
+		/// default or rule.
+		/// </summary>
+		private void ReadBindings(SqlConnection conn)
+		{
+			DataTable t = Query(conn,
+				"SELECT s.name AS ObjOwner, o.name AS ObjName, c.name AS ColName, \n" +
+				"ds.name AS DefOwner, d.name AS DefName, rs.name AS RuleOwner, ru.name AS RuleName \n" +
+				"FROM sys.columns c INNER JOIN sys.tables o ON o.object_id = c.object_id INNER JOIN sys.schemas s ON s.schema_id = o.schema_id \n" +
+				"LEFT JOIN sys.objects d ON d.object_id = c.default_object_id AND d.parent_object_id = 0 \n" +
+				"LEFT JOIN sys.schemas ds ON ds.schema_id = d.schema_id \n" +
+				"LEFT JOIN sys.objects ru ON ru.object_id = c.rule_object_id LEFT JOIN sys.schemas rs ON rs.schema_id = ru.schema_id \n" +
+				"WHERE o.is_ms_shipped = 0 AND (d.object_id IS NOT NULL OR ru.object_id IS NOT NULL)");
+			foreach (DataRow r in t.Rows)
+			{
+				Table table = tables.GetItem(Str(r, "ObjOwner"), Str(r, "ObjName"));
+				if (table == null)
+					continue;
+				PropertyContainer column = new PropertyContainer(3);
+				column[0] = Str(r, "ObjOwner");
+				column[1] = Str(r, "ObjName");
+				column[2] = Str(r, "ColName");
+				if (Str(r, "DefName") != "")
+				{
+					Default def = defaults.GetItem(Str(r, "DefOwner"), Str(r, "DefName"));
+					if (def == null)
+						def = new Default(Str(r, "DefOwner"), Str(r, "DefName"));
+					else
+						def.BoundColumns.Add(column);
+					table.AddObjectToCollection(new DefaultBoundColumn(Str(r, "ColName"), def));
+				}
+				if (Str(r, "RuleName") != "")
+				{
+					Rule rule = rules.GetItem(Str(r, "RuleOwner"), Str(r, "RuleName"));
+					if (rule == null)
+						rule = new Rule(Str(r, "RuleOwner"), Str(r, "RuleName"));
+					else
+						rule.BoundColumns.Add(column);
+					table.AddObjectToCollection(new RuleBoundColumn(Str(r, "ColName"), rule));
+				}
+			}
+		}
 
 		#region Views, procedures, functions, synonyms
 

@@ -53,6 +53,12 @@ namespace mibeDex.Tests.Schema
             Assert.NotNull(db);
             Assert.Null(sqlServer.GetDatabase("NoSuchDb"));
 
+            // A snapshot of it names its server in the header.
+            string file = Path.Combine(folder, "shop.snp");
+            db.SaveSnapshot(file);
+            using (Snapshot header = new Snapshot(file))
+                Assert.Equal("127.0.0.1," + server.Port, header.SqlServerName);
+
             // Reading starts with the database options from sys.databases, which the stand-in
             // answers only in part: the failure comes back as the reader's own error.
             SchemaDataException error = Assert.Throws<SchemaDataException>(() => db.ReadSchemaInformation((long)ObjectType.Table, 0));

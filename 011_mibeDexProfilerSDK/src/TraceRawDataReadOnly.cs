@@ -1,5 +1,6 @@
 namespace mibeDex.Profiler.SDK
 {
+    using TraceRawDataDatasetTableAdapters = mibeDex.Profiler.DataAccess.TraceRawDataDatasetTableAdapters;
     using System;
     using System.Data;
     using mibeDex.Profiler.DataAccess.TraceRawDataDatasetTableAdapters;
@@ -1179,6 +1180,33 @@ namespace mibeDex.Profiler.SDK
             // The non-nullable profilerEventId is widened here, so this overload always filters by
             // event ID. A caller wanting no event filter has only Guid.Empty to pass.
             return GetFilteredTraceData(servername, startTime, endTime, user, textdata, databaseId, traceId, profilerEventId, trace);
+        }
+
+        public static EntityCollection<TraceRawDataReadOnly> GetForTrace(Trace trace, int maxRows)
+        {
+            TableAdapter.MaxRows = maxRows;
+            try
+            {
+                return GetForTrace(trace);
+            }
+            finally
+            {
+                TableAdapter.MaxRows = 0;
+            }
+        }
+
+        public static EntityCollection<TraceRawDataReadOnly> GetFilteredTraceData(Trace trace, string servername, int databaseId,
+            Nullable<DateTime> startTime, Nullable<DateTime> endTime, string user, string textdata, Guid profilerEventId, int? maxRows)
+        {
+            TableAdapter.MaxRows = maxRows ?? 0;
+            try
+            {
+                return GetFilteredTraceData(trace, servername, databaseId, startTime, endTime, user, textdata, profilerEventId);
+            }
+            finally
+            {
+                TableAdapter.MaxRows = 0;
+            }
         }
 
         public static EntityCollection<TraceRawDataReadOnly> GetForTrace(Trace trace)

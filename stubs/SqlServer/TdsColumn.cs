@@ -4,6 +4,7 @@ using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Text;
+using System.Text.RegularExpressions;
 
 namespace SqlServerStandIn
 {
@@ -14,8 +15,12 @@ namespace SqlServerStandIn
         public string Name;
         public Kind Kind;
         public int Precision = 18, Scale;
+        public bool Lookup;
         private bool plp;
-        private int maxBytes = 8000;
+
+        // what the stand-in stores for datetime and uniqueidentifier values (Engine.ToSqlite)
+        private static readonly Regex DateLike = new Regex(@"^\d{4}-\d\d-\d\d \d\d:\d\d:\d\d\.\d{3}$");
+        private static readonly Regex GuidLike = new Regex(@"^[0-9A-F]{8}-[0-9A-F]{4}-[0-9A-F]{4}-[0-9A-F]{4}-[0-9A-F]{12}$");
 
         /// <summary>The kind for a T-SQL type name such as "nvarchar(50)" or "decimal(18,2)"; null when unknown.</summary>
         public static TdsColumn FromType(string name, string type)
@@ -65,12 +70,12 @@ namespace SqlServerStandIn
                 {
                     object v = row[index];
                     if (v is DBNull || v == null) continue;
-                    Kind k = v is string ? Kind.Text : v is byte[] ? Kind.Binary : v is double || v is float ? Kind.Float
+                    Kind k = v is string ? (DateLike.IsMatch((string)v) ? Kind.DateTime : GuidLike.IsMatch((string)v) ? Kind.Guid : Kind.Text) : v is byte[] ? Kind.Binary : v is double || v is float ? Kind.Float
                         : v is decimal ? Kind.Decimal : v is DateTime ? Kind.DateTime : v is Guid ? Kind.Guid : v is bool ? Kind.Bit
                         : System.Convert.ToInt64(v) >= int.MinValue && System.Convert.ToInt64(v) <= int.MaxValue ? Kind.Int : Kind.BigInt;
                     if (!seen) c.Kind = k;
                     else if (k != c.Kind) c.Kind = (c.Kind == Kind.Int && k == Kind.BigInt) || (c.Kind == Kind.BigInt && k == Kind.Int) ? Kind.BigInt
-                        : (c.Kind == Kind.Int || c.Kind == Kind.BigInt) && k == Kind.Float || c.Kind == Kind.Float ? Kind.Float : Kind.Text;
+                        : (c.Kind == Kind.Int || c.Kind == Kind.BigInt) && k == Kind.Float || c.Kind == Kind.Float && (k == Kind.Int || k == Kind.BigInt) ? Kind.Float : Kind.Text;
                     seen = true;
                 }
                 if (c.Kind == Kind.Decimal) { c.Precision = 38; c.Scale = 10; }
@@ -85,7 +90,6 @@ namespace SqlServerStandIn
                     else if (v is byte[]) longest = Math.Max(longest, ((byte[])v).Length);
                 }
                 c.plp = longest > 8000;
-                c.maxBytes = c.Kind == Kind.Text ? 8000 : 8000;
             }
             return c;
         }
@@ -138,8 +142,8 @@ namespace SqlServerStandIn
                 case Kind.DateTime: s.B(0x6F); s.B(8); break;
                 case Kind.Date: s.B(0x28); break;
                 case Kind.Guid: s.B(0x24); s.B(16); break;
-                case Kind.Text: s.B(0xE7); s.U16(plp ? 0xFFFF : maxBytes); s.Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); break;
-                default: s.B(0xA5); s.U16(plp ? 0xFFFF : maxBytes); break;
+                case Kind.Text: s.B(0xE7); s.U16(plp ? 0xFFFF : 8000); s.Bytes(new byte[] { 0x09, 0x04, 0xD0, 0x00, 0x34 }); break;
+                default: s.B(0xA5); s.U16(plp ? 0xFFFF : 8000); break;
             }
         }
 

@@ -44,6 +44,8 @@ namespace mibeDex.ObjectSchema
 				Read(conn, schemaObjects, ObjectType.View, report, "views", ReadViews);
 				Read(conn, schemaObjects, (ObjectType)((long)ObjectType.Table | (long)ObjectType.View), report, "triggers", ReadTriggers);
 				Read(conn, schemaObjects, ObjectType.Table, report, "bound defaults and rules", ReadBindings);
+				if ((schemaObjects & (long)ObjectType.Table) != 0)
+					Read(conn, schemaObjects, ObjectType.FullTextIndex, report, "full-text indexes", ReadFullTextIndexes);
 				Read(conn, schemaObjects, ObjectType.StoredProcedure, report, "stored procedures", ReadProcedures);
 				Read(conn, schemaObjects, ObjectType.UserDefinedFunction, report, "functions", ReadFunctions);
 				Read(conn, schemaObjects, ObjectType.Synonym, report, "synonyms", ReadSynonyms);
@@ -528,7 +530,8 @@ namespace mibeDex.ObjectSchema
 				"i.fill_factor, i.is_padded, i.is_disabled, i.allow_row_locks, i.allow_page_locks, ds.name AS file_group \n" +
 				"FROM sys.indexes i INNER JOIN sys.tables tb ON tb.object_id = i.object_id \n" +
 				"LEFT JOIN sys.data_spaces ds ON ds.data_space_id = i.data_space_id \n" +
-				"WHERE tb.is_ms_shipped = 0 AND i.type IN (1, 2) AND i.is_hypothetical = 0 ORDER BY i.object_id, i.index_id");
+				"WHERE tb.is_ms_shipped = 0 AND i.type IN (1, 2, 3) AND i.is_hypothetical = 0 ORDER BY i.object_id, i.index_id");
+			DataTable xml = Query(conn, "SELECT object_id, index_id, secondary_type FROM sys.xml_indexes");
 			DataTable cols = Query(conn,
 				"SELECT ic.object_id, ic.index_id, c.name, ic.is_descending_key, ic.is_included_column FROM sys.index_columns ic \n" +
 				"INNER JOIN sys.columns c ON c.object_id = ic.object_id AND c.column_id = ic.column_id \n" +
@@ -550,7 +553,24 @@ namespace mibeDex.ObjectSchema
 					keyColumns.Add(key);
 				}
 				bool clustered = Int(r, "type") == 1;
-				if (Bool(r, "is_primary_key"))
+				if (Int(r, "type") == 3)
+				{
+					// An XML index; a secondary one names its kind (P path, V value, R property).
+					XmlIndex xmlIndex = new XmlIndex(Str(r, "name"));
+					DataRow[] kind = xml.Select("object_id = " + Int(r, "object_id") + " AND index_id = " + Int(r, "index_id"));
+					string secondary = kind.Length == 0 ? "" : Str(kind[0], "secondary_type").Trim();
+					xmlIndex.SecondaryXmlIndexType = secondary == "P" ? SecondaryXmlIndexType.Path
+						: secondary == "V" ? SecondaryXmlIndexType.Value
+						: secondary == "R" ? SecondaryXmlIndexType.Property : SecondaryXmlIndexType.None;
+					xmlIndex.FillFactor = Int(r, "fill_factor");
+					xmlIndex.PadIndex = Bool(r, "is_padded");
+					xmlIndex.AllowRowLock = Bool(r, "allow_row_locks");
+					xmlIndex.AllowPageLock = Bool(r, "allow_page_locks");
+					foreach (KeyColumn key in keyColumns)
+						xmlIndex.IndexColumns.Add(key);
+					table.AddObjectToCollection(xmlIndex);
+				}
+				else if (Bool(r, "is_primary_key"))
 				{
 					PrimaryKey pk = new PrimaryKey(Str(r, "name"));
 					pk.IsClustered = clustered;
@@ -742,6 +762,46 @@ namespace mibeDex.ObjectSchema
 						rule.BoundColumns.Add(column);
 					table.AddObjectToCollection(new RuleBoundColumn(Str(r, "ColName"), rule));
 				}
+			}
+		}
+
+		/// <summary>
+		/// The full-text index of each table read.
+		/// </summary>
+		private void ReadFullTextIndexes(SqlConnection conn)
+		{
+			DataTable t = Query(conn,
+				"SELECT s.name AS schema_name, o.name AS table_name, c.name AS catalog_name, i.name AS key_index, \n" +
+				"i2.change_tracking_state, i2.is_enabled FROM sys.fulltext_indexes i2 \n" +
+				"INNER JOIN sys.tables o ON o.object_id = i2.object_id INNER JOIN sys.schemas s ON s.schema_id = o.schema_id \n" +
+				"INNER JOIN sys.fulltext_catalogs c ON c.fulltext_catalog_id = i2.fulltext_catalog_id \n" +
+				"INNER JOIN sys.indexes i ON i.object_id = i2.object_id AND i.index_id = i2.unique_index_id");
+			DataTable cols = Query(conn,
+				"SELECT s.name AS schema_name, o.name AS table_name, c.name AS column_name, fc.language_id, tc.name AS type_column \n" +
+				"FROM sys.fulltext_index_columns fc INNER JOIN sys.tables o ON o.object_id = fc.object_id \n" +
+				"INNER JOIN sys.schemas s ON s.schema_id = o.schema_id \n" +
+				"INNER JOIN sys.columns c ON c.object_id = fc.object_id AND c.column_id = fc.column_id \n" +
+				"LEFT JOIN sys.columns tc ON tc.object_id = fc.object_id AND tc.column_id = fc.type_column_id");
+			foreach (DataRow r in t.Rows)
+			{
+				Table table = tables.GetItem(Str(r, "schema_name"), Str(r, "table_name"));
+				if (table == null)
+					continue;
+				FullTextIndex index = new FullTextIndex(table);
+				index.CatalogName = Str(r, "catalog_name");
+				index.UniqueIndex = Str(r, "key_index");
+				index.IsEnabled = Bool(r, "is_enabled");
+				string tracking = Str(r, "change_tracking_state").Trim();
+				index.ChangeTracking = tracking == "M" ? ChangeTrackingEnum.Manual : tracking == "O" ? ChangeTrackingEnum.Off : ChangeTrackingEnum.Auto;
+				foreach (DataRow c in cols.Rows)
+				{
+					if (Str(c, "schema_name") != table.Owner || Str(c, "table_name") != table.Name)
+						continue;
+					FullTextIndexColumn column = new FullTextIndexColumn(Str(c, "column_name"), "", Str(c, "type_column"));
+					column.Lcid = Int(c, "language_id");
+					index.IndexColumns.Add(column);
+				}
+				table.FullTextIndex = index;
 			}
 		}
 

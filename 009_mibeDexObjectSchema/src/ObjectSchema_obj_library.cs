@@ -169,7 +169,8 @@ namespace mibeDex.ObjectSchema
         /// <summary>
         /// Password takes the next value, 2.
         /// </summary>
-        Password
+        Password,
+        ByPassword = Password
     }
 
     /// <summary>
@@ -206,6 +207,7 @@ namespace mibeDex.ObjectSchema
     [Flags]
     public enum SchemaFilterType
     {
+        None = 0,
         Prefix = 1,
         Postfix = 2,
         Text = 4,

@@ -99,29 +99,7 @@ namespace SqlServerStandIn
             transaction = null;
             attached.Clear();
             Database = Path.GetFileNameWithoutExtension(file);
-            string catalog = Database.Replace("'", "''");
-            Run(db, @"
-CREATE TEMP VIEW sys_objects AS
-  SELECT rowid AS object_id, name, CASE type WHEN 'table' THEN 'U' ELSE 'V' END AS type,
-         CASE type WHEN 'table' THEN 'USER_TABLE' ELSE 'VIEW' END AS type_desc, 1 AS schema_id, 0 AS parent_object_id, 0 AS is_ms_shipped
-  FROM main.sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%' AND name <> '__procedures'
-  UNION ALL SELECT 1000000 + rowid, name, 'P', 'SQL_STORED_PROCEDURE', 1, 0, 0 FROM main.__procedures;
-CREATE TEMP VIEW sys_tables AS SELECT * FROM sys_objects WHERE type = 'U';
-CREATE TEMP VIEW sys_views AS SELECT * FROM sys_objects WHERE type = 'V';
-CREATE TEMP VIEW sys_procedures AS SELECT * FROM sys_objects WHERE type = 'P';
-CREATE TEMP VIEW sysobjects AS SELECT object_id AS id, name, type AS xtype, type, 1 AS uid FROM sys_objects;
-CREATE TEMP VIEW sys_columns AS SELECT o.object_id, c.name, c.cid + 1 AS column_id, 1 - c.""notnull"" AS is_nullable
-  FROM sys_objects o JOIN pragma_table_info(o.name) c WHERE o.type IN ('U', 'V');
-CREATE TEMP VIEW INFORMATION_SCHEMA_TABLES AS SELECT '" + catalog + @"' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, name AS TABLE_NAME,
-  CASE type WHEN 'U' THEN 'BASE TABLE' ELSE 'VIEW' END AS TABLE_TYPE FROM sys_objects WHERE type IN ('U', 'V');
-CREATE TEMP VIEW INFORMATION_SCHEMA_COLUMNS AS SELECT '" + catalog + @"' AS TABLE_CATALOG, 'dbo' AS TABLE_SCHEMA, o.name AS TABLE_NAME,
-  c.name AS COLUMN_NAME, c.cid + 1 AS ORDINAL_POSITION, c.dflt_value AS COLUMN_DEFAULT,
-  CASE c.""notnull"" WHEN 1 THEN 'NO' ELSE 'YES' END AS IS_NULLABLE,
-  replace(lower(trim(substr(c.type, 1, instr(c.type || '(', '(') - 1))), 'integer', 'int') AS DATA_TYPE
-  FROM sys_objects o JOIN pragma_table_info(o.name) c WHERE o.type IN ('U', 'V');
-CREATE TEMP TABLE sys_databases (name TEXT COLLATE NOCASE, database_id INT, create_date DATETIME, compatibility_level INT,
-  state INT, state_desc TEXT, is_read_only BIT, is_distributor BIT, recovery_model_desc TEXT);
-CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date AS crdate, 0 AS status FROM sys_databases;");
+            Run(db, CatalogSql(Database));
             return null;
         }
 
@@ -165,7 +143,8 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
                         using (SqliteDataReader r = cmd.ExecuteReader())
                         {
                             r.Read();
-                            using (SqliteCommand ins = new SqliteCommand("INSERT INTO temp.sys_databases VALUES (@n, @i, @d, 110, 0, 'ONLINE', 0, 0, 'SIMPLE')", db))
+                            using (SqliteCommand ins = new SqliteCommand("INSERT INTO temp.sys_databases (name, database_id, create_date, compatibility_level, state, state_desc, is_read_only, is_distributor, "
+                                + "recovery_model_desc) VALUES (@n, @i, @d, 110, 0, 'ONLINE', 0, 0, 'SIMPLE')", db))
                             {
                                 ins.Parameters.AddWithValue("@n", name);
                                 ins.Parameters.AddWithValue("@i", r.GetValue(0));
@@ -326,13 +305,7 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             if (caller.Depth >= 32) throw new SqlError(217, "Maximum stored procedure nesting level exceeded (limit 32).");
             // CREATE PROC[EDURE] name [(] @p type [= default] [OUT[PUT]], ... [)] [WITH ...] AS body
             List<Tok> tokens = Tok.Split(text);
-            int asAt = 2, depth = 0;
-            while (asAt < tokens.Count && !(depth == 0 && tokens[asAt].Is("AS")))
-            {
-                if (tokens[asAt].Is("(")) depth++;
-                if (tokens[asAt].Is(")")) depth--;
-                asAt++;
-            }
+            int asAt = ProcedureAs(tokens);
             Dictionary<string, Variable> declared = Declarations(tokens.GetRange(2, asAt - 2));
             Scope scope = new Scope { DoneToken = 0xFF, Depth = caller.Depth + 1 };
             int index = 0;
@@ -365,6 +338,19 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             foreach (Variable d in declared.Values)
                 if (index < positional.Count && positional[index++].Output) positional[index - 1].Value = d.Value;
             return scope.ReturnStatus;
+        }
+
+        /// <summary>Where the AS before a stored procedure text's body stands.</summary>
+        private static int ProcedureAs(List<Tok> tokens)
+        {
+            int asAt = 2, depth = 0;
+            while (asAt < tokens.Count && !(depth == 0 && tokens[asAt].Is("AS")))
+            {
+                if (tokens[asAt].Is("(")) depth++;
+                if (tokens[asAt].Is(")")) depth--;
+                asAt++;
+            }
+            return asAt;
         }
 
         /// <summary>Parses "@a int, @b nvarchar(50) = N'x' OUTPUT, ..." into variables in their order.</summary>

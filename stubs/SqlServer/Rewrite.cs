@@ -23,6 +23,36 @@ namespace SqlServerStandIn
             "char", "varchar", "nchar", "nvarchar", "text", "ntext", "sysname", "uniqueidentifier", "xml"
         };
 
+        /// <summary>T-SQL metadata functions as lookups in the catalog (Catalog.cs); the lookup views' own column
+        /// names start with __ so that an argument's column never binds inside the subquery.</summary>
+        private static readonly Dictionary<string, string> Lookups = new Dictionary<string, string>
+        {
+            { "OBJECT_NAME", "(SELECT __name FROM __objectnames WHERE __id = ({0}))" },
+            { "OBJECT_SCHEMA_NAME", "(SELECT __schema FROM __objectnames WHERE __id = ({0}))" },
+            { "OBJECTPROPERTY", "(SELECT [{1}] FROM __objectnames WHERE __id = ({0}))" },
+            { "SCHEMA_NAME", "(SELECT __name FROM __schemanames WHERE __id = ({0}))" },
+            { "COL_NAME", "(SELECT __name FROM __columnnames WHERE __id = ({0}) AND __column = ({1}))" },
+            { "CHARINDEX", "instr({1}, {0})" }
+        };
+
+        /// <summary>Puts a lookup in place of name(args) at i; false when too few arguments are given.</summary>
+        private static bool Lookup(List<Tok> t, int i, string template)
+        {
+            int end = Close(t, i + 1);
+            List<List<Tok>> args = Arguments(t.GetRange(i + 1, end - i), 0);
+            if (args.Count < template.Count(c => c == '{')) return false;
+            string text = template;
+            for (int n = 0; n < args.Count; n++)
+            {
+                // a property name given as a string is the lookup's column
+                if (args[n].Count == 1 && args[n][0].Kind == 's') text = text.Replace("[{" + n + "}]", new Tok('i', args[n][0].Text).ToString());
+                text = text.Replace("{" + n + "}", Tok.Join(args[n]));
+            }
+            t.RemoveRange(i, end - i + 1);
+            t.InsertRange(i, Tok.Split(text));
+            return true;
+        }
+
         private static int Close(List<Tok> t, int open)
         {
             int depth = 0;
@@ -65,6 +95,8 @@ namespace SqlServerStandIn
                 if (u == "TABLE" && i > 0 && t[i - 1].Is("CREATE") && next.Text.StartsWith("#")) { t.Insert(i, new Tok('w', "TEMP")); i++; continue; }
                 if (next.Is("("))
                 {
+                    string lookup;
+                    if (Lookups.TryGetValue(u, out lookup) && Lookup(t, i, lookup)) { i--; continue; }
                     switch (u)
                     {
                         case "ISNULL": t[i] = new Tok('w', "ifnull"); continue;
@@ -244,6 +276,7 @@ namespace SqlServerStandIn
             }
             items.Add(item);
             List<string> identity = new List<string>();
+            List<Tok> identityColumn = null;
             List<List<Tok>> result = new List<List<Tok>>();
             foreach (List<Tok> c in items)
             {
@@ -255,6 +288,8 @@ namespace SqlServerStandIn
                 int typeEnd = c.Count > 2 && c[2].Is("(") ? Close(c, 2) + 1 : 2;
                 List<Tok> type = c.GetRange(1, typeEnd - 1);
                 type[0] = new Tok('w', type[0].Text);
+                // (max) stays in the declared type as (-1), as sys.columns tells it
+                if (type.Count == 4 && type[2].Is("MAX")) type[2] = new Tok('n', "-1");
                 List<Tok> rest = c.Skip(typeEnd).ToList();
                 List<Tok> column = new List<Tok> { c[0] };
                 bool isIdentity = rest.Any(k => k.Is("IDENTITY"));
@@ -262,6 +297,7 @@ namespace SqlServerStandIn
                 {
                     identity.Add(c[0].Text);
                     column.AddRange(Tok.Split("INTEGER PRIMARY KEY AUTOINCREMENT"));
+                    identityColumn = column;
                 }
                 else
                 {
@@ -273,6 +309,7 @@ namespace SqlServerStandIn
                     Tok k = rest[i];
                     if (k.Is("IDENTITY")) { if (i + 1 < rest.Count && rest[i + 1].Is("(")) i = Close(rest, i + 1); continue; }
                     if (isIdentity && k.Is("PRIMARY") && i + 1 < rest.Count && rest[i + 1].Is("KEY")) { i++; continue; }
+                    if (isIdentity && k.Is("CONSTRAINT") && i + 2 < rest.Count && rest[i + 2].Is("PRIMARY")) { column.InsertRange(2, rest.GetRange(i, 2)); i++; continue; }
                     if (k.Is("COLLATE")) { i++; continue; }
                     if (k.Is("ROWGUIDCOL")) continue;
                     if (k.Is("NOT") && i + 2 < rest.Count && rest[i + 1].Is("FOR") && rest[i + 2].Is("REPLICATION")) { i += 2; continue; }
@@ -288,10 +325,13 @@ namespace SqlServerStandIn
                 }
                 result.Add(column);
             }
-            // a primary key on the IDENTITY column alone is already there
-            result.RemoveAll(c => c.Any(k => k.Is("PRIMARY")) && c[0].Is("CONSTRAINT") | c[0].Is("PRIMARY") && identity.Count > 0
+            // a primary key on the IDENTITY column alone is already there; its name goes to that column
+            Predicate<List<Tok>> identityKey = c => c.Any(k => k.Is("PRIMARY")) && c[0].Is("CONSTRAINT") | c[0].Is("PRIMARY") && identity.Count > 0
                 && c.Where(k => k.IsName && !new[] { "CONSTRAINT", "PRIMARY", "KEY", "ASC", "DESC", "CLUSTERED", "NONCLUSTERED" }.Any(w => k.Is(w))).Skip(c[0].Is("CONSTRAINT") ? 1 : 0)
-                    .TakeWhile(k => !k.Is("WITH") && !k.Is("ON")).Select(k => k.Text).SequenceEqual(identity, StringComparer.OrdinalIgnoreCase));
+                    .TakeWhile(k => !k.Is("WITH") && !k.Is("ON")).Select(k => k.Text).SequenceEqual(identity, StringComparer.OrdinalIgnoreCase);
+            List<Tok> key = result.Find(identityKey);
+            if (key != null && key[0].Is("CONSTRAINT") && identityColumn != null) identityColumn.InsertRange(2, key.GetRange(0, 2));
+            result.RemoveAll(identityKey);
             // another primary key beside the IDENTITY column stays a unique key (SQLite takes one primary key)
             List<Tok> body = new List<Tok>();
             foreach (List<Tok> c in result)

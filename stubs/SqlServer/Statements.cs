@@ -335,6 +335,8 @@ namespace SqlServerStandIn
             if (send && fmtOnly && verb != "SELECT") return null;
             if (sql.IndexOf("sys_databases", StringComparison.OrdinalIgnoreCase) >= 0 || sql.IndexOf("sysdatabases", StringComparison.OrdinalIgnoreCase) >= 0)
                 ListDatabases();
+            if (new[] { "sys_", "sysobjects", "INFORMATION_SCHEMA_", "__" }.Any(n => sql.IndexOf(n, StringComparison.OrdinalIgnoreCase) >= 0))
+                FillCatalog();
             try
             {
                 using (SqliteCommand cmd = new SqliteCommand(sql, db))

@@ -196,7 +196,9 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
                 HashSet<string> identity = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
                 List<Constraint> keys = kind == "table" ? Constraints(sql, identity) : new List<Constraint>();
                 TableInfo table = tables[name] = new TableInfo { Id = id };
-                List<object[]> columns = Rows("SELECT cid, name, type, \"notnull\", dflt_value, pk FROM pragma_table_info(@p0, 'main') ORDER BY cid", name);
+                List<object[]> columns;
+                try { columns = Rows("SELECT cid, name, type, \"notnull\", dflt_value, pk FROM pragma_table_info(@p0, 'main') ORDER BY cid", name); }
+                catch (SqliteException) { columns = new List<object[]>(); }   // a view whose tables are gone has no columns
                 table.Columns.AddRange(columns.Select(c => (string)c[1]));
                 for (int k = 0; k < keys.Count; k++)
                 {
@@ -390,16 +392,17 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             if (open >= 0) type = type.Substring(0, open);
             type = type == "integer" ? "int" : type == "double" ? "float" : type;
             object length = null, precision = null, scale = null;
+            Func<int, int, int> arg = (i, fallback) => { int v; return i < args.Length && int.TryParse(args[i], out v) ? v : fallback; };
             switch (type)
             {
                 case "char": case "varchar": case "binary": case "varbinary": case "nchar": case "nvarchar":
-                    int n = args.Length == 0 ? 1 : args[0] == "max" ? -1 : int.Parse(args[0]);
+                    int n = args.Length > 0 && args[0] == "max" ? -1 : arg(0, 1);
                     length = n > 0 && type.StartsWith("n") ? 2 * n : n;
                     break;
                 case "decimal": case "numeric":
-                    int p = args.Length > 0 ? int.Parse(args[0]) : 18;
+                    int p = arg(0, 18);
                     precision = p;
-                    scale = args.Length > 1 ? int.Parse(args[1]) : 0;
+                    scale = arg(1, 0);
                     length = p < 10 ? 5 : p < 20 ? 9 : p < 29 ? 13 : 17;
                     break;
             }

@@ -171,11 +171,19 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             { "C", new[] { "CK", "CHECK_CONSTRAINT" } }, { "D", new[] { "DF", "DEFAULT_CONSTRAINT" } }
         };
 
-        /// <summary>Fills the catalog tables from sqlite_master, the table pragmas, the CREATE TABLE texts and the procedure texts.</summary>
+        /// <summary>The schema version and procedures that the catalog tables were filled for; null when they need filling.</summary>
+        private string catalogKey;
+
+        /// <summary>Fills the catalog tables from sqlite_master, the table pragmas, the CREATE TABLE texts and the procedure texts,
+        /// unless the schema and the procedures are as they were when last filled.</summary>
         private void FillCatalog()
         {
+            string key = string.Join(":", Rows("SELECT (SELECT schema_version FROM pragma_schema_version), count(*), max(rowid), total(length(text)) FROM main.__procedures")[0]);
+            if (key == catalogKey) return;
+            pending.Clear();
             Run(db, "DELETE FROM temp.__objects; DELETE FROM temp.__columns; DELETE FROM temp.sys_indexes; DELETE FROM temp.sys_index_columns; DELETE FROM temp.sys_foreign_key_columns");
             Dictionary<string, TableInfo> tables = new Dictionary<string, TableInfo>(StringComparer.OrdinalIgnoreCase);
+            types = new HashSet<string>(Rows("SELECT name FROM sys_types").Select(r => (string)r[0]));
             List<Constraint> foreignKeys = new List<Constraint>();
             foreach (object[] o in Rows("SELECT rowid, name, type, sql FROM main.sqlite_master WHERE type IN ('table', 'view') AND name NOT LIKE 'sqlite%' "
                 + "AND name NOT IN ('__procedures', '__databases') UNION ALL SELECT 1000000 + rowid, name, 'procedure', text FROM main.__procedures ORDER BY 1"))
@@ -229,9 +237,9 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
                 foreach (object[] c in columns)
                 {
                     int cid = Convert.ToInt32(c[0]);
-                    bool key = Convert.ToInt32(c[5]) > 0 || keys.Any(k => k.Type == "PK" && k.Columns.Contains((string)c[1], StringComparer.OrdinalIgnoreCase));
+                    bool inKey = Convert.ToInt32(c[5]) > 0 || keys.Any(k => k.Type == "PK" && k.Columns.Contains((string)c[1], StringComparer.OrdinalIgnoreCase));
                     Constraint def = keys.FirstOrDefault(k => k.Type == "D" && k.Column == cid);
-                    InsertColumn(id, (string)c[1], cid + 1, c[2] as string, Convert.ToInt32(c[3]) == 0 && !key, identity.Contains((string)c[1]), false, def == null ? 0 : def.Id, false);
+                    InsertColumn(id, (string)c[1], cid + 1, c[2] as string, Convert.ToInt32(c[3]) == 0 && !inKey, identity.Contains((string)c[1]), false, def == null ? 0 : def.Id, false);
                 }
                 if (kind != "table") continue;
                 if (!keys.Any(k => k.Type == "PK")) Insert("sys_indexes", id, null, 0, 0, "HEAP", 0, 1, 0, 0, 0, 0, 0, 0, 0, 1, 1);
@@ -256,6 +264,18 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
                 for (int n = 0; n < c.Columns.Count && n < to.Count; n++)
                     Insert("sys_foreign_key_columns", c.Id, n + 1, parent.Id, parent.Columns.FindIndex(x => x.Equals(c.Columns[n], StringComparison.OrdinalIgnoreCase)) + 1, referenced.Id, to[n]);
             }
+            foreach (KeyValuePair<string, List<object[]>> rows in pending)
+                using (SqliteCommand cmd = new SqliteCommand("INSERT INTO temp." + rows.Key + " VALUES (" + string.Join(", ", rows.Value[0].Select((v, n) => "@p" + n)) + ")", db))
+                {
+                    for (int n = 0; n < rows.Value[0].Length; n++) cmd.Parameters.Add(new SqliteParameter("@p" + n));
+                    foreach (object[] row in rows.Value)
+                    {
+                        for (int n = 0; n < row.Length; n++) cmd.Parameters[n].Value = ToSqlite(row[n]);
+                        cmd.ExecuteNonQuery();
+                    }
+                }
+            pending.Clear();
+            catalogKey = key;
         }
 
         /// <summary>The constraints that a CREATE TABLE text declares, in their order; AUTOINCREMENT columns (IDENTITY) go to identity.</summary>
@@ -359,13 +379,14 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             return rows;
         }
 
+        /// <summary>The rows FillCatalog writes at its end, by table.</summary>
+        private readonly Dictionary<string, List<object[]>> pending = new Dictionary<string, List<object[]>>();
+        private HashSet<string> types;
+
         private void Insert(string table, params object[] values)
         {
-            using (SqliteCommand cmd = new SqliteCommand("INSERT INTO temp." + table + " VALUES (" + string.Join(", ", values.Select((v, n) => "@p" + n)) + ")", db))
-            {
-                for (int n = 0; n < values.Length; n++) cmd.Parameters.AddWithValue("@p" + n, ToSqlite(values[n]));
-                cmd.ExecuteNonQuery();
-            }
+            if (!pending.ContainsKey(table)) pending[table] = new List<object[]>();
+            pending[table].Add(values);
         }
 
         private void InsertObject(int id, string name, string type, string typeDesc, int parent, int parentColumn, object definition = null,
@@ -407,7 +428,7 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
                     break;
             }
             // a column that SQLite types by its values alone holds any value, as sql_variant does
-            if (Rows("SELECT 1 FROM sys_types WHERE name = @p0", type).Count == 0) type = "sql_variant";
+            if (!types.Contains(type)) type = "sql_variant";
             Insert("__columns", id, name, columnId, type, length, precision, scale, nullable, identity, output, defaultId, parameter);
         }
 

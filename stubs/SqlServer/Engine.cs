@@ -100,6 +100,7 @@ namespace SqlServerStandIn
             attached.Clear();
             Database = Path.GetFileNameWithoutExtension(file);
             Run(db, CatalogSql(Database));
+            catalogKey = null;
             return null;
         }
 
@@ -203,6 +204,7 @@ namespace SqlServerStandIn
                 else
                 {
                     if (verb == "COMMIT") transaction.Commit(); else transaction.Rollback();
+                    if (verb != "COMMIT") catalogKey = null;   // a catalog filled inside the transaction is gone
                     transaction = null;
                 }
                 return null;

@@ -20,7 +20,7 @@ namespace mibeDex.DataCompare.UI.Workspace {
         protected override void Init() {
             base.Init();
 
-            this.guid = Guid.NewGuid().ToString();
+            this.guid = System.Guid.NewGuid().ToString();
             this.trusted = true;
             this.userId = String.Empty;
             this.password = String.Empty;

@@ -58,7 +58,7 @@ namespace mibeDex.DataCompare.UI.Common
         /// Missing images are skipped, so list indexes shift and need not match positions in
         /// imageNames.
         /// </summary>
-        protected ImageList GetImageList(string[] imageNames)
+        protected ImageList GetImageList(params string[] imageNames)
         {
             ImageList imageList = new ImageList();
 

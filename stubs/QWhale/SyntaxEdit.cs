@@ -49,7 +49,7 @@ namespace QWhale.Editor.TextSource
         private readonly QWhale.Editor.SyntaxEdit owner;
         internal TextSource(QWhale.Editor.SyntaxEdit owner) { this.owner = owner; }
 
-        public string[] Lines { get { return owner.Lines; } }
+        public System.Collections.Generic.IList<string> Lines { get { return owner.Lines; } }
 
         public Point Position
         {

@@ -189,7 +189,7 @@ namespace Xceed.Grid
             set
             {
                 dataSource = value;
-                if (initCount == 0) Bind();
+                Bind();
             }
         }
 
@@ -227,10 +227,7 @@ namespace Xceed.Grid
         public void EndInit()
         {
             if (initCount > 0 && --initCount == 0)
-            {
-                if (dataSource != null) Bind();
                 LayoutChanged();
-            }
         }
 
         /// <summary>Removes columns, rows, header rows and the data source.</summary>

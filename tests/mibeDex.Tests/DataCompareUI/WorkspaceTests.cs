@@ -81,7 +81,7 @@ namespace mibeDex.Tests.DataCompareUI
             reloaded.RemoveServer(archive);
             FolderWorkspace third = new FolderWorkspace(folder);
             third.Load();
-            Assert.Equal(1, third.Servers.Count);
+            Assert.Single(third.Servers);
             Assert.Equal("db3", third.Servers[0].Connection.Host.Value);
         }
 
@@ -114,7 +114,7 @@ namespace mibeDex.Tests.DataCompareUI
 
             FolderWorkspace reloaded = new FolderWorkspace(folder);
             reloaded.Load();
-            Assert.Equal(1, reloaded.Sessions.Count);
+            Assert.Single(reloaded.Sessions);
             Assert.Equal("nightly", reloaded.Sessions[0].Name);
             SessionStorage loaded = reloaded.LoadSession(reloaded.Sessions[0]);
 
@@ -131,7 +131,7 @@ namespace mibeDex.Tests.DataCompareUI
             // A deleted session leaves the history, and reopening it fails with its own message.
             SessionHeaderStorage header = reloaded.Sessions[0];
             reloaded.DeleteSession(header);
-            Assert.Equal(0, reloaded.Sessions.Count);
+            Assert.Empty(reloaded.Sessions);
             Assert.Throws<WorkspaceException>(() => reloaded.LoadSession(header));
         }
     }

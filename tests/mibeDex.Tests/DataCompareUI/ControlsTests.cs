@@ -1,0 +1,177 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Windows.Forms;
+using mibeDex.DataCompare.UI.Common;
+using Xunit;
+
+namespace mibeDex.Tests.DataCompareUI
+{
+    // Opens the UI Common controls the Oracle data compare program uses, with data, on a form
+    // under Xvfb (tests/run.sh), and works them as the program does.
+    public class ControlsTests
+    {
+        public class Entity
+        {
+            public string Name { get; set; }
+            public string DataType { get; set; }
+            public bool Included { get; set; }
+        }
+
+        // Bound like the program's ColumnGrid: unbound columns first, then the data source.
+        private sealed class EntityListGrid : XceedGridBase
+        {
+            public List<Entity> Items;
+            protected override void InitCustomAppearance(bool beginInit) { columnManager.AllowSort = true; RowSelectorPane.Visible = false; }
+            protected override void CreateUnboundColumns() { }
+            protected override void PerformDataBinding() { DataSource = Items; }
+            protected override void FinalizeBoundColumns() { Columns["Name"].Title = "Column"; Columns["DataType"].ReadOnly = true; }
+            public void Search(string text) { SearchInternal(text, new[] { "Name" }); }
+        }
+
+        private sealed class ConnectionDialog : DialogBaseForm
+        {
+            public TextBox NameBox = new TextBox();
+            public int Accepted;
+            protected override void LoadLayout() { Caption = "Add Connection"; Title = "Connection"; centerPanel.Controls.Add(NameBox); }
+            protected override bool ValidateEntry()
+            {
+                if (NameBox.Text.Length > 0) return true;
+                UpdateStatus("Name missing", StatusMessageSeverityEnum.Error);
+                return false;
+            }
+            protected override void Accept() { Accepted++; }
+            public void ClickOk() { UIOkButton.PerformClick(); }
+            public string Status { get { return statusLabel.Text; } }
+        }
+
+        private sealed class OutputDockManager : DockManager
+        {
+            public OutputDockManager(Form form) : base(form, (byte)DockingStyleEnum.Office2007, new ImageList()) { }
+            public void Dock(UserControl control) { dockManager.DockControl(control, dockingForm, Syncfusion.Windows.Forms.Tools.DockingStyle.Bottom, 120); }
+            public void Collapse(UserControl control, bool collapsed) { dockManager.SetAutoHideMode(control, collapsed); }
+            public bool Collapsed(UserControl control) { return dockManager.GetAutoHideMode(control); }
+            public int Height(UserControl control) { return dockManager.GetControlSize(control).Height; }
+        }
+
+        private static void Pump()
+        {
+            for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(5); }
+        }
+
+        [Fact]
+        public void GridAndDialogWorkWithData()
+        {
+            using (Form form = new Form { Width = 600, Height = 400 })
+            {
+                EntityListGrid grid = new EntityListGrid { Dock = DockStyle.Fill };
+                grid.Items = new List<Entity>
+                {
+                    new Entity { Name = "SALARY", DataType = "NUMBER", Included = true },
+                    new Entity { Name = "ID", DataType = "NUMBER", Included = true },
+                    new Entity { Name = "NAME", DataType = "VARCHAR2", Included = false },
+                };
+                form.Controls.Add(grid);
+                form.Show();
+                grid.LoadData(true);
+                Pump();
+
+                Assert.Equal(3, grid.DataRows.Count);
+                Assert.Equal("Column", grid.Columns["Name"].Title);
+                grid.Search("na");
+                Assert.Equal(2, grid.GetCurrentRowIndex());
+                Assert.Equal("NAME", ((Xceed.Grid.DataRow)grid.CurrentRow).Cells["Name"].Value);
+                // A bound cell writes through to the item.
+                grid.DataRows[2].Cells["Included"].Value = true;
+                Assert.True(grid.Items[2].Included);
+
+                string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xml");
+                grid.ExportToExcel(file);
+                string xml = File.ReadAllText(file);
+                File.Delete(file);
+                Assert.Contains("SALARY", xml);
+                Assert.Contains("VARCHAR2", xml);
+
+                float size = grid.Font.Size;
+                grid.IncreaseFontSize();
+                Assert.Equal(size + 1, grid.Font.Size);
+                grid.SetDefaultFontSize();
+                Assert.Equal(size, grid.Font.Size);
+            }
+
+            using (ConnectionDialog dialog = new ConnectionDialog())
+            {
+                dialog.Show();
+                Pump();
+                Assert.Equal("Add Connection", dialog.Caption);
+                dialog.ClickOk();
+                Assert.Equal(0, dialog.Accepted);
+                Assert.Equal("Name missing", dialog.Status.Trim());
+                dialog.NameBox.Text = "Sales";
+                dialog.ClickOk();
+                Assert.Equal(1, dialog.Accepted);
+                Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            }
+        }
+
+        [Fact]
+        public void PagesScriptSearchAndDockingWorkWithData()
+        {
+            using (Form form = new Form { Width = 800, Height = 600 })
+            {
+                StyledSplitContainerAdv split = new StyledSplitContainerAdv();
+                PageUserControl pages = new PageUserControl { Dock = DockStyle.Fill };
+                ScriptViewer script = new ScriptViewer("<scheme/>") { Dock = DockStyle.Fill };
+                TextViewerUserControl log = new TextViewerUserControl { Dock = DockStyle.Fill, Header = "Log", Text = "started\r\nrow 1 failed\r\ndone" };
+                SearchUserControl search = new SearchUserControl { Dock = DockStyle.Top };
+                ImageComboBox schemas = new ImageComboBox { Dock = DockStyle.Top, FirstItemExcluded = true };
+                UserControl output = new UserControl();
+                split.Panel1.Controls.Add(pages);
+                split.Panel2.Controls.Add(log);
+                form.Controls.Add(split);
+                form.Controls.Add(search);
+                form.Controls.Add(schemas);
+                OutputDockManager dock = new OutputDockManager(form);
+                dock.Initialize();
+                dock.Dock(output);
+                form.Show();
+
+                pages.AddPage("map", "Mappings", new UserControl());
+                UserControl scriptPage = new UserControl();
+                scriptPage.Controls.Add(script);
+                pages.AddPage("left", "Left", scriptPage);
+                pages.SelectPage("left");
+                Assert.True(pages.IsPageSelected("left"));
+
+                script.LoadScript("INSERT INTO EMP VALUES (1);\r\nUPDATE EMP SET SALARY = 2;\r\nCOMMIT;");
+                Pump();
+                Assert.Equal(3, script.Source.Lines.Count);
+                script.Search("salary");
+                Assert.Equal("SALARY", script.SelectedText);
+                string html = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".html");
+                script.ExportToHtml(html);
+                Assert.Contains("UPDATE EMP", File.ReadAllText(html));
+                File.Delete(html);
+
+                string searched = null;
+                search.Search += (s, e) => searched = e.Text;
+                search.SearchText = "row";
+                search.Controls[0].Focus();
+                typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
+                    .Invoke(search.Controls[0], new object[] { new KeyEventArgs(Keys.Enter) });
+                Assert.Equal("row", searched);
+                log.Search(searched);
+                Assert.Equal("row 1 failed", log.GetText().Split('\n')[1].Trim());
+
+                schemas.Items.AddRange(new object[] { "<refresh>", "HR", "SCOTT" });
+                schemas.SelectedIndex = 2;
+                Assert.Equal("SCOTT", schemas.Text);
+
+                dock.Collapse(output, true);
+                Assert.True(dock.Collapsed(output));
+                Assert.Equal(120, dock.Height(output));
+                Pump();
+            }
+        }
+    }
+}

@@ -7,6 +7,8 @@ using mibeDex.DataCompare.UI.Common.Resources.Style;
 using mibeDex.DataCompare.UI.Common.Resources.Text;
 
 using Xceed.Grid;
+
+using Column = Xceed.Grid.Column;
 using Xceed.Grid.Reporting;
 
 using View = mibeDex.DataCompare.Core.View;

@@ -1,5 +1,6 @@
 using System;
 using Xceed.Grid;
+using Column = Xceed.Grid.Column;
 using System.Windows.Forms;
 using mibeDex.DataCompare.Core;
 using mibeDex.DataCompare.UI.Common.Resources.Image;

@@ -5,6 +5,7 @@ namespace mibeDex.DataCompare.UI.Common {
 	using Xceed.Grid;
 
 	using mibeDex.DataCompare.Core;
+	using Column = Xceed.Grid.Column;
 
 	#region ImageDataCell
 	/// <summary>

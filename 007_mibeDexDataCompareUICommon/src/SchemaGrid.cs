@@ -4,6 +4,8 @@ namespace mibeDex.DataCompare.UI.Common
 
 	using Xceed.Grid;
 
+	using Column = Xceed.Grid.Column;
+
 	using mibeDex.DataCompare.Core;
 	using mibeDex.DataCompare.UI.Common.Resources.Text;
 

@@ -3,6 +3,7 @@ using System.Drawing;
 using mibeDex.DataCompare.Core;
 
 using Xceed.Grid;
+using Column = Xceed.Grid.Column;
 
 namespace mibeDex.DataCompare.UI.Common
 {

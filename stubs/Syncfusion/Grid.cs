@@ -602,3 +602,11 @@ namespace Syncfusion.Windows.Forms.Grid
         #endregion
     }
 }
+
+namespace Syncfusion.Windows.Forms.Grid.Grouping
+{
+    /// <summary>Imported by the program's code; no member of it is called.</summary>
+    public static class GroupingNamespace
+    {
+    }
+}

@@ -1,6 +1,6 @@
 using System.Windows.Forms;
 
-namespace mibeDex.DataCompare.UI.Common
+namespace mibeDex.DataCompare.Oracle.UI
 {
     /// <summary>
     /// Borderless form whose window class asks for a drop shadow (the splash screen).

@@ -24,7 +24,8 @@ namespace mibeDex.DataCompare.UI.Common
       {
          StartsWith,
          Contains,
-         EndsWidth
+         EndsWidth,
+         None
       }
       /// <summary>
       /// Static, so changing the search mode affects every grid in the process.
@@ -277,7 +278,7 @@ namespace mibeDex.DataCompare.UI.Common
          this.Columns.Insert(colIndex, colSepar);
       }
 
-      protected void SearchInternal(string text, string[] cellNames)
+      protected void SearchInternal(string text, params string[] cellNames)
       {
          // search starts after the current row and wraps around
          int startIndex = GetCurrentRowIndex();

@@ -180,8 +180,8 @@ namespace mibeDex.DataCompare.Core
     }
 
     /// <summary>
-    /// Engine-wide settings the UI sets from its own: where logs go, and when rows and scripts are
-    /// kept on disk instead of in memory.
+    /// Engine-wide settings the UI sets from its own: where logs go, when compared rows go to a
+    /// temporary file instead of memory, and how long scripts are paged.
     /// </summary>
     public static class InternalSettings
     {
@@ -198,13 +198,14 @@ namespace mibeDex.DataCompare.Core
         private static bool scriptSerialization = DEFAULT_SCRIPT_SERIALIZATION;
         private static int scriptSizeSerializationThreshold = DEFAULT_SCRIPT_SERIALIZATION_THRESHOLD;
 
+        /// <summary>With row serialization on, a row collection keeps this many rows in memory and the rest in a temporary file.</summary>
         public static bool RowSerialization { get { return rowSerialization; } }
 
         public static int RowSerializationThreshold { get { return rowSerializationThreshold; } }
 
         public static bool ScriptSerialization { get { return scriptSerialization; } }
 
-        /// <summary>Scripts longer than this many characters are written to a temporary file and paged from it.</summary>
+        /// <summary>With script serialization on, a script is handed to viewers in pages of about this many characters.</summary>
         public static int ScriptSizeSerializationThreshold { get { return scriptSizeSerializationThreshold; } }
 
         public static void SetRowSerializationStatus(bool enabled) { rowSerialization = enabled; }

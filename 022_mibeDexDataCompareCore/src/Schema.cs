@@ -258,7 +258,7 @@ namespace mibeDex.DataCompare.Core
                 case DataIndexTypeEnum.PrimaryKey: return 1;
                 case DataIndexTypeEnum.UniqueConstraint:
                 case DataIndexTypeEnum.UniqueKey: return 2;
-                case DataIndexTypeEnum.UniqueIndex: return 3;
+                case DataIndexTypeEnum.Index: return 3;
                 default: return 0;
             }
         }
@@ -312,6 +312,23 @@ namespace mibeDex.DataCompare.Core
         {
             return this.GetCondensedName();
         }
+    }
+
+    /// <summary>Names (assembly-qualified) the ITypeFormatter that displays values of a type.</summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class TypeFormatterAttribute : Attribute
+    {
+        public TypeFormatterAttribute(string formatter)
+        {
+            this.Formatter = formatter;
+        }
+
+        public string Formatter { get; private set; }
+    }
+
+    public interface ITypeFormatter
+    {
+        string GetFormatted(PlatformDataTypeBase dataType, object value);
     }
 
     public class Column : EntityBase

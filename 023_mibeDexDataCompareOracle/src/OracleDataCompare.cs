@@ -7,7 +7,7 @@ using System.Text;
 using mibeDex.DataCompare.Core;
 using mibeDex.DataCompare.Core.DB;
 using mibeDex.DataCompare.Core.Schema;
-using mibeDex.DataCompare.Core.Services;
+using mibeDex.DataCompare.Core.Results;
 using mibeDex.DataCompare.Oracle.DataTypes;
 
 namespace mibeDex.DataCompare.Oracle
@@ -96,14 +96,24 @@ namespace mibeDex.DataCompare.Oracle
             this.Session = new DataCompareSession();
         }
 
+        /// <summary>
+        /// Reads the two compared schemas; every schema of both databases when a mapping rule pairs
+        /// other schemas (MappedSchemas).
+        /// </summary>
         public void CollectSchema()
         {
+            bool allSchemas = MapsSchemas(this.TableMappingRule) || MapsSchemas(this.ViewMappingRule);
             this.Report(string.Format("Reading schema {0} of {1}.", this.LeftSchema, this.LeftDatabase.Name), OperationMessageTypeEnum.Information);
             this.LeftDatabase.PreferredSchema = this.LeftSchema;
-            this.LeftDatabase.CollectSchema();
+            this.LeftDatabase.CollectSchema(allSchemas ? string.Empty : this.LeftSchema);
             this.Report(string.Format("Reading schema {0} of {1}.", this.RightSchema, this.RightDatabase.Name), OperationMessageTypeEnum.Information);
             this.RightDatabase.PreferredSchema = this.RightSchema;
-            this.RightDatabase.CollectSchema();
+            this.RightDatabase.CollectSchema(allSchemas ? string.Empty : this.RightSchema);
+        }
+
+        private static bool MapsSchemas(OracleMappingRule rule)
+        {
+            return rule != null && rule.SchemaMapping != null && rule.SchemaMapping.MappingRule == SchemaMappingRuleEnum.MappedSchemas;
         }
 
         /// <summary>
@@ -169,7 +179,6 @@ namespace mibeDex.DataCompare.Oracle
                 pair.ClearResults();
                 pairs.Add(pair);
             }
-            RowComparer rowComparer = new RowComparer(this.Options);
             for (int i = 0; i < pairs.Count; i++)
             {
                 if (!this.OnProgress(i * 100 / pairs.Count))
@@ -181,11 +190,11 @@ namespace mibeDex.DataCompare.Oracle
                 {
                     if (table != null)
                     {
-                        this.ComparePair(table, rowComparer);
+                        this.ComparePair(table);
                     }
                     else
                     {
-                        this.ComparePair((PairedView)pairs[i], rowComparer);
+                        this.ComparePair((PairedView)pairs[i]);
                     }
                 }
                 catch (OperationException ex)
@@ -243,6 +252,14 @@ namespace mibeDex.DataCompare.Oracle
 
         public void Dispose()
         {
+            foreach (PairedTable pair in this.pairedTables)
+            {
+                pair.ClearResults();
+            }
+            foreach (PairedView pair in this.pairedViews)
+            {
+                pair.ClearResults();
+            }
             this.pairedTables.Clear();
             this.pairedViews.Clear();
         }
@@ -341,7 +358,7 @@ namespace mibeDex.DataCompare.Oracle
 
         #region comparison
 
-        private void ComparePair<T>(PairedTableViewBase<T> pair, RowComparer rowComparer) where T : TableViewBase
+        private void ComparePair<T>(PairedTableViewBase<T> pair) where T : TableViewBase
         {
             this.CheckKeys(pair);
             if (!pair.Included || !pair.Valid)
@@ -364,42 +381,7 @@ namespace mibeDex.DataCompare.Oracle
 
             List<object[]> leftRows = this.ReadRows(this.LeftDatabase, pair.LeftEntity, leftColumns);
             List<object[]> rightRows = this.ReadRows(this.RightDatabase, pair.RightEntity, rightColumns);
-            Dictionary<string, object[]> right = new Dictionary<string, object[]>();
-            foreach (object[] values in rightRows)
-            {
-                right[rowComparer.GetKey(values, rightKey)] = values;
-            }
-            foreach (object[] values in leftRows)
-            {
-                string key = rowComparer.GetKey(values, leftKey);
-                object[] other;
-                if (!right.TryGetValue(key, out other))
-                {
-                    pair.LeftRows.Add(new Row(values));
-                    continue;
-                }
-                right.Remove(key);
-                if (rowComparer.AreEqual(values, other, approximate))
-                {
-                    pair.EqualRowCount++;
-                    if (this.Options.ReportEqualRows)
-                    {
-                        pair.EqualRows.Add(new Row(values));
-                    }
-                }
-                else
-                {
-                    pair.DifferentRows.Add(new DifferentRow(values, other));
-                }
-            }
-            foreach (object[] values in rightRows)
-            {
-                if (right.ContainsKey(rowComparer.GetKey(values, rightKey)))
-                {
-                    pair.RightRows.Add(new Row(values));
-                }
-            }
-            pair.Compared = true;
+            new RowMatcher(this.Options).Match(pair, leftRows, rightRows, leftKey, rightKey, approximate);
             this.Report(string.Format("{0}: {1} equal, {2} different, {3} only left, {4} only right.", pair.LeftEntity.FullNameDelimited,
                 pair.EqualRowCount, pair.DifferentRowCount, pair.LeftRowCount, pair.RightRowCount), OperationMessageTypeEnum.Other);
         }
@@ -488,21 +470,25 @@ namespace mibeDex.DataCompare.Oracle
             if (this.Options.DisableTriggers || this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
             {
                 StringBuilder foreignKeys = new StringBuilder(), triggers = new StringBuilder(), post = new StringBuilder();
-                foreach (TableViewBase target in targets)
+                if (this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
                 {
-                    if (!(target is Table))
+                    OracleDatabase database = leftTarget ? this.LeftDatabase : this.RightDatabase;
+                    foreach (string[] key in ReadForeignKeys(database, leftTarget ? this.LeftSchema : this.RightSchema))
                     {
-                        continue;
+                        string table = EntityBase.Delimit(key[0]) + "." + EntityBase.Delimit(key[1]);
+                        foreignKeys.AppendFormat("ALTER TABLE {0} DISABLE CONSTRAINT {1}{2}", table, EntityBase.Delimit(key[2]), TERMINATOR).AppendLine();
+                        post.AppendFormat("ALTER TABLE {0} ENABLE CONSTRAINT {1}{2}", table, EntityBase.Delimit(key[2]), TERMINATOR).AppendLine();
                     }
-                    if (this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
+                }
+                if (this.Options.DisableTriggers)
+                {
+                    foreach (TableViewBase target in targets)
                     {
-                        foreignKeys.AppendFormat("ALTER TABLE {0} DISABLE ALL CONSTRAINTS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
-                        post.AppendFormat("ALTER TABLE {0} ENABLE ALL CONSTRAINTS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
-                    }
-                    if (this.Options.DisableTriggers)
-                    {
-                        triggers.AppendFormat("ALTER TABLE {0} DISABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
-                        post.AppendFormat("ALTER TABLE {0} ENABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                        if (target is Table)
+                        {
+                            triggers.AppendFormat("ALTER TABLE {0} DISABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                            post.AppendFormat("ALTER TABLE {0} ENABLE ALL TRIGGERS{1}", target.FullNameDelimited, TERMINATOR).AppendLine();
+                        }
                     }
                 }
                 script.PreDataScripts.Add(foreignKeys.ToString());
@@ -514,6 +500,28 @@ namespace mibeDex.DataCompare.Oracle
             script.AddLog(log.ToString().TrimEnd());
             script.AddLog(string.Format("{0} deletes, {1} updates, {2} inserts.", deletes.Count, updates.Count, inserts.Count));
             return script;
+        }
+
+        /// <summary>Owner, table and name of each foreign key in the schema.</summary>
+        private static List<string[]> ReadForeignKeys(OracleDatabase database, string schema)
+        {
+            List<string[]> keys = new List<string[]>();
+            database.Run("reading the foreign keys", connection =>
+            {
+                using (OracleCommand command = database.CreateCommand(connection,
+                    "SELECT OWNER, TABLE_NAME, CONSTRAINT_NAME FROM ALL_CONSTRAINTS WHERE CONSTRAINT_TYPE = 'R' AND OWNER = :OWNER ORDER BY TABLE_NAME, CONSTRAINT_NAME"))
+                {
+                    command.Parameters.AddWithValue("OWNER", schema);
+                    using (OracleDataReader reader = command.ExecuteReader())
+                    {
+                        while (reader.Read())
+                        {
+                            keys.Add(new string[] { reader.GetString(0), reader.GetString(1), reader.GetString(2) });
+                        }
+                    }
+                }
+            });
+            return keys;
         }
 
         private void ScriptPair<T>(PairedTableViewBase<T> pair, bool leftTarget, StatementBuilder builder,

@@ -170,7 +170,8 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			storage.AcceptChanges();
 
 			string file = this.GetWorkspaceFile();
-			Directory.CreateDirectory(Path.GetDirectoryName(file));
+			// The product names its folders with backslashes; on other systems they are separators too.
+			Directory.CreateDirectory(Path.GetDirectoryName(file.Replace('\\', Path.DirectorySeparatorChar)));
 			storage.WriteXml(file, XmlWriteMode.IgnoreSchema);
 			this.modified = false;
 		}

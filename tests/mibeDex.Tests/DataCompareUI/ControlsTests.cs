@@ -9,6 +9,7 @@ namespace mibeDex.Tests.DataCompareUI
 {
     // Opens the UI Common controls the Oracle data compare program uses, with data, on a form
     // under Xvfb (tests/run.sh), and works them as the program does.
+    [Collection("WinForms")]
     public class ControlsTests
     {
         public class Entity
@@ -54,9 +55,54 @@ namespace mibeDex.Tests.DataCompareUI
             public int Height(UserControl control) { return dockManager.GetControlSize(control).Height; }
         }
 
+        // Like the program's MissingRowGrid: an include check box column, then the row values.
+        private sealed class RowGrid : VirtualGrid
+        {
+            public object[][] Rows = { new object[] { true, 1, "Ann" }, new object[] { false, 2, "Bob" } };
+            public int Details = -1;
+            protected override ColumnDescriptorCollection GetColumnDescriptors()
+            {
+                ColumnDescriptorCollection list = new ColumnDescriptorCollection();
+                list.Add(ColumnDescriptor.CreateIncludeColumn());
+                list.Add(new ColumnDescriptor("ID") { IsKeyColumn = true });
+                list.Add(new ColumnDescriptor("NAME"));
+                return list;
+            }
+            protected override void PerformCustomGridInit() { }
+            protected override object GetCellData(int rowIndex, int colIndex, out bool colored) { colored = false; return colIndex == 0 ? ((bool)Rows[rowIndex][0] ? "true" : "false") : Rows[rowIndex][colIndex]; }
+            protected override int GetRowCount() { return Rows.Length; }
+            protected override void ToggleIncludedFlag(bool included) { foreach (object[] row in Rows) row[0] = included; }
+            protected override void ShowRowDetails(int itemIndex) { Details = itemIndex; }
+            public override void Export() { }
+            protected override void OnSaveCellInfo(Syncfusion.Windows.Forms.Grid.GridSaveCellInfoEventArgs e)
+            {
+                base.OnSaveCellInfo(e);
+                if (dataMode && e.ColIndex == 1) Rows[e.RowIndex - 1][0] = (bool)e.Style.CellValue;
+            }
+            public void Load() { Init(); BeginDataMode(); Refresh(); }
+        }
+
         private static void Pump()
         {
             for (int i = 0; i < 20; i++) { Application.DoEvents(); System.Threading.Thread.Sleep(5); }
+        }
+
+        private static int Center(Syncfusion.Windows.Forms.Grid.GridControl grid, int row)
+        {
+            for (int y = 0; y < grid.Height; y++)
+            {
+                int r, c;
+                if (grid.PointToRowCol(new System.Drawing.Point(grid.ColWidths[0] + 2, y), out r, out c) && r == row) return y + 3;
+            }
+            return -1;
+        }
+
+        private static void Click(Control control, System.Drawing.Point point)
+        {
+            MouseEventArgs e = new MouseEventArgs(MouseButtons.Left, 1, point.X, point.Y, 0);
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            typeof(Control).GetMethod("OnMouseDown", flags).Invoke(control, new object[] { e });
+            control.GetType().GetMethod("OnMouseUp", flags).Invoke(control, new object[] { e });
         }
 
         [Fact]
@@ -97,6 +143,28 @@ namespace mibeDex.Tests.DataCompareUI
                 Assert.Equal(size + 1, grid.Font.Size);
                 grid.SetDefaultFontSize();
                 Assert.Equal(size, grid.Font.Size);
+            }
+
+            using (Form form = new Form { Width = 500, Height = 300 })
+            {
+                RowGrid rows = new RowGrid { Dock = DockStyle.Fill };
+                form.Controls.Add(rows);
+                form.Show();
+                rows.Load();
+                Pump();
+                Assert.Equal("NAME", rows.GetCellStyle(0, 3).CellValue);
+                Assert.Equal("Bob", rows.GetCellStyle(2, 3).CellValue);
+                // Clicking the include box of the second row saves it through SaveCellInfo.
+                int row = 2, y = Center(rows, row);
+                Assert.NotEqual(-1, y);
+                Click(rows, new System.Drawing.Point(rows.ColWidths[0] + rows.ColWidths[1] / 2, y));
+                Assert.True((bool)rows.Rows[row - 1][0]);
+                // The row becomes the selection, and the context menu shows its details.
+                Assert.Equal(row, rows.Selections.Ranges[0].Top);
+                rows.ContextMenuStrip.Items[rows.ContextMenuStrip.Items.Count - 1].PerformClick();
+                Assert.Equal(row - 1, rows.Details);
+                rows.ContextMenuStrip.Items[1].PerformClick();
+                Assert.False((bool)rows.Rows[0][0]);
             }
 
             using (ConnectionDialog dialog = new ConnectionDialog())

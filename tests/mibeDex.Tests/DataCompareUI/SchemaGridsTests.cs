@@ -14,6 +14,7 @@ namespace mibeDex.Tests.DataCompareUI
 {
     // The UI Common grids and option controls that need the engine, over a schema of the Oracle
     // client stand-in, opened on a form under Xvfb as the program's dialogs use them.
+    [Collection("WinForms")]
     public class SchemaGridsTests : IDisposable
     {
         private readonly string folder = Path.Combine(Path.GetTempPath(), "dcgrid-" + Guid.NewGuid().ToString("N"));

@@ -57,10 +57,6 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			set { this.maxSessionHistory = value; }
 		}
 
-		public bool IsModified {
-			get { return this.modified; }
-		}
-
 		public void FlagWorkspaceAsModified() {
 			this.modified = true;
 		}
@@ -143,7 +139,13 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			Raise(this.Loaded);
 		}
 
+		/// <summary>
+		/// Writes the workspace when it has changes not yet written (or has no file yet).
+		/// </summary>
 		public void Save() {
+			if (!this.modified && File.Exists(this.GetWorkspaceFile()))
+				return;
+
 			Raise(this.Saving);
 			try {
 				this.SaveInternal();
@@ -200,6 +202,7 @@ namespace mibeDex.DataCompare.UI.Workspace {
 				this.servers[this.servers.IndexOf(existing)] = server;
 			}
 			this.servers.Sort();
+			this.modified = true;
 			this.Save();
 
 			EventHandler<ServerStorageEventArgs> handler = (existing == null) ? this.ServerAdded : this.ServerUpdated;
@@ -215,6 +218,7 @@ namespace mibeDex.DataCompare.UI.Workspace {
 				return;
 
 			this.servers.Remove(existing);
+			this.modified = true;
 			this.Save();
 
 			if (this.DatabaseRemoved != null) {
@@ -265,6 +269,7 @@ namespace mibeDex.DataCompare.UI.Workspace {
 		public void SaveSession(SessionStorage session) {
 			session.Save();
 			this.ApplySessionRules();
+			this.modified = true;
 			this.Save();
 
 			if (this.SessionSaved != null)
@@ -280,6 +285,7 @@ namespace mibeDex.DataCompare.UI.Workspace {
 		public void DeleteSession(SessionHeaderStorage sessionHeader) {
 			sessionHeader.DeleteFile();
 			this.sessions.Remove(sessionHeader.Guid);
+			this.modified = true;
 			this.Save();
 
 			if (this.SessionDeleted != null)

@@ -155,7 +155,6 @@ namespace Syncfusion.Windows.Forms.Grid
             return new GridRangeInfo { Top = top, Left = left, Bottom = bottom, Right = right };
         }
 
-        public static GridRangeInfo Row(int row) { return Cells(row, 0, row, int.MaxValue); }
         public static GridRangeInfo Table() { return new GridRangeInfo { Top = 0, Left = 0, Bottom = int.MaxValue, Right = int.MaxValue, IsTable = true }; }
 
         public bool Contains(int row, int col) { return row >= Top && row <= Bottom && col >= Left && col <= Right; }
@@ -391,7 +390,6 @@ namespace Syncfusion.Windows.Forms.Grid
         public void BeginUpdate() { updateCount++; }
         public void EndUpdate() { if (updateCount > 0) updateCount--; Invalidate(); }
         public void InvalidateRange(GridRangeInfo range) { Invalidate(); }
-        public void Refresh(bool all) { Invalidate(); }
 
         #endregion
 

@@ -539,7 +539,7 @@ namespace Xceed.Grid
                 c.GridControl = grid;
         }
 
-        public void BeginEdit() { IsBeingEdited = true; }
+        internal void BeginEdit() { IsBeingEdited = true; }
 
         public void EndEdit()
         {
@@ -547,7 +547,6 @@ namespace Xceed.Grid
             Invalidate();
         }
 
-        public void CancelEdit() { IsBeingEdited = false; }
     }
 
     public class DataRow : CellRow

@@ -115,7 +115,6 @@ namespace Xceed.Grid
             DataRows = new DataRowList(this);
             SelectedRows = new SelectedRowList(this);
             FixedHeaderRows = new FixedRowList(this);
-            FixedFooterRows = new FixedRowList(this);
             DataRowTemplateStyles = new List<VisualGridElementStyle>();
             RowSelectorPane = new RowSelectorPane();
             FixedColumnSplitter = new FixedColumnSplitter();
@@ -143,7 +142,6 @@ namespace Xceed.Grid
         public DataRowList DataRows { get; private set; }
         public SelectedRowList SelectedRows { get; private set; }
         public FixedRowList FixedHeaderRows { get; private set; }
-        public FixedRowList FixedFooterRows { get; private set; }
         public List<VisualGridElementStyle> DataRowTemplateStyles { get; private set; }
         public RowSelectorPane RowSelectorPane { get; private set; }
         public FixedColumnSplitter FixedColumnSplitter { get; private set; }

@@ -128,6 +128,14 @@ namespace mibeDex.Tests.DataCompareUI
             Assert.Equal("NOTE", loadedPair.ExcludedPairedColumns[0].LeftColumn);
             Assert.Equal("B", loaded.ManualPairs[0].RightName);
 
+            // Renaming edits the header in place; the flag makes the next save write it.
+            reloaded.Sessions[0].Name = "weekly";
+            reloaded.FlagWorkspaceAsModified();
+            reloaded.Save();
+            FolderWorkspace renamed = new FolderWorkspace(folder);
+            renamed.Load();
+            Assert.Equal("weekly", renamed.Sessions[0].Name);
+
             // A deleted session leaves the history, and reopening it fails with its own message.
             SessionHeaderStorage header = reloaded.Sessions[0];
             reloaded.DeleteSession(header);

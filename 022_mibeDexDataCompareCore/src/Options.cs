@@ -2,12 +2,14 @@ using System;
 
 namespace mibeDex.DataCompare.Core
 {
-    /// <summary>What the script does about foreign keys while rows are changed.</summary>
+    /// <summary>What the script does with the target's foreign keys while rows are changed (in the order the UI labels them).</summary>
     public enum ForeignKeyDataActionEnum : byte
     {
         None = 0,
-        /// <summary>The target schema's foreign keys are disabled before the data changes and enabled after.</summary>
-        DisableForeignKeys = 1
+        /// <summary>Dropped before the data changes, created again after.</summary>
+        DropCreate = 1,
+        /// <summary>Disabled before the data changes, enabled after.</summary>
+        DisableEnable = 2
     }
 
     /// <summary>
@@ -27,18 +29,20 @@ namespace mibeDex.DataCompare.Core
             this.TransactionSize = 1000;
             this.ScriptExecutionLogFile = string.Empty;
             this.ForeignKeyAction = ForeignKeyDataActionEnum.None;
+            this.PerformDependencyAnalysis = true;
         }
 
         public bool CompareTables { get; set; }
         public bool CompareViews { get; set; }
-        /// <summary>Rows only on the left are acted on (deleted from the left, inserted into the right).</summary>
+        /// <summary>Rows found only in the source are inserted into the target (for the usual right target: the left's rows).</summary>
         public bool SynchronizeLeftRows { get; set; }
-        /// <summary>Rows only on the right are acted on (inserted into the left, deleted from the right).</summary>
+        /// <summary>Rows found only in the target are deleted from it (for the usual right target: the right's rows).</summary>
         public bool SynchronizeRightRows { get; set; }
         public bool SynchronizeDifferentRows { get; set; }
         public bool DisableTriggers { get; set; }
         public ForeignKeyDataActionEnum ForeignKeyAction { get; set; }
         public bool IgnoreCharCase { get; set; }
+        /// <summary>Trailing spaces are removed before text values are compared.</summary>
         public bool TrimSpaces { get; set; }
         /// <summary>Approximate numbers (FLOAT, BINARY_*) are compared after rounding to RoundPrecision decimals.</summary>
         public bool RoundApproximateNumber { get; set; }
@@ -48,8 +52,9 @@ namespace mibeDex.DataCompare.Core
         public int TransactionSize { get; set; }
         public bool LogScriptExecution { get; set; }
         public string ScriptExecutionLogFile { get; set; }
-        /// <summary>The log names each statement run, not only the totals.</summary>
+        /// <summary>The execution log gives each statement's row count too.</summary>
         public bool GenerateDetailedLog { get; set; }
+        /// <summary>The script changes tables in the order their foreign keys require.</summary>
         public bool PerformDependencyAnalysis { get; set; }
         /// <summary>Equal rows are kept for display, not only counted.</summary>
         public bool ReportEqualRows { get; set; }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
+using System.Linq;
 using System.Windows.Forms;
 using mibeDex.DataCompare.UI.Common;
 using Xunit;
@@ -188,7 +189,7 @@ namespace mibeDex.Tests.DataCompareUI
             using (Form form = new Form { Width = 800, Height = 600 })
             {
                 StyledSplitContainerAdv split = new StyledSplitContainerAdv();
-                PageUserControl pages = new PageUserControl { Dock = DockStyle.Fill };
+                ComparisonPageUserControl pages = new ComparisonPageUserControl { Dock = DockStyle.Fill };
                 ScriptViewer script = new ScriptViewer("<scheme/>") { Dock = DockStyle.Fill };
                 TextViewerUserControl log = new TextViewerUserControl { Dock = DockStyle.Fill, Header = "Log", Text = "started\r\nrow 1 failed\r\ndone" };
                 SearchUserControl search = new SearchUserControl { Dock = DockStyle.Top };
@@ -204,12 +205,12 @@ namespace mibeDex.Tests.DataCompareUI
                 dock.Dock(output);
                 form.Show();
 
-                pages.AddPage("map", "Mappings", new UserControl());
+                pages.AddMappingPage("Mappings", new UserControl());
                 UserControl scriptPage = new UserControl();
                 scriptPage.Controls.Add(script);
-                pages.AddPage("left", "Left", scriptPage);
-                pages.SelectPage("left");
-                Assert.True(pages.IsPageSelected("left"));
+                pages.AddLeftTargetPage("Left", scriptPage);
+                pages.SelectLeftTargetPage();
+                Assert.True(pages.IsLeftTargetPageSelected);
 
                 script.LoadScript("INSERT INTO EMP VALUES (1);\r\nUPDATE EMP SET SALARY = 2;\r\nCOMMIT;");
                 Pump();
@@ -235,10 +236,39 @@ namespace mibeDex.Tests.DataCompareUI
                 schemas.SelectedIndex = 2;
                 Assert.Equal("SCOTT", schemas.Text);
 
+                // The landing and ribbon pieces: action links, link labels, list and ribbon buttons.
+                ActionUserControl action = new ActionUserControl { Dock = DockStyle.Bottom };
+                action.InitAction("Compare", "Compare two schemas", null);
+                ImageListBox list = new ImageListBox { Dock = DockStyle.Bottom };
+                list.Items.Add("HR");
+                ToolStrip strip = new ToolStrip { Dock = DockStyle.Bottom };
+                strip.Items.AddRange(new ToolStripItem[] { new VerticallyStackedToolStripButton("Compare"), new HorizontallyStackedToolStripButton("Refresh"), new StyledToolStripDropDownButton("Font", null) });
+                form.Controls.AddRange(new Control[] { action, list, strip, new StyledLinkLabel { Text = "Add", Dock = DockStyle.Bottom } });
+                Pump();
+                Assert.Equal("HR", list.Items[0]);
+
                 dock.Collapse(output, true);
                 Assert.True(dock.Collapsed(output));
                 Assert.Equal(120, dock.Height(output));
                 Pump();
+            }
+
+            // Progress and wait windows are updated from the worker thread, as the comparison does.
+            using (WaitWithProgressForm progress = new WaitWithProgressForm("left", "HR", "right", "HR2"))
+            using (WaitForm wait = new WaitForm())
+            {
+                progress.Show();
+                wait.Show();
+                System.Threading.Thread worker = new System.Threading.Thread(() => { progress.UpdateProgress(40); progress.UpdateMessage("Comparing EMP"); wait.RefreshMessage("Pairing"); });
+                worker.Start();
+                worker.Join();
+                Pump();
+                Assert.Contains(progress.Controls.Cast<Control>(), c => c.Text == "Comparing EMP");
+                Assert.Equal(40, progress.Controls.OfType<ProgressBar>().Single().Value);
+                Assert.False(progress.Cancelled);
+                progress.Controls.OfType<Button>().Single().PerformClick();
+                Assert.True(progress.Cancelled);
+                Assert.Contains(wait.Controls.Cast<Control>(), c => c.Text == "Pairing");
             }
         }
     }

@@ -86,6 +86,14 @@ namespace mibeDex.Tests.DataCompareUI
                     schemas.AddSchema(schema);
                 Assert.Single(schemas.DataRows);
 
+                ManuallyPairedEntityGrid pairs = new ManuallyPairedEntityGrid { Dock = DockStyle.Bottom };
+                form.Controls.Add(pairs);
+                pairs.LoadData(true);
+                pairs.AddItem(new ManuallyPairedEntityGrid.GridItem("HR", "EMP", "HR.EMP", "HR", "STAFF", "HR.STAFF", GridEntityTypeEnum.Table));
+                Assert.Equal("STAFF", pairs.GetSelectedMappedEntities().RightName);
+                pairs.RemoveCurrentMappedEntities();
+                Assert.Empty(pairs.DataRows);
+
                 mappings.Init(true, true, true);
                 var hr = database.Schemas["HR"];
                 mappings.AddMappedSchema(new MappedSchema(hr, hr));

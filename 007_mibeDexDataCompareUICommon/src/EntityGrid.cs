@@ -7,7 +7,6 @@ using mibeDex.DataCompare.UI.Common.Resources.Style;
 using mibeDex.DataCompare.UI.Common.Resources.Text;
 
 using Xceed.Grid;
-
 using Column = Xceed.Grid.Column;
 using Xceed.Grid.Reporting;
 

@@ -3,7 +3,6 @@ namespace mibeDex.DataCompare.UI.Common
 	using System.Windows.Forms;
 
 	using Xceed.Grid;
-
 	using Column = Xceed.Grid.Column;
 
 	using mibeDex.DataCompare.Core;

@@ -3,6 +3,7 @@ namespace mibeDex.DataCompare.UI.Common
 	using System.Windows.Forms;
 
 	using Xceed.Grid;
+	using Column = Xceed.Grid.Column;
 
 	using mibeDex.DataCompare.Core;
 	using mibeDex.DataCompare.UI.Common.Resources.Text;

@@ -9,7 +9,8 @@ using Xunit;
 
 namespace mibeDex.Tests.RssReporter
 {
-    /// <summary>The SQL Server stand-in with msdb's job tables and a database's file tables filled by this script.</summary>
+    /// <summary>The SQL Server stand-in with msdb's job tables filled by this script; a database's file views are the
+    /// stand-in's own (one data file, no log file).</summary>
     public sealed class RssServerFixture : IDisposable
     {
         public const string JobA = "6a0c1f3e-1b2c-4d5e-8f90-a1b2c3d4e5f6";
@@ -54,19 +55,6 @@ INSERT INTO dbo.sysjobhistory VALUES (4, '" + JobA + @"', 1, 'Back up', 'Step 1 
 INSERT INTO dbo.sysjobhistory VALUES (5, '" + JobA + @"', 2, 'Verify', 'Media is damaged', 16, 0, 20240301, 10145, 20, 0, 0, 0, 1, 'SRV');
 INSERT INTO dbo.sysjobhistory VALUES (6, '" + JobA + @"', 0, '(Job outcome)', 'The job failed.', 0, 0, 20240301, 10000, 205, 1, 0, 0, 0, 'SRV');");
             Run("Sales", @"
-CREATE TABLE sys.filegroups (data_space_id int, name sysname, type char(2), is_default bit, is_read_only bit);
-CREATE TABLE sys.database_files (file_id int, data_space_id int, name sysname, physical_name nvarchar(260), type tinyint, growth int,
-  is_percent_growth bit, size int, max_size int, is_read_only bit, is_sparse bit, is_media_read_only bit, drop_lsn numeric(25,0));
-CREATE TABLE sys.partitions (partition_id bigint, object_id int, index_id int);
-CREATE TABLE sys.allocation_units (container_id bigint, type tinyint, total_pages bigint, used_pages bigint, data_pages bigint);
-CREATE TABLE sys.internal_tables (object_id int, internal_type tinyint);
-INSERT INTO sys.filegroups VALUES (1, 'PRIMARY', 'FG', 1, 0);
-INSERT INTO sys.database_files VALUES (1, 1, 'Sales_data', 'C:\data\Sales.mdf', 0, 10, 1, 1280, -1, 0, 0, 0, NULL);
-INSERT INTO sys.database_files VALUES (2, 0, 'Sales_log', 'C:\data\Sales.ldf', 1, 128, 0, 256, 2560, 0, 0, 0, NULL);
-INSERT INTO sys.partitions VALUES (100, 5, 1);
-INSERT INTO sys.partitions VALUES (101, 5, 2);
-INSERT INTO sys.allocation_units VALUES (100, 1, 600, 500, 400);
-INSERT INTO sys.allocation_units VALUES (101, 1, 200, 100, 90);
 CREATE TABLE dbo.Orders (Id int, Customer nvarchar(50), Amount decimal(10,2), Placed datetime, Photo varbinary(max));
 INSERT INTO dbo.Orders VALUES (1, 'Smith & Sons', 12.50, '2024-03-01 10:00:00', 0x01);
 INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);");
@@ -171,15 +159,15 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
             }
         }
 
-        /// <summary>The stand-in has no FILEPROPERTY() and no table variables: a database's sizes and the all-databases
-        /// summary are not read.</summary>
+        /// <summary>The stand-in's file views do not hold what the size queries read (bit flags, FILEPROPERTY(), log files,
+        /// allocation units) and it has no table variables: a database's sizes and the all-databases summary are not read.</summary>
         [Fact]
         public void SizeFeedsTakeTheErrorPathWhenFileSizesCannotBeRead()
         {
             SqlServer server = fixture.CreateServer();
             RssException e = Assert.Throws<RssException>(() => server.GetDatabase("Sales"));
             Assert.Equal("Failed to read SQL Database Server properties for 'Sales'.", e.Message);
-            Assert.Contains("FILEPROPERTY", e.InnerException.Message);
+            Assert.NotNull(e.InnerException);
             e = Assert.Throws<RssException>(() => server.CollectDatabases(true));
             Assert.Equal("Failed to get SQL databases for 'SRV'.", e.Message);
             Assert.Empty(Write(new DatabaseSizeSummaryFeed(server, "DatabaseSize"))[0]);

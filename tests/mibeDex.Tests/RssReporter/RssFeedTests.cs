@@ -173,7 +173,8 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
             Assert.Empty(Write(new DatabaseSizeSummaryFeed(server, "DatabaseSize"))[0]);
         }
 
-        /// <summary>The feeds the stand-in cannot fill, from the entities SqlQueryHelper makes of the script's rows.</summary>
+        /// <summary>The feeds the stand-in cannot fill, from entities as SqlQueryHelper makes them (the jobs as of the script's
+        /// msdb rows).</summary>
         [Fact]
         public void JobAndSizeFeedsWriteTheirItems()
         {

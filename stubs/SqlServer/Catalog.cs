@@ -432,6 +432,17 @@ CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date A
             Insert("__columns", id, name, columnId, type, length, precision, scale, nullable, identity, output, defaultId, parameter);
         }
 
+        /// <summary>XML_SCHEMA_NAMESPACE(schema, collection): the stand-in keeps no XML schema collections, so any
+        /// collection named is undefined; a query over the (empty) collections list still runs.</summary>
+        [SqliteFunction(Name = "xml_schema_namespace", Arguments = -1, FuncType = FunctionType.Scalar)]
+        private class XmlSchemaNamespace : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                throw new InvalidOperationException("Reference to an undefined XML schema collection.");
+            }
+        }
+
         /// <summary>PARSENAME(name, part): part 1 is the object, 2 the schema, 3 the database, 4 the server.</summary>
         [SqliteFunction(Name = "parsename", Arguments = 2, FuncType = FunctionType.Scalar)]
         private class ParseName : SqliteFunction

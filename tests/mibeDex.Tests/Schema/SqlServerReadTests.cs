@@ -63,11 +63,7 @@ namespace mibeDex.Tests.Schema
             using (Snapshot header = new Snapshot(file))
                 Assert.Equal("127.0.0.1," + server.Port, header.SqlServerName);
 
-            // Every kind but XML schema collections reads; the stand-in holds none of those and
-            // cannot run XML_SCHEMA_NAMESPACE, which comes back as the reader's own error.
-            SchemaDataException error = Assert.Throws<SchemaDataException>(() => db.ReadSchemaInformation((long)ObjectType.AllObjects, 0));
-            Assert.StartsWith("Failed to read the object.", error.Message);
-            db.ReadSchemaInformation((long)ObjectType.AllObjects & ~(long)ObjectType.XmlSchemaCollection, 0);
+            db.ReadSchemaInformation((long)ObjectType.AllObjects, 0);
             Assert.Equal("dbo", db.Schemas[0].Name);
             Assert.Equal(2, db.Tables.Count);
 

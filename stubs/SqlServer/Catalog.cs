@@ -1,8 +1,10 @@
 // Stand-in for SQL Server: the catalog views of a database (sys.objects, sys.columns, sys.indexes, the key and
 // constraint views, sys.sql_modules, sys.parameters ...) built from what its SQLite file really holds: sqlite_master,
 // the table pragmas, the CREATE TABLE texts that SQLite keeps (constraint names, CHECK texts, foreign keys) and the
-// stored procedure texts. Kinds of objects the stand-in cannot hold (users, certificates, assemblies, Service Broker,
-// full-text, permissions ...) have empty views; sys.types holds SQL Server's system types and sys.configurations
+// stored procedure texts; the files, partitions and allocation units from the SQLite file's own pages (dbstat; the
+// database has one data file and no log file: SQLite's rollback journal lives only while a transaction writes). Kinds
+// of objects the stand-in cannot hold (users, certificates, assemblies, Service Broker, full-text, permissions, internal
+// tables ...) have empty views; sys.types holds SQL Server's system types and sys.configurations
 // the default settings that the stand-in keeps to (packet size 4096, us_english, no CLR).
 using System;
 using System.Collections.Generic;
@@ -111,11 +113,22 @@ CREATE TEMP VIEW sys_database_principals AS SELECT column1 AS name, column2 AS p
   column5 AS default_schema_name, NULL AS sid, NULL AS owning_principal_id, 0 AS is_fixed_role
   FROM (VALUES ('public', 0, 'R', 'DATABASE_ROLE', NULL), ('dbo', 1, 'S', 'SQL_USER', 'dbo'), ('INFORMATION_SCHEMA', 3, 'S', 'SQL_USER', NULL),
   ('sys', 4, 'S', 'SQL_USER', NULL));
-CREATE TEMP VIEW sys_data_spaces AS SELECT 'PRIMARY' AS name, 1 AS data_space_id, 'FG' AS type, 'ROWS_FILEGROUP' AS type_desc, 1 AS is_default;
-CREATE TEMP VIEW sys_filegroups AS SELECT *, 0 AS is_read_only FROM sys_data_spaces;
+CREATE TEMP TABLE sys_filegroups (name TEXT, data_space_id INT, type TEXT, type_desc TEXT, is_default BIT, is_read_only BIT);
+INSERT INTO sys_filegroups VALUES ('PRIMARY', 1, 'FG', 'ROWS_FILEGROUP', 1, 0);
+CREATE TEMP VIEW sys_data_spaces AS SELECT name, data_space_id, type, type_desc, is_default FROM sys_filegroups;
+CREATE TEMP TABLE __datafile (is_percent_growth BIT, is_read_only BIT, is_sparse BIT, is_media_read_only BIT, drop_lsn NUMERIC(25,0));
+INSERT INTO __datafile VALUES (0, 0, 0, 0, NULL);
 CREATE TEMP VIEW sys_database_files AS SELECT 1 AS file_id, 0 AS type, 'ROWS' AS type_desc, 1 AS data_space_id, '" + catalog + @"' AS name,
   (SELECT file FROM pragma_database_list WHERE name = 'main') AS physical_name,
-  (SELECT page_count FROM pragma_page_count) * (SELECT page_size FROM pragma_page_size) / 8192 AS size, -1 AS max_size, 0 AS growth, 0 AS is_percent_growth;
+  ((SELECT page_count FROM pragma_page_count) * (SELECT page_size FROM pragma_page_size) + 8191) / 8192 AS size, -1 AS max_size, 1 AS growth,
+  f.* FROM __datafile f;
+CREATE TEMP VIEW __fileproperties AS SELECT name AS __name, (((SELECT page_count FROM pragma_page_count) - (SELECT freelist_count FROM pragma_freelist_count))
+  * (SELECT page_size FROM pragma_page_size) + 8191) / 8192 AS SpaceUsed FROM sys_database_files;
+CREATE TEMP TABLE sys_master_files (database_id INT, file_id INT, type TINYINT, type_desc TEXT, data_space_id INT, name TEXT, physical_name TEXT,
+  size INT, max_size INT, growth INT, is_percent_growth BIT, drop_lsn NUMERIC(25,0));
+CREATE TEMP TABLE sys_partitions (partition_id BIGINT, object_id INT, index_id INT, partition_number INT, hobt_id BIGINT, rows BIGINT);
+CREATE TEMP TABLE sys_allocation_units (allocation_unit_id BIGINT, type TINYINT, type_desc TEXT, container_id BIGINT, data_space_id INT,
+  total_pages BIGINT, used_pages BIGINT, data_pages BIGINT);
 CREATE TEMP VIEW sys_configurations AS SELECT column1 AS configuration_id, column2 AS name, column3 AS value, column4 AS minimum, column5 AS maximum,
   column3 AS value_in_use, column6 AS description, column7 AS is_dynamic, column8 AS is_advanced
   FROM (VALUES (124, 'default language', 0, 0, 9999, 'default language', 1, 0), (505, 'network packet size (B)', 4096, 512, 32767, 'Network packet size', 1, 1),
@@ -146,6 +159,42 @@ CREATE TEMP TABLE sys_databases (name TEXT COLLATE NOCASE, database_id INT, crea
 CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date AS crdate, 0 AS status FROM sys_databases;
 " + string.Concat(EmptyViews.Select(v => "CREATE TEMP VIEW sys_" + v.Substring(0, v.IndexOf(':')) + " AS SELECT "
                 + string.Join(", ", v.Substring(v.IndexOf(':') + 1).Split(',').Select(c => "NULL AS " + c.Trim())) + " WHERE 0;\n"));
+        }
+
+        /// <summary>The partitions of a database's tables, one a table (index_id 0 heap, or 1 when it has a primary key) and one
+        /// an index (2 on, in the order sys.indexes numbers them; the b-tree SQLite keeps for a primary key belongs to index 1),
+        /// from SQLite's dbstat: pages in 8 KB pages, each with one IN_ROW_DATA allocation unit whose data pages are the
+        /// leaf and overflow pages (of the table itself for index 1), and the rows its leaves hold.</summary>
+        private static string StorageSql(string schema)
+        {
+            string s = "'" + schema.Replace("'", "''") + "'", m = new Tok('i', schema) + ".sqlite_master";
+            return @"SELECT o.object_id * 65536 + o.index_id AS partition_id, o.object_id, o.index_id, 1 AS partition_number,
+  (sum(d.pgsize) + 8191) / 8192 AS total_pages,
+  (sum(CASE WHEN (o.is_table OR o.index_id > 1) AND d.pagetype <> 'internal' THEN d.pgsize ELSE 0 END) + 8191) / 8192 AS data_pages,
+  sum(CASE WHEN o.is_table AND d.pagetype = 'leaf' OR o.index_id > 1 AND d.pagetype <> 'overflow' THEN d.ncell ELSE 0 END) AS rows
+FROM dbstat(" + s + @") d JOIN (SELECT m.name, t.rowid AS object_id, m.type = 'table' AS is_table,
+    CASE WHEN m.type = 'table' OR l.origin = 'pk' THEN EXISTS (SELECT 1 FROM pragma_table_info(t.name, " + s + @") WHERE pk > 0)
+    ELSE 1 + (SELECT count(*) FROM " + m + @" x JOIN pragma_index_list(t.name, " + s + @") y ON y.name = x.name WHERE y.origin <> 'pk' AND x.rowid <= m.rowid) END AS index_id
+  FROM " + m + @" m JOIN " + m + @" t ON t.type = 'table' AND t.name = m.tbl_name LEFT JOIN pragma_index_list(m.tbl_name, " + s + @") l ON l.name = m.name
+  WHERE m.type IN ('table', 'index') AND m.rootpage > 0) o ON o.name = d.name
+GROUP BY o.object_id, o.index_id";
+        }
+
+        /// <summary>sys.partitions or sys.allocation_units of a database as a subquery (for [db].sys.x in another database).</summary>
+        private static string StorageView(string schema, string view)
+        {
+            return view.Equals("sys_partitions", StringComparison.OrdinalIgnoreCase)
+                ? "(SELECT partition_id, object_id, index_id, partition_number, partition_id AS hobt_id, rows FROM (" + StorageSql(schema) + "))"
+                : "(SELECT partition_id AS allocation_unit_id, 1 AS type, 'IN_ROW_DATA' AS type_desc, partition_id AS container_id, 1 AS data_space_id, "
+                    + "total_pages, total_pages AS used_pages, data_pages FROM (" + StorageSql(schema) + "))";
+        }
+
+        /// <summary>Fills sys_partitions and sys_allocation_units with the current database's storage as it is now.</summary>
+        private void FillStorage()
+        {
+            Run(db, "DELETE FROM temp.sys_partitions; DELETE FROM temp.sys_allocation_units; "
+                + "INSERT INTO temp.sys_partitions SELECT * FROM " + StorageView("main", "sys_partitions") + "; "
+                + "INSERT INTO temp.sys_allocation_units SELECT * FROM " + StorageView("main", "sys_allocation_units"));
         }
 
         /// <summary>A constraint as the CREATE TABLE text that SQLite keeps declares it.</summary>

@@ -34,6 +34,8 @@ namespace SqlServerStandIn
         public bool Returned, Break, Continue;
         public int ReturnStatus;
         public int Depth;
+        /// <summary>The temp tables that hold its table variables, dropped when it ends.</summary>
+        public List<string> Tables = new List<string>();
     }
 
     internal partial class Engine : IDisposable
@@ -118,7 +120,7 @@ namespace SqlServerStandIn
             foreach (string name in temp) Run(db, "DROP TABLE temp.[" + name.Replace("]", "]]") + "]");
         }
 
-        /// <summary>Fills sys_databases with the databases whose files are in the data folder.</summary>
+        /// <summary>Fills sys_databases and sys_master_files with the databases whose files are in the data folder.</summary>
         private void ListDatabases()
         {
             using (SqliteConnection master = Open(FileOf("master")))
@@ -127,7 +129,7 @@ namespace SqlServerStandIn
                 List<string> names = new List<string> { "master" };
                 names.AddRange(Directory.GetFiles(folder, "*.sqlite").Select(Path.GetFileNameWithoutExtension)
                     .Where(n => !string.Equals(n, "master", StringComparison.OrdinalIgnoreCase)).OrderBy(n => n));
-                Run(db, "DELETE FROM temp.sys_databases");
+                Run(db, "DELETE FROM temp.sys_databases; DELETE FROM temp.sys_master_files");
                 foreach (string name in names)
                 {
                     string file = FileOf(name);
@@ -150,6 +152,15 @@ namespace SqlServerStandIn
                                 ins.Parameters.AddWithValue("@n", name);
                                 ins.Parameters.AddWithValue("@i", r.GetValue(0));
                                 ins.Parameters.AddWithValue("@d", r.GetValue(1));
+                                ins.ExecuteNonQuery();
+                            }
+                            // its one data file, in 8 KB pages
+                            using (SqliteCommand ins = new SqliteCommand("INSERT INTO temp.sys_master_files VALUES (@i, 1, 0, 'ROWS', 1, @n, @f, @s, -1, 1, 0, NULL)", db))
+                            {
+                                ins.Parameters.AddWithValue("@i", r.GetValue(0));
+                                ins.Parameters.AddWithValue("@n", name);
+                                ins.Parameters.AddWithValue("@f", file);
+                                ins.Parameters.AddWithValue("@s", File.Exists(file) ? (new FileInfo(file).Length + 8191) / 8192 : 0);
                                 ins.ExecuteNonQuery();
                             }
                         }
@@ -235,11 +246,21 @@ namespace SqlServerStandIn
         {
             List<Tok> tokens = Tok.Split(text);
             int i = 0;
-            while (i < tokens.Count && !scope.Returned)
+            try
             {
-                if (tokens[i].Is(";")) { i++; continue; }
-                Exec(Parse(tokens, ref i), scope);
+                while (i < tokens.Count && !scope.Returned)
+                {
+                    if (tokens[i].Is(";")) { i++; continue; }
+                    Exec(Parse(tokens, ref i), scope);
+                }
             }
+            finally { DropTableVariables(scope); }
+        }
+
+        private void DropTableVariables(Scope scope)
+        {
+            foreach (string table in scope.Tables) Run(db, "DROP TABLE IF EXISTS temp.[" + table + "]");
+            scope.Tables.Clear();
         }
 
         /// <summary>Runs an RPC request: sp_executesql, or a procedure that a script created.</summary>
@@ -333,7 +354,7 @@ namespace SqlServerStandIn
                     Exec(Parse(tokens, ref pos), scope);
                 }
             }
-            finally { noCount = callerNoCount; }
+            finally { noCount = callerNoCount; DropTableVariables(scope); }
             foreach (KeyValuePair<string, Variable> a in args)
                 if (a.Value.Output) { a.Value.Value = declared[a.Key].Value; a.Value.Type = declared[a.Key].Type; }
             index = 0;

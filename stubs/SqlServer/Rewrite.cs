@@ -33,7 +33,8 @@ namespace SqlServerStandIn
             { "OBJECTPROPERTY", "(SELECT [{1}] FROM __objectnames WHERE __id = ({0}))" },
             { "SCHEMA_NAME", "(SELECT __name FROM __schemanames WHERE __id = ({0}))" },
             { "COL_NAME", "(SELECT __name FROM __columnnames WHERE __id = ({0}) AND __column = ({1}))" },
-            { "CHARINDEX", "instr({1}, {0})" }
+            { "CHARINDEX", "instr({1}, {0})" },
+            { "FILEPROPERTY", "(SELECT [{1}] FROM __fileproperties WHERE __name = ({0}))" }
         };
 
         /// <summary>Puts a lookup in place of name(args) at i; false when too few arguments are given.</summary>
@@ -76,6 +77,8 @@ namespace SqlServerStandIn
                 Tok k = t[i];
                 Tok next = i + 1 < t.Count ? t[i + 1] : new Tok('p', "");
                 string u = k.Upper;
+                Variable table;
+                if (k.Kind == 'v' && sc.Vars.TryGetValue(k.Text, out table) && table.Type == "table") { t[i] = new Tok('w', (string)table.Value); continue; }
                 if (k.Kind == 'v' && k.Text.StartsWith("@@"))
                 {
                     switch (k.Text.ToUpperInvariant())
@@ -106,6 +109,7 @@ namespace SqlServerStandIn
                         case "COUNT_BIG": t[i] = new Tok('w', "count"); continue;
                         case "SYSDATETIME": t[i] = new Tok('w', "getdate"); continue;
                         case "SCOPE_IDENTITY": t[i] = new Tok('w', "last_insert_rowid"); continue;
+                        case "RIGHT": t[i] = new Tok('w', "rightstr"); continue;
                         case "DB_NAME":
                         case "SUSER_SNAME":
                         case "SUSER_NAME":
@@ -188,7 +192,7 @@ namespace SqlServerStandIn
             if (t[0].Is("SELECT")) SelectIntoTable(t);
             if (hints != null)
                 for (int h = 0; h < hints.Count; h++)
-                    if (hints[h] != null && hints[h].Lookup) hints[h] = ColumnType(t, hints[h].Name);
+                    if (hints[h] != null && hints[h].Lookup) hints[h] = hints[h].Expression != null ? NumericType(hints[h].Expression, t) : ColumnType(t, hints[h].Name);
             return Tok.Join(t);
         }
 
@@ -207,6 +211,68 @@ namespace SqlServerStandIn
                 }
             }
             return null;
+        }
+
+        /// <summary>The numeric type of an expression as T-SQL types it: the highest in precedence of its literals, CASTs,
+        /// columns (of the statement's tables), CASE branches and operands; SUM/MIN/MAX/AVG/COUNT as T-SQL types them.
+        /// Null where a part is not numeric or not known (the values decide then).</summary>
+        private TdsColumn NumericType(List<Tok> x, List<Tok> statement)
+        {
+            Kind[] order = { Kind.Bit, Kind.TinyInt, Kind.SmallInt, Kind.Int, Kind.BigInt, Kind.Decimal, Kind.Real, Kind.Float };
+            while (x.Count > 2 && x[0].Is("(") && Close(x, 0) == x.Count - 1) x = x.GetRange(1, x.Count - 2);
+            if (x.Count == 0) return null;
+            List<List<Tok>> parts = new List<List<Tok>>();
+            List<Tok> part = x[0].Is("CASE") ? null : new List<Tok>();
+            int depth = 0;
+            for (int i = x[0].Is("CASE") ? 1 : 0; i < x.Count; i++)
+            {
+                Tok k = x[i];
+                bool top = depth == 0;
+                if (k.Is("(") || k.Is("CASE")) depth++;
+                if (k.Is(")") || k.Is("END")) depth--;
+                if (x[0].Is("CASE") && top && (k.Is("WHEN") || k.Is("THEN") || k.Is("ELSE") || k.Is("END")))
+                {
+                    if (part != null) parts.Add(part);
+                    part = k.Is("THEN") || k.Is("ELSE") ? new List<Tok>() : null;
+                }
+                else if (!x[0].Is("CASE") && top && k.Kind == 'p' && "+-*/%".IndexOf(k.Text) >= 0 && k.Text.Length == 1)
+                {
+                    if (part.Count > 0) parts.Add(part);
+                    part = new List<Tok>();
+                }
+                else if (part != null) part.Add(k);
+            }
+            if (part != null && part.Count > 0) parts.Add(part);
+            if (parts.Count == 0) return null;
+            if (parts.Count > 1 || x[0].Is("CASE"))
+            {
+                List<TdsColumn> types = parts.Where(p => !(p.Count == 1 && p[0].Is("NULL"))).Select(p => NumericType(p, statement)).ToList();
+                // nothing numeric stands above float, so one float part makes the whole float
+                TdsColumn floating = types.FirstOrDefault(c => c != null && c.Kind == Kind.Float);
+                if (floating != null) return floating;
+                if (types.Count == 0 || types.Any(c => c == null)) return null;
+                return types.OrderBy(c => Array.IndexOf(order, c.Kind)).Last();
+            }
+            x = parts[0];
+            string f = x[0].Upper;
+            TdsColumn result = null;
+            if (x.Count == 1 && x[0].Kind == 'n')
+                result = TdsColumn.FromType("", x[0].Text.IndexOfAny(new[] { 'e', 'E' }) >= 0 ? "float" : x[0].Text.Contains(".") ? "decimal" : x[0].Text.Length > 9 ? "bigint" : "int");
+            else if (x.Count == 1 && x[0].IsName || x.Count == 3 && x[0].IsName && x[1].Is(".") && x[2].IsName)
+                result = ColumnType(statement, x[x.Count - 1].Text);
+            else if (x.Count > 3 && x[1].Is("(") && Close(x, 1) == x.Count - 1)
+            {
+                List<Tok> arg = x.GetRange(2, x.Count - 3);
+                if (f == "COUNT") return TdsColumn.FromType("", "int");
+                if (f == "CAST" && x[x.Count - 3].Is("AS")) result = TdsColumn.FromType("", x[x.Count - 2].Text);
+                if (f == "SUM" || f == "MIN" || f == "MAX" || f == "AVG")
+                {
+                    result = NumericType(arg, statement);
+                    if (result != null && (f == "SUM" || f == "AVG") && Array.IndexOf(order, result.Kind) < 3) result = TdsColumn.FromType("", "int");
+                    if (result != null && f == "AVG" && result.Kind == Kind.Real) result = TdsColumn.FromType("", "float");
+                }
+            }
+            return result != null && Array.IndexOf(order, result.Kind) >= 0 && result.Kind != Kind.Decimal ? result : null;
         }
 
         private static bool IsText(Tok k, Scope sc)
@@ -247,6 +313,16 @@ namespace SqlServerStandIn
                 else
                 {
                     string dbName = parts[0].Text;
+                    if (catalog && (objName.Equals("sys_partitions", StringComparison.OrdinalIgnoreCase) || objName.Equals("sys_allocation_units", StringComparison.OrdinalIgnoreCase))
+                        && Attach(dbName) != null)
+                    {
+                        // another database's storage, read from its own pages
+                        replacement = Tok.Split(StorageView(dbName, objName));
+                        t.RemoveRange(i, j - i + 1);
+                        t.InsertRange(i, replacement);
+                        i += replacement.Count - 1;
+                        continue;
+                    }
                     string attachedAs = catalog || dbName.Equals("tempdb", StringComparison.OrdinalIgnoreCase) ? null : Attach(dbName);
                     replacement = attachedAs == null ? new List<Tok> { new Tok('i', objName) }
                         : new List<Tok> { new Tok('i', attachedAs), new Tok('p', "."), new Tok('i', objName) };
@@ -433,7 +509,11 @@ namespace SqlServerStandIn
                     e = e - 2;
                 }
                 if (e > s && t[e - 1].Is("*")) star = true;
-                hints.Insert(0, e > s ? Hint(t.GetRange(s, e - s), sc) : null);
+                TdsColumn hint = e > s ? Hint(t.GetRange(s, e - s), sc) : null;
+                // an expression (not a column alone) gets the numeric type that T-SQL gives it, where its parts tell it
+                List<Tok> expr = e - s > 2 && t[e - 2].Is("AS") ? t.GetRange(s, e - s - 2) : t.GetRange(s, e - s);
+                if (hint == null && !(expr.Count == 1 || (expr.Count == 3 && expr[1].Is(".")))) hint = new TdsColumn { Lookup = true, Expression = expr };
+                hints.Insert(0, hint);
             }
             return star ? null : hints;
         }
@@ -513,6 +593,32 @@ namespace SqlServerStandIn
             {
                 if (a[0] is DBNull || a[1] is DBNull) return DBNull.Value;
                 return new StringBuilder().Insert(0, Convert.ToString(a[0], CultureInfo.InvariantCulture), Math.Max(0, Convert.ToInt32(a[1]))).ToString();
+            }
+        }
+
+        /// <summary>RIGHT(text, n): the last n characters.</summary>
+        [SqliteFunction(Name = "rightstr", Arguments = 2, FuncType = FunctionType.Scalar)]
+        private class RightStr : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                if (a[0] is DBNull || a[1] is DBNull) return DBNull.Value;
+                string text = Convert.ToString(a[0], CultureInfo.InvariantCulture);
+                int n = Convert.ToInt32(a[1]);
+                if (n < 0) throw new InvalidOperationException("Invalid length parameter passed to the right function.");
+                return n >= text.Length ? text : text.Substring(text.Length - n);
+            }
+        }
+
+        /// <summary>SUSER_SNAME(sid): the stand-in keeps no logins (it lets any in), so the one sid it knows is sa's, which
+        /// SQL Server fixes at 0x01; any other sid names no login it knows (NULL).</summary>
+        [SqliteFunction(Name = "suser_sname", Arguments = 1, FuncType = FunctionType.Scalar)]
+        private class SuserSname : SqliteFunction
+        {
+            public override object Invoke(object[] a)
+            {
+                byte[] sid = a[0] as byte[];
+                return sid != null && sid.Length == 1 && sid[0] == 1 ? (object)"sa" : DBNull.Value;
             }
         }
 

@@ -192,6 +192,8 @@ namespace SqlServerStandIn
             return v;
         }
 
+        private int tableVariables;
+
         private void Declare(List<Tok> t, Scope sc)
         {
             int i = 1;
@@ -199,7 +201,16 @@ namespace SqlServerStandIn
             {
                 string name = t[i++].Text;
                 if (i < t.Count && t[i].Is("AS")) i++;
-                if (i < t.Count && (t[i].Is("TABLE") || t[i].Is("CURSOR")))
+                if (i < t.Count && t[i].Is("TABLE"))
+                {
+                    // a table variable: a temp table that lives as long as the batch or procedure that declares it
+                    string table = "#tv" + (++tableVariables) + "_" + name.Substring(1);
+                    Query(new List<Tok> { new Tok('w', "CREATE"), new Tok('w', "TABLE"), new Tok('w', table) }.Concat(t.Skip(i + 1)).ToList(), sc, false);
+                    sc.Vars[name] = new Variable { Type = "table", Value = table };
+                    sc.Tables.Add(table);
+                    return;
+                }
+                if (i < t.Count && t[i].Is("CURSOR"))
                     throw new SqlError(50000, "DECLARE " + t[i].Text + " is not supported by the SQL Server stand-in.");
                 int start = i, depth = 0;
                 while (i < t.Count && !(depth == 0 && (t[i].Is(",") || t[i].Is("=")))) { if (t[i].Is("(")) depth++; if (t[i].Is(")")) depth--; i++; }
@@ -333,8 +344,10 @@ namespace SqlServerStandIn
             string sql = Rewrite(t, sc, out hints);
             string verb = t[0].Upper;
             if (send && fmtOnly && verb != "SELECT") return null;
-            if (sql.IndexOf("sys_databases", StringComparison.OrdinalIgnoreCase) >= 0 || sql.IndexOf("sysdatabases", StringComparison.OrdinalIgnoreCase) >= 0)
+            if (new[] { "sys_databases", "sysdatabases", "sys_master_files" }.Any(n => sql.IndexOf(n, StringComparison.OrdinalIgnoreCase) >= 0))
                 ListDatabases();
+            if (sql.IndexOf("sys_partitions", StringComparison.OrdinalIgnoreCase) >= 0 || sql.IndexOf("sys_allocation_units", StringComparison.OrdinalIgnoreCase) >= 0)
+                FillStorage();
             if (new[] { "sys_", "sysobjects", "INFORMATION_SCHEMA_", "__" }.Any(n => sql.IndexOf(n, StringComparison.OrdinalIgnoreCase) >= 0))
                 FillCatalog();
             try
@@ -342,7 +355,7 @@ namespace SqlServerStandIn
                 using (SqliteCommand cmd = new SqliteCommand(sql, db))
                 {
                     foreach (Tok v in t.Where(k => k.Kind == 'v' && !k.Text.StartsWith("@@")))
-                        if (!cmd.Parameters.Contains(v.ToString()))
+                        if (!cmd.Parameters.Contains(v.ToString()) && Var(sc, v.Text).Type != "table")
                         {
                             object value = Var(sc, v.Text).Value;
                             cmd.Parameters.Add(new SqliteParameter(v.ToString(), ToSqlite(value)));

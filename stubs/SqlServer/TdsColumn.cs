@@ -16,6 +16,7 @@ namespace SqlServerStandIn
         public Kind Kind;
         public int Precision = 18, Scale;
         public bool Lookup;
+        public List<Tok> Expression;
         private bool plp;
 
         // what the stand-in stores for datetime and uniqueidentifier values (Engine.ToSqlite)

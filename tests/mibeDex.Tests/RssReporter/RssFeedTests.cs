@@ -9,8 +9,8 @@ using Xunit;
 
 namespace mibeDex.Tests.RssReporter
 {
-    /// <summary>The SQL Server stand-in with msdb's job tables filled by this script; a database's file views are the
-    /// stand-in's own (one data file, no log file).</summary>
+    /// <summary>The SQL Server stand-in with msdb's job tables filled by this script; a database's files and storage are
+    /// the stand-in's own (one data file, no log file).</summary>
     public sealed class RssServerFixture : IDisposable
     {
         public const string JobA = "6a0c1f3e-1b2c-4d5e-8f90-a1b2c3d4e5f6";
@@ -56,6 +56,7 @@ INSERT INTO dbo.sysjobhistory VALUES (5, '" + JobA + @"', 2, 'Verify', 'Media is
 INSERT INTO dbo.sysjobhistory VALUES (6, '" + JobA + @"', 0, '(Job outcome)', 'The job failed.', 0, 0, 20240301, 10000, 205, 1, 0, 0, 0, 'SRV');");
             Run("Sales", @"
 CREATE TABLE dbo.Orders (Id int, Customer nvarchar(50), Amount decimal(10,2), Placed datetime, Photo varbinary(max));
+CREATE INDEX IX_Orders_Customer ON dbo.Orders (Customer);
 INSERT INTO dbo.Orders VALUES (1, 'Smith & Sons', 12.50, '2024-03-01 10:00:00', 0x01);
 INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);");
         }
@@ -63,6 +64,11 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
         public string ConnectionString
         {
             get { return "Data Source=127.0.0.1," + server.Port + ";User ID=sa;Password=x;Connect Timeout=3"; }
+        }
+
+        public long FileLength(string database)
+        {
+            return new FileInfo(Path.Combine(folder, database + ".sqlite")).Length;
         }
 
         public SqlServer CreateServer()
@@ -122,8 +128,7 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
         public void QueryFeedWritesOneItemPerRowAndNamesUnsupportedColumns()
         {
             SqlServer server = fixture.CreateServer();
-            // Built as ReadDatabase builds it: GetDatabase also reads the file sizes, which the stand-in cannot (see below).
-            QueryFeed feed = new QueryFeed("Orders", new SqlDatabase("Sales", server));
+            QueryFeed feed = new QueryFeed("Orders", server.GetDatabase("Sales"));
             feed.Query = "select Id, Customer, Amount, Placed, Photo from dbo.Orders order by Id";
             feed.ShowUnsupportedFields = true;
             feed.TitleFields = "Customer";
@@ -143,85 +148,75 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
             Assert.Equal(new[] { "Sales" }, server.SqlDatabases.Select(d => d.Name));
         }
 
-        /// <summary>The stand-in cannot run msdb's job query (RIGHT(), SUSER_SNAME(sid)): the jobs are not read, and only
-        /// the suspended summaries, which read nothing, are written.</summary>
+        /// <summary>The job feeds from msdb's rows as CollectJobs reads them (steps and runs, as the program's feeds ask).</summary>
         [Fact]
-        public void JobFeedsTakeTheErrorPathWhenMsdbCannotBeRead()
+        public void JobFeedsWriteTheJobsReadFromMsdb()
         {
             SqlServer server = fixture.CreateServer();
-            RssException e = Assert.Throws<RssException>(() => server.CollectJobs(RssServerFixture.JobA, JobInquiryLevelEnum.LastExecution));
-            Assert.StartsWith("Failed to get SQL Jobs", e.FullMessage);
-            Assert.IsType<SqlException>(e.InnerException.InnerException);
-            Assert.Empty(server.SqlJobs);
-            foreach (Feed feed in new Feed[] { new JobLastExecutionSummaryFeed(server, "Status"), new JobDefinitionSummaryFeed(server, "Owner") })
-            {
-                Assert.Empty(Write(feed)[0]);
-            }
-        }
-
-        /// <summary>The stand-in's file views do not hold what the size queries read (bit flags, FILEPROPERTY(), log files,
-        /// allocation units) and it has no table variables: a database's sizes and the all-databases summary are not read.</summary>
-        [Fact]
-        public void SizeFeedsTakeTheErrorPathWhenFileSizesCannotBeRead()
-        {
-            SqlServer server = fixture.CreateServer();
-            RssException e = Assert.Throws<RssException>(() => server.GetDatabase("Sales"));
-            Assert.Equal("Failed to read SQL Database Server properties for 'Sales'.", e.Message);
-            Assert.NotNull(e.InnerException);
-            e = Assert.Throws<RssException>(() => server.CollectDatabases(true));
-            Assert.Equal("Failed to get SQL databases for 'SRV'.", e.Message);
-            Assert.Empty(Write(new DatabaseSizeSummaryFeed(server, "DatabaseSize"))[0]);
-        }
-
-        /// <summary>The feeds the stand-in cannot fill, from entities as SqlQueryHelper makes them (the jobs as of the script's
-        /// msdb rows).</summary>
-        [Fact]
-        public void JobAndSizeFeedsWriteTheirItems()
-        {
-            SqlServer server = fixture.CreateServer();
-            SqlJob job = new SqlJob(RssServerFixture.JobA, "Nightly backup", server) { EmailNotificationLevel = JobActionEnum.Failure, EmailOperator = "DBA team" };
-            SqlJobStep step = new SqlJobStep(1, "Back up", job) { StepUid = Guid.NewGuid().ToString(), Command = "BACKUP DATABASE Sales", OnSuccessAction = JobStepCompletionActionEnum.GoToNextStep };
-            job.Steps.Add(step);
-            job.Steps.Add(new SqlJobStep(2, "Verify", job) { StepUid = Guid.NewGuid().ToString() });
-            SqlHistorySession run = new SqlHistorySession(6);
-            run.History.Add(new SqlHistory(6, 0, job) { RunDate = new DateTime(2024, 3, 1, 1, 0, 0), RunDuration = new TimeSpan(0, 2, 5), RunStatus = JobStatusEnum.Failed, Message = "The job failed." });
-            run.History.Add(new SqlHistory(4, 1, job) { RunDate = new DateTime(2024, 3, 1, 1, 0, 0), RunStatus = JobStatusEnum.Succeeded, Message = "Step 1 ok", Step = step });
-            job.HistorySessions.Add(run);
-            job.LastHistory = run.History[0];
-            server.SqlJobs.Add(job);
-            server.SqlJobs.Add(new SqlJob(RssServerFixture.JobB, "Index rebuild", server));
+            server.CollectJobs(JobInquiryLevelEnum.LastExecution);
+            SqlJob job = server.SqlJobs.GetElementById(RssServerFixture.JobA);
+            Assert.Equal("sa", job.Owner);
 
             string[] items = Write(new JobLastExecutionSummaryFeed(server, "Duration, Status, Message"))[0];
             Assert.Equal(2, items.Length);
             Assert.Contains("00:02:05", items[0]);
             Assert.Contains("color: Red", items[0]);
             Assert.Equal("Index rebuild|There is no history for this job.", items[1]);
-            items = Write(new JobHistorySummaryFeed(job, "Status, Message"))[0];
-            Assert.Contains("The job failed.", items.Single());
+            items = Write(new JobHistorySummaryFeed(job, "Duration, Status, Message"))[0];
+            Assert.Equal(2, items.Length);
+            Assert.Contains("The job failed.", items[0]);
+            Assert.Contains("00:01:50", items[1]);
             items = Write(new JobHistoryFeed(job, 6, "Status, Message"))[0];
             Assert.Equal(new[] { "Step 1: Back up", "Step 2: Verify" }, items.Select(s => s.Split('|')[0]));
             Assert.Contains("Step 1 ok", items[0]);
-            Assert.EndsWith("|There is no history for this step.", items[1]);
-            items = Write(new JobDefinitionSummaryFeed(server, "EmailEvent, EmailOperator, StartingStep"))[0];
+            Assert.Contains("Media is damaged", items[1]);
+            items = Write(new JobDefinitionSummaryFeed(server, "Owner, EmailEvent, EmailOperator, StartingStep"))[0];
             Assert.Contains("When the job fails", items[0]);
             Assert.Contains("DBA team", items[0]);
             items = Write(new JobDefinitionFeed(job, "Command, OnSuccessAction, LastRunStatus"))[0];
             Assert.Contains("BACKUP DATABASE Sales", items[0]);
             Assert.Contains("Go to the next step", items[0]);
-            Assert.Contains("Unknown", items[1]);
+            Assert.Contains("Failed", items[1]);
+        }
 
-            SqlDatabase db = new SqlDatabase(5, "Sales", server) { DataFilesSize = 10240, LogFilesSize = 2048, DatabaseSize = 12288, Reserved = 6400 };
-            SqlFileGroup fg = new SqlFileGroup(1, "PRIMARY", db);
-            fg.SqlDataFiles.Add(new SqlDataFile(1, "Sales_data", fg) { Size = 10240, MaxSize = -1, GrowthType = FileGrowthEnum.Percentage, Growth = 10 });
-            db.SqlFileGroups.Add(fg);
-            db.SqlLogFiles.Add(new SqlLogFile(2, "Sales_log", db) { Size = 2048, MaxSize = 20480, GrowthType = FileGrowthEnum.KB, Growth = 1024 });
-            items = Write(new DatabaseSizeFeed(db))[0];
-            Assert.Equal(new[] { "[SRV].[Sales]", "Filegroup: [PRIMARY]", "Data File: [PRIMARY].[Sales_data]", "Log File: [Sales_log]" }, items.Select(s => s.Split('|')[0]));
-            Assert.Contains("12.00 MB", items[0]);
-            Assert.Contains("Yes, by 10%", items[2]);
-            Assert.Contains("Limited to 20.00 MB", items[3]);
-            server.SqlDatabases.Add(db);
-            Assert.Contains("6.25 MB", Write(new DatabaseSizeSummaryFeed(server, "ReservedSpace"))[0].Single());
+        /// <summary>A server without msdb: the jobs are not read, and the error names the failure.</summary>
+        [Fact]
+        public void JobsAreNotReadWithoutMsdb()
+        {
+            string folder = Path.Combine(Path.GetTempPath(), "rssempty-" + Guid.NewGuid().ToString("N"));
+            using (StandInServer empty = new StandInServer(0, folder))
+            {
+                empty.Start();
+                SqlServer server = new SqlServer("SRV", new SqlServerConnection("127.0.0.1," + empty.Port, "sa", "x"));
+                RssException e = Assert.Throws<RssException>(() => server.CollectJobs(JobInquiryLevelEnum.LastExecution));
+                Assert.StartsWith("Failed to get SQL Jobs", e.FullMessage);
+                Assert.Empty(server.SqlJobs);
+                SqlConnection.ClearAllPools();
+            }
+            Directory.Delete(folder, true);
+        }
+
+        /// <summary>The size feeds from the database's file, partitions and allocation units as the stand-in's SQLite file
+        /// holds them (one data file, no log file), and the summary of all databases.</summary>
+        [Fact]
+        public void SizeFeedsWriteTheFileSizesOfTheDatabase()
+        {
+            SqlServer server = fixture.CreateServer();
+            SqlDatabase db = server.GetDatabase("Sales");
+            double kb = Math.Ceiling(fixture.FileLength("Sales") / 8192.0) * 8;
+            Assert.Equal(kb, db.DatabaseSize);
+            Assert.True(db.DataUsed > 0 && db.IndexesUsed > 0 && db.Reserved == db.DataUsed + db.IndexesUsed + db.Unused && db.Reserved <= kb);
+            Assert.Empty(db.SqlLogFiles);
+            string[] items = Write(new DatabaseSizeFeed(db))[0];
+            Assert.Equal(new[] { "[SRV].[Sales]", "Filegroup: [PRIMARY]", "Data File: [PRIMARY].[Sales]" }, items.Select(s => s.Split('|')[0]));
+            Assert.Contains(string.Format("{0:N} KB", kb), items[0]);
+
+            server.CollectDatabases(true);
+            SqlDatabase all = server.SqlDatabases.Single();
+            Assert.Equal(new object[] { "Sales", db.DatabaseSize, db.Reserved, db.DataUsed, db.IndexesUsed }, new object[] { all.Name, all.DatabaseSize, all.Reserved, all.DataUsed, all.IndexesUsed });
+            string summary = Write(new DatabaseSizeSummaryFeed(server, "DatabaseSize, ReservedSpace"))[0].Single();
+            Assert.StartsWith("Sales|", summary);
+            Assert.Contains(string.Format("{0:N} KB", db.Reserved), summary);
         }
     }
 }

@@ -1,5 +1,6 @@
 // Stand-in for SQL Server: runs T-SQL batches on SQLite, one SQLite file per database (<name>.sqlite in the
-// data folder). It splits a batch into statements, runs IF/WHILE/BEGIN..END, variables, USE, CREATE DATABASE,
+// data folder). It splits a batch into statements, runs IF/WHILE/BEGIN..END, variables (table variables as temp
+// tables that live as long as their batch or procedure), USE, CREATE DATABASE,
 // sp_executesql and the procedures that scripts created itself, and hands every other statement to SQLite
 // after the few rewrites of T-SQL that SQLite lacks (Rewrite.cs). What SQLite cannot run comes back as an error.
 using System;

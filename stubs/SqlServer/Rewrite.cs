@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: the few rewrites of T-SQL that SQLite lacks (TOP, dbo./three-part names, table hints,
-// IDENTITY, ISNULL, CONVERT, SCOPE_IDENTITY(), @@ variables, sys./INFORMATION_SCHEMA views, OBJECT_NAME and the
-// other metadata functions as catalog lookups, ...), the result types that expressions have in T-SQL, and the few
-// T-SQL functions SQLite lacks (NEWID, GETDATE, ...).
+// IDENTITY, ISNULL, CONVERT, SCOPE_IDENTITY(), @@ variables, table variables, sys./INFORMATION_SCHEMA views, OBJECT_NAME,
+// FILEPROPERTY and the other metadata functions as catalog lookups, ...), the result types that expressions have in
+// T-SQL, and the few T-SQL functions SQLite lacks (NEWID, GETDATE, RIGHT, SUSER_SNAME, ...).
 using System;
 using System.Collections.Generic;
 using System.Globalization;

@@ -22,16 +22,6 @@ namespace System.Data.OracleClient
             get { return this.reader.FieldCount; }
         }
 
-        public object this[int i]
-        {
-            get { return this.GetValue(i); }
-        }
-
-        public object this[string name]
-        {
-            get { return this.GetValue(this.reader.GetOrdinal(name)); }
-        }
-
         public bool Read()
         {
             try {
@@ -42,11 +32,6 @@ namespace System.Data.OracleClient
             }
         }
 
-        public string GetName(int i)
-        {
-            return this.reader.GetName(i);
-        }
-
         public bool IsDBNull(int i)
         {
             return this.reader.IsDBNull(i);
@@ -55,16 +40,6 @@ namespace System.Data.OracleClient
         public string GetString(int i)
         {
             return Convert.ToString(this.GetValue(i), CultureInfo.InvariantCulture);
-        }
-
-        public decimal GetDecimal(int i)
-        {
-            return Convert.ToDecimal(this.GetValue(i), CultureInfo.InvariantCulture);
-        }
-
-        public int GetInt32(int i)
-        {
-            return Convert.ToInt32(this.GetValue(i), CultureInfo.InvariantCulture);
         }
 
         public object GetValue(int i)

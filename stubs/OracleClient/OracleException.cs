@@ -1,4 +1,4 @@
-// Stand-in for System.Data.OracleClient.OracleException: an "ORA-nnnnn" error with its code. SQLite's
+// Stand-in for System.Data.OracleClient.OracleException: an "ORA-nnnnn" error. SQLite's
 // errors are turned into the Oracle error a server would give for the same fault.
 namespace System.Data.OracleClient
 {
@@ -11,10 +11,7 @@ namespace System.Data.OracleClient
         public OracleException(int code, string message)
             : base(string.Format("ORA-{0:00000}: {1}", code, message))
         {
-            this.Code = code;
         }
-
-        public int Code { get; private set; }
 
         internal static OracleException From(SqliteException ex)
         {

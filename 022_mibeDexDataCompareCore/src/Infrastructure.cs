@@ -210,8 +210,6 @@ namespace mibeDex.DataCompare.Core
 
         public static void SetRowSerializationStatus(bool enabled) { rowSerialization = enabled; }
 
-        public static void ResetRowSerializationStatus() { rowSerialization = DEFAULT_ROW_SERIALIZATION; }
-
         public static void SetRowSerializationThreshold(int threshold) { rowSerializationThreshold = threshold; }
 
         public static void ResetRowSerializationThreshold() { rowSerializationThreshold = DEFAULT_ROW_SERIALIZATION_THRESHOLD; }

@@ -94,7 +94,6 @@ namespace Syncfusion.Windows.Forms.Grid
         public object CellValue { get; set; }
         public string Text { get { return CellValue == null ? string.Empty : CellValue.ToString(); } set { CellValue = value; } }
         public Color BackColor { get; set; }
-        public Color TextColor { get; set; }
         public string BaseStyle { get; set; }
         public GridBordersInfo Borders { get; private set; }
         public BrushInfo Interior { get; set; }
@@ -110,7 +109,6 @@ namespace Syncfusion.Windows.Forms.Grid
             if (s.HorizontalAlignmentValue.HasValue) HorizontalAlignmentValue = s.HorizontalAlignmentValue;
             if (s.CellValue != null) CellValue = s.CellValue;
             if (!s.BackColor.IsEmpty) BackColor = s.BackColor;
-            if (!s.TextColor.IsEmpty) TextColor = s.TextColor;
             if (s.Interior != null) Interior = s.Interior;
             s.Font.MergeInto(Font);
         }
@@ -349,15 +347,10 @@ namespace Syncfusion.Windows.Forms.Grid
 
         #region Virtual data
 
-        protected virtual void OnQueryCellInfo(GridQueryCellInfoEventArgs e) { if (QueryCellInfo != null) QueryCellInfo(this, e); }
-        protected virtual void OnSaveCellInfo(GridSaveCellInfoEventArgs e) { if (SaveCellInfo != null) SaveCellInfo(this, e); }
-        protected virtual void OnQueryRowCount(GridRowColCountEventArgs e) { if (QueryRowCount != null) QueryRowCount(this, e); }
-        protected virtual void OnQueryColCount(GridRowColCountEventArgs e) { if (QueryColCount != null) QueryColCount(this, e); }
-
-        public event EventHandler<GridQueryCellInfoEventArgs> QueryCellInfo;
-        public event EventHandler<GridSaveCellInfoEventArgs> SaveCellInfo;
-        public event EventHandler<GridRowColCountEventArgs> QueryRowCount;
-        public event EventHandler<GridRowColCountEventArgs> QueryColCount;
+        protected virtual void OnQueryCellInfo(GridQueryCellInfoEventArgs e) { }
+        protected virtual void OnSaveCellInfo(GridSaveCellInfoEventArgs e) { }
+        protected virtual void OnQueryRowCount(GridRowColCountEventArgs e) { }
+        protected virtual void OnQueryColCount(GridRowColCountEventArgs e) { }
 
         private int QueriedRowCount()
         {
@@ -492,7 +485,7 @@ namespace Syncfusion.Windows.Forms.Grid
             format.Alignment = style.HorizontalAlignment == GridHorizontalAlignment.Right ? StringAlignment.Far : style.HorizontalAlignment == GridHorizontalAlignment.Center ? StringAlignment.Center : StringAlignment.Near;
             format.LineAlignment = style.VerticalAlignment == GridVerticalAlignment.Top ? StringAlignment.Near : style.VerticalAlignment == GridVerticalAlignment.Bottom ? StringAlignment.Far : StringAlignment.Center;
             using (Font font = style.Font.ToFont(Font))
-            using (SolidBrush fore = new SolidBrush(style.TextColor.IsEmpty ? ForeColor : style.TextColor))
+            using (SolidBrush fore = new SolidBrush(ForeColor))
                 g.DrawString(text, font, fore, Rectangle.Inflate(r, -3, 0), format);
         }
 

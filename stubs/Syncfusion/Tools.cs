@@ -45,7 +45,6 @@ namespace Syncfusion.Drawing
 namespace Syncfusion.Windows.Forms
 {
     public enum VisualStyle { Default, Office2003, OfficeXP, VS2005, Office2007, Metro }
-    public enum Office2007Theme { Blue, Silver, Black, Managed }
 }
 
 namespace Syncfusion.Windows.Forms.Tools.Enums
@@ -162,8 +161,6 @@ namespace Syncfusion.Windows.Forms.Tools
         public Font AutoHideTabFont { get; set; }
         public Font ActiveCaptionFont { get; set; }
         public Font InActiveCaptionFont { get; set; }
-        public Office2007Theme Office2007Theme { get; set; }
-        public Color MetroColor { get; set; }
 
         public void BeginInit() { }
         public void EndInit() { }
@@ -210,7 +207,6 @@ namespace Syncfusion.Windows.Forms.Tools
         }
 
         public void SetDockLabel(Control control, string label) { DockHost h = Find(control); if (h != null) h.Caption.Text = "    " + label; }
-        public string GetDockLabel(Control control) { DockHost h = Find(control); return h == null ? null : h.Caption.Text.Trim(); }
 
         public void SetDockIcon(Control control, int imageIndex)
         {

@@ -203,17 +203,12 @@ namespace Xceed.Grid
             }
         }
 
-        public event EventHandler CurrentRowChanged;
-        public event EventHandler SelectedRowsChanged;
-
         protected virtual void OnCurrentRowChanged(EventArgs e)
         {
-            if (CurrentRowChanged != null) CurrentRowChanged(this, e);
         }
 
         protected virtual void OnSelectedRowsChanged(EventArgs e)
         {
-            if (SelectedRowsChanged != null) SelectedRowsChanged(this, e);
         }
 
         #endregion

@@ -80,14 +80,6 @@ namespace Ixrovia.Business
 		/// <summary>
 		/// Association type used by the profiler SDK entities.
 		/// </summary>
-		Composition,
-		/// <summary>
-		/// Association type used by the profiler SDK entities.
-		/// </summary>
-		Many,
-		/// <summary>
-		/// Association type used by the profiler SDK entities.
-		/// </summary>
-		One
+		Composition
 	}
 }

@@ -625,16 +625,19 @@ namespace mibeDex.Profiler.SDK
         /// Gets the Trace Data corresponding with this trace.
         /// </summary>
         /// <returns>List of Trace Data.</returns>
-        public EntityCollection<TraceRawDataReadOnly> GetTraceData(int maxRows)
-        {
-            return TraceRawDataReadOnly.GetForTrace(this, maxRows);
-        }
-
         public EntityCollection<TraceRawDataReadOnly> GetTraceData()
         {
             EntityCollection<TraceRawDataReadOnly> response = new EntityCollection<TraceRawDataReadOnly>();
             response = TraceRawDataReadOnly.GetForTrace(this);
             return response;
+        }
+
+        /// <summary>
+        /// Gets at most maxRows rows of this trace's Trace Data.
+        /// </summary>
+        public EntityCollection<TraceRawDataReadOnly> GetTraceData(int maxRows)
+        {
+            return TraceRawDataReadOnly.GetForTrace(this, maxRows);
         }
 
         /// <summary>

@@ -182,6 +182,5 @@ namespace mibeDex.DataCompare.UI.Workspace {
 		public int GetPairId() { return Next("Pair"); }
 		public void AdjustPairId(int id) { Adjust("Pair", id); }
 		public int GetPairColumnId() { return Next("PairColumn"); }
-		public void AdjustPairColumnId(int id) { Adjust("PairColumn", id); }
 	}
 }

@@ -223,14 +223,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddEventColumnsRow(EventColumnsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public EventColumnsRow NewEventColumnsRow() {
-                return ((EventColumnsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -338,14 +330,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddEventColumnSupportedOperatorsRow(EventColumnSupportedOperatorsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public EventColumnSupportedOperatorsRow NewEventColumnSupportedOperatorsRow() {
-                return ((EventColumnSupportedOperatorsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -434,14 +418,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((SqlEventColumnsRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlEventColumnsRow(SqlEventColumnsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlEventColumnsRow NewSqlEventColumnsRow() {
-                return ((SqlEventColumnsRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -544,14 +520,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlEventsRow(SqlEventsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlEventsRow NewSqlEventsRow() {
-                return ((SqlEventsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -652,14 +620,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlEventCategoriesRow(SqlEventCategoriesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlEventCategoriesRow NewSqlEventCategoriesRow() {
-                return ((SqlEventCategoriesRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -753,14 +713,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((ObjectTypesRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddObjectTypesRow(ObjectTypesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ObjectTypesRow NewObjectTypesRow() {
-                return ((ObjectTypesRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -858,14 +810,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((ProfilerEventDefinitionsRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddProfilerEventDefinitionsRow(ProfilerEventDefinitionsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ProfilerEventDefinitionsRow NewProfilerEventDefinitionsRow() {
-                return ((ProfilerEventDefinitionsRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -1020,14 +964,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddProfilerEventDefinitionColumnsRow(ProfilerEventDefinitionColumnsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ProfilerEventDefinitionColumnsRow NewProfilerEventDefinitionColumnsRow() {
-                return ((ProfilerEventDefinitionColumnsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -1112,14 +1048,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((ProfilerEventDefinitionSqlEventsRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddProfilerEventDefinitionSqlEventsRow(ProfilerEventDefinitionSqlEventsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ProfilerEventDefinitionSqlEventsRow NewProfilerEventDefinitionSqlEventsRow() {
-                return ((ProfilerEventDefinitionSqlEventsRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -1245,14 +1173,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((ProfilerEventDefinitionSupportedObjectTypesRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddProfilerEventDefinitionSupportedObjectTypesRow(ProfilerEventDefinitionSupportedObjectTypesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ProfilerEventDefinitionSupportedObjectTypesRow NewProfilerEventDefinitionSupportedObjectTypesRow() {
-                return ((ProfilerEventDefinitionSupportedObjectTypesRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -1387,14 +1307,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddProfilerEventDefinitionFiltersRow(ProfilerEventDefinitionFiltersRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ProfilerEventDefinitionFiltersRow NewProfilerEventDefinitionFiltersRow() {
-                return ((ProfilerEventDefinitionFiltersRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -1490,14 +1402,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((ProfilerEventDefinitionFilterItemsRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddProfilerEventDefinitionFilterItemsRow(ProfilerEventDefinitionFilterItemsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ProfilerEventDefinitionFilterItemsRow NewProfilerEventDefinitionFilterItemsRow() {
-                return ((ProfilerEventDefinitionFilterItemsRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {

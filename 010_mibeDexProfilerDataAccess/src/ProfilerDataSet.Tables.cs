@@ -208,14 +208,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddApplicationSettingsRow(ApplicationSettingsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ApplicationSettingsRow NewApplicationSettingsRow() {
-                return ((ApplicationSettingsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -394,14 +386,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddProfilerRow(ProfilerRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ProfilerRow NewProfilerRow() {
-                return ((ProfilerRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -509,14 +493,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddUsersRow(UsersRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public UsersRow NewUsersRow() {
-                return ((UsersRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -606,14 +582,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((GroupsRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddGroupsRow(GroupsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public GroupsRow NewGroupsRow() {
-                return ((GroupsRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -781,14 +749,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((SqlServersRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlServersRow(SqlServersRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlServersRow NewSqlServersRow() {
-                return ((SqlServersRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -1006,14 +966,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlServerVersionsRow(SqlServerVersionsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlServerVersionsRow NewSqlServerVersionsRow() {
-                return ((SqlServerVersionsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -1111,14 +1063,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddProfilerEventCategoriesRow(ProfilerEventCategoriesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public ProfilerEventCategoriesRow NewProfilerEventCategoriesRow() {
-                return ((ProfilerEventCategoriesRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -1208,14 +1152,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlServerVersionColumnsRow(SqlServerVersionColumnsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlServerVersionColumnsRow NewSqlServerVersionColumnsRow() {
-                return ((SqlServerVersionColumnsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -1302,14 +1238,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlServerVersionEventCategoriesRow(SqlServerVersionEventCategoriesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlServerVersionEventCategoriesRow NewSqlServerVersionEventCategoriesRow() {
-                return ((SqlServerVersionEventCategoriesRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -1394,14 +1322,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((SqlServerVersionEventsRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlServerVersionEventsRow(SqlServerVersionEventsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlServerVersionEventsRow NewSqlServerVersionEventsRow() {
-                return ((SqlServerVersionEventsRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -1527,14 +1447,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((SqlServerVersionObjectTypesRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlServerVersionObjectTypesRow(SqlServerVersionObjectTypesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlServerVersionObjectTypesRow NewSqlServerVersionObjectTypesRow() {
-                return ((SqlServerVersionObjectTypesRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {

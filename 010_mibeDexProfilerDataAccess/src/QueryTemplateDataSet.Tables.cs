@@ -92,14 +92,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddQueryTemplatesRow(QueryTemplatesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public QueryTemplatesRow NewQueryTemplatesRow() {
-                return ((QueryTemplatesRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -258,14 +250,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((TemplateParametersRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTemplateParametersRow(TemplateParametersRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TemplateParametersRow NewTemplateParametersRow() {
-                return ((TemplateParametersRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {

@@ -20,7 +20,6 @@ namespace mibeDex.Profiler.DataAccess
 		private readonly string keyColumn;
 		private readonly string[] columns;
 		private readonly bool readOnly;
-		private bool clearBeforeFill = true;
 		private int maxRows;
 
 		/// <param name="tableName">The table or view in the profiler database.</param>
@@ -46,12 +45,6 @@ namespace mibeDex.Profiler.DataAccess
 				return connection;
 			}
 			set { connection = value; }
-		}
-
-		public bool ClearBeforeFill
-		{
-			get { return clearBeforeFill; }
-			set { clearBeforeFill = value; }
 		}
 
 		/// <summary>
@@ -192,10 +185,7 @@ namespace mibeDex.Profiler.DataAccess
 				commandText += " WHERE " + where;
 			}
 			Adapter.SelectCommand = NewCommand(commandText, parameters);
-			if (clearBeforeFill)
-			{
-				dataTable.Clear();
-			}
+			dataTable.Clear();
 			return Adapter.Fill(0, maxRows, dataTable);
 		}
 

@@ -271,14 +271,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTracesRow(TracesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TracesRow NewTracesRow() {
-                return ((TracesRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -419,14 +411,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTraceDatabasesRow(TraceDatabasesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TraceDatabasesRow NewTraceDatabasesRow() {
-                return ((TraceDatabasesRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -520,14 +504,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTraceFiltersRow(TraceFiltersRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TraceFiltersRow NewTraceFiltersRow() {
-                return ((TraceFiltersRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -616,14 +592,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((TraceProfilerEventsRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTraceProfilerEventsRow(TraceProfilerEventsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TraceProfilerEventsRow NewTraceProfilerEventsRow() {
-                return ((TraceProfilerEventsRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -759,14 +727,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((TraceSchedulesRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTraceSchedulesRow(TraceSchedulesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TraceSchedulesRow NewTraceSchedulesRow() {
-                return ((TraceSchedulesRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -910,14 +870,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTraceSqlServersRow(TraceSqlServersRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TraceSqlServersRow NewTraceSqlServersRow() {
-                return ((TraceSqlServersRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -1024,14 +976,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTraceFilterItemsRow(TraceFilterItemsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TraceFilterItemsRow NewTraceFilterItemsRow() {
-                return ((TraceFilterItemsRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }
@@ -1120,14 +1064,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((TraceProfilerEventColumnsRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTraceProfilerEventColumnsRow(TraceProfilerEventColumnsRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TraceProfilerEventColumnsRow NewTraceProfilerEventColumnsRow() {
-                return ((TraceProfilerEventColumnsRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
@@ -1281,14 +1217,6 @@ namespace mibeDex.Profiler.DataAccess {
                 get {
                     return ((SqlTracesRow)(this.Rows[index]));
                 }
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddSqlTracesRow(SqlTracesRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public SqlTracesRow NewSqlTracesRow() {
-                return ((SqlTracesRow)(this.NewRow()));
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {

@@ -557,14 +557,6 @@ namespace mibeDex.Profiler.DataAccess {
                 }
             }
             [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public void AddTraceRawDataRow(TraceRawDataRow row) {
-                this.Rows.Add(row);
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
-            public TraceRawDataRow NewTraceRawDataRow() {
-                return ((TraceRawDataRow)(this.NewRow()));
-            }
-            [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
             public virtual global::System.Collections.IEnumerator GetEnumerator() {
                 return this.Rows.GetEnumerator();
             }

@@ -59,16 +59,6 @@ namespace mibeDex.DataCompare.Core
             this.pager.CurrentPage = 0;
         }
 
-        public bool LoadNextPage()
-        {
-            if (this.pager.CurrentPage + 1 >= this.pager.PageCount)
-            {
-                return false;
-            }
-            this.pager.CurrentPage++;
-            return true;
-        }
-
         public string GetCurrentPageScript()
         {
             return this.pager.GetPage(this.pager.CurrentPage);

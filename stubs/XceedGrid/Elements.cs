@@ -77,7 +77,6 @@ namespace Xceed.Grid
             set { font = value; }
         }
 
-        internal bool HasOwnFont { get { return font != null; } }
         internal virtual Font InheritedFont { get { return GridControl != null ? GridControl.Font : Control.DefaultFont; } }
 
         public bool CanBeCurrent

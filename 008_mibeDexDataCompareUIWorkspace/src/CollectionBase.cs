@@ -522,8 +522,7 @@ namespace mibeDex.DataCompare.UI.Workspace {
 	/// </summary>
 	internal sealed class Encryptor {
 		public static Encryptor Instance =
-			// The first commit held placeholders here (not Base64, so the class could not start); this
-			// build uses its own key and vector.
+			// This build's own key and vector (Base64).
 			new Encryptor("endYK0RFajJBUHVrYzdjcm84VkNqdz09", "dVhhNU1QZFBmeUw5bm9YSlpiL1dLYnlQbVJpcmlydDNkRkpBblJhZEc0MD0=");
 
 		System.Security.Cryptography.RijndaelManaged cypher;

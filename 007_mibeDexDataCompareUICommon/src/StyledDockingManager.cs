@@ -1,4 +1,3 @@
-using System.ComponentModel;
 using Syncfusion.Windows.Forms;
 using Syncfusion.Windows.Forms.Tools;
 
@@ -13,12 +12,6 @@ namespace mibeDex.DataCompare.UI.Common
             : base()
         {
             Init();
-        }
-
-        public StyledDockingManager(IContainer container)
-            : this()
-        {
-            container.Add(this);
         }
 
         private void Init()

@@ -8,12 +8,6 @@ namespace mibeDex.DataCompare.UI.Common
     /// </summary>
     public class StyledToolStripDropDownButton : ToolStripDropDownButton
     {
-        public StyledToolStripDropDownButton()
-            : base()
-        {
-            this.InitCustomLayout();
-        }
-
         public StyledToolStripDropDownButton(string text, Image image)
             : base(text, image)
         {

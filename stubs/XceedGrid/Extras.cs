@@ -93,8 +93,6 @@ namespace Xceed.Grid.Reporting
             Controls.Add(tools);
         }
 
-        public PrintDocument Document { get { return document; } }
-
         private void PrintPage(object sender, PrintPageEventArgs e)
         {
             List<Column> columns = new List<Column>();

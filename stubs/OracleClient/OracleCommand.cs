@@ -4,7 +4,6 @@ namespace System.Data.OracleClient
 {
     using System;
     using System.Collections.Generic;
-    using System.Data;
     using System.Text.RegularExpressions;
     using Mono.Data.Sqlite;
 
@@ -15,21 +14,13 @@ namespace System.Data.OracleClient
 
         private readonly OracleParameterCollection parameters = new OracleParameterCollection();
 
-        public OracleCommand()
-        {
-            this.CommandText = string.Empty;
-            this.CommandType = CommandType.Text;
-        }
-
-        public OracleCommand(string commandText, OracleConnection connection) : this()
+        public OracleCommand(string commandText, OracleConnection connection)
         {
             this.CommandText = commandText;
             this.Connection = connection;
         }
 
         public string CommandText { get; set; }
-
-        public CommandType CommandType { get; set; }
 
         /// <summary>Kept for the client's API; SQLite statements run without a time limit.</summary>
         public int CommandTimeout { get; set; }
@@ -84,15 +75,11 @@ namespace System.Data.OracleClient
                 throw new InvalidOperationException("Connection property has not been initialized.");
             }
             this.Connection.CheckOpen();
-            if (this.CommandType != CommandType.Text) {
-                throw new OracleException(6550, "PLS-00201: only SQL text is run by this client");
-            }
             SqliteCommand command = this.Connection.Sqlite.CreateCommand();
             command.CommandText = this.CommandText;
             // As in Oracle, an object created without a schema goes into the user's schema (SQLite
             // would put it into its "main" database).
-            if (this.Connection.UserSchema.Length > 0)
-            {
+            if (this.Connection.UserSchema.Length > 0) {
                 command.CommandText = CreateUnqualified.Replace(this.CommandText,
                     m => m.Value + "\"" + this.Connection.UserSchema.Replace("\"", "\"\"") + "\".", 1);
             }
@@ -124,11 +111,6 @@ namespace System.Data.OracleClient
     {
         private readonly List<OracleParameter> items = new List<OracleParameter>();
 
-        public int Count
-        {
-            get { return this.items.Count; }
-        }
-
         public OracleParameter Add(OracleParameter parameter)
         {
             this.items.Add(parameter);
@@ -138,11 +120,6 @@ namespace System.Data.OracleClient
         public OracleParameter AddWithValue(string name, object value)
         {
             return this.Add(new OracleParameter(name, value));
-        }
-
-        public void Clear()
-        {
-            this.items.Clear();
         }
 
         public IEnumerator<OracleParameter> GetEnumerator()
@@ -160,13 +137,10 @@ namespace System.Data.OracleClient
     {
         private SqliteTransaction transaction;
 
-        internal OracleTransaction(OracleConnection connection, SqliteTransaction transaction)
+        internal OracleTransaction(SqliteTransaction transaction)
         {
-            this.Connection = connection;
             this.transaction = transaction;
         }
-
-        public OracleConnection Connection { get; private set; }
 
         internal SqliteTransaction Sqlite
         {

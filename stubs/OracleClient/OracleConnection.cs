@@ -6,7 +6,6 @@ namespace System.Data.OracleClient
 {
     using System;
     using System.Collections.Generic;
-    using System.Data;
     using System.Data.Common;
     using System.IO;
     using System.Text;
@@ -17,28 +16,13 @@ namespace System.Data.OracleClient
         /// <summary>Environment variable naming the folder under which each data source has its folder.</summary>
         public const string ROOT_VARIABLE = "ORACLE_STANDIN_ROOT";
 
-        private string connectionString;
+        private readonly string connectionString;
         private SqliteConnection sqlite;
         private readonly List<string> schemas = new List<string>();
-
-        public OracleConnection()
-        {
-        }
 
         public OracleConnection(string connectionString)
         {
             this.connectionString = connectionString;
-        }
-
-        public string ConnectionString
-        {
-            get { return this.connectionString; }
-            set { this.connectionString = value; }
-        }
-
-        public ConnectionState State
-        {
-            get { return (this.sqlite == null) ? ConnectionState.Closed : ConnectionState.Open; }
         }
 
         /// <summary>The schema the user logged on to (empty for a trusted logon with no schema of the OS user's name).</summary>
@@ -116,15 +100,10 @@ namespace System.Data.OracleClient
             this.Close();
         }
 
-        public OracleCommand CreateCommand()
-        {
-            return new OracleCommand(string.Empty, this);
-        }
-
         public OracleTransaction BeginTransaction()
         {
             this.CheckOpen();
-            return new OracleTransaction(this, this.sqlite.BeginTransaction());
+            return new OracleTransaction(this.sqlite.BeginTransaction());
         }
 
         internal void CheckOpen()

@@ -108,7 +108,7 @@ namespace QWhale.Editor
 {
     [Flags] public enum GutterOptions { None = 0, PaintLineNumbers = 1, PaintLinesOnGutter = 2, PaintBookMarks = 4 }
     [Flags] public enum SeparatorOptions { None = 0, SeparateLines = 1, HighlightCurrentLine = 2 }
-    [Flags] public enum SearchOptions { None = 0, CaseSensitive = 1, WholeWordsOnly = 2, FindTextAtCursor = 4, EntireScope = 8, BackwardSearch = 16 }
+    [Flags] public enum SearchOptions { None = 0, FindTextAtCursor = 4, EntireScope = 8 }
 
     public class Gutter
     {
@@ -144,7 +144,6 @@ namespace QWhale.Editor
         internal Selection(SyntaxEdit owner) { this.owner = owner; }
         public bool CanCopy() { return owner.SelectionLength > 0; }
         public void Copy() { if (CanCopy()) Clipboard.SetText(owner.SelectedText); }
-        public string SelectedText { get { return owner.SelectedText; } }
     }
 
     /// <summary>Prints the editor's text in its font, page by page.</summary>
@@ -161,7 +160,7 @@ namespace QWhale.Editor
             PrintDocument.PrintPage += PrintPage;
         }
 
-        public PrintDocument PrintDocument { get; private set; }
+        private PrintDocument PrintDocument { get; set; }
 
         private void PrintPage(object sender, PrintPageEventArgs e)
         {
@@ -231,9 +230,8 @@ namespace QWhale.Editor
         public bool Find(string text, SearchOptions options)
         {
             if (string.IsNullOrEmpty(text)) return false;
-            StringComparison comparison = (options & SearchOptions.CaseSensitive) != 0 ? StringComparison.Ordinal : StringComparison.OrdinalIgnoreCase;
             int start = (options & SearchOptions.EntireScope) != 0 ? 0 : SelectionStart + SelectionLength;
-            int index = start <= Text.Length ? Text.IndexOf(text, start, comparison) : -1;
+            int index = start <= Text.Length ? Text.IndexOf(text, start, StringComparison.OrdinalIgnoreCase) : -1;
             if (index < 0) return false;
             Select(index, text.Length);
             ScrollToCaret();
@@ -258,7 +256,7 @@ namespace QWhale.Editor
             }
         }
 
-        public void GotoLine(int line)
+        private void GotoLine(int line)
         {
             int index = GetFirstCharIndexFromLine(Math.Max(0, Math.Min(line, Lines.Length - 1)));
             if (index < 0) return;

@@ -9,11 +9,17 @@ namespace mibeDex.Profiler.SDK
 		///		The trace is stoped.
 		/// </summary>
 		Stoped = 0,
+		/// <summary>
+		///		The trace is stopped (the service's name for Stoped).
+		/// </summary>
 		Stopped = 0,
 		/// <summary>
 		///		The trace is started.
 		/// </summary>
 		Started = 1,
+		/// <summary>
+		///		The trace is running (the service's name for Started).
+		/// </summary>
 		Running = 1,
 		/// <summary>
 		///		The trace is closed.
@@ -34,7 +40,13 @@ namespace mibeDex.Profiler.SDK
 		///		Trace files could not be deleted.
 		/// </summary>
 		FilesNotDeleted = 1,
+		/// <summary>
+		///		The server's trace met errors; the service skips it until its status changes.
+		/// </summary>
 		WithErrors = 5,
+		/// <summary>
+		///		The server's trace failed; the service skips it until its status changes.
+		/// </summary>
 		Error = 6,
 	}
 

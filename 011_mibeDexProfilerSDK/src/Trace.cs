@@ -910,24 +910,36 @@ namespace mibeDex.Profiler.SDK
             }
         }
 
+        /// <summary>
+        /// Gets or sets Status as a TraceStatus.
+        /// </summary>
         public TraceStatus TraceStatus
         {
             get { return (TraceStatus)this.Status; }
             set { this.Status = (int)value; }
         }
 
+        /// <summary>
+        /// Gets or sets IsServerLevelTrace property.
+        /// </summary>
         public bool IsServerLevelTrace
         {
             get { return this.row.IsServerLevelTrace; }
             set { this.row.IsServerLevelTrace = value; }
         }
 
+        /// <summary>
+        /// Gets or sets LoadTraceFilesDirectlyToProfilerDb property.
+        /// </summary>
         public bool LoadTraceFilesDirectlyToProfilerDb
         {
             get { return this.row.LoadTraceFilesDirectlyToProfilerDb; }
             set { this.row.LoadTraceFilesDirectlyToProfilerDb = value; }
         }
 
+        /// <summary>
+        /// Gets or sets TotalRowsFromDb property (the same value as TotalRows).
+        /// </summary>
         public int TotalRowsFromDb
         {
             get { return this.row.TotalRowsFromDb; }

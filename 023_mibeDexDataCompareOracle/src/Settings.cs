@@ -27,7 +27,6 @@ namespace mibeDex.DataCompare.Oracle
         public const int DEFAULT_CLOB_INLINE_DATA_SIZE = 4000;
         public const int DEFAULT_NCLOB_INLINE_DATA_SIZE = 2000;
         public const int DEFAULT_BLOB_INLINE_DATA_SIZE = 2000;
-        private const int MAX_INLINE_DATA_SIZE = 32767;
 
         public static int DEFAULT_COMMAND_TIMEOUT = 30;
         public static int DEFAULT_CONNECTION_TIMEOUT = 15;

@@ -16,8 +16,7 @@ namespace mibeDex.DataCompare.Core
     {
         Asc,
         Desc,
-        Ascending = Asc,
-        Descending = Desc
+        Ascending = Asc
     }
 
     public class DataIndexColumn : EntityBase

@@ -21,26 +21,11 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
         NClob,
         Blob,
         Raw,
-        Long,
-        LongRaw,
-        RowId,
         Object,
         Collection,
         Unsupported,
         OBJECT = Object,
         COLLECTION = Collection
-    }
-
-    /// <summary>The .NET type a column's values are read as.</summary>
-    [AttributeUsage(AttributeTargets.Class)]
-    public sealed class SystemTypeAttribute : Attribute
-    {
-        public SystemTypeAttribute(Type systemType)
-        {
-            this.SystemType = systemType;
-        }
-
-        public Type SystemType { get; private set; }
     }
 
     /// <summary>
@@ -130,7 +115,6 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
         }
     }
 
-    [SystemType(typeof(decimal))]
     public sealed class OracleNumberType : OracleDataType
     {
         public OracleNumberType(OracleDataTypeEnum dataType, string typeName, int precision, int scale)
@@ -153,7 +137,6 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
         }
     }
 
-    [SystemType(typeof(string))]
     public sealed class OracleCharacterType : OracleDataType
     {
         public OracleCharacterType(OracleDataTypeEnum dataType, string typeName, int length)
@@ -167,7 +150,6 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
         }
     }
 
-    [SystemType(typeof(DateTime))]
     [TypeFormatter("mibeDex.DataCompare.Oracle.DataTypes.DateFormatter, mibeDex.DataCompare.Oracle")]
     public sealed class OracleDateType : OracleDataType
     {
@@ -177,7 +159,6 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
         }
     }
 
-    [SystemType(typeof(byte[]))]
     [TypeFormatter("mibeDex.DataCompare.Oracle.DataTypes.BinaryFormatter, mibeDex.DataCompare.Oracle")]
     public sealed class OracleBinaryType : OracleDataType
     {

@@ -15,7 +15,7 @@ using QWhale.Syntax.Lexer;
 
 namespace QWhale.Syntax
 {
-    public enum NotifyState { None, PositionChanged, SelectionChanged, Edit }
+    public enum NotifyState { PositionChanged = 1, SelectionChanged = 2 }
 
     public class NotifyEventArgs : EventArgs
     {
@@ -106,7 +106,7 @@ namespace QWhale.Editor.Serialization
 
 namespace QWhale.Editor
 {
-    [Flags] public enum GutterOptions { None = 0, PaintLineNumbers = 1, PaintLinesOnGutter = 2, PaintBookMarks = 4 }
+    [Flags] public enum GutterOptions { None = 0, PaintLineNumbers = 1, PaintLinesOnGutter = 2 }
     [Flags] public enum SeparatorOptions { None = 0, SeparateLines = 1, HighlightCurrentLine = 2 }
     [Flags] public enum SearchOptions { None = 0, FindTextAtCursor = 4, EntireScope = 8 }
 

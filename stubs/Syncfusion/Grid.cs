@@ -13,11 +13,11 @@ namespace Syncfusion.Windows.Forms.Grid
 {
     public enum GridHorizontalAlignment { Left, Center, Right }
     public enum GridVerticalAlignment { Top, Middle, Bottom }
-    [Flags] public enum GridSelectionFlags { None = 0, Row = 1, Column = 2, Table = 4, Cell = 8, Multiple = 16, Shift = 32, Keyboard = 64, AlphaBlend = 128, Any = 255 }
-    public enum GridResizeCellsBehavior { None, ResizeSingle, ResizeAll }
-    public enum GridFloatCellsMode { None, BeforeDisplayCalculation, OnDemandCalculation }
-    public enum GridBorderStyle { None, Solid, Standard, Dotted, Dashed }
-    public enum GridVisualStyles { SystemTheme, Office2003, Office2007Blue, Office2007Black, Office2007Silver, Metro }
+    [Flags] public enum GridSelectionFlags { Row = 1, AlphaBlend = 128 }
+    public enum GridResizeCellsBehavior { None }
+    public enum GridFloatCellsMode { None }
+    public enum GridBorderStyle { None, Solid, Standard }
+    public enum GridVisualStyles { Office2007Blue = 2, Office2007Black = 3 }
 
     public class GridBorder
     {

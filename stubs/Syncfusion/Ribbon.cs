@@ -12,7 +12,7 @@ namespace Syncfusion.Windows.Forms.Tools
     /// <summary>A ribbon group: a tool strip whose Text is shown as its caption.</summary>
     public class ToolStripEx : ToolStrip
     {
-        public enum ColorScheme { Blue, Silver, Black, Managed }
+        public enum ColorScheme { Managed = 3 }
 
         public ToolStripEx()
         {

@@ -44,13 +44,13 @@ namespace Syncfusion.Drawing
 
 namespace Syncfusion.Windows.Forms
 {
-    public enum VisualStyle { Default, Office2003, OfficeXP, VS2005, Office2007, Metro }
+    public enum VisualStyle { Default, Office2003, OfficeXP, VS2005, Office2007 }
 }
 
 namespace Syncfusion.Windows.Forms.Tools.Enums
 {
     public enum FixedPanel { None, Panel1, Panel2 }
-    public enum Style { Default, Office2007Blue, Office2007Black, Office2007Silver, Metro }
+    public enum Style { Office2007Blue = 1, Office2007Black = 2 }
 }
 
 namespace Syncfusion.Windows.Forms.Tools
@@ -121,9 +121,9 @@ namespace Syncfusion.Windows.Forms.Tools
     }
 
     public enum DockingStyle { Top, Bottom, Left, Right, Fill, Tabbed }
-    public enum DockTabAlignmentStyle { Top, Bottom, Left, Right }
-    public enum DockLabelAlignmentStyle { Default, Left, Center, Right }
-    public enum AutoHideSelectionStyle { Default, Click, MouseHover }
+    public enum DockTabAlignmentStyle { Top }
+    public enum DockLabelAlignmentStyle { Right = 3 }
+    public enum AutoHideSelectionStyle { Default }
 
     /// <summary>
     /// Docks controls to a side of the host form in a captioned panel with a splitter. A control in

@@ -10,9 +10,9 @@ using System.Windows.Forms;
 namespace Xceed.Grid
 {
     public enum HorizontalAlignment { Left, Center, Right }
-    public enum VerticalAlignment { Top, Center, Bottom }
-    public enum AutoHeightMode { None, AllContent, Minimum }
-    public enum AutoWidthMode { None, AllContent, Minimum }
+    public enum VerticalAlignment { Center = 1 }
+    public enum AutoHeightMode { None }
+    public enum AutoWidthMode { AllContent = 1 }
 
     /// <summary>Holds the key the caller sets; the stand-in asks for none.</summary>
     public static class Licenser

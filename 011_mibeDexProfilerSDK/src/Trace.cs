@@ -625,16 +625,19 @@ namespace mibeDex.Profiler.SDK
         /// Gets the Trace Data corresponding with this trace.
         /// </summary>
         /// <returns>List of Trace Data.</returns>
-        public EntityCollection<TraceRawDataReadOnly> GetTraceData(int maxRows)
-        {
-            return TraceRawDataReadOnly.GetForTrace(this, maxRows);
-        }
-
         public EntityCollection<TraceRawDataReadOnly> GetTraceData()
         {
             EntityCollection<TraceRawDataReadOnly> response = new EntityCollection<TraceRawDataReadOnly>();
             response = TraceRawDataReadOnly.GetForTrace(this);
             return response;
+        }
+
+        /// <summary>
+        /// Gets at most maxRows rows of this trace's Trace Data.
+        /// </summary>
+        public EntityCollection<TraceRawDataReadOnly> GetTraceData(int maxRows)
+        {
+            return TraceRawDataReadOnly.GetForTrace(this, maxRows);
         }
 
         /// <summary>
@@ -907,24 +910,36 @@ namespace mibeDex.Profiler.SDK
             }
         }
 
+        /// <summary>
+        /// Gets or sets Status as a TraceStatus.
+        /// </summary>
         public TraceStatus TraceStatus
         {
             get { return (TraceStatus)this.Status; }
             set { this.Status = (int)value; }
         }
 
+        /// <summary>
+        /// Gets or sets IsServerLevelTrace property.
+        /// </summary>
         public bool IsServerLevelTrace
         {
             get { return this.row.IsServerLevelTrace; }
             set { this.row.IsServerLevelTrace = value; }
         }
 
+        /// <summary>
+        /// Gets or sets LoadTraceFilesDirectlyToProfilerDb property.
+        /// </summary>
         public bool LoadTraceFilesDirectlyToProfilerDb
         {
             get { return this.row.LoadTraceFilesDirectlyToProfilerDb; }
             set { this.row.LoadTraceFilesDirectlyToProfilerDb = value; }
         }
 
+        /// <summary>
+        /// Gets or sets TotalRowsFromDb property (the same value as TotalRows).
+        /// </summary>
         public int TotalRowsFromDb
         {
             get { return this.row.TotalRowsFromDb; }

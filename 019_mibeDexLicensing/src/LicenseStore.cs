@@ -71,11 +71,6 @@ namespace mibeDex.Licensing
             }
         }
 
-        public ProductBase Product
-        {
-            get { return this.product; }
-        }
-
         /// <summary>
         /// The platform (major version) IsProductLicensed(true) checks the licences against.
         /// </summary>

@@ -14,26 +14,17 @@ namespace mibeDex.Licensing
         public const int DEFAULT_TRIAL_DAYS = 14;
 
         private string code;
-        private string name;
         private string defaultSubFolder;
-        private int trialDays;
 
-        protected ProductBase(string code, string name, string defaultSubFolder)
+        protected ProductBase(string code, string defaultSubFolder)
         {
             this.code = code;
-            this.name = name;
             this.defaultSubFolder = defaultSubFolder;
-            this.trialDays = DEFAULT_TRIAL_DAYS;
         }
 
         public string Code
         {
             get { return this.code; }
-        }
-
-        public string Name
-        {
-            get { return this.name; }
         }
 
         public string DefaultSubFolder
@@ -43,7 +34,7 @@ namespace mibeDex.Licensing
 
         public int TrialDays
         {
-            get { return this.trialDays; }
+            get { return DEFAULT_TRIAL_DAYS; }
         }
     }
 
@@ -61,7 +52,7 @@ namespace mibeDex.Licensing
     public class ProductObjectCmd : ProductBase
     {
         public ProductObjectCmd()
-            : base("110", "mibeDex Object Compare Command Line", @"mibeDex Software\Object Compare\License\")
+            : base("110", @"mibeDex Software\Object Compare\License\")
         {
         }
     }
@@ -72,7 +63,7 @@ namespace mibeDex.Licensing
     public class ProductObjectGui : ProductBase
     {
         public ProductObjectGui()
-            : base("100", "mibeDex Object Compare", @"mibeDex Software\Object Compare\License\")
+            : base("100", @"mibeDex Software\Object Compare\License\")
         {
         }
     }

@@ -8,7 +8,7 @@ namespace mibeDex.Licensing.Oracle
     public class OracleDataUIProduct : ProductBase
     {
         public OracleDataUIProduct()
-            : base("700", "Oracle Data Compare", @"mibeDex Software\Oracle Data Compare\License\")
+            : base("700", @"mibeDex Software\Oracle Data Compare\License\")
         {
         }
     }

@@ -8,7 +8,7 @@ namespace mibeDex.Licensing.SqlServer
     public class SqlBuilderProduct : ProductBase
     {
         public SqlBuilderProduct()
-            : base("300", "mibeDex Builder", @"mibeDex Software\mibeDex Builder\License\")
+            : base("300", @"mibeDex Software\mibeDex Builder\License\")
         {
         }
     }
@@ -19,7 +19,7 @@ namespace mibeDex.Licensing.SqlServer
     public class RssReporterProduct : ProductBase
     {
         public RssReporterProduct()
-            : base("400", "mibeDex RSS Reporter", @"mibeDex Software\RSS Reporter\License\")
+            : base("400", @"mibeDex Software\RSS Reporter\License\")
         {
         }
     }

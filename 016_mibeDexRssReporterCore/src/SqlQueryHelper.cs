@@ -456,7 +456,7 @@ from dbo.sysschedules s with(NOLOCK)
           SqlJob parent = jobs.GetElementById(SqlQueryHelper.GetGuid(reader, JOBS_ID).ToString("d"));
           if (parent == null)
           {
-            ErrorRepository.Instance.Write(string.Format(TextResources.JOB_NOT_FOUND, jobId, server.Name));
+            ErrorRepository.Instance.Write(string.Format(TextResources.JOB_NOT_FOUND, jobId));
             continue;
           }
 
@@ -516,7 +516,7 @@ from dbo.sysschedules s with(NOLOCK)
           SqlJob parent = jobs.GetElementById(SqlQueryHelper.GetGuid(reader, JOB_SCHEDULES_JOB_ID).ToString("d"));
           if (parent == null)
           {
-            ErrorRepository.Instance.Write(string.Format(TextResources.JOB_NOT_FOUND, jobId, server.Name));
+            ErrorRepository.Instance.Write(string.Format(TextResources.JOB_NOT_FOUND, jobId));
             continue;
           }
 
@@ -575,7 +575,7 @@ from dbo.sysschedules s with(NOLOCK)
           }
           if (job == null)
           {
-            ErrorRepository.Instance.Write(string.Format(TextResources.JOB_NOT_FOUND, jobId, server.Name));
+            ErrorRepository.Instance.Write(string.Format(TextResources.JOB_NOT_FOUND, jobId));
             continue;
           }
 

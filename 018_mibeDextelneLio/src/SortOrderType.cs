@@ -7,6 +7,6 @@ namespace mibeDex.telneLio
     {
         ASC = 1,
         DESC = 2,
-        Ascending = ASC, Descending = DESC
+        Ascending = ASC
     }
 }

@@ -650,6 +650,8 @@ namespace mibeDex.ObjectSchema
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(Rule rule, long scriptOptions, string batchSeparator)
 		{
+			if (rule is Default)
+				return Script((Default)rule, scriptOptions, batchSeparator);
 			return ScriptBoundObject(rule, "RULE", rule == null ? "" : rule.Text, scriptOptions, batchSeparator, "errSCSyncRule");
 		}
 
@@ -735,8 +737,6 @@ namespace mibeDex.ObjectSchema
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static string ScriptForCmp(Rule rule, long scriptOptions) { return ForCmp(Script(rule, scriptOptions, "")); }
-		[EditorBrowsable(EditorBrowsableState.Never)]
-		public static string ScriptForCmp(Default defaultObject, long scriptOptions) { return ForCmp(Script(defaultObject, scriptOptions, "")); }
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static string ScriptForCmp(DefaultBoundColumn binding, long scriptOptions) { return ForCmp(Script(binding, scriptOptions, "")); }
 		[EditorBrowsable(EditorBrowsableState.Never)]

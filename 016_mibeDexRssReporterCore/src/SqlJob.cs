@@ -1,5 +1,7 @@
 using System;
 
+using mibeDex.Licensing;
+
 namespace mibeDex.RssReporter.Core
 {
     /// <summary>

@@ -9,19 +9,7 @@ namespace mibeDex.ObjectSchema
 {
 	public class DatabaseLogFileCollection : EntityCollection
 	{
-		public DatabaseLogFileCollection() : base()
-		{
-		}
-
 		public DatabaseLogFileCollection(bool sortCollection) : base(sortCollection)
-		{
-		}
-
-		public DatabaseLogFileCollection(bool sortCollection, bool allowDoubleEntry) : base(sortCollection, allowDoubleEntry)
-		{
-		}
-
-		public DatabaseLogFileCollection(bool sortCollection, bool allowDoubleEntry, System.Collections.IComparer comparer) : base(sortCollection, allowDoubleEntry, comparer)
 		{
 		}
 
@@ -37,48 +25,9 @@ namespace mibeDex.ObjectSchema
 			}
 		}
 
-		public bool Contains(DatabaseLogFile index)
+		public int Add(DatabaseLogFile logFile)
 		{
-			return ( this.GetElement(index) != null );
-		}
-
-		/// <summary>
-		/// Name match ignores case under the current culture and ignores owner, unlike
-		/// Contains(DatabaseLogFile), which goes through GetElement.
-		/// </summary>
-		public bool Contains(string name)
-		{
-			foreach (DatabaseLogFile index in this.elements)
-			{
-				if (mibeDexFormat.StrCmpCultureIns(index.Name, name) == 0)
-					return true;
-			}
-			
-			return false;
-		}
-
-		/// <summary>
-		/// Returns the first index whose name matches, or null.
-		/// </summary>
-		public DatabaseLogFile GetItem(string name)
-		{
-			foreach (DatabaseLogFile index in this.elements)
-			{
-				if (mibeDexFormat.StrCmpCultureIns(index.Name, name) == 0)
-					return index;
-			}
-
-			return null;
-		}
-
-		public int Add(DatabaseLogFile index)
-		{
-			return base.Add(index);
-		}
-
-		public void Remove(DatabaseLogFile index)
-		{
-			base.elements.Remove(index);
+			return base.Add(logFile);
 		}
 
 		public DBLogFileEnumerator GetEnumerator()

@@ -18,16 +18,6 @@ namespace mibeDex.ObjectSchema
 			elements = new ArrayList();
 		}
 
-		public int Count
-		{
-			get { return elements.Count; }
-		}
-
-		public SchemaFilter this[int idx]
-		{
-			get { return (SchemaFilter)elements[idx]; }
-		}
-
 		/// <summary>
 		/// Adds a filter; it replaces the filter already held for the same object type.
 		/// </summary>
@@ -37,16 +27,6 @@ namespace mibeDex.ObjectSchema
 			if (old != null)
 				elements.Remove(old);
 			elements.Add(filter);
-		}
-
-		public void Remove(SchemaFilter filter)
-		{
-			elements.Remove(filter);
-		}
-
-		public void Clear()
-		{
-			elements.Clear();
 		}
 
 		/// <summary>

@@ -60,19 +60,7 @@ namespace mibeDex.ObjectSchema
 
 	public class SqlXmlSchemaCollection : EntityCollection
 	{
-		public SqlXmlSchemaCollection() : base()
-		{
-		}
-
 		public SqlXmlSchemaCollection(bool sortCollection) : base(sortCollection)
-		{
-		}
-
-		public SqlXmlSchemaCollection(bool sortCollection, bool allowDoubleEntry) : base(sortCollection, allowDoubleEntry)
-		{
-		}
-
-		public SqlXmlSchemaCollection(bool sortCollection, bool allowDoubleEntry, System.Collections.IComparer comparer) : base(sortCollection, allowDoubleEntry, comparer)
 		{
 		}
 
@@ -88,48 +76,9 @@ namespace mibeDex.ObjectSchema
 			}
 		}
 
-		public bool Contains(SqlXmlSchema index)
+		public int Add(SqlXmlSchema schema)
 		{
-			return ( this.GetElement(index) != null );
-		}
-
-		/// <summary>
-		/// Name match ignores case under the current culture and ignores owner, unlike
-		/// Contains(SqlXmlSchema), which goes through GetElement.
-		/// </summary>
-		public bool Contains(string name)
-		{
-			foreach (SqlXmlSchema index in this.elements)
-			{
-				if (mibeDexFormat.StrCmpCultureIns(index.Name, name) == 0)
-					return true;
-			}
-			
-			return false;
-		}
-
-		/// <summary>
-		/// Returns the first index whose name matches, or null.
-		/// </summary>
-		public SqlXmlSchema GetItem(string name)
-		{
-			foreach (SqlXmlSchema index in this.elements)
-			{
-				if (mibeDexFormat.StrCmpCultureIns(index.Name, name) == 0)
-					return index;
-			}
-
-			return null;
-		}
-
-		public int Add(SqlXmlSchema index)
-		{
-			return base.Add(index);
-		}
-
-		public void Remove(SqlXmlSchema index)
-		{
-			base.elements.Remove(index);
+			return base.Add(schema);
 		}
 
 		public SqlXmlSchemaEnumerator GetEnumerator()

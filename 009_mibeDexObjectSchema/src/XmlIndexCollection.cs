@@ -60,15 +60,7 @@ namespace mibeDex.ObjectSchema
 
 	public class XmlIndexCollection : EntityCollection
 	{
-		public XmlIndexCollection() : base()
-		{
-		}
-
 		public XmlIndexCollection(bool sortCollection) : base(sortCollection)
-		{
-		}
-
-		public XmlIndexCollection(bool sortCollection, bool allowDoubleEntry) : base(sortCollection, allowDoubleEntry)
 		{
 		}
 
@@ -88,26 +80,6 @@ namespace mibeDex.ObjectSchema
 			}
 		}
 
-		public bool Contains(XmlIndex index)
-		{
-			return ( this.GetElement(index) != null );
-		}
-
-		/// <summary>
-		/// Name match ignores case under the current culture and ignores owner, unlike
-		/// Contains(XmlIndex), which goes through GetElement.
-		/// </summary>
-		public bool Contains(string name)
-		{
-			foreach (XmlIndex index in this.elements)
-			{
-				if (mibeDexFormat.StrCmpCultureIns(index.Name, name) == 0)
-					return true;
-			}
-			
-			return false;
-		}
-
 		/// <summary>
 		/// Returns the first index whose name matches, or null.
 		/// </summary>
@@ -125,11 +97,6 @@ namespace mibeDex.ObjectSchema
 		public int Add(XmlIndex index)
 		{
 			return base.Add(index);
-		}
-
-		public void Remove(XmlIndex index)
-		{
-			base.elements.Remove(index);
 		}
 
 		public XmlIndexEnumerator GetEnumerator()

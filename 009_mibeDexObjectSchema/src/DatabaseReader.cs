@@ -677,11 +677,8 @@ namespace mibeDex.ObjectSchema
 		{
 			DataTable t = Query(conn,
 				"SELECT s.name AS schema_name, tr.name, ps.name AS parent_schema, po.name AS parent_name, RTRIM(po.type) AS parent_type, \n" +
-				"tr.is_disabled, tr.is_instead_of_trigger, tr.is_not_for_replication, m.definition, m.uses_ansi_nulls, m.uses_quoted_identifier, \n" +
-				"CAST(CASE WHEN m.definition IS NULL THEN 1 ELSE 0 END AS bit) AS is_encrypted, \n" +
-				"CAST(OBJECTPROPERTY(tr.object_id, N'ExecIsInsertTrigger') AS int) AS on_insert, \n" +
-				"CAST(OBJECTPROPERTY(tr.object_id, N'ExecIsUpdateTrigger') AS int) AS on_update, \n" +
-				"CAST(OBJECTPROPERTY(tr.object_id, N'ExecIsDeleteTrigger') AS int) AS on_delete \n" +
+				"tr.is_disabled, tr.is_not_for_replication, m.definition, m.uses_ansi_nulls, m.uses_quoted_identifier, \n" +
+				"CAST(CASE WHEN m.definition IS NULL THEN 1 ELSE 0 END AS bit) AS is_encrypted \n" +
 				"FROM sys.triggers tr INNER JOIN sys.objects o ON o.object_id = tr.object_id \n" +
 				"INNER JOIN sys.schemas s ON s.schema_id = o.schema_id \n" +
 				"INNER JOIN sys.objects po ON po.object_id = tr.parent_id INNER JOIN sys.schemas ps ON ps.schema_id = po.schema_id \n" +
@@ -701,14 +698,10 @@ namespace mibeDex.ObjectSchema
 				trigger.SqlServerVersion = version;
 				trigger.Text = Str(r, "definition");
 				trigger.IsDisabled = Bool(r, "is_disabled");
-				trigger.IsInsteadOf = Bool(r, "is_instead_of_trigger");
 				trigger.IsNotForReplication = Bool(r, "is_not_for_replication");
 				trigger.AnsiNullsOn = Bool(r, "uses_ansi_nulls");
 				trigger.QuotedIdentifierOn = Bool(r, "uses_quoted_identifier");
 				trigger.IsEncrypted = Bool(r, "is_encrypted");
-				trigger.OnInsert = Bool(r, "on_insert");
-				trigger.OnUpdate = Bool(r, "on_update");
-				trigger.OnDelete = Bool(r, "on_delete");
 				if (table != null)
 					table.AddObjectToCollection(trigger);
 				else

@@ -14,13 +14,7 @@ namespace mibeDex.ObjectSchema
 		private bool bIsAnsiNullsOn;
 		private bool bIsEncrypted;
 		private bool bIsDisabled;
-		private bool bIsInsteadOf;
 		private bool bIsNotForReplication;
-		private bool bOnInsert;
-		private bool bOnUpdate;
-		private bool bOnDelete;
-		private ExecutionContextType iExecContext;
-		private string sExecPrincipal;
 		private bool bClrObject;
 		private string sAssemblySchema;
 		private string sAssemblyName;
@@ -32,7 +26,6 @@ namespace mibeDex.ObjectSchema
 		{
 			objectType = ObjectType.Trigger;
 			sObjText = string.Empty;
-			sExecPrincipal = string.Empty;
 			sAssemblySchema = string.Empty;
 			sAssemblyName = string.Empty;
 			sClassName = string.Empty;
@@ -55,13 +48,7 @@ namespace mibeDex.ObjectSchema
 		public bool QuotedIdentifierOn { get { return bIsQuotedIdentifierOn; } set { bIsQuotedIdentifierOn = value; } }
 		public bool IsEncrypted { get { return bIsEncrypted; } set { bIsEncrypted = value; } }
 		public bool IsDisabled { get { return bIsDisabled; } set { bIsDisabled = value; } }
-		public bool IsInsteadOf { get { return bIsInsteadOf; } set { bIsInsteadOf = value; } }
 		public bool IsNotForReplication { get { return bIsNotForReplication; } set { bIsNotForReplication = value; } }
-		public bool OnInsert { get { return bOnInsert; } set { bOnInsert = value; } }
-		public bool OnUpdate { get { return bOnUpdate; } set { bOnUpdate = value; } }
-		public bool OnDelete { get { return bOnDelete; } set { bOnDelete = value; } }
-		public ExecutionContextType ExecutionContextType { get { return iExecContext; } set { iExecContext = value; } }
-		public string ExecutionContextPrincipal { get { return sExecPrincipal; } set { sExecPrincipal = value; } }
 		public bool IsClrImplemented { get { return bClrObject; } set { bClrObject = value; } }
 		public string AssemblyOwner { get { return sAssemblySchema; } set { sAssemblySchema = value; } }
 		public string AssemblyName { get { return sAssemblyName; } set { sAssemblyName = value; } }
@@ -107,13 +94,7 @@ namespace mibeDex.ObjectSchema
 				oWriter.Write(bIsAnsiNullsOn);
 				oWriter.Write(bIsEncrypted);
 				oWriter.Write(bIsDisabled);
-				oWriter.Write(bIsInsteadOf);
 				oWriter.Write(bIsNotForReplication);
-				oWriter.Write(bOnInsert);
-				oWriter.Write(bOnUpdate);
-				oWriter.Write(bOnDelete);
-				oWriter.Write((int)iExecContext);
-				oWriter.Write(sExecPrincipal);
 				oWriter.Write(bClrObject);
 				oWriter.Write(sAssemblySchema);
 				oWriter.Write(sAssemblyName);
@@ -145,13 +126,7 @@ namespace mibeDex.ObjectSchema
 				bIsAnsiNullsOn = oReader.ReadBoolean();
 				bIsEncrypted = oReader.ReadBoolean();
 				bIsDisabled = oReader.ReadBoolean();
-				bIsInsteadOf = oReader.ReadBoolean();
 				bIsNotForReplication = oReader.ReadBoolean();
-				bOnInsert = oReader.ReadBoolean();
-				bOnUpdate = oReader.ReadBoolean();
-				bOnDelete = oReader.ReadBoolean();
-				iExecContext = (ExecutionContextType)oReader.ReadInt32();
-				sExecPrincipal = oReader.ReadString();
 				bClrObject = oReader.ReadBoolean();
 				sAssemblySchema = oReader.ReadString();
 				sAssemblyName = oReader.ReadString();

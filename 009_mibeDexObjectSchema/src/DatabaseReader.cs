@@ -677,7 +677,7 @@ namespace mibeDex.ObjectSchema
 		{
 			DataTable t = Query(conn,
 				"SELECT s.name AS schema_name, tr.name, ps.name AS parent_schema, po.name AS parent_name, RTRIM(po.type) AS parent_type, \n" +
-				"tr.is_disabled, tr.is_not_for_replication, m.definition, m.uses_ansi_nulls, m.uses_quoted_identifier, \n" +
+				"m.definition, m.uses_ansi_nulls, m.uses_quoted_identifier, \n" +
 				"CAST(CASE WHEN m.definition IS NULL THEN 1 ELSE 0 END AS bit) AS is_encrypted \n" +
 				"FROM sys.triggers tr INNER JOIN sys.objects o ON o.object_id = tr.object_id \n" +
 				"INNER JOIN sys.schemas s ON s.schema_id = o.schema_id \n" +
@@ -697,8 +697,6 @@ namespace mibeDex.ObjectSchema
 				Trigger trigger = new Trigger(Str(r, "schema_name"), Str(r, "name"));
 				trigger.SqlServerVersion = version;
 				trigger.Text = Str(r, "definition");
-				trigger.IsDisabled = Bool(r, "is_disabled");
-				trigger.IsNotForReplication = Bool(r, "is_not_for_replication");
 				trigger.AnsiNullsOn = Bool(r, "uses_ansi_nulls");
 				trigger.QuotedIdentifierOn = Bool(r, "uses_quoted_identifier");
 				trigger.IsEncrypted = Bool(r, "is_encrypted");

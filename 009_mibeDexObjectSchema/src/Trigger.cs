@@ -13,8 +13,6 @@ namespace mibeDex.ObjectSchema
 		private bool bIsQuotedIdentifierOn;
 		private bool bIsAnsiNullsOn;
 		private bool bIsEncrypted;
-		private bool bIsDisabled;
-		private bool bIsNotForReplication;
 		private bool bClrObject;
 		private string sAssemblySchema;
 		private string sAssemblyName;
@@ -47,8 +45,6 @@ namespace mibeDex.ObjectSchema
 		public bool AnsiNullsOn { get { return bIsAnsiNullsOn; } set { bIsAnsiNullsOn = value; } }
 		public bool QuotedIdentifierOn { get { return bIsQuotedIdentifierOn; } set { bIsQuotedIdentifierOn = value; } }
 		public bool IsEncrypted { get { return bIsEncrypted; } set { bIsEncrypted = value; } }
-		public bool IsDisabled { get { return bIsDisabled; } set { bIsDisabled = value; } }
-		public bool IsNotForReplication { get { return bIsNotForReplication; } set { bIsNotForReplication = value; } }
 		public bool IsClrImplemented { get { return bClrObject; } set { bClrObject = value; } }
 		public string AssemblyOwner { get { return sAssemblySchema; } set { sAssemblySchema = value; } }
 		public string AssemblyName { get { return sAssemblyName; } set { sAssemblyName = value; } }
@@ -93,8 +89,6 @@ namespace mibeDex.ObjectSchema
 				oWriter.Write(bIsQuotedIdentifierOn);
 				oWriter.Write(bIsAnsiNullsOn);
 				oWriter.Write(bIsEncrypted);
-				oWriter.Write(bIsDisabled);
-				oWriter.Write(bIsNotForReplication);
 				oWriter.Write(bClrObject);
 				oWriter.Write(sAssemblySchema);
 				oWriter.Write(sAssemblyName);
@@ -125,8 +119,6 @@ namespace mibeDex.ObjectSchema
 				bIsQuotedIdentifierOn = oReader.ReadBoolean();
 				bIsAnsiNullsOn = oReader.ReadBoolean();
 				bIsEncrypted = oReader.ReadBoolean();
-				bIsDisabled = oReader.ReadBoolean();
-				bIsNotForReplication = oReader.ReadBoolean();
 				bClrObject = oReader.ReadBoolean();
 				sAssemblySchema = oReader.ReadString();
 				sAssemblyName = oReader.ReadString();

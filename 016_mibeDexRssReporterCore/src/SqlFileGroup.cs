@@ -5,12 +5,10 @@ namespace mibeDex.RssReporter.Core
     /// </summary>
     public sealed class SqlFileGroup : EntityBase
     {
-        private SqlDatabase database;
         private SqlDataFileCollection sqlDataFiles;
 
         public SqlFileGroup(int id, string name, SqlDatabase database) : base(id.ToString(), name)
         {
-            this.database = database;
             this.sqlDataFiles = new SqlDataFileCollection();
         }
 

@@ -5,11 +5,9 @@ namespace mibeDex.RssReporter.Core
     /// </summary>
     public sealed class SqlLogFile : EntityBase
     {
-        private SqlDatabase database;
 
         public SqlLogFile(int id, string name, SqlDatabase database) : base(id.ToString(), name)
         {
-            this.database = database;
             this.PhysicalName = string.Empty;
         }
 

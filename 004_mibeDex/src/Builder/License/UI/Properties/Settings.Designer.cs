@@ -12,5 +12,14 @@ namespace mibeDex.Builder.License.UI.Properties {
                 return defaultInstance;
             }
         }
+        
+        [global::System.Configuration.ApplicationScopedSettingAttribute()]
+        [global::System.Configuration.SpecialSettingAttribute(global::System.Configuration.SpecialSetting.WebServiceUrl)]
+        [global::System.Configuration.DefaultSettingValueAttribute("")]
+        public string LicenseManagerWebService {
+            get {
+                return ((string)(this["LicenseManagerWebService"]));
+            }
+        }
     }
 }

@@ -2,7 +2,7 @@ using System;
 using System.Configuration;
 using mibeDex.Builder.Core;
 using mibeDex.Licensing.SqlServer;
-using mibeDex.Schema.SqlServer;
+using mibeDex.telneLio;
 
 namespace mibeDex.Builder.Cmd {
     internal class Program {
@@ -83,7 +83,7 @@ namespace mibeDex.Builder.Cmd {
                 }
                 return;
             }
-            catch ( SchemaException sex ) {
+            catch ( SchemaDataException sex ) {
                 if ( !quiet ) {
                     Console.WriteLine( sex.ToString() );
                 }

@@ -222,10 +222,10 @@ namespace mibeDex.Builder.UI
 
             this.ucSqlServer1.ServerName = server.Name;
             this.ucSqlServer1.SqlAuthenticationType = server.SqlAuthenticationType;
-            // Both Windows modes discard any stored username and password, so the SQL fields start
+            // Windows and Active Directory integrated logins discard any stored username and password, so the SQL fields start
             // blank.
             if ((server.SqlAuthenticationType == SqlAuthenticationTypeEnum.Windows) ||
-                (server.SqlAuthenticationType == SqlAuthenticationTypeEnum.WindowsWithImpersonate))
+                (server.SqlAuthenticationType == SqlAuthenticationTypeEnum.ActiveDirectoryIntegrated))
             {
                 this.ucSqlServer1.Username = string.Empty;
                 this.ucSqlServer1.Password = string.Empty;

@@ -81,10 +81,10 @@ namespace mibeDex.Builder.UI
             // Check if we have enough credentials
 
             if (ucSqlServer.ServerName == string.Empty) return;
-            // SQL and Azure logins need a username; Windows and Integrated do not. Unlike
+            // SQL Server and Active Directory password logins need a username; the others do not. Unlike
             // ValidateEntry, this returns silently.
-            if ((ucSqlServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.SQL) ||
-                (ucSqlServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.Azure))
+            if ((ucSqlServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.SqlServer) ||
+                (ucSqlServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.ActiveDirectoryPassword))
             {
                 if (ucSqlServer.Username == string.Empty) return;
             }
@@ -306,10 +306,10 @@ namespace mibeDex.Builder.UI
             DestinationServer destinationServer = context.DestinationServer;
             ucSqlServer.ServerName = destinationServer.Name;
             ucSqlServer.SqlAuthenticationType = destinationServer.SqlAuthenticationType;
-            // Windows and Integrated logins clear any stored credentials instead of showing unused
+            // Windows and Active Directory integrated logins clear any stored credentials instead of showing unused
             // ones.
             if ((destinationServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.Windows) ||
-                (destinationServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.Integrated))
+                (destinationServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.ActiveDirectoryIntegrated))
             {
                 ucSqlServer.Username = string.Empty;
                 ucSqlServer.Password = string.Empty;
@@ -365,8 +365,8 @@ namespace mibeDex.Builder.UI
             }
 
             // 2. Check username/password if needed
-            if ((ucSqlServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.SQL) ||
-                (ucSqlServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.Azure))
+            if ((ucSqlServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.SqlServer) ||
+                (ucSqlServer.SqlAuthenticationType == SqlAuthenticationTypeEnum.ActiveDirectoryPassword))
             {
                 if (ucSqlServer.Username == string.Empty)
                 {

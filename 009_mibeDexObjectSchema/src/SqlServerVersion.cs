@@ -45,6 +45,17 @@ namespace mibeDex.ObjectSchema
       }
     }
 
+    /// <summary>The major version as a licence platform (8 = SQL Server 2000, 9 = 2005, ...); 0 when unknown.</summary>
+    public uint GetTargetPlatform()
+    {
+      uint major;
+      if (!UInt32.TryParse(sMajorVersion, out major))
+      {
+        return 0;
+      }
+      return major;
+    }
+
     /// <summary>Sql Server major version.</summary>
     public string MajorVersion
     {

@@ -13,7 +13,7 @@ namespace mibeDex.ObjectSchema
   /// Enumerates the SQL Server instances available on the network.
   /// </summary>
   [System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
-  internal sealed class mibeDexEnumerateSQLServers 
+  public sealed class mibeDexEnumerateSQLServers 
   {
     static short SQL_SUCCESS = 0;
     static short SQL_SUCCESS_WITH_INFO = 1;
@@ -180,7 +180,7 @@ namespace mibeDex.ObjectSchema
     }
 
 
-    internal static DBObjectCollection EnumerateSqlServer() 
+    public static DBObjectCollection EnumerateSqlServer() 
     {
       try 
       {

@@ -2,6 +2,7 @@ using System;
 using System.Text;
 
 using mibeDex.RssReporter.Core.FeedData;
+using mibeDex.Utils;
 
 namespace mibeDex.RssReporter.Core
 {

@@ -2,7 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 
-namespace mibeDex.RssReporter.Core
+namespace mibeDex.Utils
 {
 	/// <summary>
 	/// Base class providing information about an assembly. This class is inherited by a class

@@ -174,17 +174,17 @@ namespace mibeDex.Builder.UI
             }
             catch (SchemaDataException sde)
             {
-                InternalUtils.ShowMessageBox(sde.ToString(), MessageBoxIcon.Error);
+                Utils.ShowMessageBox(sde.ToString(), MessageBoxIcon.Error);
                 builderException = true;
             }
             catch (BuilderOperationException boe)
             {
-                InternalUtils.ShowMessageBox(boe.ToString(), MessageBoxIcon.Error);
+                Utils.ShowMessageBox(boe.ToString(), MessageBoxIcon.Error);
                 builderException = true;
             }
             catch (Exception ex)
             {
-                InternalUtils.ShowMessageBox(ex.Message, MessageBoxIcon.Error);
+                Utils.ShowMessageBox(ex.Message, MessageBoxIcon.Error);
                 builderException = true;
             }
         }
@@ -295,7 +295,7 @@ namespace mibeDex.Builder.UI
             // the dialog's default and is not updated by a save.
             BuilderContext context;
             PageHelper ph;
-            string configFile = InternalUtils.SaveFileDialog(MessageResource.WZSaveConfigDlgCaption,
+            string configFile = Utils.SaveFileDialog(MessageResource.WZSaveConfigDlgCaption,
                 "xml files (*.xml)|*.xml|All files (*.*)|*.*", this.configFile);
             if (configFile.Trim() != string.Empty) 
             {
@@ -312,16 +312,16 @@ namespace mibeDex.Builder.UI
                     }
 
                     context.SaveToXml(configFile);
-                    InternalUtils.ShowMessageBox(string.Format(MessageResource.WZConfigSaveConfirm,
+                    Utils.ShowMessageBox(string.Format(MessageResource.WZConfigSaveConfirm,
                         Environment.NewLine, configFile), MessageBoxIcon.Information);
                 }
                 catch (BuilderSerializationException bse)
                 {
-                    InternalUtils.ShowMessageBox(bse.ToString(), MessageBoxIcon.Error);
+                    Utils.ShowMessageBox(bse.ToString(), MessageBoxIcon.Error);
                 }
                 catch (Exception ex)
                 {
-                    InternalUtils.ShowMessageBox(ex.Message, MessageBoxIcon.Error);
+                    Utils.ShowMessageBox(ex.Message, MessageBoxIcon.Error);
                 }
             }
         }
@@ -397,7 +397,7 @@ namespace mibeDex.Builder.UI
 
             if (!builderException)
             {
-                InternalUtils.ShowMessageBox(string.Format(MessageResource.WZSuccessConfirm,
+                Utils.ShowMessageBox(string.Format(MessageResource.WZSuccessConfirm,
                     Environment.NewLine, context.Preferences.OutputName), MessageBoxIcon.Information);
             }
         }
@@ -450,7 +450,7 @@ namespace mibeDex.Builder.UI
 
                 if (!File.Exists(e.SelectedFile))
                 {
-                    InternalUtils.ShowMessageBox(MessageResource.WZConfigFileNotFound);
+                    Utils.ShowMessageBox(MessageResource.WZConfigFileNotFound);
                     return;
                 }
 
@@ -470,12 +470,12 @@ namespace mibeDex.Builder.UI
                 catch (BuilderSerializationException bse)
                 {
                     configFile = string.Empty;
-                    InternalUtils.ShowMessageBox(bse.ToString(), MessageBoxIcon.Error);
+                    Utils.ShowMessageBox(bse.ToString(), MessageBoxIcon.Error);
                 }
                 catch (Exception ex)
                 {
                     configFile = string.Empty;
-                    InternalUtils.ShowMessageBox(ex.Message, MessageBoxIcon.Error);
+                    Utils.ShowMessageBox(ex.Message, MessageBoxIcon.Error);
                 }
 
             }

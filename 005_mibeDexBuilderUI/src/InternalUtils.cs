@@ -10,22 +10,22 @@ namespace mibeDex.Builder.UI
 	/// Static helpers for message boxes, file and folder pickers and path placeholders; every
 	/// message box carries InternalSettings.Caption as its title.
 	/// </summary>
-	internal sealed class InternalUtils
+	internal sealed class Utils
 	{
 		internal static void ShowMessageBox(string text)
 		{
-			InternalUtils.ShowMessageBox( text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
+			Utils.ShowMessageBox( text, MessageBoxButtons.OK, MessageBoxIcon.Warning);
 		}
 
 
 		internal static void ShowMessageBox(string text,MessageBoxButtons button)
 		{
-			InternalUtils.ShowMessageBox( text, button, MessageBoxIcon.Warning);
+			Utils.ShowMessageBox( text, button, MessageBoxIcon.Warning);
 		}
 
 		internal static void ShowMessageBox(string text,MessageBoxIcon icon)
 		{
-			InternalUtils.ShowMessageBox( text, MessageBoxButtons.OK, icon);
+			Utils.ShowMessageBox( text, MessageBoxButtons.OK, icon);
 		}
 
 		/// <summary>

@@ -4,7 +4,7 @@ namespace mibeDex.Builder.UI
     using System.IO;
     using System.Windows.Forms;
     using mibeDex.Licensing.SqlServer;
-    using mibeDex.Schema.SqlServer;
+    using mibeDex.Builder.Core;
 
     internal static class Program
     {

@@ -3,6 +3,7 @@ namespace mibeDex.Builder.UI
     using System;
     using System.Collections.Generic;
     using System.ComponentModel;
+    using mibeDex.DataCompare.UI.Common;
 
     /// <summary>
     /// Drop-down of database servers found on the network; item 0 is always the refresh entry, and

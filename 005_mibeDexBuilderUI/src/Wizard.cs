@@ -9,9 +9,8 @@ using mibeDex.Builder.UI.Properties;
 using mibeDex.Builder.UI.Resources.Text;
 using mibeDex.Builder.UI.WizardPages;
 using mibeDex.Licensing.SqlServer;
-using mibeDex.Schema.Core;
-using mibeDex.Schema.SqlServer;
-using mibeDex.SchemaCompare.SqlServer;
+using mibeDex.ObjectSchema;
+using mibeDex.telneLio;
 
 namespace mibeDex.Builder.UI
 {
@@ -56,7 +55,7 @@ namespace mibeDex.Builder.UI
         {
             try
             {
-                SqlServer sqlServer = mibeDex.Builder.Core.Utils.CreateSqlServer(
+                SQLServer sqlServer = mibeDex.Builder.Core.Utils.CreateSqlServer(
                                         context.SourceServer.Name,
                                         context.SourceServer.Database.Name,
                                         context.SourceServer.SqlAuthenticationType,
@@ -215,7 +214,7 @@ namespace mibeDex.Builder.UI
                     MissingAdalSqlForm adalWindow = new MissingAdalSqlForm();
                     adalWindow.ShowDialog(this);
                 }
-                else if (t.Exception is ConnectionException || t.Exception is SchemaException ||
+                else if (t.Exception is SchemaDataException ||
                     t.Exception is BuilderOperationException || t.Exception is BuilderValidationException)
                 {
                     Utils.ShowMessageBox(t.Exception.ToString(), MessageBoxIcon.Error);

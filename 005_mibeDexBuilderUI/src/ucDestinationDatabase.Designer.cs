@@ -1,5 +1,7 @@
 namespace mibeDex.Builder.UI
 {
+    using mibeDex.DataCompare.UI.Common;
+
     partial class ucDestinationDatabase
     {
         private System.ComponentModel.IContainer components = null;

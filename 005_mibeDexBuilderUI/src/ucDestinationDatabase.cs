@@ -5,7 +5,7 @@ using System.Drawing;
 using System.Windows.Forms;
 using mibeDex.Builder.Core;
 using mibeDex.Builder.UI.Resources.Text;
-using mibeDex.Schema.SqlServer;
+using mibeDex.ObjectSchema;
 using mibeDex.Utils;
 
 namespace mibeDex.Builder.UI
@@ -13,6 +13,11 @@ namespace mibeDex.Builder.UI
     public partial class ucDestinationDatabase : UserControl, IWizardPage
     {
         #region Local Declarations
+
+        /// <summary>
+        /// Seconds the database list waits for the server.
+        /// </summary>
+        private const int CONNECTION_TIMEOUT = 15;
 
         Cursor m_Cursor = null;
         private BackgroundWorker bgWorker;
@@ -127,25 +132,14 @@ namespace mibeDex.Builder.UI
                 // Call SqlServer object to connect and retrieve databases
                 // Any exceptions will return this as result
 
-                mibeDex.Schema.SqlServer.SqlServer sqlServer = new mibeDex.Schema.SqlServer.SqlServer(thrData.SqlServer, thrData.SqlAuthenticationType, thrData.Username, thrData.Password);
-                thrData.SqlDatabase = sqlServer.GetDatabases();
+                SQLServer sqlServer = mibeDex.Builder.Core.Utils.CreateSqlServer(thrData.SqlServer, string.Empty, thrData.SqlAuthenticationType, thrData.Username, thrData.Password, CONNECTION_TIMEOUT, false);
+                // The schema library gives null, not an empty collection, for a server without
+                // databases.
+                DBObjectCollection databases = sqlServer.ReadDatabases();
+                if (databases != null)
+                    thrData.SqlDatabase = databases;
             }
-            catch (mibeDex.Schema.Core.LicenseException licenseEx)
-            {
-                thrData.HasException = true;
-                thrData.ExceptionMessage = licenseEx.ToString();
-            }
-            catch (mibeDex.Schema.Core.UnsupportedVersionException unsuppVersionEx)
-            {
-                thrData.HasException = true;
-                thrData.ExceptionMessage = unsuppVersionEx.ToString();
-            }
-            catch (mibeDex.Schema.Core.ConnectionException connectEx)
-            {
-                thrData.HasException = true;
-                thrData.ExceptionMessage = connectEx.ToString();
-            }
-            catch (mibeDex.Schema.SqlServer.SchemaException schemaEx)
+            catch (mibeDex.telneLio.SchemaDataException schemaEx)
             {
                 thrData.HasException = true;
                 thrData.ExceptionMessage = schemaEx.ToString();
@@ -191,7 +185,7 @@ namespace mibeDex.Builder.UI
                     cmbDatabases.BeginUpdate();
                     cmbDatabases.Items.Clear();
 
-                    foreach (SqlDatabase sqlDb in thrData.SqlDatabase)
+                    foreach (DBObject sqlDb in thrData.SqlDatabase)
                         cmbDatabases.Items.Add(sqlDb.Name);
 
                     cmbDatabases.EndUpdate();
@@ -224,7 +218,7 @@ namespace mibeDex.Builder.UI
             public SqlAuthenticationTypeEnum SqlAuthenticationType;
             public string Username;
             public string Password;
-            public SqlDatabaseCollection SqlDatabase;
+            public DBObjectCollection SqlDatabase;
             public bool HasException;
             public string ExceptionMessage;
 
@@ -234,7 +228,7 @@ namespace mibeDex.Builder.UI
                 SqlAuthenticationType = SqlAuthenticationTypeEnum.Windows;
                 Username = string.Empty;
                 Password = string.Empty;
-                SqlDatabase = new SqlDatabaseCollection();
+                SqlDatabase = new DBObjectCollection();
                 HasException = false; 
                 ExceptionMessage = string.Empty;
             }

@@ -1,8 +1,9 @@
 using System;
 using System.Windows.Forms;
 using mibeDex.Builder.Core;
-using mibeDex.Schema.Core;
-using mibeDex.Schema.SqlServer;
+using mibeDex.DataCompare.UI.Common;
+using mibeDex.ObjectSchema;
+using mibeDex.telneLio;
 using mibeDex.Utils;
 using mibeDex.Builder.UI.Resources.Text;
 
@@ -14,6 +15,11 @@ namespace mibeDex.Builder.UI
     /// </summary>
     public class ucSourceDatabase : UserControl, IWizardPage
     {
+        /// <summary>
+        /// Seconds the database list waits for the server.
+        /// </summary>
+        private const int CONNECTION_TIMEOUT = 15;
+
         public event PageNextEventHandler PageNext;
         public event PageBackEventHandler PageBack;
         private Cursor m_Cursor;
@@ -139,30 +145,18 @@ namespace mibeDex.Builder.UI
             try
             {
                 ThreadData pThreadData = e.Argument as ThreadData;
-                mibeDex.Schema.SqlServer.SqlServer pSqlServer = new mibeDex.Schema.SqlServer.SqlServer(pThreadData.SqlServer,
-                    pThreadData.SqlAuthenticationType, pThreadData.Username, pThreadData.Password);
+                SQLServer pSqlServer = mibeDex.Builder.Core.Utils.CreateSqlServer(pThreadData.SqlServer, string.Empty,
+                    pThreadData.SqlAuthenticationType, pThreadData.Username, pThreadData.Password, CONNECTION_TIMEOUT, false);
 
-                pThreadData.SqlDatabase = pSqlServer.GetDatabases();
+                // The schema library gives null, not an empty collection, for a server without
+                // databases.
+                DBObjectCollection pDatabases = pSqlServer.ReadDatabases();
+                if (pDatabases != null)
+                {
+                    pThreadData.SqlDatabase = pDatabases;
+                }
             }
-            catch (LicenseException ex)
-            {
-                ThreadData pThreadData = e.Argument as ThreadData;
-                pThreadData.HasException = true;
-                pThreadData.ExceptionMessage = ex.ToString();
-            }
-            catch (UnsupportedVersionException ex)
-            {
-                ThreadData pThreadData = e.Argument as ThreadData;
-                pThreadData.HasException = true;
-                pThreadData.ExceptionMessage = ex.ToString();
-            }
-            catch (ConnectionException ex)
-            {
-                ThreadData pThreadData = e.Argument as ThreadData;
-                pThreadData.HasException = true;
-                pThreadData.ExceptionMessage = ex.ToString();
-            }
-            catch (SchemaException ex)
+            catch (SchemaDataException ex)
             {
                 ThreadData pThreadData = e.Argument as ThreadData;
                 pThreadData.HasException = true;
@@ -211,7 +205,7 @@ namespace mibeDex.Builder.UI
                     // Suspend redraw while the list is refilled.
                     this.databasesComboBox.BeginUpdate();
                     this.databasesComboBox.Items.Clear();
-                    foreach (SqlDatabase pDatabase in pThreadData.SqlDatabase)
+                    foreach (DBObject pDatabase in pThreadData.SqlDatabase)
                     {
                         this.databasesComboBox.Items.Add(pDatabase.Name);
                     }
@@ -257,7 +251,7 @@ namespace mibeDex.Builder.UI
             public SqlAuthenticationTypeEnum SqlAuthenticationType;
             public string Username;
             public string Password;
-            public SqlDatabaseCollection SqlDatabase;
+            public DBObjectCollection SqlDatabase;
             public Boolean HasException;
             public string ExceptionMessage;
 
@@ -267,7 +261,7 @@ namespace mibeDex.Builder.UI
                 SqlAuthenticationType = SqlAuthenticationTypeEnum.Windows;
                 Username = String.Empty;
                 Password = String.Empty;
-                SqlDatabase = new SqlDatabaseCollection();
+                SqlDatabase = new DBObjectCollection();
                 HasException = false;
                 ExceptionMessage = String.Empty;
             }

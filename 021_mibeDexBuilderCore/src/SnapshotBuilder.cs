@@ -310,6 +310,7 @@ namespace mibeDex.Builder.Core
 
         private void OnMessage(string message)
         {
+            SqlPublicSettings.Instance.Log(message);
             if (this.SnapshotBuilderEvent != null)
             {
                 this.SnapshotBuilderEvent(this, new SnapshotBuilderEventArgs(message));

@@ -1,0 +1,14 @@
+namespace mibeDex.Builder.UI
+{
+    using System;
+
+    /// <summary>
+    /// Carries no data; the event itself is the signal.
+    /// </summary>
+    public sealed class PageShowingEventArgs : EventArgs
+    {
+        public PageShowingEventArgs()
+        {
+        }
+    }
+}

@@ -110,7 +110,7 @@ namespace mibeDex.Builder.Core
             try
             {
                 Directory.CreateDirectory(this.workFolder);
-                this.context = BuilderContext.FromXml(Encoding.UTF8.GetString(this.ReadResource(CONFIG_RESOURCE)));
+                this.context = BuilderContext.FromXml(this.ReadResourceText(CONFIG_RESOURCE));
                 this.OpenLogs();
                 DestinationServer destination = this.context.DestinationServer;
                 this.Write(string.Format("Package started: database {0} on {1}", destination.Database.Name, destination.Name));
@@ -284,7 +284,7 @@ namespace mibeDex.Builder.Core
                 {
                     for (int k = 0; this.package.GetManifestResourceInfo(PackageRunner.GetScriptResource(i, k)) != null; k++)
                     {
-                        texts.Add(Encoding.UTF8.GetString(this.ReadResource(PackageRunner.GetScriptResource(i, k))));
+                        texts.Add(this.ReadResourceText(PackageRunner.GetScriptResource(i, k)));
                     }
                 }
                 else
@@ -303,7 +303,7 @@ namespace mibeDex.Builder.Core
         {
             if (embedded)
             {
-                return Encoding.UTF8.GetString(this.ReadResource(resourceName));
+                return this.ReadResourceText(resourceName);
             }
             if (!FileHelper.FileExists(file))
             {
@@ -415,6 +415,17 @@ namespace mibeDex.Builder.Core
                 MemoryStream copy = new MemoryStream();
                 stream.CopyTo(copy);
                 return copy.ToArray();
+            }
+        }
+
+        /// <summary>
+        /// A text resource; a byte order mark gives its encoding, else UTF-8.
+        /// </summary>
+        private string ReadResourceText(string name)
+        {
+            using (StreamReader reader = new StreamReader(new MemoryStream(this.ReadResource(name)), Encoding.UTF8, true))
+            {
+                return reader.ReadToEnd();
             }
         }
 

@@ -238,7 +238,7 @@ namespace mibeDex.Builder.Core
         private void Compile(string outputName, List<string> resources)
         {
             this.OnMessage(string.Format("Compiling {0}", outputName));
-            CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll", typeof(SnapshotBuilder).Assembly.Location }, outputName);
+            CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll", SnapshotBuilder.GetLibraryFile(typeof(SnapshotBuilder).Assembly.GetName()) }, outputName);
             parameters.GenerateExecutable = true;
             parameters.GenerateInMemory = false;
             foreach (string resource in resources)
@@ -278,13 +278,12 @@ namespace mibeDex.Builder.Core
         /// </summary>
         private void CopyLibraries(string outputFolder)
         {
-            string folder = Path.GetDirectoryName(typeof(SnapshotBuilder).Assembly.Location);
             Dictionary<string, bool> copied = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
             Queue<AssemblyName> pending = new Queue<AssemblyName>();
             pending.Enqueue(typeof(SnapshotBuilder).Assembly.GetName());
             while (pending.Count > 0)
             {
-                string file = Path.Combine(folder, pending.Dequeue().Name + ".dll");
+                string file = SnapshotBuilder.GetLibraryFile(pending.Dequeue());
                 if (copied.ContainsKey(file) || !File.Exists(file))
                 {
                     continue;
@@ -301,6 +300,15 @@ namespace mibeDex.Builder.Core
                 }
             }
             this.OnMessage(string.Format("Copied {0} libraries to {1}", copied.Count, outputFolder));
+        }
+
+        /// <summary>
+        /// The file of a library in this library's own folder (where it was loaded from, not a shadow copy).
+        /// </summary>
+        private static string GetLibraryFile(AssemblyName name)
+        {
+            string folder = Path.GetDirectoryName(new Uri(typeof(SnapshotBuilder).Assembly.CodeBase).LocalPath);
+            return Path.Combine(folder, name.Name + ".dll");
         }
 
         private void OnDatabaseEvent(object sender, ObjectEventArgs e)

@@ -132,6 +132,10 @@ namespace SqlServerStandIn
                 case "EXECUTE":
                     ExecText(t, sc);
                     return;
+                case "BACKUP":
+                case "RESTORE":
+                    BackupOrRestore(t, sc);
+                    return;
                 case "TRUNCATE":
                     Query(new[] { new Tok('w', "DELETE"), new Tok('w', "FROM") }.Concat(t.Skip(2)).ToList(), sc, true);
                     return;

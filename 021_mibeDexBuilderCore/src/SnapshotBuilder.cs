@@ -94,7 +94,10 @@ namespace mibeDex.Builder.Core
                 this.PrepareOutputFolder(outputFolder);
                 List<string> resources = new List<string>();
                 string configFile = Path.Combine(workFolder, PackageRunner.CONFIG_RESOURCE);
-                File.WriteAllText(configFile, this.context.ToXml(), Encoding.UTF8);
+                // The package runs on the target alone: the source's password does not travel with it.
+                BuilderContext packaged = BuilderContext.FromXml(this.context.ToXml());
+                packaged.SourceServer.Password = string.Empty;
+                File.WriteAllText(configFile, packaged.ToXml(), new UTF8Encoding(false));
                 resources.Add(configFile);
                 resources.Add(this.WriteSnapshot(workFolder));
                 this.AddEmbeddedFiles(workFolder, resources);
@@ -184,6 +187,9 @@ namespace mibeDex.Builder.Core
             database.ReadSchemaInformation((long)ObjectType.AllObjects,
                 (long)(SchemaCompareOption.RaiseObjectsEvents | SchemaCompareOption.OrderViewsByDependency
                 | SchemaCompareOption.OrderFunctionsByDependency | SchemaCompareOption.OrderProceduresByDependency));
+            // The snapshot keeps the connections it was read with; their password stays behind.
+            database.DBConnection.Password = string.Empty;
+            server.ServerConnection.Password = string.Empty;
             string snapshotFile = Path.Combine(workFolder, PackageRunner.SNAPSHOT_RESOURCE);
             this.OnMessage("Saving the schema snapshot");
             database.SaveSnapshot(snapshotFile);

@@ -75,7 +75,7 @@ namespace mibeDex.Tests.Builder
             }
             string login = string.Format("name='127.0.0.1,{0}' authentication='SqlServer' username='sa' password='x' connectionTimeout='5' pooled='false'", server.Port);
             string config = Path.Combine(folder, "config.xml");
-            File.WriteAllText(config, "<BuilderConfiguration><SourceServer " + login + "><Database name='Shop'/></SourceServer>" +
+            File.WriteAllText(config, "<BuilderConfiguration><SourceServer " + login.Replace("'x'", "'source-secret'") + "><Database name='Shop'/></SourceServer>" +
                 "<DestinationServer " + login + ">" + destinationXml + "</DestinationServer>" +
                 "<Logs><Log type='Operation' name='" + Path.Combine(folder, "op.log") + "'/><Log type='Sync' name='" + Path.Combine(folder, "sync.log") + "'/></Logs>" +
                 "<Preferences outputName='" + Path.Combine(folder, "out", "ShopPackage.exe") + "'/></BuilderConfiguration>");
@@ -121,6 +121,9 @@ namespace mibeDex.Tests.Builder
             Assert.Contains("The executable has been successfully generated and saved as: " + Environment.NewLine + " " + package + ".", output);
             Assert.Contains("Reading tables.", File.ReadAllText(Path.Combine(folder, "Builder.log")));
             Assert.True(File.Exists(Path.Combine(folder, "out", "mibeDex.Builder.Core.dll")));
+            // The source's password stays behind; the destination's travels with the package.
+            string bytes = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(package));
+            Assert.DoesNotContain("source-secret", bytes);
             string snapshot = Path.Combine(folder, "shop.snp");
             using (Stream resource = Assembly.LoadFile(package).GetManifestResourceStream("Package.snapshot"))
             using (FileStream file = File.Create(snapshot))

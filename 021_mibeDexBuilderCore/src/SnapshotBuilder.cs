@@ -94,7 +94,10 @@ namespace mibeDex.Builder.Core
                 this.PrepareOutputFolder(outputFolder);
                 List<string> resources = new List<string>();
                 string configFile = Path.Combine(workFolder, PackageRunner.CONFIG_RESOURCE);
-                File.WriteAllText(configFile, this.context.ToXml(), Encoding.UTF8);
+                // The package runs on the target alone: the source's password does not travel with it.
+                BuilderContext packaged = BuilderContext.FromXml(this.context.ToXml());
+                packaged.SourceServer.Password = string.Empty;
+                File.WriteAllText(configFile, packaged.ToXml(), new UTF8Encoding(false));
                 resources.Add(configFile);
                 resources.Add(this.WriteSnapshot(workFolder));
                 this.AddEmbeddedFiles(workFolder, resources);
@@ -184,6 +187,9 @@ namespace mibeDex.Builder.Core
             database.ReadSchemaInformation((long)ObjectType.AllObjects,
                 (long)(SchemaCompareOption.RaiseObjectsEvents | SchemaCompareOption.OrderViewsByDependency
                 | SchemaCompareOption.OrderFunctionsByDependency | SchemaCompareOption.OrderProceduresByDependency));
+            // The snapshot keeps the connections it was read with; their password stays behind.
+            database.DBConnection.Password = string.Empty;
+            server.ServerConnection.Password = string.Empty;
             string snapshotFile = Path.Combine(workFolder, PackageRunner.SNAPSHOT_RESOURCE);
             this.OnMessage("Saving the schema snapshot");
             database.SaveSnapshot(snapshotFile);
@@ -238,7 +244,7 @@ namespace mibeDex.Builder.Core
         private void Compile(string outputName, List<string> resources)
         {
             this.OnMessage(string.Format("Compiling {0}", outputName));
-            CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll", typeof(SnapshotBuilder).Assembly.Location }, outputName);
+            CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll", SnapshotBuilder.GetLibraryFile(typeof(SnapshotBuilder).Assembly.GetName()) }, outputName);
             parameters.GenerateExecutable = true;
             parameters.GenerateInMemory = false;
             foreach (string resource in resources)
@@ -278,13 +284,12 @@ namespace mibeDex.Builder.Core
         /// </summary>
         private void CopyLibraries(string outputFolder)
         {
-            string folder = Path.GetDirectoryName(typeof(SnapshotBuilder).Assembly.Location);
             Dictionary<string, bool> copied = new Dictionary<string, bool>(StringComparer.OrdinalIgnoreCase);
             Queue<AssemblyName> pending = new Queue<AssemblyName>();
             pending.Enqueue(typeof(SnapshotBuilder).Assembly.GetName());
             while (pending.Count > 0)
             {
-                string file = Path.Combine(folder, pending.Dequeue().Name + ".dll");
+                string file = SnapshotBuilder.GetLibraryFile(pending.Dequeue());
                 if (copied.ContainsKey(file) || !File.Exists(file))
                 {
                     continue;
@@ -301,6 +306,15 @@ namespace mibeDex.Builder.Core
                 }
             }
             this.OnMessage(string.Format("Copied {0} libraries to {1}", copied.Count, outputFolder));
+        }
+
+        /// <summary>
+        /// The file of a library in this library's own folder (where it was loaded from, not a shadow copy).
+        /// </summary>
+        private static string GetLibraryFile(AssemblyName name)
+        {
+            string folder = Path.GetDirectoryName(new Uri(typeof(SnapshotBuilder).Assembly.CodeBase).LocalPath);
+            return Path.Combine(folder, name.Name + ".dll");
         }
 
         private void OnDatabaseEvent(object sender, ObjectEventArgs e)

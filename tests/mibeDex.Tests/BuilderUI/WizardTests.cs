@@ -283,6 +283,27 @@ namespace mibeDex.Tests.BuilderUI
         }
 
         [Fact]
+        public void OlderWizardOpensTheLicenceActivationOnceTheTrialHasExpired()
+        {
+            string store = Path.Combine(folder, "expired");
+            Directory.CreateDirectory(store);
+            File.WriteAllText(Path.Combine(store, "licenses.300.xml"), string.Format(
+                "<LicenseStore product=\"300\"><Trial start=\"{0:yyyy-MM-ddTHH:mm:ssZ}\" /></LicenseStore>", DateTime.UtcNow.AddDays(-15)));
+            SqlLicenseStore.CreateInstance(new SqlBuilderProduct(), store);
+            using (DatabaseWizard older = new DatabaseWizard())
+            {
+                older.FormClosing += (s, e) => e.Cancel = false;
+                older.Show();
+                Application.DoEvents();
+                Assert.EndsWith(", Expired", Field<Label>(older, "lblVersion").Text);
+                Click(older, "btnBuild");
+                Assert.Equal("form: mibeDex Builder - License Activation", driver.Seen.Last());
+                foreach (LicenseExpiration notice in Application.OpenForms.OfType<LicenseExpiration>().ToArray()) notice.Close();
+                older.Close();
+            }
+        }
+
+        [Fact]
         public void AboutOpensAndExitAsks()
         {
             Open();

@@ -7,29 +7,25 @@ using System.Text;
 namespace mibeDex.DataCompare.Core
 {
     /// <summary>
-    /// Base of the engine's own errors; ToString gives the message with its inner errors, which the
-    /// UI logs and shows as they are.
+    /// Base of the engine's own errors. ToString is the framework's: type, message, inner errors and
+    /// stack trace, which the UI logs and shows in full.
     /// </summary>
     [Serializable]
     public class ExceptionBase : Exception
     {
+        #region Constructors
+
+        /// <summary>An error with its message.</summary>
         public ExceptionBase(string message) : base(message)
         {
         }
 
+        /// <summary>An error with its message and the error that caused it.</summary>
         public ExceptionBase(string message, Exception innerException) : base(message, innerException)
         {
         }
 
-        public override string ToString()
-        {
-            StringBuilder text = new StringBuilder(this.Message);
-            for (Exception inner = this.InnerException; inner != null; inner = inner.InnerException)
-            {
-                text.Append(Environment.NewLine).Append(inner.Message);
-            }
-            return text.ToString();
-        }
+        #endregion
     }
 
     /// <summary>
@@ -38,13 +34,19 @@ namespace mibeDex.DataCompare.Core
     [Serializable]
     public class OperationException : ExceptionBase
     {
+        #region Constructors
+
+        /// <summary>A failed operation with its message.</summary>
         public OperationException(string message) : base(message)
         {
         }
 
+        /// <summary>A failed operation with its message and the database's error.</summary>
         public OperationException(string message, Exception innerException) : base(message, innerException)
         {
         }
+
+        #endregion
     }
 
     /// <summary>
@@ -53,9 +55,14 @@ namespace mibeDex.DataCompare.Core
     [Serializable]
     public class SerializationException : ExceptionBase
     {
+        #region Constructors
+
+        /// <summary>A failed write or read with its message and the cause.</summary>
         public SerializationException(string message, Exception innerException) : base(message, innerException)
         {
         }
+
+        #endregion
     }
 
     /// <summary>
@@ -64,34 +71,62 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public sealed class ErrorRepository
     {
+        #region Fields
+
+        /// <summary>The one repository of the process.</summary>
         public static readonly ErrorRepository Instance = new ErrorRepository();
 
         private readonly List<string> errors = new List<string>();
+
+        #endregion
+
+        #region Constructors
 
         private ErrorRepository()
         {
         }
 
+        #endregion
+
+        #region Public Methods
+
+        /// <summary>True when an error was added since the last Clear.</summary>
         public bool HasErrors()
         {
-            lock (this.errors) { return this.errors.Count > 0; }
+            lock (this.errors)
+            {
+                return this.errors.Count > 0;
+            }
         }
 
+        /// <summary>Adds one error's text.</summary>
         public void Add(string error)
         {
-            lock (this.errors) { this.errors.Add(error); }
+            lock (this.errors)
+            {
+                this.errors.Add(error);
+            }
         }
 
+        /// <summary>Forgets every error.</summary>
         public void Clear()
         {
-            lock (this.errors) { this.errors.Clear(); }
+            lock (this.errors)
+            {
+                this.errors.Clear();
+            }
         }
 
         /// <summary>All errors, one a line.</summary>
         public string GetErrors()
         {
-            lock (this.errors) { return string.Join(Environment.NewLine, this.errors.ToArray()); }
+            lock (this.errors)
+            {
+                return string.Join(Environment.NewLine, this.errors.ToArray());
+            }
         }
+
+        #endregion
     }
 
     /// <summary>
@@ -99,20 +134,40 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public abstract class LogManager
     {
+        #region Fields
+
+        /// <summary>The file the lines go to.</summary>
         protected string logFile;
+
+        /// <summary>True drops a failed write instead of throwing.</summary>
         protected bool ignoreException;
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A log writing to the file.</summary>
         protected LogManager(string logFile)
         {
             this.logFile = logFile;
         }
 
+        #endregion
+
+        #region Properties
+
+        /// <summary>The file the lines go to.</summary>
         public string LogFile
         {
             get { return this.logFile; }
             set { this.logFile = value; }
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>Appends the message with the time, creating the log's folder when it is missing.</summary>
         protected void WriteInternal(string message)
         {
             try
@@ -135,6 +190,8 @@ namespace mibeDex.DataCompare.Core
                 }
             }
         }
+
+        #endregion
     }
 
     /// <summary>
@@ -142,13 +199,19 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public interface IMessageWriter
     {
+        /// <summary>Writes the message.</summary>
         void Write(string message);
 
+        /// <summary>Writes the message and a line break.</summary>
         void WriteLine(string message);
     }
 
+    /// <summary>
+    /// File name helpers.
+    /// </summary>
     public static class FileHelper
     {
+        /// <summary>The file's path in the folder.</summary>
         public static string Combine(string folder, string file)
         {
             return Path.Combine(folder, file);
@@ -168,6 +231,9 @@ namespace mibeDex.DataCompare.Core
         }
     }
 
+    /// <summary>
+    /// Name comparison of the engine.
+    /// </summary>
     public static class StringHelper
     {
         /// <summary>
@@ -185,40 +251,102 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public static class InternalSettings
     {
+        #region Constants
+
+        /// <summary>Row serialization is on by default.</summary>
         public const bool DEFAULT_ROW_SERIALIZATION = true;
+
+        /// <summary>Rows kept in memory by default before the rest go to a file.</summary>
         public const int DEFAULT_ROW_SERIALIZATION_THRESHOLD = 10000;
+
+        /// <summary>Script paging is on by default.</summary>
         public const bool DEFAULT_SCRIPT_SERIALIZATION = true;
+
+        /// <summary>Characters of a script page by default.</summary>
         public const int DEFAULT_SCRIPT_SERIALIZATION_THRESHOLD = 1000000;
 
+        /// <summary>The folder of the logs: the common application data's mibeDex Software\Logs.</summary>
         public static string DEFAULT_LOG_FOLDER = Path.Combine(
             Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData), "mibeDex Software" + Path.DirectorySeparatorChar + "Logs");
+
+        #endregion
+
+        #region Fields
 
         private static bool rowSerialization = DEFAULT_ROW_SERIALIZATION;
         private static int rowSerializationThreshold = DEFAULT_ROW_SERIALIZATION_THRESHOLD;
         private static bool scriptSerialization = DEFAULT_SCRIPT_SERIALIZATION;
         private static int scriptSizeSerializationThreshold = DEFAULT_SCRIPT_SERIALIZATION_THRESHOLD;
 
-        /// <summary>With row serialization on, a row collection keeps this many rows in memory and the rest in a temporary file.</summary>
-        public static bool RowSerialization { get { return rowSerialization; } }
+        #endregion
 
-        public static int RowSerializationThreshold { get { return rowSerializationThreshold; } }
+        #region Properties
 
-        public static bool ScriptSerialization { get { return scriptSerialization; } }
+        /// <summary>With row serialization on, a row collection keeps RowSerializationThreshold rows in memory and the rest in a temporary file.</summary>
+        public static bool RowSerialization
+        {
+            get { return rowSerialization; }
+        }
 
-        /// <summary>With script serialization on, a script is handed to viewers in pages of about this many characters.</summary>
-        public static int ScriptSizeSerializationThreshold { get { return scriptSizeSerializationThreshold; } }
+        /// <summary>Rows a row collection keeps in memory.</summary>
+        public static int RowSerializationThreshold
+        {
+            get { return rowSerializationThreshold; }
+        }
 
-        public static void SetRowSerializationStatus(bool enabled) { rowSerialization = enabled; }
+        /// <summary>With script serialization on, a script is paged.</summary>
+        public static bool ScriptSerialization
+        {
+            get { return scriptSerialization; }
+        }
 
-        public static void SetRowSerializationThreshold(int threshold) { rowSerializationThreshold = threshold; }
+        /// <summary>A script is handed to viewers in pages of about this many characters.</summary>
+        public static int ScriptSizeSerializationThreshold
+        {
+            get { return scriptSizeSerializationThreshold; }
+        }
 
-        public static void ResetRowSerializationThreshold() { rowSerializationThreshold = DEFAULT_ROW_SERIALIZATION_THRESHOLD; }
+        #endregion
 
-        public static void SetScriptSerializationStatus(bool enabled) { scriptSerialization = enabled; }
+        #region Methods
 
-        public static void SetScriptSizeSerializationThreshold(int threshold) { scriptSizeSerializationThreshold = threshold; }
+        /// <summary>Turns row serialization on or off.</summary>
+        public static void SetRowSerializationStatus(bool enabled)
+        {
+            rowSerialization = enabled;
+        }
 
-        public static void ResetScriptSizeSerializationThreshold() { scriptSizeSerializationThreshold = DEFAULT_SCRIPT_SERIALIZATION_THRESHOLD; }
+        /// <summary>Sets the rows kept in memory.</summary>
+        public static void SetRowSerializationThreshold(int threshold)
+        {
+            rowSerializationThreshold = threshold;
+        }
+
+        /// <summary>Sets the rows kept in memory back to the default.</summary>
+        public static void ResetRowSerializationThreshold()
+        {
+            rowSerializationThreshold = DEFAULT_ROW_SERIALIZATION_THRESHOLD;
+        }
+
+        /// <summary>Turns script paging on or off.</summary>
+        public static void SetScriptSerializationStatus(bool enabled)
+        {
+            scriptSerialization = enabled;
+        }
+
+        /// <summary>Sets the characters of a script page.</summary>
+        public static void SetScriptSizeSerializationThreshold(int threshold)
+        {
+            scriptSizeSerializationThreshold = threshold;
+        }
+
+        /// <summary>Sets the characters of a script page back to the default.</summary>
+        public static void ResetScriptSizeSerializationThreshold()
+        {
+            scriptSizeSerializationThreshold = DEFAULT_SCRIPT_SERIALIZATION_THRESHOLD;
+        }
+
+        #endregion
     }
 
     /// <summary>
@@ -226,18 +354,31 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public abstract class AssemblyInfoBase
     {
+        #region Fields
+
         private readonly Assembly assembly;
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>Information of the assembly.</summary>
         protected AssemblyInfoBase(Assembly assembly)
         {
             this.assembly = assembly;
         }
 
+        #endregion
+
+        #region Properties
+
+        /// <summary>The assembly's version.</summary>
         public string Version
         {
             get { return this.assembly.GetName().Version.ToString(); }
         }
 
+        /// <summary>The assembly's title, else its name.</summary>
         public string Title
         {
             get
@@ -246,10 +387,16 @@ namespace mibeDex.DataCompare.Core
                 return attributes.Length == 0 ? this.assembly.GetName().Name : ((AssemblyTitleAttribute)attributes[0]).Title;
             }
         }
+
+        #endregion
     }
 
+    /// <summary>
+    /// Version information of the engine's core.
+    /// </summary>
     public sealed class AssemblyInfo : AssemblyInfoBase
     {
+        /// <summary>The one instance.</summary>
         public static readonly AssemblyInfo Instance = new AssemblyInfo();
 
         private AssemblyInfo() : base(typeof(AssemblyInfo).Assembly)

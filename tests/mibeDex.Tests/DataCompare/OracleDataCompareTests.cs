@@ -126,7 +126,10 @@ namespace mibeDex.Tests.DataCompare
         {
             OperationException missing = Assert.Throws<OperationException>(() =>
                 new OracleDatabase("none", Path.Combine(this.folder, "missing"), "LEFT_S", "x", OracleDbaPrivilegeEnum.None, 5, false));
+            // The UI logs ToString in full: type, message, inner error and stack trace.
+            Assert.StartsWith(typeof(OperationException).FullName + ": ", missing.ToString());
             Assert.Contains("ORA-12154", missing.ToString());
+            Assert.Contains("OracleDatabase.OpenConnection", missing.ToString());
             OperationException user = Assert.Throws<OperationException>(() =>
                 new OracleDatabase("left", this.folder, "NOBODY", "x", OracleDbaPrivilegeEnum.None, 5, false));
             Assert.Contains("ORA-01017", user.ToString());

@@ -25,25 +25,61 @@ namespace mibeDex.DataCompare.Core
         MappedSchemas = 1
     }
 
+    /// <summary>
+    /// The rule that maps a left object's name to the right name it pairs with.
+    /// </summary>
     public class NameMappingRule
     {
+        #region Fields
+
+        private NameMappingRuleEnum mappingRule;
+        private string leftPart = string.Empty;
+        private string rightPart = string.Empty;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A rule of the kind, with empty parts.</summary>
         public NameMappingRule(NameMappingRuleEnum mappingRule)
         {
-            this.MappingRule = mappingRule;
-            this.LeftPart = string.Empty;
-            this.RightPart = string.Empty;
+            this.mappingRule = mappingRule;
         }
 
-        public NameMappingRuleEnum MappingRule { get; set; }
+        #endregion
 
-        public string LeftPart { get; set; }
+        #region Properties
 
-        public string RightPart { get; set; }
+        /// <summary>The kind of the rule.</summary>
+        public NameMappingRuleEnum MappingRule
+        {
+            get { return this.mappingRule; }
+            set { this.mappingRule = value; }
+        }
+
+        /// <summary>The part of the left name the rule looks for.</summary>
+        public string LeftPart
+        {
+            get { return this.leftPart; }
+            set { this.leftPart = value; }
+        }
+
+        /// <summary>The part of the right name that stands for LeftPart.</summary>
+        public string RightPart
+        {
+            get { return this.rightPart; }
+            set { this.rightPart = value; }
+        }
+
+        #endregion
+
+        #region Methods
 
         /// <summary>The right name the left name maps to under this rule, or null when it does not apply.</summary>
         public string MapName(string leftName)
         {
-            string left = this.LeftPart ?? string.Empty, right = this.RightPart ?? string.Empty;
+            string left = this.LeftPart ?? string.Empty;
+            string right = this.RightPart ?? string.Empty;
             switch (this.MappingRule)
             {
                 case NameMappingRuleEnum.Prefix:
@@ -58,62 +94,128 @@ namespace mibeDex.DataCompare.Core
             }
         }
 
+        /// <summary>True for a rule of the same kind and parts.</summary>
         public override bool Equals(object obj)
         {
             NameMappingRule other = obj as NameMappingRule;
             return other != null && other.MappingRule == this.MappingRule && other.LeftPart == this.LeftPart && other.RightPart == this.RightPart;
         }
 
+        /// <summary>The kind of the rule.</summary>
         public override int GetHashCode()
         {
             return (int)this.MappingRule;
         }
+
+        #endregion
     }
 
+    /// <summary>
+    /// A left schema whose objects pair with a right schema's.
+    /// </summary>
     public class MappedSchema
     {
+        #region Fields
+
+        private readonly DataCompare.Schema leftSchema;
+        private readonly DataCompare.Schema rightSchema;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>The pair of the two schemas.</summary>
         public MappedSchema(DataCompare.Schema leftSchema, DataCompare.Schema rightSchema)
         {
-            this.LeftSchema = leftSchema;
-            this.RightSchema = rightSchema;
+            this.leftSchema = leftSchema;
+            this.rightSchema = rightSchema;
         }
 
-        public DataCompare.Schema LeftSchema { get; private set; }
+        #endregion
 
-        public DataCompare.Schema RightSchema { get; private set; }
+        #region Properties
+
+        /// <summary>The left schema.</summary>
+        public DataCompare.Schema LeftSchema
+        {
+            get { return this.leftSchema; }
+        }
+
+        /// <summary>The right schema.</summary>
+        public DataCompare.Schema RightSchema
+        {
+            get { return this.rightSchema; }
+        }
+
+        #endregion
     }
 
+    /// <summary>
+    /// Schema pairs.
+    /// </summary>
     public class MappedSchemaCollection : List<MappedSchema>
     {
     }
 
+    /// <summary>
+    /// The rule that tells which schemas' objects may pair.
+    /// </summary>
     public class SchemaMappingRule
     {
-        private readonly MappedSchemaCollection mappedSchemas = new MappedSchemaCollection();
+        #region Fields
 
+        private readonly MappedSchemaCollection mappedSchemas = new MappedSchemaCollection();
+        private SchemaMappingRuleEnum mappingRule;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A rule of the kind, with no schema pairs.</summary>
         public SchemaMappingRule(SchemaMappingRuleEnum mappingRule)
         {
-            this.MappingRule = mappingRule;
+            this.mappingRule = mappingRule;
         }
 
-        public SchemaMappingRuleEnum MappingRule { get; set; }
+        #endregion
 
+        #region Properties
+
+        /// <summary>The kind of the rule.</summary>
+        public SchemaMappingRuleEnum MappingRule
+        {
+            get { return this.mappingRule; }
+            set { this.mappingRule = value; }
+        }
+
+        /// <summary>The schema pairs of a MappedSchemas rule.</summary>
         public MappedSchemaCollection MappedSchemas
         {
             get { return this.mappedSchemas; }
         }
+
+        #endregion
+
+        #region Methods
 
         /// <summary>True when objects of these two schemas may be paired.</summary>
         public bool Maps(string leftSchema, string rightSchema, string comparedLeft, string comparedRight)
         {
             if (this.MappingRule == SchemaMappingRuleEnum.MappedSchemas)
             {
-                return this.mappedSchemas.Exists(m => StringHelper.Compare(m.LeftSchema.Name, leftSchema) == 0
-                    && StringHelper.Compare(m.RightSchema.Name, rightSchema) == 0);
+                foreach (MappedSchema mapped in this.mappedSchemas)
+                {
+                    if (StringHelper.Compare(mapped.LeftSchema.Name, leftSchema) == 0 && StringHelper.Compare(mapped.RightSchema.Name, rightSchema) == 0)
+                    {
+                        return true;
+                    }
+                }
+                return false;
             }
             return StringHelper.Compare(leftSchema, comparedLeft) == 0 && StringHelper.Compare(rightSchema, comparedRight) == 0;
         }
 
+        /// <summary>True for a rule of the same kind and the same schema pairs in the same order.</summary>
         public override bool Equals(object obj)
         {
             SchemaMappingRule other = obj as SchemaMappingRule;
@@ -132,9 +234,12 @@ namespace mibeDex.DataCompare.Core
             return true;
         }
 
+        /// <summary>The kind of the rule.</summary>
         public override int GetHashCode()
         {
             return (int)this.MappingRule;
         }
+
+        #endregion
     }
 }

@@ -10,28 +10,79 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public class Row
     {
+        #region Fields
+
+        private readonly object[] values;
+        private bool included = true;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A row of the values, included.</summary>
         public Row(object[] values)
         {
-            this.Values = values;
-            this.Included = true;
+            this.values = values;
         }
 
-        public object[] Values { get; private set; }
+        #endregion
 
-        public bool Included { get; set; }
+        #region Properties
+
+        /// <summary>The row's values.</summary>
+        public object[] Values
+        {
+            get { return this.values; }
+        }
+
+        /// <summary>False leaves the row out of the script.</summary>
+        public bool Included
+        {
+            get { return this.included; }
+            set { this.included = value; }
+        }
+
+        #endregion
     }
 
+    /// <summary>
+    /// The left and right value of one column of a different row.
+    /// </summary>
     public class PairedValue
     {
+        #region Fields
+
+        private readonly object leftValue;
+        private readonly object rightValue;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>The pair of the two values.</summary>
         public PairedValue(object leftValue, object rightValue)
         {
-            this.LeftValue = leftValue;
-            this.RightValue = rightValue;
+            this.leftValue = leftValue;
+            this.rightValue = rightValue;
         }
 
-        public object LeftValue { get; private set; }
+        #endregion
 
-        public object RightValue { get; private set; }
+        #region Properties
+
+        /// <summary>The left value.</summary>
+        public object LeftValue
+        {
+            get { return this.leftValue; }
+        }
+
+        /// <summary>The right value.</summary>
+        public object RightValue
+        {
+            get { return this.rightValue; }
+        }
+
+        #endregion
     }
 
     /// <summary>
@@ -39,19 +90,43 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public class DifferentRow : Row
     {
+        #region Fields
+
+        private readonly object[] rightValues;
+        private readonly PairedValue[] pairedValues;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A row of the left and the right values.</summary>
         public DifferentRow(object[] leftValues, object[] rightValues) : base(leftValues)
         {
-            this.RightValues = rightValues;
-            this.PairedValues = new PairedValue[leftValues.Length];
+            this.rightValues = rightValues;
+            this.pairedValues = new PairedValue[leftValues.Length];
             for (int i = 0; i < leftValues.Length; i++)
             {
-                this.PairedValues[i] = new PairedValue(leftValues[i], rightValues[i]);
+                this.pairedValues[i] = new PairedValue(leftValues[i], rightValues[i]);
             }
         }
 
-        public object[] RightValues { get; private set; }
+        #endregion
 
-        public PairedValue[] PairedValues { get; private set; }
+        #region Properties
+
+        /// <summary>The right side's values.</summary>
+        public object[] RightValues
+        {
+            get { return this.rightValues; }
+        }
+
+        /// <summary>The values of each column, left and right.</summary>
+        public PairedValue[] PairedValues
+        {
+            get { return this.pairedValues; }
+        }
+
+        #endregion
     }
 
     /// <summary>
@@ -60,30 +135,49 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public class RowCollection : IEnumerable<Row>, IDisposable
     {
+        #region Fields
+
         private readonly List<Row> rows = new List<Row>();
         private readonly RowStore store = new RowStore();
         private readonly List<bool> storedIncluded = new List<bool>();
         private readonly Dictionary<int, Row> readRows = new Dictionary<int, Row>();
+        private readonly TableViewBase entity;
+        private readonly DataIndex selectedIndex;
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>An empty collection of the object's rows, matched by the key.</summary>
         public RowCollection(TableViewBase entity, DataIndex selectedIndex)
         {
-            this.Entity = entity;
-            this.SelectedIndex = selectedIndex;
+            this.entity = entity;
+            this.selectedIndex = selectedIndex;
         }
 
-        public TableViewBase Entity { get; private set; }
+        #endregion
+
+        #region Properties
+
+        /// <summary>The object the rows were read from.</summary>
+        public TableViewBase Entity
+        {
+            get { return this.entity; }
+        }
 
         /// <summary>The key the rows were matched by.</summary>
-        public DataIndex SelectedIndex { get; private set; }
+        public DataIndex SelectedIndex
+        {
+            get { return this.selectedIndex; }
+        }
 
-        /// <summary>True once a row's include flag was changed after the comparison.</summary>
-        public bool Changed { get; private set; }
-
+        /// <summary>The number of rows, in memory and stored.</summary>
         public int Count
         {
             get { return this.rows.Count + this.store.Count; }
         }
 
+        /// <summary>The row at the index; a stored row is read back once and then kept with its include flag.</summary>
         public Row this[int index]
         {
             get
@@ -105,6 +199,11 @@ namespace mibeDex.DataCompare.Core
             }
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>Adds the row; past the threshold it goes to the store.</summary>
         public void Add(Row row)
         {
             if (!InternalSettings.RowSerialization || this.rows.Count < InternalSettings.RowSerializationThreshold)
@@ -117,6 +216,7 @@ namespace mibeDex.DataCompare.Core
             this.storedIncluded.Add(row.Included);
         }
 
+        /// <summary>Includes or leaves out every row.</summary>
         public void ToggleIncludedFlag(bool included)
         {
             foreach (Row row in this.rows)
@@ -131,14 +231,17 @@ namespace mibeDex.DataCompare.Core
             {
                 row.Included = included;
             }
-            this.MarkAsChanged();
         }
 
+        /// <summary>
+        /// Called after a row's include flag was set. The flag lives on the row itself (a stored row
+        /// read back stays kept with its flag), so nothing more is recorded.
+        /// </summary>
         public void MarkAsChanged()
         {
-            this.Changed = true;
         }
 
+        /// <summary>The rows in order.</summary>
         public IEnumerator<Row> GetEnumerator()
         {
             for (int i = 0; i < this.Count; i++)
@@ -152,9 +255,12 @@ namespace mibeDex.DataCompare.Core
             return this.GetEnumerator();
         }
 
+        /// <summary>Deletes the store's temporary file.</summary>
         public void Dispose()
         {
             this.store.Dispose();
         }
+
+        #endregion
     }
 }

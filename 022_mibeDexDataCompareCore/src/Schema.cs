@@ -8,30 +8,61 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public abstract class EntityBase
     {
+        #region Fields
+
+        private readonly string name;
+        private object parent;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>An object of the name.</summary>
         protected EntityBase(string name)
         {
-            this.Name = name;
+            this.name = name;
         }
 
-        public string Name { get; private set; }
+        #endregion
+
+        #region Properties
+
+        /// <summary>The object's name.</summary>
+        public string Name
+        {
+            get { return this.name; }
+        }
 
         /// <summary>The object this one belongs to (a column's table or view), or null.</summary>
-        public object Parent { get; protected internal set; }
+        public object Parent
+        {
+            get { return this.parent; }
+            protected internal set { this.parent = value; }
+        }
 
+        /// <summary>The name as a script writes it.</summary>
         public virtual string FullNameDelimited
         {
             get { return Delimit(this.Name); }
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>The name in double quotes, inner quotes doubled.</summary>
         public static string Delimit(string name)
         {
             return "\"" + name.Replace("\"", "\"\"") + "\"";
         }
 
+        /// <summary>The name.</summary>
         public override string ToString()
         {
             return this.Name;
         }
+
+        #endregion
     }
 
     /// <summary>
@@ -39,43 +70,66 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public class EntityCollection<T> : IEnumerable<T> where T : EntityBase
     {
+        #region Fields
+
+        /// <summary>The entities in the order they were added.</summary>
         protected readonly List<T> items = new List<T>();
 
+        #endregion
+
+        #region Properties
+
+        /// <summary>The number of entities.</summary>
         public int Count
         {
             get { return this.items.Count; }
         }
 
+        /// <summary>The entity at the index.</summary>
         public T this[int index]
         {
             get { return this.items[index]; }
         }
 
+        /// <summary>The first entity of the name, or null.</summary>
         public T this[string name]
         {
-            get { return this.items.Find(item => StringHelper.Compare(item.Name, name) == 0); }
+            get
+            {
+                foreach (T item in this.items)
+                {
+                    if (StringHelper.Compare(item.Name, name) == 0)
+                    {
+                        return item;
+                    }
+                }
+                return null;
+            }
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>Adds the entity at the end.</summary>
         public void Add(T item)
         {
             this.items.Add(item);
         }
 
+        /// <summary>Removes every entity.</summary>
         public void Clear()
         {
             this.items.Clear();
         }
 
+        /// <summary>True when the entity is in the list.</summary>
         public bool Contains(T item)
         {
             return this.items.Contains(item);
         }
 
-        public int IndexOf(T item)
-        {
-            return this.items.IndexOf(item);
-        }
-
+        /// <summary>The entities in order.</summary>
         public IEnumerator<T> GetEnumerator()
         {
             return this.items.GetEnumerator();
@@ -85,6 +139,8 @@ namespace mibeDex.DataCompare.Core
         {
             return this.items.GetEnumerator();
         }
+
+        #endregion
     }
 
     /// <summary>
@@ -92,32 +148,76 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public class SchemaOptions
     {
-        public SchemaOptions()
-        {
-            this.CollectTables = true;
-            this.CollectViews = true;
-            this.CollectColumns = true;
-            this.CollectIndexes = true;
-        }
+        #region Fields
 
+        private bool collectTables = true;
+        private bool collectViews = true;
+        private bool collectColumns = true;
+        private bool collectIndexes = true;
+        private bool collectForeignKeys;
+        private bool collectTriggers;
+        private bool collectTypes;
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>A new instance holding the defaults: tables, views, columns and indexes.</summary>
         public static SchemaOptions DefaultOptions
         {
             get { return new SchemaOptions(); }
         }
 
-        public bool CollectTables { get; set; }
+        /// <summary>Tables are read.</summary>
+        public bool CollectTables
+        {
+            get { return this.collectTables; }
+            set { this.collectTables = value; }
+        }
 
-        public bool CollectViews { get; set; }
+        /// <summary>Views are read.</summary>
+        public bool CollectViews
+        {
+            get { return this.collectViews; }
+            set { this.collectViews = value; }
+        }
 
-        public bool CollectColumns { get; set; }
+        /// <summary>Columns are read.</summary>
+        public bool CollectColumns
+        {
+            get { return this.collectColumns; }
+            set { this.collectColumns = value; }
+        }
 
-        public bool CollectIndexes { get; set; }
+        /// <summary>Keys and unique indexes are read.</summary>
+        public bool CollectIndexes
+        {
+            get { return this.collectIndexes; }
+            set { this.collectIndexes = value; }
+        }
 
-        public bool CollectForeignKeys { get; set; }
+        /// <summary>Foreign keys are read.</summary>
+        public bool CollectForeignKeys
+        {
+            get { return this.collectForeignKeys; }
+            set { this.collectForeignKeys = value; }
+        }
 
-        public bool CollectTriggers { get; set; }
+        /// <summary>Triggers are read.</summary>
+        public bool CollectTriggers
+        {
+            get { return this.collectTriggers; }
+            set { this.collectTriggers = value; }
+        }
 
-        public bool CollectTypes { get; set; }
+        /// <summary>Types are read.</summary>
+        public bool CollectTypes
+        {
+            get { return this.collectTypes; }
+            set { this.collectTypes = value; }
+        }
+
+        #endregion
     }
 
     /// <summary>
@@ -125,31 +225,54 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public abstract class Database : EntityBase
     {
+        #region Fields
+
         private readonly SchemaCollection schemas = new SchemaCollection();
         private readonly TableCollection tables = new TableCollection();
         private readonly ViewCollection views = new ViewCollection();
+        private SchemaOptions options = SchemaOptions.DefaultOptions;
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A database of the name, with the default schema options.</summary>
         protected Database(string name) : base(name)
         {
-            this.Options = SchemaOptions.DefaultOptions;
         }
 
-        public SchemaOptions Options { get; set; }
+        #endregion
 
+        #region Properties
+
+        /// <summary>What CollectSchema reads.</summary>
+        public SchemaOptions Options
+        {
+            get { return this.options; }
+            set { this.options = value; }
+        }
+
+        /// <summary>The schemas read.</summary>
         public SchemaCollection Schemas
         {
             get { return this.schemas; }
         }
 
+        /// <summary>The tables read.</summary>
         public TableCollection Tables
         {
             get { return this.tables; }
         }
 
+        /// <summary>The views read.</summary>
         public ViewCollection Views
         {
             get { return this.views; }
         }
+
+        #endregion
+
+        #region Methods
 
         /// <summary>Reads the tables, views, columns and keys the options ask for.</summary>
         public abstract void CollectSchema();
@@ -159,6 +282,8 @@ namespace mibeDex.DataCompare.Core
 
         /// <summary>True when no two rows of the object share a value of the index's columns.</summary>
         public abstract bool IsIndexUnique(TableViewBase entity, DataIndex index);
+
+        #endregion
     }
 
     /// <summary>
@@ -166,27 +291,51 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public abstract class TableViewBase : EntityBase
     {
+        #region Fields
+
         private readonly ColumnCollection columns = new ColumnCollection();
         private readonly ColumnCollection excludedColumns = new ColumnCollection();
         private readonly ColumnCollection mappedColumns = new ColumnCollection();
         private readonly DataIndexCollection dataIndexes = new DataIndexCollection();
+        private readonly Database database;
+        private readonly string schema;
+        private string whereClause = string.Empty;
+        private DataIndex selectedIndex;
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>An object of the database's schema.</summary>
         protected TableViewBase(Database database, string schema, string name) : base(name)
         {
-            this.Database = database;
-            this.Schema = schema;
-            this.WhereClause = string.Empty;
+            this.database = database;
+            this.schema = schema;
         }
 
-        public Database Database { get; private set; }
+        #endregion
 
-        public string Schema { get; private set; }
+        #region Properties
 
+        /// <summary>The database the object was read from.</summary>
+        public Database Database
+        {
+            get { return this.database; }
+        }
+
+        /// <summary>The object's schema (owner).</summary>
+        public string Schema
+        {
+            get { return this.schema; }
+        }
+
+        /// <summary>Schema and name as a script writes them.</summary>
         public override string FullNameDelimited
         {
             get { return Delimit(this.Schema) + "." + Delimit(this.Name); }
         }
 
+        /// <summary>The object's columns in their order.</summary>
         public ColumnCollection Columns
         {
             get { return this.columns; }
@@ -204,16 +353,25 @@ namespace mibeDex.DataCompare.Core
             get { return this.mappedColumns; }
         }
 
+        /// <summary>The keys rows can be matched by.</summary>
         public DataIndexCollection DataIndexes
         {
             get { return this.dataIndexes; }
         }
 
         /// <summary>Filter applied to the rows read (without the WHERE keyword).</summary>
-        public string WhereClause { get; set; }
+        public string WhereClause
+        {
+            get { return this.whereClause; }
+            set { this.whereClause = value; }
+        }
 
         /// <summary>The key chosen by the user, or null to use the candidate index.</summary>
-        public DataIndex SelectedIndex { get; set; }
+        public DataIndex SelectedIndex
+        {
+            get { return this.selectedIndex; }
+            set { this.selectedIndex = value; }
+        }
 
         /// <summary>
         /// The key the comparison uses when none is selected: the primary key, else the first unique
@@ -241,11 +399,17 @@ namespace mibeDex.DataCompare.Core
             get { return this.SelectedIndex ?? this.CandidateIndex; }
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>Checks a where clause against this object; throws OperationException when the database refuses it.</summary>
         public void ValidateWhereClause(string whereClause)
         {
             this.Database.ValidateWhereClause(this, whereClause);
         }
 
+        /// <summary>True when no two rows of this object share a value of the index's columns.</summary>
         public bool IsCustomIndexUnique(DataIndex index)
         {
             return this.Database.IsIndexUnique(this, index);
@@ -255,42 +419,84 @@ namespace mibeDex.DataCompare.Core
         {
             switch (index.IndexType)
             {
-                case DataIndexTypeEnum.PrimaryKey: return 1;
+                case DataIndexTypeEnum.PrimaryKey:
+                    return 1;
                 case DataIndexTypeEnum.UniqueConstraint:
-                case DataIndexTypeEnum.UniqueKey: return 2;
-                case DataIndexTypeEnum.Index: return 3;
-                default: return 0;
+                case DataIndexTypeEnum.UniqueKey:
+                    return 2;
+                case DataIndexTypeEnum.Index:
+                    return 3;
+                default:
+                    return 0;
             }
         }
+
+        #endregion
     }
 
+    /// <summary>
+    /// A table.
+    /// </summary>
     public class Table : TableViewBase
     {
+        /// <summary>A table of the database's schema.</summary>
         public Table(Database database, string schema, string name) : base(database, schema, name)
         {
         }
     }
 
+    /// <summary>
+    /// A view.
+    /// </summary>
     public class View : TableViewBase
     {
+        /// <summary>A view of the database's schema.</summary>
         public View(Database database, string schema, string name) : base(database, schema, name)
         {
         }
     }
 
+    /// <summary>
+    /// Tables, looked up by name or by schema and name.
+    /// </summary>
     public class TableCollection : EntityCollection<Table>
     {
+        /// <summary>The table of the schema and name, or null.</summary>
         public Table this[string schema, string name]
         {
-            get { return this.items.Find(t => StringHelper.Compare(t.Schema, schema) == 0 && StringHelper.Compare(t.Name, name) == 0); }
+            get
+            {
+                foreach (Table item in this.items)
+                {
+                    if (StringHelper.Compare(item.Schema, schema) == 0 && StringHelper.Compare(item.Name, name) == 0)
+                    {
+                        return item;
+                    }
+                }
+                return null;
+            }
         }
     }
 
+    /// <summary>
+    /// Views, looked up by name or by schema and name.
+    /// </summary>
     public class ViewCollection : EntityCollection<View>
     {
+        /// <summary>The view of the schema and name, or null.</summary>
         public View this[string schema, string name]
         {
-            get { return this.items.Find(v => StringHelper.Compare(v.Schema, schema) == 0 && StringHelper.Compare(v.Name, name) == 0); }
+            get
+            {
+                foreach (View item in this.items)
+                {
+                    if (StringHelper.Compare(item.Schema, schema) == 0 && StringHelper.Compare(item.Name, name) == 0)
+                    {
+                        return item;
+                    }
+                }
+                return null;
+            }
         }
     }
 
@@ -308,6 +514,7 @@ namespace mibeDex.DataCompare.Core
             return (value == null || value is DBNull) ? "NULL" : Convert.ToString(value, System.Globalization.CultureInfo.CurrentCulture);
         }
 
+        /// <summary>The short type text.</summary>
         public override string ToString()
         {
             return this.GetCondensedName();
@@ -318,33 +525,54 @@ namespace mibeDex.DataCompare.Core
     [AttributeUsage(AttributeTargets.Class)]
     public sealed class TypeFormatterAttribute : Attribute
     {
+        private readonly string formatter;
+
+        /// <summary>Names the formatter type.</summary>
         public TypeFormatterAttribute(string formatter)
         {
-            this.Formatter = formatter;
+            this.formatter = formatter;
         }
 
-        public string Formatter { get; private set; }
+        /// <summary>The assembly-qualified name of the formatter type.</summary>
+        public string Formatter
+        {
+            get { return this.formatter; }
+        }
     }
 
+    /// <summary>
+    /// Displays values of a data type.
+    /// </summary>
     public interface ITypeFormatter
     {
+        /// <summary>Display text of the value.</summary>
         string GetFormatted(PlatformDataTypeBase dataType, object value);
     }
 
+    /// <summary>
+    /// A column of a table or view.
+    /// </summary>
     public class Column : EntityBase
     {
-        public Column(TableViewBase parent, string name, PlatformDataTypeBase platformDataType, bool nullable) : base(name)
+        private readonly PlatformDataTypeBase platformDataType;
+
+        /// <summary>A column of the object, of the type.</summary>
+        public Column(TableViewBase parent, string name, PlatformDataTypeBase platformDataType) : base(name)
         {
             this.Parent = parent;
-            this.PlatformDataType = platformDataType;
-            this.Nullable = nullable;
+            this.platformDataType = platformDataType;
         }
 
-        public PlatformDataTypeBase PlatformDataType { get; private set; }
-
-        public bool Nullable { get; private set; }
+        /// <summary>The column's type.</summary>
+        public PlatformDataTypeBase PlatformDataType
+        {
+            get { return this.platformDataType; }
+        }
     }
 
+    /// <summary>
+    /// Columns, looked up by name.
+    /// </summary>
     public class ColumnCollection : EntityCollection<Column>
     {
     }
@@ -360,11 +588,15 @@ namespace mibeDex.DataCompare
     /// </summary>
     public class Schema : EntityBase
     {
+        /// <summary>A schema of the name.</summary>
         public Schema(string name) : base(name)
         {
         }
     }
 
+    /// <summary>
+    /// Schemas, looked up by name.
+    /// </summary>
     public class SchemaCollection : EntityCollection<Schema>
     {
     }

@@ -6,6 +6,9 @@ using mibeDex.DataCompare.Core.Storage;
 
 namespace mibeDex.DataCompare.Core
 {
+    /// <summary>
+    /// The encodings a script is saved in.
+    /// </summary>
     public enum FileEncodingEnum
     {
         ANSI,
@@ -21,15 +24,26 @@ namespace mibeDex.DataCompare.Core
     /// </summary>
     public class ScriptContainer : IDisposable
     {
+        #region Fields
+
         private readonly List<string> preDataScripts = new List<string>();
         private readonly List<string> postDataScripts = new List<string>();
         private readonly ScriptPager pager;
         private readonly StringBuilder logs = new StringBuilder();
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A script of the data statements.</summary>
         public ScriptContainer(IList<string> statements)
         {
             this.pager = new ScriptPager(statements);
         }
+
+        #endregion
+
+        #region Properties
 
         /// <summary>Empty, or two scripts: [0] foreign keys, [1] triggers.</summary>
         public List<string> PreDataScripts
@@ -37,6 +51,7 @@ namespace mibeDex.DataCompare.Core
             get { return this.preDataScripts; }
         }
 
+        /// <summary>Empty, or the script that enables (or creates) again what the pre-data scripts disabled.</summary>
         public List<string> PostDataScripts
         {
             get { return this.postDataScripts; }
@@ -54,21 +69,29 @@ namespace mibeDex.DataCompare.Core
             get { return this.pager.PageCount <= 1; }
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>Makes the first page the current one.</summary>
         public void LoadFirstPage()
         {
             this.pager.CurrentPage = 0;
         }
 
+        /// <summary>The statements of the current page.</summary>
         public string GetCurrentPageScript()
         {
             return this.pager.GetPage(this.pager.CurrentPage);
         }
 
+        /// <summary>Adds a line to the log.</summary>
         public void AddLog(string line)
         {
             this.logs.AppendLine(line);
         }
 
+        /// <summary>The log written while the script was made.</summary>
         public string GetLogs()
         {
             return this.logs.ToString();
@@ -93,6 +116,7 @@ namespace mibeDex.DataCompare.Core
             return script.ToString();
         }
 
+        /// <summary>Writes the whole script to the file; a failed write comes back as OperationException.</summary>
         public void Save(string file, FileEncodingEnum encoding)
         {
             try
@@ -105,6 +129,7 @@ namespace mibeDex.DataCompare.Core
             }
         }
 
+        /// <summary>Drops the statements.</summary>
         public void Dispose()
         {
             this.pager.Dispose();
@@ -114,11 +139,17 @@ namespace mibeDex.DataCompare.Core
         {
             switch (encoding)
             {
-                case FileEncodingEnum.ASCII: return Encoding.ASCII;
-                case FileEncodingEnum.UTF8: return new UTF8Encoding(true);
-                case FileEncodingEnum.Unicode: return Encoding.Unicode;
-                default: return Encoding.Default;
+                case FileEncodingEnum.ASCII:
+                    return Encoding.ASCII;
+                case FileEncodingEnum.UTF8:
+                    return new UTF8Encoding(true);
+                case FileEncodingEnum.Unicode:
+                    return Encoding.Unicode;
+                default:
+                    return Encoding.Default;
             }
         }
+
+        #endregion
     }
 }

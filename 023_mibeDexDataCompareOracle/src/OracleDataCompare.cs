@@ -25,27 +25,40 @@ namespace mibeDex.DataCompare.Oracle
         private readonly PairedTableCollection pairedTables = new PairedTableCollection();
         private readonly PairedViewCollection pairedViews = new PairedViewCollection();
         private readonly PairedObjectCollection manuallyPairedObjects = new PairedObjectCollection();
+        private readonly OracleDatabase leftDatabase;
+        private readonly OracleDatabase rightDatabase;
+        private readonly string leftSchema;
+        private readonly string rightSchema;
+        private DataCompareOptions options;
+        private DataCompareSession session = new DataCompareSession();
+        private OracleMappingRule tableMappingRule;
+        private OracleMappingRule viewMappingRule;
 
+        /// <summary>A comparer of the two schemas under the options (null: the defaults).</summary>
         public OracleDataCompare(OracleDatabase leftDatabase, string leftSchema, OracleDatabase rightDatabase, string rightSchema, OracleDataCompareOptions options)
         {
-            this.LeftDatabase = leftDatabase;
-            this.LeftSchema = leftSchema;
-            this.RightDatabase = rightDatabase;
-            this.RightSchema = rightSchema;
-            this.Options = options ?? OracleDataCompareOptions.DefaultOptions;
-            this.Session = new DataCompareSession();
+            this.leftDatabase = leftDatabase;
+            this.leftSchema = leftSchema;
+            this.rightDatabase = rightDatabase;
+            this.rightSchema = rightSchema;
+            this.options = options ?? OracleDataCompareOptions.DefaultOptions;
         }
 
         #region events
 
+        /// <summary>Raised with each message of an operation.</summary>
         public event EventHandler<DataOperationEventArgs> DataOperationReported;
 
+        /// <summary>Raised with the progress of a comparison or synchronization; a handler may cancel.</summary>
         public event EventHandler<DataProgressChangedEventArgs> DataProgressChanged;
 
+        /// <summary>Raised for a table pair that cannot be compared.</summary>
         public event EventHandler<UnsupportedTableEventArgs> TableNotSupported;
 
+        /// <summary>Raised for a view pair that cannot be compared.</summary>
         public event EventHandler<UnsupportedViewEventArgs> ViewNotSupported;
 
+        /// <summary>Raised for a column whose type the engine does not compare.</summary>
         public event EventHandler<UnsupportedColumnEventArgs> ColumnNotSupported;
 
         /// <summary>Raised when a progress handler cancelled the comparison or synchronization.</summary>
@@ -55,23 +68,50 @@ namespace mibeDex.DataCompare.Oracle
 
         #region properties
 
-        public OracleDatabase LeftDatabase { get; private set; }
+        /// <summary>The left database.</summary>
+        public OracleDatabase LeftDatabase
+        {
+            get { return this.leftDatabase; }
+        }
 
-        public OracleDatabase RightDatabase { get; private set; }
+        /// <summary>The right database.</summary>
+        public OracleDatabase RightDatabase
+        {
+            get { return this.rightDatabase; }
+        }
 
-        public string LeftSchema { get; private set; }
+        /// <summary>The left compared schema.</summary>
+        public string LeftSchema
+        {
+            get { return this.leftSchema; }
+        }
 
-        public string RightSchema { get; private set; }
+        /// <summary>The right compared schema.</summary>
+        public string RightSchema
+        {
+            get { return this.rightSchema; }
+        }
 
-        public DataCompareOptions Options { get; set; }
+        /// <summary>How rows are compared and scripts written.</summary>
+        public DataCompareOptions Options
+        {
+            get { return this.options; }
+            set { this.options = value; }
+        }
 
-        public DataCompareSession Session { get; private set; }
+        /// <summary>The times of the current session.</summary>
+        public DataCompareSession Session
+        {
+            get { return this.session; }
+        }
 
+        /// <summary>The table pairs PairEntities found.</summary>
         public PairedTableCollection PairedTables
         {
             get { return this.pairedTables; }
         }
 
+        /// <summary>The view pairs PairEntities found.</summary>
         public PairedViewCollection PairedViews
         {
             get { return this.pairedViews; }
@@ -83,17 +123,28 @@ namespace mibeDex.DataCompare.Oracle
             get { return this.manuallyPairedObjects; }
         }
 
-        public OracleMappingRule TableMappingRule { get; set; }
+        /// <summary>The rule tables are paired by; null pairs equal names of the compared schemas.</summary>
+        public OracleMappingRule TableMappingRule
+        {
+            get { return this.tableMappingRule; }
+            set { this.tableMappingRule = value; }
+        }
 
-        public OracleMappingRule ViewMappingRule { get; set; }
+        /// <summary>The rule views are paired by; null pairs equal names of the compared schemas.</summary>
+        public OracleMappingRule ViewMappingRule
+        {
+            get { return this.viewMappingRule; }
+            set { this.viewMappingRule = value; }
+        }
 
         #endregion
 
         #region public methods
 
+        /// <summary>Starts a session with no times set.</summary>
         public void StartNewSession()
         {
-            this.Session = new DataCompareSession();
+            this.session = new DataCompareSession();
         }
 
         /// <summary>
@@ -205,7 +256,6 @@ namespace mibeDex.DataCompare.Oracle
                 }
             }
             this.OnProgress(100);
-            this.Session.ComparisonEndTime = DateTime.Now;
         }
 
         /// <summary>True when every compared pair holds equal data.</summary>
@@ -240,16 +290,19 @@ namespace mibeDex.DataCompare.Oracle
             return this.GetScript(false);
         }
 
+        /// <summary>Runs the left target's script on the left database.</summary>
         public void SynchronizeLeftDatabase()
         {
             this.Synchronize(true);
         }
 
+        /// <summary>Runs the right target's script on the right database.</summary>
         public void SynchronizeRightDatabase()
         {
             this.Synchronize(false);
         }
 
+        /// <summary>Drops the pairs and their rows.</summary>
         public void Dispose()
         {
             foreach (PairedTable pair in this.pairedTables)
@@ -308,7 +361,8 @@ namespace mibeDex.DataCompare.Oracle
         private void CheckKeys<T>(PairedTableViewBase<T> pair) where T : TableViewBase
         {
             pair.Valid = false;
-            DataIndex left = pair.LeftIndex, right = pair.RightIndex;
+            DataIndex left = pair.LeftIndex;
+            DataIndex right = pair.RightIndex;
             if (left == null || right == null || !new OracleIndexSelector().CompatibleIndexes(left, right))
             {
                 pair.Reason = "no matching key on both sides";
@@ -345,7 +399,15 @@ namespace mibeDex.DataCompare.Oracle
             int[] positions = new int[index.Columns.Count];
             for (int i = 0; i < positions.Length; i++)
             {
-                positions[i] = columns.FindIndex(c => StringHelper.Compare(c.Name, index.Columns[i].Name) == 0);
+                positions[i] = -1;
+                for (int j = 0; j < columns.Count; j++)
+                {
+                    if (StringHelper.Compare(columns[j].Name, index.Columns[i].Name) == 0)
+                    {
+                        positions[i] = j;
+                        break;
+                    }
+                }
                 if (positions[i] < 0)
                 {
                     return null;
@@ -408,22 +470,29 @@ namespace mibeDex.DataCompare.Oracle
             {
                 sql.Append(" WHERE (").Append(entity.WhereClause).Append(")");
             }
-            database.Run(string.Format("reading the rows of {0}", entity.FullNameDelimited), connection =>
+            using (OracleConnection connection = database.OpenConnection())
             {
-                using (OracleCommand command = database.CreateCommand(connection, sql.ToString()))
-                using (OracleDataReader reader = command.ExecuteReader())
+                try
                 {
-                    while (reader.Read())
+                    using (OracleCommand command = database.CreateCommand(connection, sql.ToString()))
+                    using (OracleDataReader reader = command.ExecuteReader())
                     {
-                        object[] values = new object[columns.Count];
-                        for (int i = 0; i < values.Length; i++)
+                        while (reader.Read())
                         {
-                            values[i] = reader.GetValue(i);
+                            object[] values = new object[columns.Count];
+                            for (int i = 0; i < values.Length; i++)
+                            {
+                                values[i] = reader.GetValue(i);
+                            }
+                            rows.Add(values);
                         }
-                        rows.Add(values);
                     }
                 }
-            });
+                catch (OracleException ex)
+                {
+                    throw database.CreateError(string.Format("reading the rows of {0}", entity.FullNameDelimited), ex);
+                }
+            }
             return rows;
         }
 
@@ -434,10 +503,35 @@ namespace mibeDex.DataCompare.Oracle
         /// <summary>The statements of one target table (or view).</summary>
         private sealed class TableScript
         {
-            public TableViewBase Target;
-            public List<string> Deletes = new List<string>();
-            public List<string> Updates = new List<string>();
-            public List<string> Inserts = new List<string>();
+            private readonly TableViewBase target;
+            private readonly List<string> deletes = new List<string>();
+            private readonly List<string> updates = new List<string>();
+            private readonly List<string> inserts = new List<string>();
+
+            public TableScript(TableViewBase target)
+            {
+                this.target = target;
+            }
+
+            public TableViewBase Target
+            {
+                get { return this.target; }
+            }
+
+            public List<string> Deletes
+            {
+                get { return this.deletes; }
+            }
+
+            public List<string> Updates
+            {
+                get { return this.updates; }
+            }
+
+            public List<string> Inserts
+            {
+                get { return this.inserts; }
+            }
         }
 
         /// <summary>
@@ -449,7 +543,7 @@ namespace mibeDex.DataCompare.Oracle
         {
             List<TableScript> tables = new List<TableScript>();
             StringBuilder log = new StringBuilder();
-            StatementBuilder builder = new StatementBuilder(Literal, TERMINATOR);
+            StatementBuilder builder = new StatementBuilder(new LiteralHandler(Literal), TERMINATOR);
             foreach (PairedTable pair in this.pairedTables)
             {
                 this.ScriptPair(pair, leftTarget, builder, tables, log);
@@ -502,7 +596,9 @@ namespace mibeDex.DataCompare.Oracle
             ScriptContainer script = new ScriptContainer(statements);
             if (this.Options.DisableTriggers || this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
             {
-                StringBuilder foreignKeys = new StringBuilder(), triggers = new StringBuilder(), post = new StringBuilder();
+                StringBuilder foreignKeys = new StringBuilder();
+                StringBuilder triggers = new StringBuilder();
+                StringBuilder post = new StringBuilder();
                 if (this.Options.ForeignKeyAction != ForeignKeyDataActionEnum.None)
                 {
                     foreach (ForeignKey key in keys)
@@ -545,49 +641,118 @@ namespace mibeDex.DataCompare.Oracle
         /// <summary>A foreign key of the target schema, its names delimited as a script writes them.</summary>
         private sealed class ForeignKey
         {
-            public string Table;
-            public string Name;
-            public string Columns;
-            public string ReferencedTable;
-            public string ReferencedColumns;
-            public string DeleteRule;
+            private readonly string table;
+            private readonly string name;
+            private readonly string deleteRule;
+            private readonly string referencedTable;
+            private string columns;
+            private string referencedColumns;
+
+            public ForeignKey(string table, string name, string deleteRule, string referencedTable)
+            {
+                this.table = table;
+                this.name = name;
+                this.deleteRule = deleteRule;
+                this.referencedTable = referencedTable;
+            }
+
+            public string Table
+            {
+                get { return this.table; }
+            }
+
+            public string Name
+            {
+                get { return this.name; }
+            }
+
+            public string DeleteRule
+            {
+                get { return this.deleteRule; }
+            }
+
+            public string ReferencedTable
+            {
+                get { return this.referencedTable; }
+            }
+
+            /// <summary>The key's columns, delimited and comma-separated.</summary>
+            public string Columns
+            {
+                get { return this.columns; }
+            }
+
+            /// <summary>The referenced columns, delimited and comma-separated.</summary>
+            public string ReferencedColumns
+            {
+                get { return this.referencedColumns; }
+            }
+
+            /// <summary>Adds a column and the column it references.</summary>
+            public void AddColumn(string column, string referencedColumn)
+            {
+                this.columns = (this.columns == null ? string.Empty : this.columns + ", ") + column;
+                this.referencedColumns = (this.referencedColumns == null ? string.Empty : this.referencedColumns + ", ") + referencedColumn;
+            }
+        }
+
+        /// <summary>Orders positions of tables by their dependency depth, then by position.</summary>
+        private sealed class DepthComparer : IComparer<int>
+        {
+            private readonly List<int> depths;
+
+            public DepthComparer(List<int> depths)
+            {
+                this.depths = depths;
+            }
+
+            public int Compare(int x, int y)
+            {
+                if (this.depths[x] != this.depths[y])
+                {
+                    return this.depths[x].CompareTo(this.depths[y]);
+                }
+                return x.CompareTo(y);
+            }
         }
 
         private static List<ForeignKey> ReadForeignKeys(OracleDatabase database, string schema)
         {
             List<ForeignKey> keys = new List<ForeignKey>();
-            database.Run("reading the foreign keys", connection =>
+            using (OracleConnection connection = database.OpenConnection())
             {
-                using (OracleCommand command = database.CreateCommand(connection,
-                    "SELECT C.OWNER, C.TABLE_NAME, C.CONSTRAINT_NAME, C.DELETE_RULE, K.COLUMN_NAME, R.OWNER, R.TABLE_NAME, RK.COLUMN_NAME " +
-                    "FROM ALL_CONSTRAINTS C JOIN ALL_CONS_COLUMNS K ON K.OWNER = C.OWNER AND K.CONSTRAINT_NAME = C.CONSTRAINT_NAME AND K.TABLE_NAME = C.TABLE_NAME " +
-                    "JOIN ALL_CONSTRAINTS R ON R.OWNER = C.R_OWNER AND R.CONSTRAINT_NAME = C.R_CONSTRAINT_NAME " +
-                    "JOIN ALL_CONS_COLUMNS RK ON RK.OWNER = R.OWNER AND RK.CONSTRAINT_NAME = R.CONSTRAINT_NAME AND RK.TABLE_NAME = R.TABLE_NAME AND RK.POSITION = K.POSITION " +
-                    "WHERE C.CONSTRAINT_TYPE = 'R' AND C.OWNER = :OWNER ORDER BY C.TABLE_NAME, C.CONSTRAINT_NAME, K.POSITION"))
+                try
                 {
-                    command.Parameters.AddWithValue("OWNER", schema);
-                    using (OracleDataReader reader = command.ExecuteReader())
+                    using (OracleCommand command = database.CreateCommand(connection,
+                        "SELECT C.OWNER, C.TABLE_NAME, C.CONSTRAINT_NAME, C.DELETE_RULE, K.COLUMN_NAME, R.OWNER, R.TABLE_NAME, RK.COLUMN_NAME " +
+                        "FROM ALL_CONSTRAINTS C JOIN ALL_CONS_COLUMNS K ON K.OWNER = C.OWNER AND K.CONSTRAINT_NAME = C.CONSTRAINT_NAME AND K.TABLE_NAME = C.TABLE_NAME " +
+                        "JOIN ALL_CONSTRAINTS R ON R.OWNER = C.R_OWNER AND R.CONSTRAINT_NAME = C.R_CONSTRAINT_NAME " +
+                        "JOIN ALL_CONS_COLUMNS RK ON RK.OWNER = R.OWNER AND RK.CONSTRAINT_NAME = R.CONSTRAINT_NAME AND RK.TABLE_NAME = R.TABLE_NAME AND RK.POSITION = K.POSITION " +
+                        "WHERE C.CONSTRAINT_TYPE = 'R' AND C.OWNER = :OWNER ORDER BY C.TABLE_NAME, C.CONSTRAINT_NAME, K.POSITION"))
                     {
-                        ForeignKey key = null;
-                        while (reader.Read())
+                        command.Parameters.AddWithValue("OWNER", schema);
+                        using (OracleDataReader reader = command.ExecuteReader())
                         {
-                            string table = EntityBase.Delimit(reader.GetString(0)) + "." + EntityBase.Delimit(reader.GetString(1));
-                            string name = EntityBase.Delimit(reader.GetString(2));
-                            if (key == null || key.Table != table || key.Name != name)
+                            ForeignKey key = null;
+                            while (reader.Read())
                             {
-                                key = new ForeignKey();
-                                key.Table = table;
-                                key.Name = name;
-                                key.DeleteRule = reader.GetString(3);
-                                key.ReferencedTable = EntityBase.Delimit(reader.GetString(5)) + "." + EntityBase.Delimit(reader.GetString(6));
-                                keys.Add(key);
+                                string table = EntityBase.Delimit(reader.GetString(0)) + "." + EntityBase.Delimit(reader.GetString(1));
+                                string name = EntityBase.Delimit(reader.GetString(2));
+                                if (key == null || key.Table != table || key.Name != name)
+                                {
+                                    key = new ForeignKey(table, name, reader.GetString(3), EntityBase.Delimit(reader.GetString(5)) + "." + EntityBase.Delimit(reader.GetString(6)));
+                                    keys.Add(key);
+                                }
+                                key.AddColumn(EntityBase.Delimit(reader.GetString(4)), EntityBase.Delimit(reader.GetString(7)));
                             }
-                            key.Columns = (key.Columns == null ? string.Empty : key.Columns + ", ") + EntityBase.Delimit(reader.GetString(4));
-                            key.ReferencedColumns = (key.ReferencedColumns == null ? string.Empty : key.ReferencedColumns + ", ") + EntityBase.Delimit(reader.GetString(7));
                         }
                     }
                 }
-            });
+                catch (OracleException ex)
+                {
+                    throw database.CreateError("reading the foreign keys", ex);
+                }
+            }
             return keys;
         }
 
@@ -597,8 +762,7 @@ namespace mibeDex.DataCompare.Oracle
             {
                 return;
             }
-            TableScript script = new TableScript();
-            script.Target = leftTarget ? (TableViewBase)pair.LeftEntity : pair.RightEntity;
+            TableScript script = new TableScript(leftTarget ? (TableViewBase)pair.LeftEntity : pair.RightEntity);
             List<Column> leftColumns, rightColumns;
             GetMappedColumns(pair, out leftColumns, out rightColumns);
             List<Column> columns = leftTarget ? leftColumns : rightColumns;
@@ -664,7 +828,7 @@ namespace mibeDex.DataCompare.Oracle
             {
                 positions[i] = i;
             }
-            Array.Sort(positions, (x, y) => depths[x] != depths[y] ? depths[x].CompareTo(depths[y]) : x.CompareTo(y));
+            Array.Sort(positions, new DepthComparer(depths));
             for (int i = 0; i < positions.Length; i++)
             {
                 ordered[i] = tables[positions[i]];
@@ -802,54 +966,17 @@ namespace mibeDex.DataCompare.Oracle
             log.AppendFormat("{0:yyyy-MM-dd HH:mm:ss} Synchronizing {1} ({2}): {3} statements.", DateTime.Now, database.Name, database.PreferredSchema, statements.Count).AppendLine();
             try
             {
-                database.Run("running the synchronization script", connection =>
+                using (OracleConnection connection = database.OpenConnection())
                 {
-                    OracleTransaction transaction = connection.BeginTransaction();
                     try
                     {
-                        for (int i = 0; i < statements.Count; i++)
-                        {
-                            if (!this.OnProgress(i * 100 / Math.Max(1, statements.Count)))
-                            {
-                                transaction.Rollback();
-                                transaction = null;
-                                log.AppendLine("Interrupted; the open transaction was rolled back.");
-                                return;
-                            }
-                            string sql = statements[i].Trim();
-                            if (sql.EndsWith(TERMINATOR))
-                            {
-                                sql = sql.Substring(0, sql.Length - TERMINATOR.Length);
-                            }
-                            if (string.Equals(sql, COMMIT, StringComparison.OrdinalIgnoreCase))
-                            {
-                                transaction.Commit();
-                                transaction = connection.BeginTransaction();
-                                continue;
-                            }
-                            log.AppendLine(sql);
-                            using (OracleCommand command = database.CreateCommand(connection, sql))
-                            {
-                                command.Transaction = transaction;
-                                int rows = command.ExecuteNonQuery();
-                                if (this.Options.GenerateDetailedLog)
-                                {
-                                    log.AppendFormat("  {0} row(s) affected.", rows).AppendLine();
-                                }
-                            }
-                        }
-                        transaction.Commit();
-                        transaction = null;
-                        this.OnProgress(100);
+                        this.RunStatements(database, connection, statements, log);
                     }
-                    finally
+                    catch (OracleException ex)
                     {
-                        if (transaction != null)
-                        {
-                            transaction.Rollback();
-                        }
+                        throw database.CreateError("running the synchronization script", ex);
                     }
-                });
+                }
                 log.AppendFormat("{0:yyyy-MM-dd HH:mm:ss} Synchronization finished.", DateTime.Now).AppendLine();
             }
             catch (Exception ex)
@@ -861,6 +988,59 @@ namespace mibeDex.DataCompare.Oracle
             {
                 this.Session.SynchronizationEndTime = DateTime.Now;
                 this.WriteExecutionLog(log.ToString());
+            }
+        }
+
+        /// <summary>
+        /// Runs the statements in one transaction after another, committing where the script commits;
+        /// a progress handler may cancel, which rolls the open transaction back.
+        /// </summary>
+        private void RunStatements(OracleDatabase database, OracleConnection connection, List<string> statements, StringBuilder log)
+        {
+            OracleTransaction transaction = connection.BeginTransaction();
+            try
+            {
+                for (int i = 0; i < statements.Count; i++)
+                {
+                    if (!this.OnProgress(i * 100 / Math.Max(1, statements.Count)))
+                    {
+                        transaction.Rollback();
+                        transaction = null;
+                        log.AppendLine("Interrupted; the open transaction was rolled back.");
+                        return;
+                    }
+                    string sql = statements[i].Trim();
+                    if (sql.EndsWith(TERMINATOR))
+                    {
+                        sql = sql.Substring(0, sql.Length - TERMINATOR.Length);
+                    }
+                    if (string.Equals(sql, COMMIT, StringComparison.OrdinalIgnoreCase))
+                    {
+                        transaction.Commit();
+                        transaction = connection.BeginTransaction();
+                        continue;
+                    }
+                    log.AppendLine(sql);
+                    using (OracleCommand command = database.CreateCommand(connection, sql))
+                    {
+                        command.Transaction = transaction;
+                        int rows = command.ExecuteNonQuery();
+                        if (this.Options.GenerateDetailedLog)
+                        {
+                            log.AppendFormat("  {0} row(s) affected.", rows).AppendLine();
+                        }
+                    }
+                }
+                transaction.Commit();
+                transaction = null;
+                this.OnProgress(100);
+            }
+            finally
+            {
+                if (transaction != null)
+                {
+                    transaction.Rollback();
+                }
             }
         }
 

@@ -3,6 +3,9 @@ using mibeDex.DataCompare.Core;
 
 namespace mibeDex.DataCompare.Oracle
 {
+    /// <summary>
+    /// The comparison and script options of the Oracle engine.
+    /// </summary>
     public class OracleDataCompareOptions : DataCompareOptions
     {
         /// <summary>A new instance holding the defaults, free for the caller to change.</summary>
@@ -11,21 +14,12 @@ namespace mibeDex.DataCompare.Oracle
             get { return new OracleDataCompareOptions(); }
         }
 
+        /// <summary>A copy of these options.</summary>
         public OracleDataCompareOptions Clone()
         {
             OracleDataCompareOptions clone = new OracleDataCompareOptions();
             this.CopyTo(clone);
             return clone;
-        }
-
-        public override bool Equals(object obj)
-        {
-            return base.Equals(obj);
-        }
-
-        public override int GetHashCode()
-        {
-            return base.GetHashCode();
         }
     }
 
@@ -34,16 +28,34 @@ namespace mibeDex.DataCompare.Oracle
     /// </summary>
     public class OracleMappingRule
     {
-        public OracleMappingRule()
+        #region Fields
+
+        private SchemaMappingRule schemaMapping = new SchemaMappingRule(SchemaMappingRuleEnum.ComparedSchemas);
+        private NameMappingRule nameMapping = new NameMappingRule(NameMappingRuleEnum.ExactMatch);
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>Which schemas' objects pair.</summary>
+        public SchemaMappingRule SchemaMapping
         {
-            this.SchemaMapping = new SchemaMappingRule(SchemaMappingRuleEnum.ComparedSchemas);
-            this.NameMapping = new NameMappingRule(NameMappingRuleEnum.ExactMatch);
+            get { return this.schemaMapping; }
+            set { this.schemaMapping = value; }
         }
 
-        public SchemaMappingRule SchemaMapping { get; set; }
+        /// <summary>Which names pair.</summary>
+        public NameMappingRule NameMapping
+        {
+            get { return this.nameMapping; }
+            set { this.nameMapping = value; }
+        }
 
-        public NameMappingRule NameMapping { get; set; }
+        #endregion
 
+        #region Methods
+
+        /// <summary>A copy of the two rules (the schema pairs themselves are shared).</summary>
         public OracleMappingRule Clone()
         {
             OracleMappingRule clone = new OracleMappingRule();
@@ -55,16 +67,20 @@ namespace mibeDex.DataCompare.Oracle
             return clone;
         }
 
+        /// <summary>True for a rule of equal schema and name rules.</summary>
         public override bool Equals(object obj)
         {
             OracleMappingRule other = obj as OracleMappingRule;
             return other != null && object.Equals(other.SchemaMapping, this.SchemaMapping) && object.Equals(other.NameMapping, this.NameMapping);
         }
 
+        /// <summary>The name rule's hash.</summary>
         public override int GetHashCode()
         {
             return this.NameMapping == null ? 0 : this.NameMapping.GetHashCode();
         }
+
+        #endregion
     }
 
     /// <summary>
@@ -72,19 +88,47 @@ namespace mibeDex.DataCompare.Oracle
     /// </summary>
     public class OracleMappingManager
     {
-        private readonly OracleDataCompare comparer;
+        #region Fields
 
+        private readonly OracleDataCompare comparer;
+        private OracleMappingRule tableMappingRule;
+        private OracleMappingRule viewMappingRule;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A manager holding copies of the comparer's rules.</summary>
         public OracleMappingManager(OracleDataCompare comparer)
         {
             this.comparer = comparer;
-            this.TableMappingRule = comparer.TableMappingRule == null ? null : comparer.TableMappingRule.Clone();
-            this.ViewMappingRule = comparer.ViewMappingRule == null ? null : comparer.ViewMappingRule.Clone();
+            this.tableMappingRule = comparer.TableMappingRule == null ? null : comparer.TableMappingRule.Clone();
+            this.viewMappingRule = comparer.ViewMappingRule == null ? null : comparer.ViewMappingRule.Clone();
         }
 
-        public OracleMappingRule TableMappingRule { get; set; }
+        #endregion
 
-        public OracleMappingRule ViewMappingRule { get; set; }
+        #region Properties
 
+        /// <summary>The rule tables are paired by.</summary>
+        public OracleMappingRule TableMappingRule
+        {
+            get { return this.tableMappingRule; }
+            set { this.tableMappingRule = value; }
+        }
+
+        /// <summary>The rule views are paired by.</summary>
+        public OracleMappingRule ViewMappingRule
+        {
+            get { return this.viewMappingRule; }
+            set { this.viewMappingRule = value; }
+        }
+
+        #endregion
+
+        #region Methods
+
+        /// <summary>A manager of the same comparer holding copies of these rules.</summary>
         public OracleMappingManager Clone()
         {
             OracleMappingManager clone = new OracleMappingManager(this.comparer);
@@ -100,6 +144,7 @@ namespace mibeDex.DataCompare.Oracle
             this.comparer.ViewMappingRule = this.ViewMappingRule;
         }
 
+        /// <summary>True for a manager of the same comparer holding equal rules.</summary>
         public override bool Equals(object obj)
         {
             OracleMappingManager other = obj as OracleMappingManager;
@@ -107,9 +152,12 @@ namespace mibeDex.DataCompare.Oracle
                 && object.Equals(other.TableMappingRule, this.TableMappingRule) && object.Equals(other.ViewMappingRule, this.ViewMappingRule);
         }
 
+        /// <summary>The comparer's hash.</summary>
         public override int GetHashCode()
         {
             return this.comparer.GetHashCode();
         }
+
+        #endregion
     }
 }

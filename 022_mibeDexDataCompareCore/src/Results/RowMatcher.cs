@@ -10,15 +10,27 @@ namespace mibeDex.DataCompare.Core.Results
     /// </summary>
     public sealed class RowMatcher
     {
+        #region Fields
+
         private readonly RowComparer comparer;
         private readonly bool keepEqualRows;
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A matcher comparing under the options.</summary>
         public RowMatcher(DataCompareOptions options)
         {
             this.comparer = new RowComparer(options);
             this.keepEqualRows = options.ReportEqualRows;
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>Sorts the two sides' rows into the pair's results and marks it compared.</summary>
         /// <param name="approximate">Per column: true where either side holds an approximate number.</param>
         public void Match<T>(PairedTableViewBase<T> pair, List<object[]> leftRows, List<object[]> rightRows,
             int[] leftKey, int[] rightKey, bool[] approximate) where T : TableViewBase
@@ -60,5 +72,7 @@ namespace mibeDex.DataCompare.Core.Results
             }
             pair.Compared = true;
         }
+
+        #endregion
     }
 }

@@ -9,11 +9,18 @@ namespace mibeDex.DataCompare.Core.Schema
     /// </summary>
     public sealed class EntityPairer<T> where T : TableViewBase
     {
+        #region Fields
+
         private readonly string leftSchema;
         private readonly string rightSchema;
         private readonly SchemaMappingRule schemaRule;
         private readonly NameMappingRule nameRule;
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A pairer of the two compared schemas under the rules (null: the compared schemas, exact names).</summary>
         public EntityPairer(string leftSchema, string rightSchema, SchemaMappingRule schemaRule, NameMappingRule nameRule)
         {
             this.leftSchema = leftSchema;
@@ -22,6 +29,11 @@ namespace mibeDex.DataCompare.Core.Schema
             this.nameRule = nameRule ?? new NameMappingRule(NameMappingRuleEnum.ExactMatch);
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>The pairs of left and right objects; each object takes part in one pair at most.</summary>
         public List<KeyValuePair<T, T>> Pair(IEnumerable<T> left, IEnumerable<T> right, IEnumerable<PairedObject> manualPairs, bool tables)
         {
             List<KeyValuePair<T, T>> pairs = new List<KeyValuePair<T, T>>();
@@ -34,8 +46,8 @@ namespace mibeDex.DataCompare.Core.Schema
                 {
                     continue;
                 }
-                T x = freeLeft.Find(e => StringHelper.Compare(e.Schema, manual.LeftSchema) == 0 && StringHelper.Compare(e.Name, manual.LeftName) == 0);
-                T y = freeRight.Find(e => StringHelper.Compare(e.Schema, manual.RightSchema) == 0 && StringHelper.Compare(e.Name, manual.RightName) == 0);
+                T x = FindByName(freeLeft, manual.LeftSchema, manual.LeftName);
+                T y = FindByName(freeRight, manual.RightSchema, manual.RightName);
                 if (x != null && y != null)
                 {
                     pairs.Add(new KeyValuePair<T, T>(x, y));
@@ -51,8 +63,7 @@ namespace mibeDex.DataCompare.Core.Schema
                 {
                     continue;
                 }
-                T y = freeRight.Find(e => StringHelper.Compare(e.Name, rightName) == 0
-                    && this.schemaRule.Maps(x.Schema, e.Schema, this.leftSchema, this.rightSchema));
+                T y = this.FindMapped(freeRight, x, rightName);
                 if (y != null)
                 {
                     pairs.Add(new KeyValuePair<T, T>(x, y));
@@ -61,5 +72,33 @@ namespace mibeDex.DataCompare.Core.Schema
             }
             return pairs;
         }
+
+        private static T FindByName(List<T> entities, string schema, string name)
+        {
+            foreach (T entity in entities)
+            {
+                if (StringHelper.Compare(entity.Schema, schema) == 0 && StringHelper.Compare(entity.Name, name) == 0)
+                {
+                    return entity;
+                }
+            }
+            return null;
+        }
+
+        /// <summary>The first right object of the name whose schema the schema rule maps the left object's to.</summary>
+        private T FindMapped(List<T> entities, T left, string rightName)
+        {
+            foreach (T entity in entities)
+            {
+                if (StringHelper.Compare(entity.Name, rightName) == 0
+                    && this.schemaRule.Maps(left.Schema, entity.Schema, this.leftSchema, this.rightSchema))
+                {
+                    return entity;
+                }
+            }
+            return null;
+        }
+
+        #endregion
     }
 }

@@ -11,12 +11,23 @@ namespace mibeDex.DataCompare.Core.Services
     /// </summary>
     public sealed class RowComparer
     {
+        #region Fields
+
         private readonly DataCompareOptions options;
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A comparer under the options.</summary>
         public RowComparer(DataCompareOptions options)
         {
             this.options = options;
         }
+
+        #endregion
+
+        #region Methods
 
         /// <summary>The text that identifies a row by its key values (compared the same way as the values).</summary>
         public string GetKey(object[] values, int[] keyPositions)
@@ -30,6 +41,7 @@ namespace mibeDex.DataCompare.Core.Services
             return key.ToString();
         }
 
+        /// <summary>True when every value of the two rows is equal.</summary>
         /// <param name="approximate">Per value: true where the column holds an approximate number.</param>
         public bool AreEqual(object[] left, object[] right, bool[] approximate)
         {
@@ -43,6 +55,7 @@ namespace mibeDex.DataCompare.Core.Services
             return true;
         }
 
+        /// <summary>True when the two values are equal under the options (nulls equal each other, numbers by value, bytes one by one).</summary>
         public bool ValuesEqual(object left, object right, bool approximate)
         {
             object x = this.Normalize(left, approximate);
@@ -53,7 +66,8 @@ namespace mibeDex.DataCompare.Core.Services
             }
             if (x is byte[] && y is byte[])
             {
-                byte[] a = (byte[])x, b = (byte[])y;
+                byte[] a = (byte[])x;
+                byte[] b = (byte[])y;
                 if (a.Length != b.Length)
                 {
                     return false;
@@ -104,5 +118,7 @@ namespace mibeDex.DataCompare.Core.Services
         {
             return value is decimal || value is double || value is float || value is long || value is int || value is short;
         }
+
+        #endregion
     }
 }

@@ -11,15 +11,27 @@ namespace mibeDex.DataCompare.Core.Storage
     /// </summary>
     public sealed class RowStore : IDisposable
     {
+        #region Fields
+
         private readonly BinaryFormatter formatter = new BinaryFormatter();
         private readonly List<long> offsets = new List<long>();
         private FileStream stream;
 
+        #endregion
+
+        #region Properties
+
+        /// <summary>The number of rows stored.</summary>
         public int Count
         {
             get { return this.offsets.Count; }
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>Writes a row's values at the end of the temporary file (made at the first row).</summary>
         /// <param name="rightValues">The right side's values of a different row, or null.</param>
         public void Add(object[] values, object[] rightValues)
         {
@@ -53,6 +65,7 @@ namespace mibeDex.DataCompare.Core.Storage
             }
         }
 
+        /// <summary>Closes and so deletes the temporary file.</summary>
         public void Dispose()
         {
             if (this.stream != null)
@@ -61,5 +74,7 @@ namespace mibeDex.DataCompare.Core.Storage
                 this.stream = null;
             }
         }
+
+        #endregion
     }
 }

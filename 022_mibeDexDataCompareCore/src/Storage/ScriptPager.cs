@@ -11,9 +11,17 @@ namespace mibeDex.DataCompare.Core.Storage
     /// </summary>
     public sealed class ScriptPager : IDisposable
     {
+        #region Fields
+
         private readonly List<string> statements;
         private readonly List<int> pageStarts = new List<int>();
+        private int currentPage;
 
+        #endregion
+
+        #region Constructors
+
+        /// <summary>Pages of the statements.</summary>
         public ScriptPager(IList<string> statements)
         {
             this.statements = new List<string>(statements);
@@ -30,18 +38,34 @@ namespace mibeDex.DataCompare.Core.Storage
             }
         }
 
+        #endregion
+
+        #region Properties
+
+        /// <summary>All statements, read-only.</summary>
         public IList<string> Statements
         {
             get { return this.statements.AsReadOnly(); }
         }
 
-        public int CurrentPage { get; set; }
+        /// <summary>The page a viewer shows.</summary>
+        public int CurrentPage
+        {
+            get { return this.currentPage; }
+            set { this.currentPage = value; }
+        }
 
+        /// <summary>The number of pages (at least one).</summary>
         public int PageCount
         {
             get { return this.pageStarts.Count; }
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>The statements of the page, one a line.</summary>
         public string GetPage(int page)
         {
             StringBuilder text = new StringBuilder();
@@ -53,9 +77,12 @@ namespace mibeDex.DataCompare.Core.Storage
             return text.ToString();
         }
 
+        /// <summary>Drops the statements.</summary>
         public void Dispose()
         {
             this.statements.Clear();
         }
+
+        #endregion
     }
 }

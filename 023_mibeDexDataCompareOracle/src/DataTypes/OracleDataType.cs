@@ -5,6 +5,9 @@ using mibeDex.DataCompare.Core;
 
 namespace mibeDex.DataCompare.Oracle.DataTypes
 {
+    /// <summary>
+    /// The Oracle types the engine tells apart.
+    /// </summary>
     public enum OracleDataTypeEnum
     {
         Number,
@@ -33,24 +36,61 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
     /// </summary>
     public abstract class OracleDataType : PlatformDataTypeBase
     {
+        #region Fields
+
+        private readonly OracleDataTypeEnum dataType;
+        private readonly string typeName;
+        private readonly int length;
+        private readonly int precision;
+        private readonly int scale;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>A type of the kind, name, length, precision and scale.</summary>
         protected OracleDataType(OracleDataTypeEnum dataType, string typeName, int length, int precision, int scale)
         {
-            this.DataType = dataType;
-            this.TypeName = typeName;
-            this.Length = length;
-            this.Precision = precision;
-            this.Scale = scale;
+            this.dataType = dataType;
+            this.typeName = typeName;
+            this.length = length;
+            this.precision = precision;
+            this.scale = scale;
         }
 
-        public OracleDataTypeEnum DataType { get; private set; }
+        #endregion
 
-        public string TypeName { get; private set; }
+        #region Properties
 
-        public int Length { get; private set; }
+        /// <summary>The kind of the type.</summary>
+        public OracleDataTypeEnum DataType
+        {
+            get { return this.dataType; }
+        }
 
-        public int Precision { get; private set; }
+        /// <summary>The type's name as the dictionary gives it.</summary>
+        public string TypeName
+        {
+            get { return this.typeName; }
+        }
 
-        public int Scale { get; private set; }
+        /// <summary>The length in bytes or characters; 0 when it has none.</summary>
+        public int Length
+        {
+            get { return this.length; }
+        }
+
+        /// <summary>The precision of a number; 0 when not given.</summary>
+        public int Precision
+        {
+            get { return this.precision; }
+        }
+
+        /// <summary>The scale of a number.</summary>
+        public int Scale
+        {
+            get { return this.scale; }
+        }
 
         /// <summary>False for types whose values the engine does not read (LONG, object types, ...).</summary>
         public virtual bool Supported
@@ -64,11 +104,17 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
             get { return false; }
         }
 
+        #endregion
+
+        #region Methods
+
+        /// <summary>The type's name.</summary>
         public override string GetCondensedName()
         {
             return this.TypeName;
         }
 
+        /// <summary>The type of the dictionary's name, length, precision and scale; an unknown name gives an unsupported type.</summary>
         public static OracleDataType Create(string typeName, int length, int precision, int scale)
         {
             string name = (typeName ?? string.Empty).ToUpperInvariant();
@@ -113,20 +159,28 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
             }
             return new OracleUnsupportedType(name);
         }
+
+        #endregion
     }
 
+    /// <summary>
+    /// NUMBER, FLOAT and the binary floating point types.
+    /// </summary>
     public sealed class OracleNumberType : OracleDataType
     {
+        /// <summary>A number type of the kind, precision and scale.</summary>
         public OracleNumberType(OracleDataTypeEnum dataType, string typeName, int precision, int scale)
             : base(dataType, typeName, 22, precision, scale)
         {
         }
 
+        /// <summary>True for all but NUMBER.</summary>
         public override bool Approximate
         {
             get { return this.DataType != OracleDataTypeEnum.Number; }
         }
 
+        /// <summary>The name with precision and scale, e.g. NUMBER(10,2).</summary>
         public override string GetCondensedName()
         {
             if (this.Precision == 0)
@@ -137,13 +191,18 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
         }
     }
 
+    /// <summary>
+    /// The character types and CLOB/NCLOB.
+    /// </summary>
     public sealed class OracleCharacterType : OracleDataType
     {
+        /// <summary>A character type of the kind and length.</summary>
         public OracleCharacterType(OracleDataTypeEnum dataType, string typeName, int length)
             : base(dataType, typeName, length, 0, 0)
         {
         }
 
+        /// <summary>The name with the length, e.g. VARCHAR2(30).</summary>
         public override string GetCondensedName()
         {
             return this.Length == 0 ? this.TypeName : string.Format("{0}({1})", this.TypeName, this.Length);
@@ -151,8 +210,12 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
     }
 
     [TypeFormatter("mibeDex.DataCompare.Oracle.DataTypes.DateFormatter, mibeDex.DataCompare.Oracle")]
+    /// <summary>
+    /// DATE and TIMESTAMP.
+    /// </summary>
     public sealed class OracleDateType : OracleDataType
     {
+        /// <summary>A date type of the kind.</summary>
         public OracleDateType(OracleDataTypeEnum dataType, string typeName)
             : base(dataType, typeName, 7, 0, 0)
         {
@@ -160,42 +223,60 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
     }
 
     [TypeFormatter("mibeDex.DataCompare.Oracle.DataTypes.BinaryFormatter, mibeDex.DataCompare.Oracle")]
+    /// <summary>
+    /// RAW and BLOB.
+    /// </summary>
     public sealed class OracleBinaryType : OracleDataType
     {
+        /// <summary>A binary type of the kind and length.</summary>
         public OracleBinaryType(OracleDataTypeEnum dataType, string typeName, int length)
             : base(dataType, typeName, length, 0, 0)
         {
         }
 
+        /// <summary>The name with the length, e.g. VARCHAR2(30).</summary>
         public override string GetCondensedName()
         {
             return this.Length == 0 ? this.TypeName : string.Format("{0}({1})", this.TypeName, this.Length);
         }
     }
 
+    /// <summary>
+    /// A type whose values the engine does not read.
+    /// </summary>
     public sealed class OracleUnsupportedType : OracleDataType
     {
+        /// <summary>The unsupported type of the name.</summary>
         public OracleUnsupportedType(string typeName)
             : base(OracleDataTypeEnum.Unsupported, typeName, 0, 0, 0)
         {
         }
 
+        /// <summary>False.</summary>
         public override bool Supported
         {
             get { return false; }
         }
     }
 
+    /// <summary>
+    /// Displays dates as yyyy-MM-dd HH:mm:ss.
+    /// </summary>
     public sealed class DateFormatter : ITypeFormatter
     {
+        /// <summary>The date's text; other values as the type displays them.</summary>
         public string GetFormatted(PlatformDataTypeBase dataType, object value)
         {
             return value is DateTime ? ((DateTime)value).ToString("yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture) : dataType.ToString(value);
         }
     }
 
+    /// <summary>
+    /// Displays bytes as 0x and their hexadecimal digits.
+    /// </summary>
     public sealed class BinaryFormatter : ITypeFormatter
     {
+        /// <summary>The bytes' text; other values as the type displays them.</summary>
         public string GetFormatted(PlatformDataTypeBase dataType, object value)
         {
             byte[] bytes = value as byte[];

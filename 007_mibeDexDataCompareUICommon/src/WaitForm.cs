@@ -10,13 +10,32 @@ namespace mibeDex.DataCompare.UI.Common
     /// </summary>
     public class WaitForm : Form
     {
+        #region Fields
+
         private Label messageLabel;
         private ProgressBar progressBar;
 
+        #endregion
+
+        #region Delegates
+
+        private delegate void TextHandler(string text);
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// An empty wait window.
+        /// </summary>
         public WaitForm()
         {
-            InitializeComponent();
+            this.InitializeComponent();
         }
+
+        #endregion
+
+        #region Methods
 
         private void InitializeComponent()
         {
@@ -48,11 +67,13 @@ namespace mibeDex.DataCompare.UI.Common
         {
             if (this.InvokeRequired)
             {
-                this.BeginInvoke(new Action<string>(RefreshMessage), message);
+                this.BeginInvoke(new TextHandler(this.RefreshMessage), message);
                 return;
             }
             this.messageLabel.Text = message;
             this.messageLabel.Refresh();
         }
+
+        #endregion
     }
 }

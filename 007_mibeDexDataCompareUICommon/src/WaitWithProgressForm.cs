@@ -11,6 +11,8 @@ namespace mibeDex.DataCompare.UI.Common
     /// </summary>
     public class WaitWithProgressForm : Form
     {
+        #region Fields
+
         private Label sidesLabel;
         private Label targetLabel;
         private Label startingTimeLabel;
@@ -19,11 +21,117 @@ namespace mibeDex.DataCompare.UI.Common
         private Button cancelButton;
         private bool cancelled;
 
+        #endregion
+
+        #region Delegates
+
+        private delegate void TextHandler(string text);
+
+        private delegate void ProgressHandler(int percentage);
+
+        private delegate void TargetHandler(string database, string schema);
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// A progress window naming the two compared sides.
+        /// </summary>
         public WaitWithProgressForm(string leftServer, string leftSchema, string rightServer, string rightSchema)
         {
-            InitializeComponent();
+            this.InitializeComponent();
             this.sidesLabel.Text = string.Format("{0}.{1}  \u2194  {2}.{3}", leftServer, leftSchema, rightServer, rightSchema);
         }
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// True once the user pressed Cancel.
+        /// </summary>
+        public bool Cancelled
+        {
+            get { return this.cancelled; }
+        }
+
+        #endregion
+
+        #region Public Methods
+
+        /// <summary>
+        /// Shows the current message.
+        /// </summary>
+        public void UpdateMessage(string message)
+        {
+            if (this.IsDisposed)
+            {
+                return;
+            }
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new TextHandler(this.UpdateMessage), message);
+                return;
+            }
+            this.messageLabel.Text = message;
+        }
+
+        /// <summary>
+        /// Shows when the operation started.
+        /// </summary>
+        public void UpdateStartingTime(string startingTime)
+        {
+            if (this.IsDisposed)
+            {
+                return;
+            }
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new TextHandler(this.UpdateStartingTime), startingTime);
+                return;
+            }
+            this.startingTimeLabel.Text = startingTime;
+        }
+
+        /// <summary>
+        /// Moves the bar to the percentage (kept between 0 and 100).
+        /// </summary>
+        public void UpdateProgress(int percentage)
+        {
+            if (this.IsDisposed)
+            {
+                return;
+            }
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new ProgressHandler(this.UpdateProgress), percentage);
+                return;
+            }
+            this.progressBar.Value = Math.Max(0, Math.Min(100, percentage));
+        }
+
+        /// <summary>
+        /// Names the database a script runs on.
+        /// </summary>
+        public void ShowTargetPanel(string database, string schema)
+        {
+            if (this.IsDisposed)
+            {
+                return;
+            }
+            if (this.InvokeRequired)
+            {
+                this.BeginInvoke(new TargetHandler(this.ShowTargetPanel), database, schema);
+                return;
+            }
+            this.targetLabel.Text = string.Format("\u2192 {0}.{1}", database, schema);
+            this.targetLabel.Visible = true;
+        }
+
+        #endregion
+
+        #region Private Methods
 
         private void InitializeComponent()
         {
@@ -52,7 +160,7 @@ namespace mibeDex.DataCompare.UI.Common
             this.cancelButton.Text = "&Cancel";
             this.cancelButton.Location = new Point(348, 134);
             this.cancelButton.Size = new Size(80, 25);
-            this.cancelButton.Click += new EventHandler(cancelButton_Click);
+            this.cancelButton.Click += new EventHandler(this.cancelButton_Click);
 
             this.ClientSize = new Size(440, 170);
             this.Controls.AddRange(new Control[] { this.sidesLabel, this.targetLabel, this.startingTimeLabel, this.messageLabel, this.progressBar, this.cancelButton });
@@ -64,57 +172,13 @@ namespace mibeDex.DataCompare.UI.Common
             this.ResumeLayout(false);
         }
 
-        public bool Cancelled
-        {
-            get { return this.cancelled; }
-        }
-
-        private void Run(Action action)
-        {
-            if (this.IsDisposed)
-            {
-                return;
-            }
-            if (this.InvokeRequired)
-            {
-                this.BeginInvoke(action);
-                return;
-            }
-            action();
-        }
-
-        public void UpdateMessage(string message)
-        {
-            Run(() => this.messageLabel.Text = message);
-        }
-
-        public void UpdateStartingTime(string startingTime)
-        {
-            Run(() => this.startingTimeLabel.Text = startingTime);
-        }
-
-        public void UpdateProgress(int percentage)
-        {
-            Run(() => this.progressBar.Value = Math.Max(0, Math.Min(100, percentage)));
-        }
-
-        /// <summary>
-        /// Names the database a script runs on.
-        /// </summary>
-        public void ShowTargetPanel(string database, string schema)
-        {
-            Run(() =>
-            {
-                this.targetLabel.Text = string.Format("\u2192 {0}.{1}", database, schema);
-                this.targetLabel.Visible = true;
-            });
-        }
-
         private void cancelButton_Click(object sender, EventArgs e)
         {
             this.cancelled = true;
             this.cancelButton.Enabled = false;
             this.messageLabel.Text = "Cancelling...";
         }
+
+        #endregion
     }
 }

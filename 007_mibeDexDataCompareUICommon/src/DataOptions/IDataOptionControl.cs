@@ -10,18 +10,25 @@ namespace mibeDex.DataCompare.UI.Common.DataOptions
     /// </summary>
     public interface IDataOptionControl
     {
+        /// <summary>What the control edits, from the option XML.</summary>
         DataOptionDescriptor Descriptor { get; set; }
 
+        /// <summary>Shows the options' values.</summary>
         void ReadFromOptions(DataCompareOptions options);
 
+        /// <summary>Writes the entered values to the options.</summary>
         void WriteToOptions(DataCompareOptions options);
 
+        /// <summary>False, with a message, when the entry cannot be written.</summary>
         bool ValidateEntry(out string errorMessage);
 
+        /// <summary>Raised to show the option's description.</summary>
         event EventHandler<DataOptionDescriptionEventArgs> ShowDescription;
 
+        /// <summary>Raised to hide the description.</summary>
         event EventHandler HideDescription;
 
+        /// <summary>Raised to show the option's remarks.</summary>
         event EventHandler<DataOptionRemarksEventArgs> ShowRemarks;
     }
 

@@ -16,6 +16,10 @@ namespace mibeDex.RssReporter.Core
         private SqlDataTypeEnum sqlDataType;
         private string label;
         private string controlFieldName;
+        private bool sortableField;
+        private bool filterField;
+        private bool formatted;
+        private bool included;
 
         public Field(string fieldName, string sqlDataType) : this(fieldName, -1, sqlDataType)
         {
@@ -29,10 +33,10 @@ namespace mibeDex.RssReporter.Core
             this.sqlDataType = ParseSqlDataType(sqlDataType);
             this.label = string.Empty;
             this.controlFieldName = string.Empty;
-            this.Included = true;
-            this.Formatted = false;
-            this.SortableField = true;
-            this.FilterField = (this.FeedDataType == FeedDataTypeEnum.Text);
+            this.included = true;
+            this.formatted = false;
+            this.sortableField = true;
+            this.filterField = (this.FeedDataType == FeedDataTypeEnum.Text);
         }
 
         /// <summary>
@@ -96,16 +100,41 @@ namespace mibeDex.RssReporter.Core
             set { this.controlFieldName = value; }
         }
 
-        public bool SortableField { get; set; }
+        /// <summary>
+        /// The field's value is written as an element items can be sorted by.
+        /// </summary>
+        public bool SortableField
+        {
+            get { return this.sortableField; }
+            set { this.sortableField = value; }
+        }
 
-        public bool FilterField { get; set; }
+        /// <summary>
+        /// The field's value is written as an element items can be filtered by.
+        /// </summary>
+        public bool FilterField
+        {
+            get { return this.filterField; }
+            set { this.filterField = value; }
+        }
 
         /// <summary>
         /// A formatted value already holds markup and is not escaped.
         /// </summary>
-        public bool Formatted { get; set; }
+        public bool Formatted
+        {
+            get { return this.formatted; }
+            set { this.formatted = value; }
+        }
 
-        public bool Included { get; set; }
+        /// <summary>
+        /// The field is shown in the feed's items.
+        /// </summary>
+        public bool Included
+        {
+            get { return this.included; }
+            set { this.included = value; }
+        }
 
         /// <summary>
         /// Binary, spatial, hierarchy and user-defined types cannot be shown in a feed.

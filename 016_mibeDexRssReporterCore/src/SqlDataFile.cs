@@ -6,37 +6,135 @@ namespace mibeDex.RssReporter.Core
     /// </summary>
     public sealed class SqlDataFile : EntityBase
     {
-        private SqlFileGroup fileGroup;
+        #region Class Members
 
+        private SqlFileGroup fileGroup;
+        private string physicalName;
+        private bool isPrimaryFile;
+        private bool isReadOnly;
+        private bool isSparse;
+        private bool isMediaReadOnly;
+        private FileGrowthEnum growthType;
+        private double growth;
+        private double size;
+        private double maxSize;
+        private double spaceUsed;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// A data file of the id and name in the filegroup.
+        /// </summary>
         public SqlDataFile(int id, string name, SqlFileGroup fileGroup) : base(id.ToString(), name)
         {
             this.fileGroup = fileGroup;
-            this.PhysicalName = string.Empty;
+            this.physicalName = string.Empty;
         }
 
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// The file's filegroup.
+        /// </summary>
         public SqlFileGroup FileGroup
         {
             get { return this.fileGroup; }
         }
 
-        public string PhysicalName { get; set; }
+        /// <summary>
+        /// The file's path on the server.
+        /// </summary>
+        public string PhysicalName
+        {
+            get { return this.physicalName; }
+            set { this.physicalName = value; }
+        }
 
-        public bool IsPrimaryFile { get; set; }
+        /// <summary>
+        /// True for the database's primary file.
+        /// </summary>
+        public bool IsPrimaryFile
+        {
+            get { return this.isPrimaryFile; }
+            set { this.isPrimaryFile = value; }
+        }
 
-        public bool IsReadOnly { get; set; }
+        /// <summary>
+        /// True for a read-only file.
+        /// </summary>
+        public bool IsReadOnly
+        {
+            get { return this.isReadOnly; }
+            set { this.isReadOnly = value; }
+        }
 
-        public bool IsSparse { get; set; }
+        /// <summary>
+        /// True for a sparse file.
+        /// </summary>
+        public bool IsSparse
+        {
+            get { return this.isSparse; }
+            set { this.isSparse = value; }
+        }
 
-        public bool IsMediaReadOnly { get; set; }
+        /// <summary>
+        /// True when the file's medium is read-only.
+        /// </summary>
+        public bool IsMediaReadOnly
+        {
+            get { return this.isMediaReadOnly; }
+            set { this.isMediaReadOnly = value; }
+        }
 
-        public FileGrowthEnum GrowthType { get; set; }
+        /// <summary>
+        /// Whether Growth is KB or a percentage.
+        /// </summary>
+        public FileGrowthEnum GrowthType
+        {
+            get { return this.growthType; }
+            set { this.growthType = value; }
+        }
 
-        public double Growth { get; set; }
+        /// <summary>
+        /// The growth step, in KB or percent.
+        /// </summary>
+        public double Growth
+        {
+            get { return this.growth; }
+            set { this.growth = value; }
+        }
 
-        public double Size { get; set; }
+        /// <summary>
+        /// The file's size in KB.
+        /// </summary>
+        public double Size
+        {
+            get { return this.size; }
+            set { this.size = value; }
+        }
 
-        public double MaxSize { get; set; }
+        /// <summary>
+        /// The largest size in KB; -1 means unlimited.
+        /// </summary>
+        public double MaxSize
+        {
+            get { return this.maxSize; }
+            set { this.maxSize = value; }
+        }
 
-        public double SpaceUsed { get; set; }
+        /// <summary>
+        /// The space used in KB.
+        /// </summary>
+        public double SpaceUsed
+        {
+            get { return this.spaceUsed; }
+            set { this.spaceUsed = value; }
+        }
+
+        #endregion
     }
 }

@@ -5,28 +5,94 @@ namespace mibeDex.RssReporter.Core
     /// </summary>
     public sealed class SqlFileGroup : EntityBase
     {
-        private SqlDataFileCollection sqlDataFiles;
+        #region Class Members
 
+        private SqlDataFileCollection sqlDataFiles;
+        private bool isFileStream;
+        private bool isMemoryOptimized;
+        private bool isDefault;
+        private bool isReadOnly;
+        private double spaceReserved;
+        private double spaceUsed;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// A filegroup of the id and name, with no data files.
+        /// </summary>
         public SqlFileGroup(int id, string name, SqlDatabase database) : base(id.ToString(), name)
         {
             this.sqlDataFiles = new SqlDataFileCollection();
         }
 
+        #endregion
+
+        #region Properties
+
+        /// <summary>
+        /// The filegroup's data files.
+        /// </summary>
         public SqlDataFileCollection SqlDataFiles
         {
             get { return this.sqlDataFiles; }
         }
 
-        public bool IsFileStream { get; set; }
+        /// <summary>
+        /// True for a FILESTREAM filegroup.
+        /// </summary>
+        public bool IsFileStream
+        {
+            get { return this.isFileStream; }
+            set { this.isFileStream = value; }
+        }
 
-        public bool IsMemoryOptimized { get; set; }
+        /// <summary>
+        /// True for a memory-optimized filegroup.
+        /// </summary>
+        public bool IsMemoryOptimized
+        {
+            get { return this.isMemoryOptimized; }
+            set { this.isMemoryOptimized = value; }
+        }
 
-        public bool IsDefault { get; set; }
+        /// <summary>
+        /// True for the database's default filegroup.
+        /// </summary>
+        public bool IsDefault
+        {
+            get { return this.isDefault; }
+            set { this.isDefault = value; }
+        }
 
-        public bool IsReadOnly { get; set; }
+        /// <summary>
+        /// True for a read-only filegroup.
+        /// </summary>
+        public bool IsReadOnly
+        {
+            get { return this.isReadOnly; }
+            set { this.isReadOnly = value; }
+        }
 
-        public double SpaceReserved { get; set; }
+        /// <summary>
+        /// The space reserved by its data files, in KB.
+        /// </summary>
+        public double SpaceReserved
+        {
+            get { return this.spaceReserved; }
+            set { this.spaceReserved = value; }
+        }
 
-        public double SpaceUsed { get; set; }
+        /// <summary>
+        /// The space used in its data files, in KB.
+        /// </summary>
+        public double SpaceUsed
+        {
+            get { return this.spaceUsed; }
+            set { this.spaceUsed = value; }
+        }
+
+        #endregion
     }
 }

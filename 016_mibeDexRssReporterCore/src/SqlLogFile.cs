@@ -5,24 +5,95 @@ namespace mibeDex.RssReporter.Core
     /// </summary>
     public sealed class SqlLogFile : EntityBase
     {
+        #region Class Members
 
+        private string physicalName;
+        private bool isPercentageGrowth;
+        private FileGrowthEnum growthType;
+        private double growth;
+        private double size;
+        private double maxSize;
+        private double spaceUsed;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>
+        /// A log file of the id and name.
+        /// </summary>
         public SqlLogFile(int id, string name, SqlDatabase database) : base(id.ToString(), name)
         {
-            this.PhysicalName = string.Empty;
+            this.physicalName = string.Empty;
         }
 
-        public string PhysicalName { get; set; }
+        #endregion
 
-        public bool IsPercentageGrowth { get; set; }
+        #region Properties
 
-        public FileGrowthEnum GrowthType { get; set; }
+        /// <summary>
+        /// The file's path on the server.
+        /// </summary>
+        public string PhysicalName
+        {
+            get { return this.physicalName; }
+            set { this.physicalName = value; }
+        }
 
-        public double Growth { get; set; }
+        /// <summary>
+        /// True when Growth is a percentage.
+        /// </summary>
+        public bool IsPercentageGrowth
+        {
+            get { return this.isPercentageGrowth; }
+            set { this.isPercentageGrowth = value; }
+        }
 
-        public double Size { get; set; }
+        /// <summary>
+        /// Whether Growth is KB or a percentage.
+        /// </summary>
+        public FileGrowthEnum GrowthType
+        {
+            get { return this.growthType; }
+            set { this.growthType = value; }
+        }
 
-        public double MaxSize { get; set; }
+        /// <summary>
+        /// The growth step, in KB or percent.
+        /// </summary>
+        public double Growth
+        {
+            get { return this.growth; }
+            set { this.growth = value; }
+        }
 
-        public double SpaceUsed { get; set; }
+        /// <summary>
+        /// The file's size in KB.
+        /// </summary>
+        public double Size
+        {
+            get { return this.size; }
+            set { this.size = value; }
+        }
+
+        /// <summary>
+        /// The largest size in KB; -1 means unlimited.
+        /// </summary>
+        public double MaxSize
+        {
+            get { return this.maxSize; }
+            set { this.maxSize = value; }
+        }
+
+        /// <summary>
+        /// The space used in KB.
+        /// </summary>
+        public double SpaceUsed
+        {
+            get { return this.spaceUsed; }
+            set { this.spaceUsed = value; }
+        }
+
+        #endregion
     }
 }

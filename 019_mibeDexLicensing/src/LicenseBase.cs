@@ -13,6 +13,9 @@ namespace mibeDex.Licensing
         private byte[] thumbprint;
         private bool teaser;
 
+        /// <summary>
+        /// A licence of the number (trimmed), issue date and thumbprint.
+        /// </summary>
         public LicenseBase(string licenseNumber, DateTime dateIssued, byte[] thumbprint, bool teaser)
         {
             this.licenseNumber = licenseNumber == null ? string.Empty : licenseNumber.Trim();
@@ -21,26 +24,41 @@ namespace mibeDex.Licensing
             this.teaser = teaser;
         }
 
+        /// <summary>
+        /// The licence number.
+        /// </summary>
         public string LicenseNumber
         {
             get { return this.licenseNumber; }
         }
 
+        /// <summary>
+        /// The day the licence was issued.
+        /// </summary>
         public DateTime DateIssued
         {
             get { return this.dateIssued; }
         }
 
+        /// <summary>
+        /// The vendor's signature of the number for this machine.
+        /// </summary>
         public byte[] Thumbprint
         {
             get { return this.thumbprint; }
         }
 
+        /// <summary>
+        /// True for a teaser licence.
+        /// </summary>
         public bool Teaser
         {
             get { return this.teaser; }
         }
 
+        /// <summary>
+        /// True for a subscription number.
+        /// </summary>
         public bool IsSubscription
         {
             get { return LicenseHelper.IsSubscriptionLicense(this.licenseNumber); }

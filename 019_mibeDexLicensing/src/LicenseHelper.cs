@@ -31,6 +31,9 @@ namespace mibeDex.Licensing
 
         #region Licence numbers
 
+        /// <summary>
+        /// True for a well-formed perpetual number.
+        /// </summary>
         public static bool IsLicenseFormatValid(string licenseNumber)
         {
             return licenseNumber != null && PerpetualFormat.IsMatch(licenseNumber.Trim());
@@ -53,19 +56,31 @@ namespace mibeDex.Licensing
             return licenseNumber != null && SubscriptionKind.IsMatch(licenseNumber);
         }
 
+        /// <summary>
+        /// True for a well-formed subscription number with a real expiration date.
+        /// </summary>
         public static bool IsSubscriptionLicenseFormatValid(string licenseNumber)
         {
-            if (licenseNumber == null) return false;
+            if (licenseNumber == null)
+            {
+                return false;
+            }
             Match m = SubscriptionFormat.Match(licenseNumber.Trim());
             DateTime expiration;
             return m.Success && DateTime.TryParseExact(m.Groups[5].Value, "yyyyMMdd", CultureInfo.InvariantCulture, DateTimeStyles.None, out expiration);
         }
 
+        /// <summary>
+        /// True for a perpetual upgrade number.
+        /// </summary>
         public static bool IsUpgradeLicense(string licenseNumber)
         {
             return GetKind(licenseNumber) == 'U';
         }
 
+        /// <summary>
+        /// True for a subscription upgrade number.
+        /// </summary>
         public static bool IsUpgradeSubscriptionLicense(string licenseNumber)
         {
             return GetKind(licenseNumber) == 'R';
@@ -77,7 +92,10 @@ namespace mibeDex.Licensing
         /// </summary>
         public static bool IsLicenseClassEqual(string licenseNumber1, string licenseNumber2)
         {
-            if (!ValidateLicenseFormat(licenseNumber1) || !ValidateLicenseFormat(licenseNumber2)) return false;
+            if (!ValidateLicenseFormat(licenseNumber1) || !ValidateLicenseFormat(licenseNumber2))
+            {
+                return false;
+            }
             return GetProductCode(licenseNumber1) == GetProductCode(licenseNumber2)
                 && IsSubscriptionLicense(licenseNumber1) == IsSubscriptionLicense(licenseNumber2);
         }
@@ -89,13 +107,19 @@ namespace mibeDex.Licensing
 
         internal static uint GetPlatformMask(string licenseNumber)
         {
-            if (!ValidateLicenseFormat(licenseNumber)) return 0;
+            if (!ValidateLicenseFormat(licenseNumber))
+            {
+                return 0;
+            }
             return uint.Parse(licenseNumber.Trim().Substring(5, 4), NumberStyles.HexNumber);
         }
 
         internal static DateTime GetSubscriptionExpiration(string licenseNumber)
         {
-            if (!IsSubscriptionLicenseFormatValid(licenseNumber)) return DateTime.MinValue;
+            if (!IsSubscriptionLicenseFormatValid(licenseNumber))
+            {
+                return DateTime.MinValue;
+            }
             return DateTime.ParseExact(SubscriptionFormat.Match(licenseNumber.Trim()).Groups[5].Value, "yyyyMMdd", CultureInfo.InvariantCulture);
         }
 
@@ -110,7 +134,10 @@ namespace mibeDex.Licensing
         /// </summary>
         internal static bool VerifyThumbprint(string licenseNumber, byte[] thumbprint)
         {
-            if (thumbprint == null || thumbprint.Length == 0) return false;
+            if (thumbprint == null || thumbprint.Length == 0)
+            {
+                return false;
+            }
             try
             {
                 using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
@@ -166,9 +193,15 @@ namespace mibeDex.Licensing
             {
                 foreach (NetworkInterface adapter in NetworkInterface.GetAllNetworkInterfaces())
                 {
-                    if (adapter.NetworkInterfaceType == NetworkInterfaceType.Loopback) continue;
+                    if (adapter.NetworkInterfaceType == NetworkInterfaceType.Loopback)
+                    {
+                        continue;
+                    }
                     string address = adapter.GetPhysicalAddress().ToString();
-                    if (address.Length > 0 && !addresses.Contains(address)) addresses.Add(address);
+                    if (address.Length > 0 && !addresses.Contains(address))
+                    {
+                        addresses.Add(address);
+                    }
                 }
             }
             catch (Exception)
@@ -190,7 +223,10 @@ namespace mibeDex.Licensing
         public static mibeDexLicense[] ReadLicenses(bool validate)
         {
             LicenseStore store = LicenseStore.Current;
-            if (store == null) return null;
+            if (store == null)
+            {
+                return null;
+            }
             return ToLicenses(store.Licenses, validate);
         }
 
@@ -216,7 +252,10 @@ namespace mibeDex.Licensing
         public static void SaveLicense(mibeDexLicense license)
         {
             LicenseStore store = LicenseStore.Current;
-            if (store == null) throw new InvalidOperationException("No license store is open.");
+            if (store == null)
+            {
+                throw new InvalidOperationException("No license store is open.");
+            }
             LicenseBase key = license.LicKey;
             if (!store.RegisterLicense(key.LicenseNumber, key.DateIssued, key.Thumbprint, key.Teaser))
             {
@@ -255,7 +294,10 @@ namespace mibeDex.Licensing
             e.SetAttribute("number", license.LicenseNumber);
             e.SetAttribute("issued", XmlConvert.ToString(license.DateIssued, XmlDateTimeSerializationMode.RoundtripKind));
             e.SetAttribute("thumbprint", Convert.ToBase64String(license.Thumbprint ?? new byte[0]));
-            if (license.Teaser) e.SetAttribute("teaser", "true");
+            if (license.Teaser)
+            {
+                e.SetAttribute("teaser", "true");
+            }
             parent.AppendChild(e);
         }
 
@@ -265,7 +307,10 @@ namespace mibeDex.Licensing
             for (int i = 0; i < keys.Count; i++)
             {
                 result[i] = new mibeDexLicense(keys[i], LicenseValidationStatus.Failed);
-                if (validate) result[i].Validate();
+                if (validate)
+                {
+                    result[i].Validate();
+                }
             }
             return result;
         }
@@ -283,6 +328,9 @@ namespace mibeDex.Licensing
             return PrepareLicenseData(newLicense, previousLicense, null, null);
         }
 
+        /// <summary>
+        /// Writes the data to the file; false when it cannot be written.
+        /// </summary>
         public static bool SaveLicenseData(byte[] licenseData, string fileName)
         {
             try
@@ -296,6 +344,9 @@ namespace mibeDex.Licensing
             }
         }
 
+        /// <summary>
+        /// Writes the licence request of the numbers and versions to the file; false when the new number is malformed or the file cannot be written.
+        /// </summary>
         public static bool GenerateRequestFile(string newLicense, string previousLicense, string fileName, string coreVersion, string uiVersion)
         {
             byte[] data = PrepareLicenseData(newLicense, previousLicense, coreVersion, uiVersion);
@@ -304,15 +355,24 @@ namespace mibeDex.Licensing
 
         private static byte[] PrepareLicenseData(string newLicense, string previousLicense, string coreVersion, string uiVersion)
         {
-            if (!ValidateLicenseFormat(newLicense)) return null;
+            if (!ValidateLicenseFormat(newLicense))
+            {
+                return null;
+            }
             XmlDocument doc = new XmlDocument();
             XmlElement root = doc.CreateElement("LicenseRequest");
             doc.AppendChild(root);
             AddElement(root, "NewLicense", newLicense.Trim());
             AddElement(root, "PreviousLicense", previousLicense == null ? string.Empty : previousLicense.Trim());
             AddElement(root, "Signature", GetSignature());
-            if (coreVersion != null) AddElement(root, "CoreVersion", coreVersion);
-            if (uiVersion != null) AddElement(root, "UIVersion", uiVersion);
+            if (coreVersion != null)
+            {
+                AddElement(root, "CoreVersion", coreVersion);
+            }
+            if (uiVersion != null)
+            {
+                AddElement(root, "UIVersion", uiVersion);
+            }
             XmlElement keys = AddElement(root, "Keys", null);
             foreach (KeyValuePair<string, string> key in CollectKeys())
             {
@@ -324,7 +384,10 @@ namespace mibeDex.Licensing
         private static XmlElement AddElement(XmlElement parent, string name, string text)
         {
             XmlElement e = parent.OwnerDocument.CreateElement(name);
-            if (text != null) e.InnerText = text;
+            if (text != null)
+            {
+                e.InnerText = text;
+            }
             parent.AppendChild(e);
             return e;
         }

@@ -23,8 +23,14 @@ namespace mibeDex.Licensing
         private uint targetPlatform;
         private Exception exception;
 
+        /// <summary>
+        /// Raised when a licence was registered.
+        /// </summary>
         public event EventHandler<LicenseEventArgs> LicenseAdded;
 
+        /// <summary>
+        /// Opens the product's store, or creates it (and so starts the trial) on first use.
+        /// </summary>
         protected LicenseStore(ProductBase product, string subFolder)
         {
             this.product = product;
@@ -34,14 +40,14 @@ namespace mibeDex.Licensing
 
             if (File.Exists(this.fileName))
             {
-                Load();
+                this.Load();
             }
             else
             {
                 // First use on this machine: the trial starts now.
                 Directory.CreateDirectory(folder);
                 this.trialStart = DateTime.UtcNow;
-                Save();
+                this.Save();
             }
             current = this;
         }
@@ -60,7 +66,10 @@ namespace mibeDex.Licensing
         /// </summary>
         internal static LicenseStore Open(ProductBase product)
         {
-            if (current != null && current.product.Code == product.Code) return current;
+            if (current != null && current.product.Code == product.Code)
+            {
+                return current;
+            }
             try
             {
                 return new GenericLicenseStore(product);
@@ -102,14 +111,20 @@ namespace mibeDex.Licensing
         public int GetTrialRemainingDays()
         {
             DateTime now = DateTime.UtcNow;
-            if (now < this.trialStart) return 0;
+            if (now < this.trialStart)
+            {
+                return 0;
+            }
             double left = (this.trialStart.AddDays(this.product.TrialDays) - now).TotalDays;
             return left <= 0 ? 0 : (int)Math.Ceiling(left);
         }
 
+        /// <summary>
+        /// True while trial days remain.
+        /// </summary>
         public bool InTrial()
         {
-            return GetTrialRemainingDays() > 0;
+            return this.GetTrialRemainingDays() > 0;
         }
 
         #endregion
@@ -122,11 +137,14 @@ namespace mibeDex.Licensing
         /// </summary>
         public bool IsProductLicensed(bool checkPlatform)
         {
-            foreach (LicenseBase license in GetValidLicenses())
+            foreach (LicenseBase license in this.GetValidLicenses())
             {
-                if (!checkPlatform || CoversPlatform(license.Platforms, this.targetPlatform)) return true;
+                if (!checkPlatform || CoversPlatform(license.Platforms, this.targetPlatform))
+                {
+                    return true;
+                }
             }
-            return checkPlatform && InTrial();
+            return checkPlatform && this.InTrial();
         }
 
         /// <summary>
@@ -139,7 +157,7 @@ namespace mibeDex.Licensing
             int bestRank = -1;
             foreach (LicenseBase license in this.licenses)
             {
-                int rank = (IsProductCovered(license.LicenseNumber) && license.Validate() == LicenseValidationStatus.Valid ? 1000 : 0) + CountPlatforms(license.Platforms);
+                int rank = (this.IsProductCovered(license.LicenseNumber) && license.Validate() == LicenseValidationStatus.Valid ? 1000 : 0) + CountPlatforms(license.Platforms);
                 if (rank > bestRank || (rank == bestRank && license.DateIssued > best.DateIssued))
                 {
                     best = license;
@@ -149,31 +167,49 @@ namespace mibeDex.Licensing
             return best;
         }
 
+        /// <summary>
+        /// True when the store holds the number.
+        /// </summary>
         public bool ContainsLicense(string licenseNumber)
         {
-            return Find(licenseNumber) != null;
+            return this.Find(licenseNumber) != null;
         }
 
+        /// <summary>
+        /// True when the number is for this store's product.
+        /// </summary>
         public bool IsProductCovered(string licenseNumber)
         {
             return LicenseHelper.GetProductCode(licenseNumber) == this.product.Code;
         }
 
+        /// <summary>
+        /// True for a subscription number.
+        /// </summary>
         public bool IsSubscriptionLicense(string licenseNumber)
         {
             return LicenseHelper.IsSubscriptionLicense(licenseNumber);
         }
 
+        /// <summary>
+        /// True for a well-formed subscription number.
+        /// </summary>
         public bool IsSubscriptionLicenseFormatValid(string licenseNumber)
         {
             return LicenseHelper.IsSubscriptionLicenseFormatValid(licenseNumber);
         }
 
+        /// <summary>
+        /// True for a perpetual upgrade number.
+        /// </summary>
         public bool IsUpgradeLicense(string licenseNumber)
         {
             return LicenseHelper.IsUpgradeLicense(licenseNumber);
         }
 
+        /// <summary>
+        /// True for a subscription upgrade number.
+        /// </summary>
         public bool IsUpgradeSubscriptionLicense(string licenseNumber)
         {
             return LicenseHelper.IsUpgradeSubscriptionLicense(licenseNumber);
@@ -186,12 +222,21 @@ namespace mibeDex.Licensing
         public bool RegisterLicense(string licenseNumber, DateTime dateIssued, byte[] hash, bool teaser)
         {
             LicenseBase license = new LicenseBase(licenseNumber, dateIssued, hash, teaser);
-            if (license.Validate() != LicenseValidationStatus.Valid) return false;
+            if (license.Validate() != LicenseValidationStatus.Valid)
+            {
+                return false;
+            }
 
-            LicenseBase old = Find(licenseNumber);
-            if (old != null) this.licenses.Remove(old);
+            LicenseBase old = this.Find(licenseNumber);
+            if (old != null)
+            {
+                this.licenses.Remove(old);
+            }
             this.licenses.Add(license);
-            if (LicenseAdded != null) LicenseAdded(this, new LicenseEventArgs(license.LicenseNumber));
+            if (this.LicenseAdded != null)
+            {
+                this.LicenseAdded(this, new LicenseEventArgs(license.LicenseNumber));
+            }
             return true;
         }
 
@@ -209,7 +254,7 @@ namespace mibeDex.Licensing
             {
                 return false;
             }
-            return RegisterLicense(licenseNumber, DateTime.Now, thumbprint, false);
+            return this.RegisterLicense(licenseNumber, DateTime.Now, thumbprint, false);
         }
 
         /// <summary>
@@ -224,12 +269,15 @@ namespace mibeDex.Licensing
             {
                 foreach (LicenseBase license in LicenseHelper.ReadLicenseFile(fileName))
                 {
-                    if (RegisterLicense(license.LicenseNumber, license.DateIssued, license.Thumbprint, license.Teaser))
+                    if (this.RegisterLicense(license.LicenseNumber, license.DateIssued, license.Thumbprint, license.Teaser))
                     {
                         added = true;
                     }
                 }
-                if (added && save) Save();
+                if (added && save)
+                {
+                    this.Save();
+                }
             }
             catch (Exception ex)
             {
@@ -239,6 +287,9 @@ namespace mibeDex.Licensing
             return added;
         }
 
+        /// <summary>
+        /// Writes the trial start and the licences to the store's file.
+        /// </summary>
         public void Save()
         {
             XmlDocument doc = new XmlDocument();
@@ -259,12 +310,15 @@ namespace mibeDex.Licensing
 
         #region Helpers
 
+        /// <summary>
+        /// The licences for this product that validate.
+        /// </summary>
         protected List<LicenseBase> GetValidLicenses()
         {
             List<LicenseBase> result = new List<LicenseBase>();
             foreach (LicenseBase license in this.licenses)
             {
-                if (IsProductCovered(license.LicenseNumber) && license.Validate() == LicenseValidationStatus.Valid)
+                if (this.IsProductCovered(license.LicenseNumber) && license.Validate() == LicenseValidationStatus.Valid)
                 {
                     result.Add(license);
                 }
@@ -280,16 +334,25 @@ namespace mibeDex.Licensing
         private static int CountPlatforms(uint mask)
         {
             int count = 0;
-            for (; mask != 0; mask >>= 1) count += (int)(mask & 1);
+            for (; mask != 0; mask >>= 1)
+            {
+                count += (int)(mask & 1);
+            }
             return count;
         }
 
         private LicenseBase Find(string licenseNumber)
         {
-            if (licenseNumber == null) return null;
+            if (licenseNumber == null)
+            {
+                return null;
+            }
             foreach (LicenseBase license in this.licenses)
             {
-                if (string.Equals(license.LicenseNumber, licenseNumber.Trim(), StringComparison.OrdinalIgnoreCase)) return license;
+                if (string.Equals(license.LicenseNumber, licenseNumber.Trim(), StringComparison.OrdinalIgnoreCase))
+                {
+                    return license;
+                }
             }
             return null;
         }

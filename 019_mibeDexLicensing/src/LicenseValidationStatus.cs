@@ -14,15 +14,24 @@ namespace mibeDex.Licensing
         Expired = 3
     }
 
+    /// <summary>
+    /// Names the licence an event is about.
+    /// </summary>
     public class LicenseEventArgs : EventArgs
     {
         private string licenseNumber;
 
+        /// <summary>
+        /// Arguments of the licence number.
+        /// </summary>
         public LicenseEventArgs(string licenseNumber)
         {
             this.licenseNumber = licenseNumber;
         }
 
+        /// <summary>
+        /// The licence number.
+        /// </summary>
         public string LicenseNumber
         {
             get { return this.licenseNumber; }

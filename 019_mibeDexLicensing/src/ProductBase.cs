@@ -16,22 +16,34 @@ namespace mibeDex.Licensing
         private string code;
         private string defaultSubFolder;
 
+        /// <summary>
+        /// A product of the code and default store folder.
+        /// </summary>
         protected ProductBase(string code, string defaultSubFolder)
         {
             this.code = code;
             this.defaultSubFolder = defaultSubFolder;
         }
 
+        /// <summary>
+        /// The product's code, the first group of its licence numbers.
+        /// </summary>
         public string Code
         {
             get { return this.code; }
         }
 
+        /// <summary>
+        /// Where the product's store lives when the caller names no folder.
+        /// </summary>
         public string DefaultSubFolder
         {
             get { return this.defaultSubFolder; }
         }
 
+        /// <summary>
+        /// The days the trial runs.
+        /// </summary>
         public int TrialDays
         {
             get { return DEFAULT_TRIAL_DAYS; }
@@ -51,6 +63,9 @@ namespace mibeDex.Licensing
     /// </summary>
     public class ProductObjectCmd : ProductBase
     {
+        /// <summary>
+        /// The product of code 110.
+        /// </summary>
         public ProductObjectCmd()
             : base("110", @"mibeDex Software\Object Compare\License\")
         {
@@ -62,6 +77,9 @@ namespace mibeDex.Licensing
     /// </summary>
     public class ProductObjectGui : ProductBase
     {
+        /// <summary>
+        /// The product of code 100.
+        /// </summary>
         public ProductObjectGui()
             : base("100", @"mibeDex Software\Object Compare\License\")
         {

@@ -11,6 +11,9 @@ namespace mibeDex.Licensing
         private LicenseBase licKey;
         private LicenseValidationStatus licenseStatus;
 
+        /// <summary>
+        /// A licence read from a licence file, not yet validated.
+        /// </summary>
         public mibeDexLicense(DateTime dateIssued, string licenseNumber, byte[] thumbprint)
             : this(new LicenseBase(licenseNumber, dateIssued, thumbprint, false), LicenseValidationStatus.Failed)
         {
@@ -22,16 +25,25 @@ namespace mibeDex.Licensing
             this.licenseStatus = licenseStatus;
         }
 
+        /// <summary>
+        /// The licence, or null for a trial or expired product.
+        /// </summary>
         public LicenseBase LicKey
         {
             get { return this.licKey; }
         }
 
+        /// <summary>
+        /// The state of the check.
+        /// </summary>
         public LicenseValidationStatus LicenseStatus
         {
             get { return this.licenseStatus; }
         }
 
+        /// <summary>
+        /// The licence number; empty without a licence.
+        /// </summary>
         public override string LicenseKey
         {
             get { return this.licKey == null ? string.Empty : this.licKey.LicenseNumber; }
@@ -45,6 +57,9 @@ namespace mibeDex.Licensing
             this.licenseStatus = this.licKey == null ? LicenseValidationStatus.Failed : this.licKey.Validate();
         }
 
+        /// <summary>
+        /// Holds nothing to release.
+        /// </summary>
         public override void Dispose()
         {
         }

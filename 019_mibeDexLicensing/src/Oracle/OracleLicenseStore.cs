@@ -22,6 +22,9 @@ namespace mibeDex.Licensing.Oracle
             get { return instance; }
         }
 
+        /// <summary>
+        /// Opens the product's store; a store that cannot be created or read leaves Instance null.
+        /// </summary>
         public static void CreateInstance(ProductBase product)
         {
             try

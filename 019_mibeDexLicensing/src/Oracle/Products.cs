@@ -7,6 +7,9 @@ namespace mibeDex.Licensing.Oracle
     /// </summary>
     public class OracleDataUIProduct : ProductBase
     {
+        /// <summary>
+        /// The product of code 700.
+        /// </summary>
         public OracleDataUIProduct()
             : base("700", @"mibeDex Software\Oracle Data Compare\License\")
         {

@@ -7,6 +7,9 @@ namespace mibeDex.Licensing.SqlServer
     /// </summary>
     public class SqlBuilderProduct : ProductBase
     {
+        /// <summary>
+        /// The product of code 300.
+        /// </summary>
         public SqlBuilderProduct()
             : base("300", @"mibeDex Software\mibeDex Builder\License\")
         {
@@ -18,6 +21,9 @@ namespace mibeDex.Licensing.SqlServer
     /// </summary>
     public class RssReporterProduct : ProductBase
     {
+        /// <summary>
+        /// The product of code 400.
+        /// </summary>
         public RssReporterProduct()
             : base("400", @"mibeDex Software\RSS Reporter\License\")
         {

@@ -53,25 +53,34 @@ namespace mibeDex.Licensing.SqlServer
         public string GetLicensedPlatforms(uint format)
         {
             uint mask = 0;
-            foreach (LicenseBase license in GetValidLicenses())
+            foreach (LicenseBase license in this.GetValidLicenses())
             {
                 mask |= license.Platforms;
             }
             List<string> names = new List<string>();
             for (int i = 0; i < 16; i++)
             {
-                if ((mask & (1u << i)) == 0) continue;
+                if ((mask & (1u << i)) == 0)
+                {
+                    continue;
+                }
                 string name = i < PlatformNames.Length ? PlatformNames[i] : "version " + (i + 8);
                 names.Add(format == 1u ? name : "SQL Server " + name);
             }
             return string.Join(", ", names.ToArray());
         }
 
+        /// <summary>
+        /// True when a valid licence is a subscription.
+        /// </summary>
         public bool ContainsSqlSubscriptionLicense()
         {
-            foreach (LicenseBase license in GetValidLicenses())
+            foreach (LicenseBase license in this.GetValidLicenses())
             {
-                if (license.IsSubscription) return true;
+                if (license.IsSubscription)
+                {
+                    return true;
+                }
             }
             return false;
         }
@@ -82,10 +91,13 @@ namespace mibeDex.Licensing.SqlServer
         public DateTime GetSqlSubscriptionExpiration()
         {
             DateTime result = DateTime.MinValue;
-            foreach (LicenseBase license in GetValidLicenses())
+            foreach (LicenseBase license in this.GetValidLicenses())
             {
                 DateTime expiration = LicenseHelper.GetSubscriptionExpiration(license.LicenseNumber);
-                if (license.IsSubscription && expiration > result) result = expiration;
+                if (license.IsSubscription && expiration > result)
+                {
+                    result = expiration;
+                }
             }
             return result;
         }

@@ -52,7 +52,10 @@ namespace mibeDex.ObjectSchema
 		public override string ScriptObject(long scriptType)
 		{
 			string batch = "GO";
-			if (Parent != null) batch = ((Database)Parent).BatchDelimiter;
+			if (Parent != null)
+			{
+				batch = ((Database)Parent).BatchDelimiter;
+			}
 			mibeDexScriptChunk scr = mibeDexScriptObject2005.Script(this, scriptType, batch);
 			return scr == null ? "" : scr.Script;
 		}
@@ -62,7 +65,10 @@ namespace mibeDex.ObjectSchema
 		{
 			try
 			{
-				if (oLog != null) oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "asymmetric key " + FullName));
+				if (oLog != null)
+				{
+					oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "asymmetric key " + FullName));
+				}
 				oWriter.Write(owner);
 				oWriter.Write(name);
 				oWriter.Write((int)iAlgorithm);

@@ -169,7 +169,10 @@ namespace mibeDex.ObjectSchema
 		{
 			try
 			{
-				if (oLog != null) oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "column " + name));
+				if (oLog != null)
+				{
+					oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "column " + name));
+				}
 				oWriter.Write(name);
 				dataType.SerializeEntity(oWriter, iOptions, oLog);
 				oWriter.Write(bAllowNull);
@@ -188,12 +191,16 @@ namespace mibeDex.ObjectSchema
 					oWriter.Write(collationDictionary.GetCollectionID(sCollation));
 				}
 				else
+				{
 					oWriter.Write(sCollation);
+				}
 				oWriter.Write(bIsFileStream);
 				oWriter.Write(iOrdinal);
 				oWriter.Write(iDependencyRank);
 				if (oColumnDefault == null)
+				{
 					oWriter.Write((string)null);
+				}
 				else
 				{
 					oWriter.Write("");
@@ -220,7 +227,10 @@ namespace mibeDex.ObjectSchema
 			{
 				Init();
 				parent = oParent;
-				if (oParent != null) version = oParent.SqlServerVersion;
+				if (oParent != null)
+				{
+					version = oParent.SqlServerVersion;
+				}
 				name = oReader.ReadString();
 				dataType = new SqlDataType(oReader, iOptions);
 				bAllowNull = oReader.ReadBoolean();
@@ -234,7 +244,9 @@ namespace mibeDex.ObjectSchema
 				sComputedText = oReader.ReadString();
 				string collation = oReader.ReadString();
 				if (collationDictionary != null)
+				{
 					collation = collationDictionary[collation];
+				}
 				sCollation = collation == null ? string.Empty : collation;
 				bIsFileStream = oReader.ReadBoolean();
 				iOrdinal = oReader.ReadInt32();

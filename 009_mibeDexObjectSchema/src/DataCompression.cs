@@ -35,11 +35,15 @@ namespace mibeDex.ObjectSchema
 		{
 			DataCompression other = obj as DataCompression;
 			if (other == null || other.items.Count != items.Count)
+			{
 				return false;
+			}
 			for (int i = 0; i < items.Count; i++)
 			{
 				if (items[i].CompressionType != other.items[i].CompressionType || items[i].PartitionNumber != other.items[i].PartitionNumber)
+				{
 					return false;
+				}
 			}
 			return true;
 		}

@@ -18,10 +18,14 @@ namespace mibeDex.ObjectSchema
 			get
 			{
 				if (idx >= this.elements.Count)
+				{
 					return null;
+				}
 
 				else
+				{
 					return (DatabaseLogFile) this.elements[idx];
+				}
 			}
 		}
 

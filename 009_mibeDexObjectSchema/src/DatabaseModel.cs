@@ -131,7 +131,9 @@ namespace mibeDex.ObjectSchema
 				sBatchDelimiter = server.BatchDelimiter == null ? "GO" : server.BatchDelimiter;
 			}
 			if (connection != null)
+			{
 				oConnection = connection;
+			}
 			else if (server != null && server.ServerConnection != null)
 			{
 				Connection c = server.ServerConnection;
@@ -155,14 +157,18 @@ namespace mibeDex.ObjectSchema
 			SQLServer sqlServer = connection != null ? new SQLServer(connection) : new SQLServer(server, "", "", true);
 			Database db = sqlServer.GetDatabase(databaseName, connection);
 			if (db == null)
+			{
 				throw new SchemaDataException("errReadDatabase");
+			}
 			parent = sqlServer;
 			version = db.version;
 			oConnection = db.oConnection;
 			oOption = db.oOption;
 			sBatchDelimiter = db.sBatchDelimiter;
 			if (filter != null)
+			{
 				schemaFilters.Add(filter);
+			}
 		}
 
 		#region Properties
@@ -282,7 +288,9 @@ namespace mibeDex.ObjectSchema
 		private void OnObjectEvent(string message)
 		{
 			if (oObjectEvent != null)
+			{
 				oObjectEvent(this, new ObjectEventArgs(message));
+			}
 		}
 	}
 }

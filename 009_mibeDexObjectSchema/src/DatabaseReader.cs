@@ -19,7 +19,9 @@ namespace mibeDex.ObjectSchema
 		public void ReadSchemaInformation(long schemaObjects, long schemaOptions)
 		{
 			if (oConnection == null)
+			{
 				throw new SchemaDataException("errNoConnection");
+			}
 
 			ClearCollections();
 			bLoadedFromSnapshot = false;
@@ -29,7 +31,9 @@ namespace mibeDex.ObjectSchema
 			{
 				conn = oConnection.OpenConnection(name);
 				if (conn == null || conn.State != ConnectionState.Open)
+				{
 					throw new SchemaDataException("errNoConnection");
+				}
 
 				ReadOptions(conn);
 				Read(conn, schemaObjects, ObjectType.Schema, report, "schemas", ReadSchemas);
@@ -45,7 +49,9 @@ namespace mibeDex.ObjectSchema
 				Read(conn, schemaObjects, (ObjectType)((long)ObjectType.Table | (long)ObjectType.View), report, "triggers", ReadTriggers);
 				Read(conn, schemaObjects, ObjectType.Table, report, "bound defaults and rules", ReadBindings);
 				if ((schemaObjects & (long)ObjectType.Table) != 0)
+				{
 					Read(conn, schemaObjects, ObjectType.FullTextIndex, report, "full-text indexes", ReadFullTextIndexes);
+				}
 				Read(conn, schemaObjects, ObjectType.StoredProcedure, report, "stored procedures", ReadProcedures);
 				Read(conn, schemaObjects, ObjectType.UserDefinedFunction, report, "functions", ReadFunctions);
 				Read(conn, schemaObjects, ObjectType.Synonym, report, "synonyms", ReadSynonyms);
@@ -56,12 +62,23 @@ namespace mibeDex.ObjectSchema
 				// Views, functions and procedures are ranked by their dependencies when asked to be
 				// ordered so.
 				long ordered = 0;
-				if ((schemaOptions & (long)SchemaCompareOption.OrderViewsByDependency) != 0) ordered |= (long)ObjectType.View;
-				if ((schemaOptions & (long)SchemaCompareOption.OrderFunctionsByDependency) != 0) ordered |= (long)ObjectType.UserDefinedFunction;
-				if ((schemaOptions & (long)SchemaCompareOption.OrderProceduresByDependency) != 0) ordered |= (long)ObjectType.StoredProcedure;
+				if ((schemaOptions & (long)SchemaCompareOption.OrderViewsByDependency) != 0)
+				{
+					ordered |= (long)ObjectType.View;
+				}
+				if ((schemaOptions & (long)SchemaCompareOption.OrderFunctionsByDependency) != 0)
+				{
+					ordered |= (long)ObjectType.UserDefinedFunction;
+				}
+				if ((schemaOptions & (long)SchemaCompareOption.OrderProceduresByDependency) != 0)
+				{
+					ordered |= (long)ObjectType.StoredProcedure;
+				}
 				ordered &= schemaObjects;
 				if (ordered != 0)
+				{
 					new DependencyHelper(this, ordered, report ? oObjectEvent : null).BuildDependencies(conn, oConnection.CommandTimeout > 0 ? oConnection.CommandTimeout : 30, version);
+				}
 			}
 			catch (SchemaDataException)
 			{
@@ -74,7 +91,9 @@ namespace mibeDex.ObjectSchema
 			finally
 			{
 				if (conn != null && conn.State == ConnectionState.Open)
+				{
 					conn.Close();
+				}
 			}
 		}
 
@@ -83,9 +102,13 @@ namespace mibeDex.ObjectSchema
 		private void Read(SqlConnection conn, long schemaObjects, ObjectType kind, bool report, string what, Reader reader)
 		{
 			if ((schemaObjects & (long)kind) == 0)
+			{
 				return;
+			}
 			if (report)
+			{
 				OnObjectEvent(mibeDexSchemaEventMessages.GetMessage("SchemaReadObjects").Replace("%s", what));
+			}
 			reader(conn);
 		}
 
@@ -144,7 +167,9 @@ namespace mibeDex.ObjectSchema
 				"FROM sys.databases WHERE name = @DatabaseName",
 				new SqlParameter("@DatabaseName", name));
 			if (t.Rows.Count == 0)
+			{
 				return;
+			}
 			DataRow r = t.Rows[0];
 			oOption.AutoCreateStat = Bool(r, "is_auto_create_stats_on");
 			oOption.AutoUpdateStat = Bool(r, "is_auto_update_stats_on");
@@ -197,7 +222,9 @@ namespace mibeDex.ObjectSchema
 			{
 				string userName = Str(r, "name");
 				if (!Wanted(ObjectType.User, userName))
+				{
 					continue;
+				}
 				User user = new User(userName);
 				user.Parent = this;
 				user.UserLogin = Str(r, "login_name");
@@ -224,7 +251,9 @@ namespace mibeDex.ObjectSchema
 			{
 				string roleName = Str(r, "name");
 				if (!Wanted(ObjectType.Role, roleName))
+				{
 					continue;
+				}
 				Role role = new Role(Str(r, "owner_name"), roleName);
 				role.Parent = this;
 				role.IsApplicationRole = Str(r, "type").Trim() == "A";
@@ -240,7 +269,9 @@ namespace mibeDex.ObjectSchema
 			{
 				Role role = roles.GetItem(Str(r, "role_name"));
 				if (role == null)
+				{
 					continue;
+				}
 				string memberName = Str(r, "member_name");
 				string memberType = Str(r, "member_type").Trim();
 				if (memberType == "R" || memberType == "A")
@@ -308,18 +339,26 @@ namespace mibeDex.ObjectSchema
 			{
 				native = native + "(max)";
 				if (!userType)
+				{
 					type.Name = native;
+				}
 			}
 			type.NativeType = assemblyType ? "" : native;
 			if (native == "nchar" || native == "nvarchar")
+			{
 				maxLength = maxLength / 2;
+			}
 			type.Length = maxLength;
 			type.NumericPrecision = Int(r, "precision");
 			type.NumericScale = Int(r, "scale");
 			if (assemblyType)
+			{
 				type.DataTypeDefinition = SqlDataTypeDefinition.UserDefinedType;
+			}
 			else if (userType)
+			{
 				type.DataTypeDefinition = SqlDataTypeDefinition.UserDefinedDataType;
+			}
 			if (native == "xml" && Str(r, "xml_collection") != "")
 			{
 				type.XmlSchemaCollectionName = Str(r, "xml_collection");
@@ -344,7 +383,9 @@ namespace mibeDex.ObjectSchema
 			{
 				string typeName = Str(r, "type_name");
 				if (!Wanted(ObjectType.UserDefinedDataType, typeName))
+				{
 					continue;
+				}
 				UserDefinedDataType uddt = new UserDefinedDataType(Str(r, "type_schema"), typeName);
 				uddt.Parent = this;
 				uddt.SqlServerVersion = version;
@@ -352,7 +393,9 @@ namespace mibeDex.ObjectSchema
 				baseType.Owner = "";
 				baseType.DataTypeDefinition = SqlDataTypeDefinition.SqlNativeType;
 				if (baseType.NativeType.EndsWith("(max)"))
+				{
 					baseType.Name = baseType.NativeType;
+				}
 				uddt.DataType = baseType;
 				uddt.AllowNull = Bool(r, "is_nullable");
 				uddt.BoundDefault.DefaultOwner = Str(r, "default_schema");
@@ -381,7 +424,9 @@ namespace mibeDex.ObjectSchema
 			foreach (DataRow r in ReadModules(conn, "D").Rows)
 			{
 				if (Int(r, "parent_object_id") != 0 || !Wanted(ObjectType.Default, Str(r, "name")))
+				{
 					continue;
+				}
 				Default item = new Default(Str(r, "schema_name"), Str(r, "name"));
 				item.Parent = this;
 				item.Text = Str(r, "definition");
@@ -392,7 +437,9 @@ namespace mibeDex.ObjectSchema
 			{
 				Default item = defaults.GetItem(uddt.BoundDefault.DefaultOwner, uddt.BoundDefault.DefaultName);
 				if (item != null)
+				{
 					item.BoundDataTypes.Add(DataTypeItem(uddt));
+				}
 			}
 		}
 
@@ -409,7 +456,9 @@ namespace mibeDex.ObjectSchema
 			foreach (DataRow r in ReadModules(conn, "R").Rows)
 			{
 				if (!Wanted(ObjectType.Rule, Str(r, "name")))
+				{
 					continue;
+				}
 				Rule item = new Rule(Str(r, "schema_name"), Str(r, "name"));
 				item.Parent = this;
 				item.Text = Str(r, "definition");
@@ -419,7 +468,9 @@ namespace mibeDex.ObjectSchema
 			{
 				Rule item = rules.GetItem(uddt.BoundRule.RuleOwner, uddt.BoundRule.RuleName);
 				if (item != null)
+				{
 					item.BoundDataTypes.Add(DataTypeItem(uddt));
+				}
 			}
 		}
 
@@ -441,7 +492,9 @@ namespace mibeDex.ObjectSchema
 			{
 				string tableName = Str(r, "name");
 				if (!Wanted(ObjectType.Table, tableName))
+				{
 					continue;
+				}
 				Table table = new Table(Str(r, "schema_name"), tableName);
 				table.Parent = this;
 				table.SqlServerVersion = version;
@@ -452,7 +505,9 @@ namespace mibeDex.ObjectSchema
 				byId[Int(r, "object_id")] = table;
 			}
 			if (byId.Count == 0)
+			{
 				return;
+			}
 
 			ReadColumns(conn, byId);
 			ReadDefaultConstraints(conn, byId);
@@ -482,7 +537,9 @@ namespace mibeDex.ObjectSchema
 			{
 				Table table = (Table)tablesById[Int(r, "object_id")];
 				if (table == null)
+				{
 					continue;
+				}
 				Column column = new Column(Str(r, "name"));
 				column.SqlServerVersion = version;
 				column.DataType = ReadDataType(r, "type_name", Bool(r, "is_user_defined") ? "base_name" : "type_name");
@@ -511,7 +568,9 @@ namespace mibeDex.ObjectSchema
 			{
 				Table table = (Table)tablesById[Int(r, "parent_object_id")];
 				if (table == null)
+				{
 					continue;
+				}
 				DefaultConstraint def = new DefaultConstraint(Str(r, "name"));
 				def.SqlServerVersion = version;
 				def.Text = Str(r, "definition");
@@ -519,7 +578,9 @@ namespace mibeDex.ObjectSchema
 				table.AddObjectToCollection(def);
 				Column column = table.Columns.GetItem(def.ConstraintColumn);
 				if (column != null)
+				{
 					column.ColumnDefault = def;
+				}
 			}
 		}
 
@@ -541,13 +602,17 @@ namespace mibeDex.ObjectSchema
 			{
 				Table table = (Table)tablesById[Int(r, "object_id")];
 				if (table == null)
+				{
 					continue;
+				}
 				KeyColumnCollection keyColumns = new KeyColumnCollection();
 				foreach (DataRow c in cols.Select("object_id = " + Int(r, "object_id") + " AND index_id = " + Int(r, "index_id")))
 				{
 					Column column = table.Columns.GetItem(Str(c, "name"));
 					if (column == null)
+					{
 						continue;
+					}
 					KeyColumn key = new KeyColumn(column, Bool(c, "is_descending_key") ? SortOrderType.DESC : SortOrderType.ASC);
 					key.IsIncluded = Bool(c, "is_included_column");
 					keyColumns.Add(key);
@@ -628,7 +693,9 @@ namespace mibeDex.ObjectSchema
 			{
 				Table table = (Table)tablesById[Int(r, "parent_object_id")];
 				if (table == null)
+				{
 					continue;
+				}
 				ForeignKey fk = new ForeignKey(Str(r, "name"));
 				fk.ReferencedTableOwner = Str(r, "ref_schema");
 				fk.ReferencedTableName = Str(r, "ref_table");
@@ -658,7 +725,9 @@ namespace mibeDex.ObjectSchema
 			{
 				Table table = (Table)tablesById[Int(r, "parent_object_id")];
 				if (table == null)
+				{
 					continue;
+				}
 				CheckConstraint check = new CheckConstraint(Str(r, "name"));
 				check.Text = Str(r, "definition");
 				check.IsEnabled = !Bool(r, "is_disabled");
@@ -689,11 +758,17 @@ namespace mibeDex.ObjectSchema
 				Table table = null;
 				View view = null;
 				if (Str(r, "parent_type") == "U")
+				{
 					table = tables.GetItem(Str(r, "parent_schema"), Str(r, "parent_name"));
+				}
 				else
+				{
 					view = views.GetItem(Str(r, "parent_schema"), Str(r, "parent_name"));
+				}
 				if (table == null && view == null)
+				{
 					continue;
+				}
 				Trigger trigger = new Trigger(Str(r, "schema_name"), Str(r, "name"));
 				trigger.SqlServerVersion = version;
 				trigger.Text = Str(r, "definition");
@@ -701,7 +776,9 @@ namespace mibeDex.ObjectSchema
 				trigger.QuotedIdentifierOn = Bool(r, "uses_quoted_identifier");
 				trigger.IsEncrypted = Bool(r, "is_encrypted");
 				if (table != null)
+				{
 					table.AddObjectToCollection(trigger);
+				}
 				else
 				{
 					trigger.Parent = view;
@@ -730,7 +807,9 @@ namespace mibeDex.ObjectSchema
 			{
 				Table table = tables.GetItem(Str(r, "ObjOwner"), Str(r, "ObjName"));
 				if (table == null)
+				{
 					continue;
+				}
 				PropertyContainer column = new PropertyContainer(3);
 				column[0] = Str(r, "ObjOwner");
 				column[1] = Str(r, "ObjName");
@@ -739,18 +818,26 @@ namespace mibeDex.ObjectSchema
 				{
 					Default def = defaults.GetItem(Str(r, "DefOwner"), Str(r, "DefName"));
 					if (def == null)
+					{
 						def = new Default(Str(r, "DefOwner"), Str(r, "DefName"));
+					}
 					else
+					{
 						def.BoundColumns.Add(column);
+					}
 					table.AddObjectToCollection(new DefaultBoundColumn(Str(r, "ColName"), def));
 				}
 				if (Str(r, "RuleName") != "")
 				{
 					Rule rule = rules.GetItem(Str(r, "RuleOwner"), Str(r, "RuleName"));
 					if (rule == null)
+					{
 						rule = new Rule(Str(r, "RuleOwner"), Str(r, "RuleName"));
+					}
 					else
+					{
 						rule.BoundColumns.Add(column);
+					}
 					table.AddObjectToCollection(new RuleBoundColumn(Str(r, "ColName"), rule));
 				}
 			}
@@ -777,7 +864,9 @@ namespace mibeDex.ObjectSchema
 			{
 				Table table = tables.GetItem(Str(r, "schema_name"), Str(r, "table_name"));
 				if (table == null)
+				{
 					continue;
+				}
 				FullTextIndex index = new FullTextIndex(table);
 				index.CatalogName = Str(r, "catalog_name");
 				index.UniqueIndex = Str(r, "key_index");
@@ -787,7 +876,9 @@ namespace mibeDex.ObjectSchema
 				foreach (DataRow c in cols.Rows)
 				{
 					if (Str(c, "schema_name") != table.Owner || Str(c, "table_name") != table.Name)
+					{
 						continue;
+					}
 					FullTextIndexColumn column = new FullTextIndexColumn(Str(c, "column_name"), "", Str(c, "type_column"));
 					column.Lcid = Int(c, "language_id");
 					index.IndexColumns.Add(column);
@@ -803,7 +894,9 @@ namespace mibeDex.ObjectSchema
 			foreach (DataRow r in ReadModules(conn, "V").Rows)
 			{
 				if (!Wanted(ObjectType.View, Str(r, "name")))
+				{
 					continue;
+				}
 				View view = new View(Str(r, "schema_name"), Str(r, "name"));
 				view.Parent = this;
 				view.SqlServerVersion = version;
@@ -821,7 +914,9 @@ namespace mibeDex.ObjectSchema
 			foreach (DataRow r in ReadModules(conn, "P").Rows)
 			{
 				if (!Wanted(ObjectType.StoredProcedure, Str(r, "name")))
+				{
 					continue;
+				}
 				StoredProcedure procedure = new StoredProcedure(Str(r, "schema_name"), Str(r, "name"));
 				procedure.Parent = this;
 				procedure.SqlServerVersion = version;
@@ -841,7 +936,9 @@ namespace mibeDex.ObjectSchema
 			foreach (DataRow r in ReadModules(conn, "FN,IF,TF").Rows)
 			{
 				if (!Wanted(ObjectType.UserDefinedFunction, Str(r, "name")))
+				{
 					continue;
+				}
 				UserDefinedFunction function = new UserDefinedFunction(Str(r, "schema_name"), Str(r, "name"));
 				function.Parent = this;
 				function.SqlServerVersion = version;
@@ -912,7 +1009,9 @@ namespace mibeDex.ObjectSchema
 					case "FN": case "IF": case "TF": owner = userDefinedFunctions.GetItem(schemaName, objectName); level1 = "FUNCTION"; break;
 				}
 				if (owner == null)
+				{
 					continue;
+				}
 				prop.Level0Type = "SCHEMA";
 				prop.Level0Name = schemaName;
 				prop.Level1Type = level1;
@@ -922,7 +1021,9 @@ namespace mibeDex.ObjectSchema
 					Table table = owner as Table;
 					Column column = table == null ? null : table.Columns.GetItem(columnName);
 					if (column == null)
+					{
 						continue;
+					}
 					prop.Level2Type = "COLUMN";
 					prop.Level2Name = columnName;
 					prop.Parent = column;
@@ -946,7 +1047,9 @@ namespace mibeDex.ObjectSchema
 				{
 					int action = Array.IndexOf(PermissionHelper.ActionCodes, Str(r, "PermType").Trim());
 					if (action < 0)
+					{
 						continue;
+					}
 					Permission permission = new Permission();
 					permission.Parent = this;
 					permission.SqlServerVersion = version;

@@ -31,7 +31,9 @@ namespace mibeDex.ObjectSchema
 			Read(conn, schemaObjects, ObjectType.ServiceRoute, report, "routes", ReadRoutes);
 			Read(conn, schemaObjects, ObjectType.RemoteServiceBinding, report, "remote service bindings", ReadRemoteBindings);
 			if (version >= 10)
+			{
 				Read(conn, schemaObjects, ObjectType.ServicePriority, report, "broker priorities", ReadPriorities);
+			}
 		}
 
 		private static PrivateKeyEncryptionType KeyEncryption(string description)
@@ -60,8 +62,14 @@ namespace mibeDex.ObjectSchema
 				certificate.IsActiveForServiceBroker = Bool(r, "is_active_for_begin_dialog");
 				certificate.IssuerName = Str(r, "issuer_name");
 				certificate.Subject = Str(r, "subject");
-				if (r["start_date"] != DBNull.Value) certificate.StartDate = (DateTime)r["start_date"];
-				if (r["expiry_date"] != DBNull.Value) certificate.ExpirationDate = (DateTime)r["expiry_date"];
+				if (r["start_date"] != DBNull.Value)
+				{
+					certificate.StartDate = (DateTime)r["start_date"];
+				}
+				if (r["expiry_date"] != DBNull.Value)
+				{
+					certificate.ExpirationDate = (DateTime)r["expiry_date"];
+				}
 				certificates.Add(certificate);
 			}
 		}
@@ -104,7 +112,10 @@ namespace mibeDex.ObjectSchema
 					default: key.KeyEncryptionAlgorithm = SymmetricKeyEncryptionAlgorithm.RC2; break;
 				}
 				key.KeyLength = Int(r, "key_length");
-				if (r["key_guid"] != DBNull.Value) key.KeyGuid = (Guid)r["key_guid"];
+				if (r["key_guid"] != DBNull.Value)
+				{
+					key.KeyGuid = (Guid)r["key_guid"];
+				}
 				symmetricKeys.Add(key);
 			}
 		}
@@ -244,7 +255,9 @@ namespace mibeDex.ObjectSchema
 				foreach (DataRow p in parameters.Select("object_id = " + Int(r, "object_id")))
 				{
 					if (Int(p, "parameter_id") == 0)
+					{
 						aggregate.ReturnType = ReadDataType(p, "type_name", "base_name");
+					}
 					else
 					{
 						SqlEntityParameter parameter = new SqlEntityParameter(Str(p, "name"));
@@ -345,7 +358,9 @@ namespace mibeDex.ObjectSchema
 				{
 					ServiceMessageType messageType = messageTypes.GetItem(Str(u, "name"));
 					if (messageType == null)
+					{
 						messageType = new ServiceMessageType("", Str(u, "name"));
+					}
 					ContractMappingType mapping = Bool(u, "is_sent_by_initiator") && Bool(u, "is_sent_by_target") ? ContractMappingType.Any
 						: Bool(u, "is_sent_by_initiator") ? ContractMappingType.Initiator : ContractMappingType.Target;
 					contract.ContractMessageMappings.Add(new ServiceContractMapping(messageType, mapping));
@@ -381,7 +396,9 @@ namespace mibeDex.ObjectSchema
 				queue.MaxQueueReaders = Int(r, "max_readers");
 				// -2 is EXECUTE AS OWNER; other principals are named.
 				if (Int(r, "execute_as_principal_id") == -2)
+				{
 					queue.ActivationProcedureContext = ProcedureExecutionContext.Owner;
+				}
 				else if (Str(r, "execute_as") != "")
 				{
 					queue.ActivationProcedureContext = ProcedureExecutionContext.UserName;
@@ -431,7 +448,10 @@ namespace mibeDex.ObjectSchema
 				route.ID = Int(r, "route_id");
 				route.RemoteServiceName = Str(r, "remote_service_name");
 				route.RemoteBrokerInstanceID = Str(r, "broker_instance");
-				if (r["lifetime"] != DBNull.Value) route.ExpirationDate = (DateTime)r["lifetime"];
+				if (r["lifetime"] != DBNull.Value)
+				{
+					route.ExpirationDate = (DateTime)r["lifetime"];
+				}
 				route.Address = Str(r, "address");
 				route.MirrorAddress = Str(r, "mirror_address");
 				routes.Add(route);

@@ -46,7 +46,10 @@ namespace mibeDex.ObjectSchema
 		{
 			try
 			{
-				if (oLog != null) oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "database " + name));
+				if (oLog != null)
+				{
+					oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "database " + name));
+				}
 
 				// Header, in the order Snapshot reads it.
 				oWriter.Write(mibeDexGlobalConstants.mibeDexFrameworkClassID);
@@ -122,7 +125,9 @@ namespace mibeDex.ObjectSchema
 		private static void WriteOptional(mibeDexBinaryWriter oWriter, Action writeSection)
 		{
 			if (writeSection == null)
+			{
 				oWriter.Write((string)null);
+			}
 			else
 			{
 				oWriter.Write("");
@@ -139,15 +144,21 @@ namespace mibeDex.ObjectSchema
 				bLoadedFromSnapshot = true;
 
 				if (string.Compare(oReader.ReadString(), mibeDexGlobalConstants.mibeDexFrameworkClassID, true) != 0)
+				{
 					throw new InvalidDataException();
+				}
 				string created = oReader.ReadString();
 				if (!string.IsNullOrEmpty(created))
+				{
 					dSnapshotCreationDate = DateTime.Parse(created);
+				}
 				string sVersion = oReader.ReadString().Trim();
 				byte iOptions = oReader.ReadByte();
 				sDatabaseKey = oReader.ReadString();
 				if (oReader.ReadString() != null)
+				{
 					oConnection = new Connection(oReader, iOptions);
+				}
 				owner = oReader.ReadString();
 				name = oReader.ReadString();
 				bFulltextEnabled = oReader.ReadBoolean();
@@ -155,9 +166,13 @@ namespace mibeDex.ObjectSchema
 				oReader.ReadString();
 				version = oReader.ReadInt32();
 				if (oReader.ReadString() != null)
+				{
 					oOption = new DBOption(oReader, iOptions, sVersion);
+				}
 				if (oReader.ReadString() != null)
+				{
 					parent = new SQLServer(oReader, iOptions, sVersion);
+				}
 
 				CollationDictionary collations = new CollationDictionary(oReader, iOptions);
 				schemaFilters = new SchemaFilterCollection(oReader, iOptions, sVersion);

@@ -15,9 +15,13 @@ namespace mibeDex.ObjectSchema
 		{
 			int result = string.Compare(owner1, owner2, true, CultureInfo.InvariantCulture);
 			if (result == 0)
+			{
 				result = string.Compare(name1, name2, true, CultureInfo.InvariantCulture);
+			}
 			if (result == 0)
+			{
 				result = type1.CompareTo(type2);
+			}
 			return result;
 		}
 	}
@@ -48,7 +52,9 @@ namespace mibeDex.ObjectSchema
 		{
 			// A null argument sorts before every object.
 			if (obj == null)
+			{
 				return 1;
+			}
 			DBObject other = (DBObject)obj;
 			return OwnerNameTypeOrder.Compare(Owner, Name, SqlObjectType, other.Owner, other.Name, other.SqlObjectType);
 		}

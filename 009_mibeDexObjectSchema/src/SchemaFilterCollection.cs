@@ -25,7 +25,9 @@ namespace mibeDex.ObjectSchema
 		{
 			SchemaFilter old = GetFilter(filter.SqlObjectType);
 			if (old != null)
+			{
 				elements.Remove(old);
+			}
 			elements.Add(filter);
 		}
 
@@ -36,7 +38,9 @@ namespace mibeDex.ObjectSchema
 		{
 			foreach (SchemaFilter filter in elements)
 				if (filter.SqlObjectType == objectType)
+				{
 					return filter;
+				}
 			return null;
 		}
 
@@ -47,7 +51,9 @@ namespace mibeDex.ObjectSchema
 		{
 			elements.Clear();
 			if (filters == null)
+			{
 				return;
+			}
 			foreach (SchemaFilter filter in filters)
 				elements.Add(filter);
 		}

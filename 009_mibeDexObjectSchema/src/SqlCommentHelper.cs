@@ -21,7 +21,9 @@ namespace mibeDex.ObjectSchema
 		internal static void ReadSqlComments(string text, mibeDexCollection blocks)
 		{
 			if (text == null || blocks == null)
+			{
 				return;
+			}
 
 			int i = 0;
 			int len = text.Length;
@@ -73,20 +75,31 @@ namespace mibeDex.ObjectSchema
 							depth--;
 							i += 2;
 							if (depth == 0)
+							{
 								break;
+							}
 						}
 						else
+						{
 							i++;
+						}
 					}
-					if (i > len) i = len;
+					if (i > len)
+					{
+						i = len;
+					}
 					blocks.Add(new SqlCommentBlock(SqlCommentType.Block, start, i - 1));
 				}
 				else
 				{
 					if (c == '\n')
+					{
 						codeOnLine = false;
+					}
 					else if (!char.IsWhiteSpace(c))
+					{
 						codeOnLine = true;
+					}
 					i++;
 				}
 			}
@@ -101,7 +114,9 @@ namespace mibeDex.ObjectSchema
 			header = string.Empty;
 			verb = text == null ? string.Empty : text;
 			if (text == null)
+			{
 				return;
+			}
 
 			mibeDexCollection blocks = new mibeDexCollection();
 			ReadSqlComments(text, blocks);
@@ -111,11 +126,15 @@ namespace mibeDex.ObjectSchema
 			{
 				pos = text.IndexOf("CREATE", pos, StringComparison.OrdinalIgnoreCase);
 				if (pos < 0)
+				{
 					return;
+				}
 				bool inComment = false;
 				foreach (SqlCommentBlock block in blocks)
 					if (pos >= block.Start && pos <= block.End)
+					{
 						inComment = true;
+					}
 				bool wordStart = pos == 0 || !(char.IsLetterOrDigit(text[pos - 1]) || text[pos - 1] == '_');
 				bool wordEnd = pos + 6 >= text.Length || !(char.IsLetterOrDigit(text[pos + 6]) || text[pos + 6] == '_');
 				if (!inComment && wordStart && wordEnd)

@@ -69,10 +69,14 @@ namespace mibeDex.ObjectSchema
 			get
 			{
 				if (idx >= this.elements.Count)
+				{
 					return null;
+				}
 
 				else
+				{
 					return (SqlXmlSchema) this.elements[idx];
+				}
 			}
 		}
 

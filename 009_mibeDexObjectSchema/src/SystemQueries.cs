@@ -41,7 +41,9 @@ namespace mibeDex.ObjectSchema
 				case mibeDexSysQueryEnum.DatabaseListAll:
 					// sys.databases from 2005 on; the compatibility view on 2000.
 					if (version >= 9)
+					{
 						return "SELECT name FROM sys.databases ORDER BY name";
+					}
 					return "SELECT name FROM master.dbo.sysdatabases ORDER BY name";
 				case mibeDexSysQueryEnum.DBLogFiles:
 					return

@@ -65,7 +65,10 @@ namespace mibeDex.ObjectSchema
 		public override string ScriptObject(long scriptType)
 		{
 			string batch = "GO";
-			if (Parent != null && Parent.Parent is Database) batch = ((Database)Parent.Parent).BatchDelimiter;
+			if (Parent != null && Parent.Parent is Database)
+			{
+				batch = ((Database)Parent.Parent).BatchDelimiter;
+			}
 			mibeDexScriptChunk chunk = mibeDexScriptObject.Script(this, scriptType, batch, true, "");
 			return chunk == null ? "" : chunk.Script;
 		}
@@ -75,7 +78,10 @@ namespace mibeDex.ObjectSchema
 		{
 			try
 			{
-				if (oLog != null) oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "trigger " + FullName));
+				if (oLog != null)
+				{
+					oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "trigger " + FullName));
+				}
 				oWriter.Write(owner);
 				oWriter.Write(name);
 				if ((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
@@ -85,7 +91,9 @@ namespace mibeDex.ObjectSchema
 					oWriter.Write(bytes);
 				}
 				else
+				{
 					oWriter.Write(sObjText);
+				}
 				oWriter.Write(bIsQuotedIdentifierOn);
 				oWriter.Write(bIsAnsiNullsOn);
 				oWriter.Write(bIsEncrypted);
@@ -109,13 +117,20 @@ namespace mibeDex.ObjectSchema
 			{
 				Initialize();
 				parent = oParent;
-				if (oParent != null) version = oParent.SqlServerVersion;
+				if (oParent != null)
+				{
+					version = oParent.SqlServerVersion;
+				}
 				owner = oReader.ReadString();
 				name = oReader.ReadString();
 				if ((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
+				{
 					sObjText = mibeDexCompress.ExpandData(oReader.ReadBytes(oReader.ReadInt32()));
+				}
 				else
+				{
 					sObjText = oReader.ReadString();
+				}
 				bIsQuotedIdentifierOn = oReader.ReadBoolean();
 				bIsAnsiNullsOn = oReader.ReadBoolean();
 				bIsEncrypted = oReader.ReadBoolean();

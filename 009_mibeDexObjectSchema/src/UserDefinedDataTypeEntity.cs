@@ -88,7 +88,10 @@ namespace mibeDex.ObjectSchema
 		public override string ScriptObject(long scriptType)
 		{
 			string batch = "GO";
-			if (Parent != null) batch = ((Database)Parent).BatchDelimiter;
+			if (Parent != null)
+			{
+				batch = ((Database)Parent).BatchDelimiter;
+			}
 			mibeDexScriptChunk chunk = mibeDexScriptObject.Script(this, scriptType, batch);
 			return chunk == null ? "" : chunk.Script;
 		}
@@ -98,7 +101,10 @@ namespace mibeDex.ObjectSchema
 		{
 			try
 			{
-				if (oLog != null) oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "user-defined data type " + FullName));
+				if (oLog != null)
+				{
+					oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "user-defined data type " + FullName));
+				}
 				oWriter.Write(owner);
 				oWriter.Write(name);
 				dataType.SerializeEntity(oWriter, iOptions, oLog);
@@ -124,7 +130,10 @@ namespace mibeDex.ObjectSchema
 				name = oReader.ReadString();
 				Initialize();
 				Parent = oParent;
-				if (oParent != null) version = oParent.SqlServerVersion;
+				if (oParent != null)
+				{
+					version = oParent.SqlServerVersion;
+				}
 				dataType = new SqlDataType(oReader, iOptions);
 				bAllowNull = oReader.ReadBoolean();
 				boundDefault.DefaultOwner = oReader.ReadString();

@@ -66,7 +66,10 @@ namespace mibeDex.ObjectSchema
 		public override string ScriptObject(long scriptType)
 		{
 			string batch = "GO";
-			if (Parent != null) batch = ((Database)Parent).BatchDelimiter;
+			if (Parent != null)
+			{
+				batch = ((Database)Parent).BatchDelimiter;
+			}
 			mibeDexScriptChunk chunk = mibeDexScriptObject2005.Script(this, scriptType, batch);
 			return chunk == null ? "" : chunk.Script;
 		}
@@ -76,7 +79,10 @@ namespace mibeDex.ObjectSchema
 		{
 			try
 			{
-				if (oLog != null) oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "user-defined type " + FullName));
+				if (oLog != null)
+				{
+					oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "user-defined type " + FullName));
+				}
 				oWriter.Write(owner);
 				oWriter.Write(name);
 				oWriter.Write(sAssemblySchema);
@@ -104,7 +110,10 @@ namespace mibeDex.ObjectSchema
 			{
 				Initialize();
 				Parent = oParent;
-				if (oParent != null) version = oParent.SqlServerVersion;
+				if (oParent != null)
+				{
+					version = oParent.SqlServerVersion;
+				}
 				owner = oReader.ReadString();
 				name = oReader.ReadString();
 				sAssemblySchema = oReader.ReadString();

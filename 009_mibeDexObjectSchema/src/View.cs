@@ -122,7 +122,10 @@ namespace mibeDex.ObjectSchema
 		public override string ScriptObject(long scriptType)
 		{
 			string batch = "GO";
-			if (Parent != null) batch = ((Database)Parent).BatchDelimiter;
+			if (Parent != null)
+			{
+				batch = ((Database)Parent).BatchDelimiter;
+			}
 			mibeDexScriptChunk chunk = mibeDexScriptObject.Script(this, scriptType, batch, true, "");
 			return chunk == null ? "" : chunk.Script;
 		}
@@ -132,7 +135,10 @@ namespace mibeDex.ObjectSchema
 		{
 			try
 			{
-				if (oLog != null) oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "view " + FullName));
+				if (oLog != null)
+				{
+					oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "view " + FullName));
+				}
 				oWriter.Write(owner);
 				oWriter.Write(name);
 				if ((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
@@ -142,7 +148,9 @@ namespace mibeDex.ObjectSchema
 					oWriter.Write(bytes);
 				}
 				else
+				{
 					oWriter.Write(sObjText);
+				}
 				oWriter.Write(bIsQuotedIdentifierOn);
 				oWriter.Write(bIsAnsiNullsOn);
 				oWriter.Write(bIsEncrypted);
@@ -169,13 +177,20 @@ namespace mibeDex.ObjectSchema
 			{
 				Initialize();
 				Parent = oParent;
-				if (oParent != null) version = oParent.SqlServerVersion;
+				if (oParent != null)
+				{
+					version = oParent.SqlServerVersion;
+				}
 				owner = oReader.ReadString();
 				name = oReader.ReadString();
 				if ((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
+				{
 					sObjText = mibeDexCompress.ExpandData(oReader.ReadBytes(oReader.ReadInt32()));
+				}
 				else
+				{
 					sObjText = oReader.ReadString();
+				}
 				bIsQuotedIdentifierOn = oReader.ReadBoolean();
 				bIsAnsiNullsOn = oReader.ReadBoolean();
 				bIsEncrypted = oReader.ReadBoolean();

@@ -73,10 +73,14 @@ namespace mibeDex.ObjectSchema
 			get
 			{
 				if (idx >= this.elements.Count)
+				{
 					return null;
+				}
 
 				else
+				{
 					return (XmlIndex) this.elements[idx];
+				}
 			}
 		}
 
@@ -88,7 +92,9 @@ namespace mibeDex.ObjectSchema
 			foreach (XmlIndex index in this.elements)
 			{
 				if (mibeDexFormat.StrCmpCultureIns(index.Name, name) == 0)
+				{
 					return index;
+				}
 			}
 
 			return null;

@@ -19,7 +19,9 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				if (_resourceManager == null)
+				{
 					_resourceManager = new ResourceManager("mibeDex.ObjectSchema.Resources.SchemaEventMessages", typeof(Database).Assembly);
+				}
 				string message = _resourceManager.GetString(messageID);
 				return message == null ? string.Empty : message;
 			}

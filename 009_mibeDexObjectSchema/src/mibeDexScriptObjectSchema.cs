@@ -37,7 +37,9 @@ namespace mibeDex.ObjectSchema
 		private static string WithCheck(string statement, string errorChecking)
 		{
 			if (errorChecking == null || errorChecking == "")
+			{
 				return statement;
+			}
 			return statement + mibeDexFormat.FormatLineBreak(1) + errorChecking;
 		}
 
@@ -83,7 +85,9 @@ namespace mibeDex.ObjectSchema
 					mibeDexScriptChunk chunk = Script(prop, extOptions, batchSeparator, mibeDexScriptType.None,
 						entity.SqlServerVersion == SqlServerVersion.SQL2000 ? SqlServerCompatibility.SQL2000 : SqlServerCompatibility.SQL2005);
 					if (chunk != null)
+					{
 						ret += chunk;
+					}
 				}
 			}
 			IPermission withPerms = entity as IPermission;
@@ -91,8 +95,10 @@ namespace mibeDex.ObjectSchema
 			{
 				PermissionCollection perms = withPerms.ListPermissions();
 				if (perms != null)
+				{
 					foreach (Permission perm in perms)
 						ret += Script(perm, extOptions, batchSeparator);
+				}
 			}
 		}
 
@@ -110,7 +116,10 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (entity == null) return ret;
+				if (entity == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				string header = Header(entity, options);
 
@@ -124,7 +133,9 @@ namespace mibeDex.ObjectSchema
 				if (Has(options, SharedScriptOptions.OP_ADD))
 				{
 					if (!ret.IsBlank)
+					{
 						ret += mibeDexFormat.FormatLineBreak(1);
+					}
 					ret += header;
 					if (encrypted)
 					{
@@ -205,22 +216,32 @@ namespace mibeDex.ObjectSchema
 			{
 				sb.Append(" AS ").Append(column.ComputedText);
 				if (column.IsPersisted)
+				{
 					sb.Append(" PERSISTED");
+				}
 				return sb.ToString();
 			}
 			sb.Append(column.DataType.ToString());
 			if (column.IsFileStream)
+			{
 				sb.Append(" FILESTREAM");
+			}
 			if (column.Collation != null && column.Collation != "")
+			{
 				sb.Append(" COLLATE ").Append(column.Collation);
+			}
 			if (column.IsIdentity)
 			{
 				sb.Append(" IDENTITY(").Append(column.IdentitySeed).Append(",").Append(column.IdentityIncrement).Append(")");
 				if (column.IsNotForReplication)
+				{
 					sb.Append(" NOT FOR REPLICATION");
+				}
 			}
 			if (column.IsRowGuidCol)
+			{
 				sb.Append(" ROWGUIDCOL");
+			}
 			sb.Append(column.AllowNull ? " NULL" : " NOT NULL");
 			return sb.ToString();
 		}
@@ -234,14 +255,21 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (column == null) return ret;
+				if (column == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				if (Has(scriptOptions, SharedScriptOptions.OP_DROP))
+				{
 					ret.AppendChunk("ALTER TABLE " + TableOf(column) + " DROP COLUMN " + Identifier(column.Name), sep);
+				}
 				if (Has(scriptOptions, SharedScriptOptions.OP_ADD))
 				{
 					if (!ret.IsBlank)
+					{
 						ret += mibeDexFormat.FormatLineBreak(1);
+					}
 					ret.AppendChunk("ALTER TABLE " + TableOf(column) + " ADD " + ColumnDefinition(column), sep);
 				}
 				return ret;
@@ -276,7 +304,10 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (table == null) return ret;
+				if (table == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				string header = Header(table, scriptOptions);
 				string name = tableName != null && tableName != "" ? tableName : mibeDexFormat.FullNameB(table);
@@ -291,7 +322,9 @@ namespace mibeDex.ObjectSchema
 				if (Has(scriptOptions, SharedScriptOptions.OP_ADD))
 				{
 					if (!ret.IsBlank)
+					{
 						ret += mibeDexFormat.FormatLineBreak(1);
+					}
 					ret += header;
 
 					StringBuilder sb = new StringBuilder();
@@ -310,10 +343,14 @@ namespace mibeDex.ObjectSchema
 							sb.Append(ColumnDefinition(plain));
 						}
 						else
+						{
 							sb.Append(ColumnDefinition(column));
+						}
 						DefaultConstraint def = table.DefaultConstraints == null ? null : table.DefaultConstraints.GetConstraintByColumn(column.Name);
 						if (def != null)
+						{
 							sb.Append(" CONSTRAINT ").Append(Identifier(def.Name)).Append(" DEFAULT ").Append(def.Text);
+						}
 						comma = ",";
 					}
 					if (table.PrimaryKey != null && table.PrimaryKey.KeyColumns != null && table.PrimaryKey.KeyColumns.Count > 0)
@@ -322,34 +359,48 @@ namespace mibeDex.ObjectSchema
 						sb.Append(KeyConstraintClause(table.PrimaryKey.Name, "PRIMARY KEY", table.PrimaryKey.IsClustered, table.PrimaryKey.KeyColumns, table.PrimaryKey.FillFactor, table.PrimaryKey.FileGroup));
 					}
 					if (table.UniqueConstraints != null)
+					{
 						foreach (UniqueConstraint uq in table.UniqueConstraints)
 						{
 							sb.Append(",").Append(mibeDexFormat.FormatLineBreak(1)).Append(mibeDexFormat.FormatTabs(1));
 							sb.Append(KeyConstraintClause(uq.Name, "UNIQUE", uq.IsClustered, uq.KeyColumns, uq.FillFactor, uq.FileGroup));
 						}
+					}
 					if (table.CheckConstraints != null)
+					{
 						foreach (CheckConstraint ck in table.CheckConstraints)
 						{
 							sb.Append(",").Append(mibeDexFormat.FormatLineBreak(1)).Append(mibeDexFormat.FormatTabs(1));
 							sb.Append("CONSTRAINT ").Append(Identifier(ck.Name)).Append(" CHECK ").Append(ck.IsNotForReplication ? "NOT FOR REPLICATION " : "").Append(ck.Text);
 						}
+					}
 					sb.Append(mibeDexFormat.FormatLineBreak(1)).Append(")");
 					string group = fileGroup != null && fileGroup != "" ? fileGroup : table.TableFileGroup;
 					if (group != null && group != "")
+					{
 						sb.Append(" ON ").Append(Identifier(group));
+					}
 					if (table.TextFileGroup != null && table.TextFileGroup != "")
+					{
 						sb.Append(" TEXTIMAGE_ON ").Append(Identifier(table.TextFileGroup));
+					}
 					ret.AppendChunk(WithCheck(sb.ToString(), errorChecking), sep);
 
 					if (table.Indexes != null)
+					{
 						foreach (Index index in table.Indexes)
 							ret += Script(index, (long)SharedScriptOptions.OP_ADD, batchSeparator, errorChecking, compatibility, "");
+					}
 					if (table.ForeignKeys != null)
+					{
 						foreach (ForeignKey fk in table.ForeignKeys)
 							ret += Script(fk, (long)SharedScriptOptions.OP_ADD, batchSeparator, compatibility, true);
+					}
 					if (Has(scriptOptions, (long)ScriptOption.Trigger) && table.Triggers != null)
+					{
 						foreach (Trigger trigger in table.Triggers)
 							ret += Script(trigger, (long)SharedScriptOptions.OP_ADD, batchSeparator, true, errorChecking);
+					}
 					AppendProperties(ret, table, scriptOptions, batchSeparator);
 				}
 				return ret;
@@ -370,9 +421,13 @@ namespace mibeDex.ObjectSchema
 			sb.Append("CONSTRAINT ").Append(Identifier(name)).Append(" ").Append(kind).Append(clustered ? " CLUSTERED" : " NONCLUSTERED");
 			sb.Append(" (").Append(mibeDexFormat.KeyColumns(columns)).Append(")");
 			if (fillFactor > 0 && fillFactor < 100)
+			{
 				sb.Append(" WITH FILLFACTOR = ").Append(fillFactor);
+			}
 			if (fileGroup != null && fileGroup != "")
+			{
 				sb.Append(" ON ").Append(Identifier(fileGroup));
+			}
 			return sb.ToString();
 		}
 
@@ -390,7 +445,10 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (constraint == null) return ret;
+				if (constraint == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				string table = TableOf(constraint);
 				if (Has(options, SharedScriptOptions.OP_DROP))
@@ -402,7 +460,9 @@ namespace mibeDex.ObjectSchema
 				if (Has(options, SharedScriptOptions.OP_ADD))
 				{
 					if (!ret.IsBlank)
+					{
 						ret += mibeDexFormat.FormatLineBreak(1);
+					}
 					string add = fullStatement ? "ALTER TABLE " + table + " ADD " + clause : clause;
 					ret.AppendChunk(WithCheck(add, errorChecking), sep);
 				}
@@ -428,7 +488,10 @@ namespace mibeDex.ObjectSchema
 		public static mibeDexScriptChunk Script(PrimaryKey primaryKey, long scriptOptions, string batchSeparator, SqlServerCompatibility compatibility,
 			bool fullStatement, string errorChecking)
 		{
-			if (primaryKey == null) return new mibeDexScriptChunk();
+			if (primaryKey == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			return ScriptConstraint(primaryKey, KeyConstraintClause(primaryKey.Name, "PRIMARY KEY", primaryKey.IsClustered, primaryKey.KeyColumns, primaryKey.FillFactor, primaryKey.FileGroup),
 				scriptOptions, batchSeparator, fullStatement, errorChecking, "errSCSyncPK");
 		}
@@ -442,7 +505,10 @@ namespace mibeDex.ObjectSchema
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(UniqueConstraint uniqueKey, long scriptOptions, string batchSeparator, SqlServerCompatibility compatibility, string errorChecking)
 		{
-			if (uniqueKey == null) return new mibeDexScriptChunk();
+			if (uniqueKey == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			return ScriptConstraint(uniqueKey, KeyConstraintClause(uniqueKey.Name, "UNIQUE", uniqueKey.IsClustered, uniqueKey.KeyColumns, uniqueKey.FillFactor, uniqueKey.FileGroup),
 				scriptOptions, batchSeparator, true, errorChecking, "errSCSyncUQ");
 		}
@@ -456,11 +522,16 @@ namespace mibeDex.ObjectSchema
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(CheckConstraint check, long scriptOptions, string batchSeparator, SqlServerCompatibility compatibility, bool fullStatement)
 		{
-			if (check == null) return new mibeDexScriptChunk();
+			if (check == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			string clause = "CONSTRAINT " + Identifier(check.Name) + " CHECK " + (check.IsNotForReplication ? "NOT FOR REPLICATION " : "") + check.Text;
 			mibeDexScriptChunk ret = ScriptConstraint(check, clause, scriptOptions, batchSeparator, fullStatement, "", "errSCSyncCheck");
 			if (fullStatement && Has(scriptOptions, SharedScriptOptions.OP_ADD) && !check.IsEnabled)
+			{
 				ret.AppendChunk("ALTER TABLE " + TableOf(check) + " NOCHECK CONSTRAINT " + Identifier(check.Name), BatchSep(batchSeparator));
+			}
 			return ret;
 		}
 
@@ -477,10 +548,15 @@ namespace mibeDex.ObjectSchema
 		public static mibeDexScriptChunk Script(DefaultConstraint defaultConstraint, long scriptOptions, string batchSeparator, bool fullStatement,
 			SqlServerCompatibility compatibility, bool checkExistence)
 		{
-			if (defaultConstraint == null) return new mibeDexScriptChunk();
+			if (defaultConstraint == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			string clause = "CONSTRAINT " + Identifier(defaultConstraint.Name) + " DEFAULT " + defaultConstraint.Text + " FOR " + Identifier(defaultConstraint.ConstraintColumn);
 			if (checkExistence)
+			{
 				scriptOptions |= (long)mibeDexScriptType.CheckExistence;
+			}
 			return ScriptConstraint(defaultConstraint, clause, scriptOptions, batchSeparator, fullStatement, "", "errSCSyncDefaultConst");
 		}
 
@@ -493,20 +569,29 @@ namespace mibeDex.ObjectSchema
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(ForeignKey foreignKey, long scriptOptions, string batchSeparator, SqlServerCompatibility compatibility, bool fullStatement)
 		{
-			if (foreignKey == null) return new mibeDexScriptChunk();
+			if (foreignKey == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			StringBuilder sb = new StringBuilder();
 			sb.Append("CONSTRAINT ").Append(Identifier(foreignKey.Name)).Append(" FOREIGN KEY (");
 			sb.Append(ColumnList(foreignKey.KeyColumns)).Append(") REFERENCES ");
 			if (foreignKey.ReferencedTableOwner != null && foreignKey.ReferencedTableOwner != "")
+			{
 				sb.Append(Identifier(foreignKey.ReferencedTableOwner)).Append(".");
+			}
 			sb.Append(Identifier(foreignKey.ReferencedTableName)).Append(" (").Append(ColumnList(foreignKey.ReferencedColumns)).Append(")");
 			sb.Append(ActionClause(" ON DELETE ", foreignKey.DeleteAction)).Append(ActionClause(" ON UPDATE ", foreignKey.UpdateAction));
 			if (foreignKey.IsNotForReplication)
+			{
 				sb.Append(" NOT FOR REPLICATION");
+			}
 			string clause = sb.ToString();
 			mibeDexScriptChunk ret = ScriptConstraint(foreignKey, clause, scriptOptions, batchSeparator, fullStatement, "", "errSCSyncFK");
 			if (fullStatement && Has(scriptOptions, SharedScriptOptions.OP_ADD) && !foreignKey.IsEnabled)
+			{
 				ret.AppendChunk("ALTER TABLE " + TableOf(foreignKey) + " NOCHECK CONSTRAINT " + Identifier(foreignKey.Name), BatchSep(batchSeparator));
+			}
 			return ret;
 		}
 
@@ -514,8 +599,10 @@ namespace mibeDex.ObjectSchema
 		{
 			StringBuilder sb = new StringBuilder();
 			if (columns != null)
+			{
 				foreach (string column in columns)
 					sb.Append(sb.Length > 0 ? ", " : "").Append(Identifier(column));
+			}
 			return sb.ToString();
 		}
 
@@ -551,7 +638,10 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (index == null) return ret;
+				if (index == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				string table = tableName != null && tableName != "" ? tableName : TableOf(index);
 				string header = Header(index, scriptOptions);
@@ -566,35 +656,68 @@ namespace mibeDex.ObjectSchema
 				if (Has(scriptOptions, SharedScriptOptions.OP_ADD))
 				{
 					if (!ret.IsBlank)
+					{
 						ret += mibeDexFormat.FormatLineBreak(1);
+					}
 					ret += header;
 					StringBuilder sb = new StringBuilder("CREATE ");
-					if (index.IsUnique) sb.Append("UNIQUE ");
+					if (index.IsUnique)
+					{
+						sb.Append("UNIQUE ");
+					}
 					sb.Append(index.IsClustered ? "CLUSTERED " : "NONCLUSTERED ");
 					sb.Append("INDEX ").Append(Identifier(index.Name)).Append(" ON ").Append(table);
 					sb.Append(" (").Append(mibeDexFormat.KeyColumns(index.IndexColumns, false)).Append(")");
 					string included = mibeDexFormat.KeyColumnsIncluded(index.IndexColumns);
 					if (included != "" && compatibility != SqlServerCompatibility.SQL2000)
+					{
 						sb.Append(" INCLUDE (").Append(included).Append(")");
+					}
 					if (index.FilterDefinition != null && index.FilterDefinition != "" && compatibility == SqlServerCompatibility.SQL2008)
+					{
 						sb.Append(" WHERE ").Append(index.FilterDefinition);
+					}
 					string with = "";
-					if (index.PadIndex) with += ", PAD_INDEX = ON";
-					if (index.FillFactor > 0 && index.FillFactor < 100) with += ", FILLFACTOR = " + index.FillFactor;
-					if (index.IgnoreDuplicateKeys) with += ", IGNORE_DUP_KEY = ON";
-					if (index.NoStatisticsRecompute) with += ", STATISTICS_NORECOMPUTE = ON";
+					if (index.PadIndex)
+					{
+						with += ", PAD_INDEX = ON";
+					}
+					if (index.FillFactor > 0 && index.FillFactor < 100)
+					{
+						with += ", FILLFACTOR = " + index.FillFactor;
+					}
+					if (index.IgnoreDuplicateKeys)
+					{
+						with += ", IGNORE_DUP_KEY = ON";
+					}
+					if (index.NoStatisticsRecompute)
+					{
+						with += ", STATISTICS_NORECOMPUTE = ON";
+					}
 					if (compatibility != SqlServerCompatibility.SQL2000)
 					{
-						if (!index.AllowRowLock) with += ", ALLOW_ROW_LOCKS = OFF";
-						if (!index.AllowPageLock) with += ", ALLOW_PAGE_LOCKS = OFF";
+						if (!index.AllowRowLock)
+						{
+							with += ", ALLOW_ROW_LOCKS = OFF";
+						}
+						if (!index.AllowPageLock)
+						{
+							with += ", ALLOW_PAGE_LOCKS = OFF";
+						}
 					}
 					if (with != "")
+					{
 						sb.Append(" WITH (").Append(with.Substring(2)).Append(")");
+					}
 					if (index.FileGroup != null && index.FileGroup != "")
+					{
 						sb.Append(" ON ").Append(Identifier(index.FileGroup));
+					}
 					ret.AppendChunk(WithCheck(sb.ToString(), errorChecking), sep);
 					if (index.IsDisabled && compatibility != SqlServerCompatibility.SQL2000)
+					{
 						ret.AppendChunk("ALTER INDEX " + Identifier(index.Name) + " ON " + table + " DISABLE", sep);
+					}
 					AppendProperties(ret, index, scriptOptions, batchSeparator);
 				}
 				return ret;
@@ -618,7 +741,10 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (entity == null) return ret;
+				if (entity == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				string header = Header(entity, options);
 				if (Has(options, SharedScriptOptions.OP_DROP))
@@ -630,7 +756,9 @@ namespace mibeDex.ObjectSchema
 				if (Has(options, SharedScriptOptions.OP_ADD))
 				{
 					if (!ret.IsBlank)
+					{
 						ret += mibeDexFormat.FormatLineBreak(1);
+					}
 					ret += header;
 					ret.AppendChunk(text == null ? "" : text.TrimEnd(), sep);
 					AppendProperties(ret, entity, options, batchSeparator);
@@ -651,7 +779,9 @@ namespace mibeDex.ObjectSchema
 		public static mibeDexScriptChunk Script(Rule rule, long scriptOptions, string batchSeparator)
 		{
 			if (rule is Default)
+			{
 				return Script((Default)rule, scriptOptions, batchSeparator);
+			}
 			return ScriptBoundObject(rule, "RULE", rule == null ? "" : rule.Text, scriptOptions, batchSeparator, "errSCSyncRule");
 		}
 
@@ -672,11 +802,15 @@ namespace mibeDex.ObjectSchema
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
 				string sep = BatchSep(batchSeparator);
 				if (Has(options, SharedScriptOptions.OP_DROP))
+				{
 					ret.AppendChunk("EXEC " + unbindProc + " " + Literal(target), sep);
+				}
 				if (Has(options, SharedScriptOptions.OP_ADD) && boundName != "")
 				{
 					if (!ret.IsBlank)
+					{
 						ret += mibeDexFormat.FormatLineBreak(1);
+					}
 					ret.AppendChunk("EXEC " + bindProc + " " + Literal(boundName) + ", " + Literal(target), sep);
 				}
 				return ret;
@@ -696,7 +830,10 @@ namespace mibeDex.ObjectSchema
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(DefaultBoundColumn binding, long scriptOptions, string batchSeparator)
 		{
-			if (binding == null) return new mibeDexScriptChunk();
+			if (binding == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			string def = binding.BoundDefault == null ? "" : binding.BoundDefault.FullName;
 			return ScriptBinding("sp_bindefault", "sp_unbindefault", def, ColumnTarget(binding), scriptOptions, batchSeparator, "errSCSyncDefault");
 		}
@@ -704,7 +841,10 @@ namespace mibeDex.ObjectSchema
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(RuleBoundColumn binding, long scriptOptions, string batchSeparator)
 		{
-			if (binding == null) return new mibeDexScriptChunk();
+			if (binding == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			string rule = binding.BoundRule == null ? "" : binding.BoundRule.FullName;
 			return ScriptBinding("sp_bindrule", "sp_unbindrule", rule, ColumnTarget(binding), scriptOptions, batchSeparator, "errSCSyncRule");
 		}
@@ -712,7 +852,10 @@ namespace mibeDex.ObjectSchema
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk ScriptDefaultBoundUDDT(UserDefinedDataType dataType, long scriptOptions, string batchSeparator)
 		{
-			if (dataType == null) return new mibeDexScriptChunk();
+			if (dataType == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			DefaultBoundUDDT bound = dataType.BoundDefault;
 			string def = bound.DefaultName == "" ? "" : (bound.DefaultOwner != "" ? bound.DefaultOwner + "." : "") + bound.DefaultName;
 			return ScriptBinding("sp_bindefault", "sp_unbindefault", def, dataType.FullName, scriptOptions, batchSeparator, "errSCSyncDefault");
@@ -721,7 +864,10 @@ namespace mibeDex.ObjectSchema
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk ScriptRuleBoundUDDT(UserDefinedDataType dataType, long scriptOptions, string batchSeparator)
 		{
-			if (dataType == null) return new mibeDexScriptChunk();
+			if (dataType == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			RuleBoundUDDT bound = dataType.BoundRule;
 			string rule = bound.RuleName == "" ? "" : (bound.RuleOwner != "" ? bound.RuleOwner + "." : "") + bound.RuleName;
 			return ScriptBinding("sp_bindrule", "sp_unbindrule", rule, dataType.FullName, scriptOptions, batchSeparator, "errSCSyncRule");
@@ -767,7 +913,10 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (dataType == null) return ret;
+				if (dataType == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				string header = Header(dataType, scriptOptions);
 				bool sql2000 = dataType.SqlServerVersion == SqlServerVersion.SQL2000;
@@ -779,13 +928,19 @@ namespace mibeDex.ObjectSchema
 				if (Has(scriptOptions, SharedScriptOptions.OP_ADD))
 				{
 					if (!ret.IsBlank)
+					{
 						ret += mibeDexFormat.FormatLineBreak(1);
+					}
 					ret += header;
 					string baseType = dataType.DataType.ToString().Trim();
 					if (sql2000)
+					{
 						ret.AppendChunk("EXEC sp_addtype " + Literal(dataType.Name) + ", " + Literal(baseType) + ", " + Literal(dataType.AllowNull ? "NULL" : "NOT NULL"), sep);
+					}
 					else
+					{
 						ret.AppendChunk("CREATE TYPE " + mibeDexFormat.FullNameB(dataType) + " FROM " + baseType + (dataType.AllowNull ? " NULL" : " NOT NULL"), sep);
+					}
 					AppendProperties(ret, dataType, scriptOptions, batchSeparator);
 				}
 				return ret;
@@ -826,26 +981,37 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (catalog == null) return ret;
+				if (catalog == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				if (Has(scriptOptions, SharedScriptOptions.OP_DROP))
 				{
 					// With its dependencies the full-text indexes in the catalog go first.
 					if (options == FullTextCatalogScriptingOptions.WithDependencies && catalog.FullTextCatalogItems != null)
+					{
 						foreach (Table table in catalog.FullTextCatalogItems)
 							ret.AppendChunk("DROP FULLTEXT INDEX ON " + mibeDexFormat.FullNameB(table), sep);
+					}
 					ret.AppendChunk("DROP FULLTEXT CATALOG " + Identifier(catalog.Name), sep);
 				}
 				if (Has(scriptOptions, SharedScriptOptions.OP_ADD))
 				{
 					StringBuilder sb = new StringBuilder("CREATE FULLTEXT CATALOG ").Append(Identifier(catalog.Name));
 					if (catalog.FileGroup != null && catalog.FileGroup != "")
+					{
 						sb.Append(" ON FILEGROUP ").Append(Identifier(catalog.FileGroup));
+					}
 					if (catalog.FullTextCatalogPath != null && catalog.FullTextCatalogPath != "")
+					{
 						sb.Append(" IN PATH ").Append(Literal(catalog.FullTextCatalogPath));
+					}
 					sb.Append(" WITH ACCENT_SENSITIVITY = ").Append(catalog.IsAccentSensitive ? "ON" : "OFF");
 					if (catalog.IsDefault)
+					{
 						sb.Append(" AS DEFAULT");
+					}
 					ret.AppendChunk(sb.ToString(), sep);
 				}
 				return ret;
@@ -862,7 +1028,10 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (fullTextIndex == null) return ret;
+				if (fullTextIndex == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				string table = mibeDexFormat.ParentFullNameB(fullTextIndex);
 				string tracking = fullTextIndex.ChangeTracking == ChangeTrackingEnum.Manual ? "MANUAL"
@@ -873,20 +1042,26 @@ namespace mibeDex.ObjectSchema
 					StringBuilder sb = new StringBuilder("CREATE FULLTEXT INDEX ON ").Append(table).Append(" (");
 					string comma = "";
 					if (fullTextIndex.IndexColumns != null)
+					{
 						foreach (FullTextIndexColumn column in fullTextIndex.IndexColumns)
 						{
 							sb.Append(comma).Append(Identifier(column.Name));
 							if (column.TypeColumnName != null && column.TypeColumnName != "")
+							{
 								sb.Append(" TYPE COLUMN ").Append(Identifier(column.TypeColumnName));
+							}
 							sb.Append(" LANGUAGE ").Append(column.Lcid);
 							comma = ", ";
 						}
+					}
 					sb.Append(") KEY INDEX ").Append(Identifier(fullTextIndex.UniqueIndex));
 					sb.Append(" ON ").Append(Identifier(fullTextIndex.CatalogName));
 					sb.Append(" WITH CHANGE_TRACKING ").Append(tracking);
 					ret.AppendChunk(sb.ToString(), sep);
 					if (!fullTextIndex.IsEnabled)
+					{
 						ret.AppendChunk("ALTER FULLTEXT INDEX ON " + table + " DISABLE", sep);
+					}
 				}
 				else
 				{
@@ -914,7 +1089,10 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				mibeDexScriptChunk ret = new mibeDexScriptChunk();
-				if (objExtProp == null) return ret;
+				if (objExtProp == null)
+				{
+					return ret;
+				}
 				string sep = BatchSep(batchSeparator);
 				string prefix = "";
 				string value = ExtendedPropertyFormatHelper.ToString(objExtProp.PropertyValue, out prefix);
@@ -924,11 +1102,15 @@ namespace mibeDex.ObjectSchema
 					Level(objExtProp.Level2Type, false) + ", " + Level(objExtProp.Level2Name, true);
 				string propName = Literal(objExtProp.Name);
 				if (Has(scriptOptions, (long)mibeDexScriptType.DROP))
+				{
 					ret.AppendChunk("EXEC sp_dropextendedproperty " + propName + ", " + levels + mibeDexFormat.FormatLineBreak(), "");
+				}
 				if (Has(scriptOptions, (long)mibeDexScriptType.CREATE))
 				{
 					if (!ret.IsBlank)
+					{
 						ret.AppendChunk("", sep);
+					}
 					string proc = scriptType == mibeDexScriptType.None ? "sp_addextendedproperty" : "sp_updateextendedproperty";
 					ret.AppendChunk(prefix + "EXEC " + proc + " " + propName + ", " + value + ", " + levels, sep);
 				}
@@ -943,7 +1125,9 @@ namespace mibeDex.ObjectSchema
 		private static string Level(string value, bool isName)
 		{
 			if (value == null || value == string.Empty)
+			{
 				return "NULL";
+			}
 			return isName ? Literal(value) : "'" + mibeDexFormat.FormatForOutputScript(value) + "'";
 		}
 

@@ -61,11 +61,17 @@ namespace Ixrovia.Business
         public static PrimaryKey GetKey(object key)
         {
             if (key == null || key is DBNull)
+            {
                 return null;
+            }
             if (key is PrimaryKey)
+            {
                 return (PrimaryKey)key;
+            }
             if (key is Guid)
+            {
                 return new PrimaryKey((Guid)key);
+            }
             return new PrimaryKey(new Guid(key.ToString()));
         }
 
@@ -100,7 +106,9 @@ namespace Ixrovia.Business
         public static bool operator ==(PrimaryKey key1, PrimaryKey key2)
         {
             if ((object)key1 == null || (object)key2 == null)
+            {
                 return (object)key1 == null && (object)key2 == null;
+            }
             return key1.value == key2.value;
         }
 

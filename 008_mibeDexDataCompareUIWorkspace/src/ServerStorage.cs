@@ -26,7 +26,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			this.nativeName = Encryptor.Instance.Decrypt(dataRow.NativeName);
 			this.friendlyName = dataRow.IsFriendlyNameNull() ? string.Empty : dataRow.FriendlyName;
 			if (!dataRow.IsConnection_IDNull())
+			{
 				this.connection = connections[dataRow.Connection_ID];
+			}
 		}
 
 		void InsertInternal(ServersRowBase dataRow) {
@@ -34,7 +36,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			dataRow.NativeName = Encryptor.Instance.Encrypt(this.nativeName);
 			dataRow.FriendlyName = this.friendlyName;
 			if (this.connection != null)
+			{
 				dataRow.Connection_ID = this.connection.Guid;
+			}
 		}
 
 		/// <summary>
@@ -103,11 +107,17 @@ namespace mibeDex.DataCompare.UI.Workspace {
 	public sealed class ServerStorageComparer : IComparer<ServerStorage> {
 		public int Compare(ServerStorage x, ServerStorage y) {
 			if (x == null && y == null)
+			{
 				return 0;
+			}
 			if (x == null)
+			{
 				return -1;
+			}
 			if (y == null)
+			{
 				return 1;
+			}
 
 			return string.Compare(x.DisplayName, y.DisplayName, StringComparison.OrdinalIgnoreCase);
 		}
@@ -163,7 +173,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			lock (this.lastIds) {
 				int last;
 				if (!this.lastIds.TryGetValue(kind, out last) || last < id)
+				{
 					this.lastIds[kind] = id;
+				}
 			}
 		}
 

@@ -113,7 +113,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 				foreach (WorkspaceDataSet.ConnectionPropertiesRow row in storage.ConnectionProperties) {
 					ConnectionPropertyStorage property = new ConnectionPropertyStorage(row, connections);
 					if (property.Connection != null)
+					{
 						property.Connection.Properties.Add(property);
+					}
 				}
 
 				this.servers.Clear();
@@ -122,7 +124,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 				foreach (WorkspaceDataSet.DatabasesRow row in storage.Databases) {
 					DatabaseStorage database = new DatabaseStorage(row, this.servers, connections);
 					if (database.Server != null)
+					{
 						database.Server.Databases.Add(database);
+					}
 				}
 				this.servers.Sort();
 
@@ -144,7 +148,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 		/// </summary>
 		public void Save() {
 			if (!this.modified && File.Exists(this.GetWorkspaceFile()))
+			{
 				return;
+			}
 
 			Raise(this.Saving);
 			try {
@@ -162,7 +168,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			foreach (ServerStorage server in this.servers) {
 				// A connection shared by several servers is written once.
 				if (server.Connection != null && !ContainsConnection(storage, server.Connection.Guid))
+				{
 					server.Connection.Save(storage.Connections, storage.ConnectionProperties);
+				}
 				server.Save(storage.Servers);
 				foreach (DatabaseStorage database in server.Databases)
 					database.Save(storage.Databases);
@@ -181,7 +189,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 		static bool ContainsConnection(WorkspaceDataSet storage, string guid) {
 			foreach (WorkspaceDataSet.ConnectionsRow row in storage.Connections)
 				if (row.Connection_ID == guid)
+				{
 					return true;
+				}
 			return false;
 		}
 
@@ -207,7 +217,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 
 			EventHandler<ServerStorageEventArgs> handler = (existing == null) ? this.ServerAdded : this.ServerUpdated;
 			if (handler != null)
+			{
 				handler(this, new ServerStorageEventArgs(server));
+			}
 		}
 
 		public void RemoveServer(ServerStorage server) {
@@ -215,7 +227,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 
 			ServerStorage existing = this.servers[server.Guid];
 			if (existing == null)
+			{
 				return;
+			}
 
 			this.servers.Remove(existing);
 			this.modified = true;
@@ -226,7 +240,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 					this.DatabaseRemoved(this, new DatabaseStorageEventArgs(database));
 			}
 			if (this.ServerRemoved != null)
+			{
 				this.ServerRemoved(this, new ServerStorageEventArgs(existing));
+			}
 		}
 
 		#endregion
@@ -273,7 +289,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			this.Save();
 
 			if (this.SessionSaved != null)
+			{
 				this.SessionSaved(this, new SessionStorageEventArgs(session));
+			}
 		}
 
 		public SessionStorage LoadSession(SessionHeaderStorage sessionHeader) {
@@ -289,7 +307,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			this.Save();
 
 			if (this.SessionDeleted != null)
+			{
 				this.SessionDeleted(this, new SessionHeaderStorageEventArgs(sessionHeader));
+			}
 		}
 
 		public void SetSessionSorting(SessionHistorySortOrderEnum sorting) {
@@ -337,11 +357,17 @@ namespace mibeDex.DataCompare.UI.Workspace {
 		sealed class SessionRightServerComparer : IComparer<SessionHeaderStorage> {
 			public int Compare(SessionHeaderStorage x, SessionHeaderStorage y) {
 				if (x == null && y == null)
+				{
 					return 0;
+				}
 				if (x == null)
+				{
 					return -1;
+				}
 				if (y == null)
+				{
 					return 1;
+				}
 
 				int result = x.RightServer.CompareTo(y.RightServer);
 				return (result != 0) ? result : x.RightDatabase.CompareTo(y.RightDatabase);
@@ -352,7 +378,9 @@ namespace mibeDex.DataCompare.UI.Workspace {
 
 		void Raise(EventHandler handler) {
 			if (handler != null)
+			{
 				handler(this, EventArgs.Empty);
+			}
 		}
 	}
 }

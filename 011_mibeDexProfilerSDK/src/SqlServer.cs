@@ -125,9 +125,13 @@ namespace mibeDex.Profiler.SDK
             set
             {
                 if (value == null)
+                {
                     _row.SetLoadDataTracePathNull();
+                }
                 else
+                {
                     _row.LoadDataTracePath = value;
+                }
             }
         }
 
@@ -137,9 +141,13 @@ namespace mibeDex.Profiler.SDK
             set
             {
                 if (value.HasValue)
+                {
                     _row.DefaultLoadIntervalInSeconds = value.Value;
+                }
                 else
+                {
                     _row.SetDefaultLoadIntervalInSecondsNull();
+                }
             }
         }
 

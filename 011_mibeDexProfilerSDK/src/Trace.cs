@@ -343,7 +343,9 @@ namespace mibeDex.Profiler.SDK
                 foreach (TraceSqlServer tss in this.TraceSqlServers)
                 {
                     if (onlyServer != null && tss != onlyServer)
+                    {
                         continue;
+                    }
 
                     tss.IncorrectSqlTraceStatus = false;
 

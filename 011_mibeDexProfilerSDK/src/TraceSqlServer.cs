@@ -1456,9 +1456,13 @@ namespace mibeDex.Profiler.SDK
             set
             {
                 if (value.HasValue)
+                {
                     row.LastRun = value.Value;
+                }
                 else
+                {
                     row.SetLastRunNull();
+                }
             }
         }
 
@@ -1472,9 +1476,13 @@ namespace mibeDex.Profiler.SDK
             set
             {
                 if (value.HasValue)
+                {
                     row.LoadIntervalInSeconds = value.Value;
+                }
                 else
+                {
                     row.SetLoadIntervalInSecondsNull();
+                }
             }
         }
 
@@ -1484,9 +1492,13 @@ namespace mibeDex.Profiler.SDK
             set
             {
                 if (value.HasValue)
+                {
                     row.LastLoadDataTime = value.Value;
+                }
                 else
+                {
                     row.SetLastLoadDataTimeNull();
+                }
             }
         }
 
@@ -1504,7 +1516,9 @@ namespace mibeDex.Profiler.SDK
         public bool IntervalElapsed()
         {
             if (!LastLoadDataTime.HasValue)
+            {
                 return true;
+            }
 
             double interval = LoadIntervalInSeconds.HasValue ? LoadIntervalInSeconds.Value * 1000.0 : Trace.LoadInterval;
             return DateTime.Now.Subtract(LastLoadDataTime.Value).TotalMilliseconds >= interval;

@@ -19,7 +19,9 @@ namespace mibeDex.telneLio
 		{
 			base.Write(value != null);
 			if (value != null)
+			{
 				base.Write(value);
+			}
 		}
 	}
 
@@ -36,7 +38,9 @@ namespace mibeDex.telneLio
 		public override string ReadString()
 		{
 			if (!ReadBoolean())
+			{
 				return null;
+			}
 			return base.ReadString();
 		}
 	}

@@ -76,6 +76,10 @@ namespace mibeDex.Tests.Schema
             Assert.Equal(new[] { "Id", "CategoryId", "Note", "Price" }, item.Columns.Cast<Column>().Select(c => c.Name));
             Assert.Equal("nvarchar(max)", item.Columns.GetItem("Note").DataType.Name);
             Assert.Equal(2, item.Columns.GetItem("Price").DataType.NumericScale);
+            // The native type names map to the data type enum that the helper's rules are written for.
+            Assert.True(item.Columns.GetItem("Price").DataType.IsPrecisionScaleRequired);
+            Assert.True(category.Columns.GetItem("Name").DataType.IsLengthRequired);
+            Assert.False(item.Columns.GetItem("Id").DataType.IsLengthRequired);
             Assert.False(item.Columns.GetItem("Price").AllowNull);
             Assert.Equal("Id", item.PrimaryKey.KeyColumns[0].Name);
             ForeignKey fk = item.ForeignKeys[0];

@@ -140,14 +140,6 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
             Assert.DoesNotContain("Customer", items[1]);
         }
 
-        [Fact]
-        public void ServerListsItsUserDatabases()
-        {
-            SqlServer server = fixture.CreateServer();
-            server.CollectDatabases(false);
-            Assert.Equal(new[] { "Sales" }, server.SqlDatabases.Select(d => d.Name));
-        }
-
         /// <summary>The job feeds from msdb's rows as CollectJobs reads them (steps and runs, as the program's feeds ask).</summary>
         [Fact]
         public void JobFeedsWriteTheJobsReadFromMsdb()
@@ -197,7 +189,7 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
         }
 
         /// <summary>The size feeds from the database's file, partitions and allocation units as the stand-in's SQLite file
-        /// holds them (one data file, no log file), and the summary of all databases.</summary>
+        /// holds them (one data file, no log file), the server's list of user databases, and the summary of all databases.</summary>
         [Fact]
         public void SizeFeedsWriteTheFileSizesOfTheDatabase()
         {
@@ -211,6 +203,9 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
             Assert.Equal(new[] { "[SRV].[Sales]", "Filegroup: [PRIMARY]", "Data File: [PRIMARY].[Sales]" }, items.Select(s => s.Split('|')[0]));
             Assert.Contains(string.Format("{0:N} KB", kb), items[0]);
 
+            // The server's user databases, listed without sizes (as the workspace lists them) and with them.
+            server.CollectDatabases(false);
+            Assert.Equal(new[] { "Sales" }, server.SqlDatabases.Select(d => d.Name));
             server.CollectDatabases(true);
             SqlDatabase all = server.SqlDatabases.Single();
             Assert.Equal(new object[] { "Sales", db.DatabaseSize, db.Reserved, db.DataUsed, db.IndexesUsed }, new object[] { all.Name, all.DatabaseSize, all.Reserved, all.DataUsed, all.IndexesUsed });

@@ -212,7 +212,8 @@ namespace mibeDex.Tests.Profiler
         [Fact]
         public void ServerDatabasesAreListed()
         {
-            Assert.Contains("Profiler", mibeDex.Profiler.SDK.Profiler.GetServerDatabases(fixture.ConnectionString("master")).Cast<string>());
+            // The online databases of the server in name order: master and the two the fixture made.
+            Assert.Equal(new[] { "master", "Profiler", "tempdb" }, mibeDex.Profiler.SDK.Profiler.GetServerDatabases(fixture.ConnectionString("master")).Cast<string>());
         }
 
         [Fact]

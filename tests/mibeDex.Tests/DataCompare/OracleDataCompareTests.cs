@@ -49,8 +49,22 @@ namespace mibeDex.Tests.DataCompare
             Directory.Delete(this.folder, true);
         }
 
+        /// <summary>With the row serialization threshold at 0, every result row goes through the row store.</summary>
         [Fact]
         public void ComparesByKeyAndSynchronizingMakesTheSchemasEqual()
+        {
+            InternalSettings.SetRowSerializationThreshold(0);
+            try
+            {
+                this.CompareAndSynchronize();
+            }
+            finally
+            {
+                InternalSettings.ResetRowSerializationThreshold();
+            }
+        }
+
+        private void CompareAndSynchronize()
         {
             OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
 
@@ -61,6 +75,10 @@ namespace mibeDex.Tests.DataCompare
             Assert.Equal(1, emp.DifferentRowCount);
             Assert.Equal(1, emp.LeftRowCount);
             Assert.Equal(1, emp.RightRowCount);
+            // The include flags of stored rows hold.
+            emp.RightRows.ToggleIncludedFlag(false);
+            Assert.DoesNotContain("DELETE FROM \"RIGHT_S\".\"EMP\"", comparer.GetRightScript().GetScript());
+            emp.RightRows.ToggleIncludedFlag(true);
             Assert.Equal(3m, emp.LeftRows[0].Values[0]);
             Assert.Equal(4m, emp.RightRows[0].Values[0]);
             DifferentRow different = (DifferentRow)emp.DifferentRows[0];
@@ -86,6 +104,8 @@ namespace mibeDex.Tests.DataCompare
             PairedTable after = again.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
             Assert.True(again.IsDataEqual());
             Assert.Equal(3, after.EqualRowCount);
+            comparer.Dispose();
+            again.Dispose();
         }
 
         [Fact]
@@ -146,27 +166,6 @@ namespace mibeDex.Tests.DataCompare
             Assert.True(ErrorRepository.Instance.HasErrors());
             Assert.Contains("ORA-00904", ErrorRepository.Instance.GetErrors());
             Assert.False(emp.Compared);
-        }
-
-        [Fact]
-        public void RowsPastTheSerializationThresholdComeBackFromTheStore()
-        {
-            InternalSettings.SetRowSerializationThreshold(0);
-            try
-            {
-                OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
-                PairedTable emp = comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
-                Assert.Equal(3m, emp.LeftRows[0].Values[0]);
-                Assert.Equal(250m, ((DifferentRow)emp.DifferentRows[0]).PairedValues[3].RightValue);
-
-                emp.RightRows.ToggleIncludedFlag(false);
-                Assert.DoesNotContain("DELETE FROM \"RIGHT_S\".\"EMP\"", comparer.GetRightScript().GetScript());
-                comparer.Dispose();
-            }
-            finally
-            {
-                InternalSettings.ResetRowSerializationThreshold();
-            }
         }
 
         [Fact]

@@ -124,7 +124,8 @@ namespace mibeDex.ObjectSchema
         UDF_Invalid = 0,
         UDF_Scalar = 1,
         UDF_Inline = 2,
-        UDF_Table = 4
+        UDF_Table = 4,
+        Assembly = 8
     }
 
     public enum SecondaryXmlIndexType

@@ -111,7 +111,12 @@ namespace mibeDex.ObjectSchema
 	public enum FullTextCatalogScriptingOptions
 	{
 		DomainIntegrityChecks = 0,
-		WithDependencies = 1
+		WithDependencies = 1,
+		// The steps the schema synchronization scripts one by one.
+		DropFullTextCatalog = 2,
+		AddFullTextCatalog = 3,
+		AlterFullTextCatalogAccentSensitivity = 4,
+		AlterFullTextCatalogSetToDefault = 5
 	}
 
 	/// <summary>
@@ -120,6 +125,12 @@ namespace mibeDex.ObjectSchema
 	public enum FullTextScriptingOptions
 	{
 		CreateOnly = 0,
-		AlterOnly = 1
+		AlterOnly = 1,
+		// The steps the schema synchronization scripts one by one.
+		AddFullTextIndex = CreateOnly,
+		DropFullTextIndex = 2,
+		AlterFullTextIndexChangeTracking = 3,
+		AlterFullTextIndexWithActivation = 4,
+		AlterFullTextIndexWithStoplist = 5
 	}
 }

@@ -16,6 +16,12 @@ namespace mibeDex.ObjectSchema
 		/// <summary>
 		/// User defined (CLR) type
 		/// </summary>
-		UserDefinedType = 2
+		UserDefinedType = 2,
+		/// <summary>
+		/// The same kinds under the names the schema compare uses, and an XML type.
+		/// </summary>
+		User = UserDefinedDataType,
+		Corel = UserDefinedType,
+		Xml = 3
 	}
 }

@@ -53,6 +53,7 @@ namespace mibeDex.ObjectSchema
 		Password = 0x01,
 		Certificate = 0x02,
 		AsymmetricKey = 0x04,
-		Masterkey = 0x08
+		Masterkey = 0x08,
+		Unknown = 0x10
 	}
 }

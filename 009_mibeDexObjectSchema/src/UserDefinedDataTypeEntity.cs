@@ -74,6 +74,27 @@ namespace mibeDex.ObjectSchema
 			get { return extendedProperties; }
 		}
 
+		/// <summary>
+		/// The table columns of the data type's database that are of this type; null when the
+		/// type belongs to no database.
+		/// </summary>
+		public ColumnCollection BoundColumns
+		{
+			get
+			{
+				Database database = this.Parent as Database;
+				if (database == null || database.Tables == null)
+					return null;
+				ColumnCollection columns = new ColumnCollection(false, true);
+				foreach (Table table in database.Tables)
+					foreach (Column column in table.Columns)
+						if (column.DataType.DataTypeDefinition == SqlDataTypeDefinition.UserDefinedDataType
+							&& string.Compare(column.DataType.FullName, this.FullName, true, System.Globalization.CultureInfo.InvariantCulture) == 0)
+							columns.Add(column);
+				return columns;
+			}
+		}
+
 		public PermissionCollection ListPermissions()
 		{
 			return PermissionHelper.GetPermissions(this);

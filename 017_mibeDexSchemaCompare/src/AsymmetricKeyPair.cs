@@ -4,6 +4,8 @@ using System.Data.SqlClient;
 
 using mibeDex.telneLio;
 using mibeDex.ObjectSchema;
+using ComparisonDirection = mibeDex.SchemaCompare.SyncDirection;
+using SchemaCompareOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare
 {

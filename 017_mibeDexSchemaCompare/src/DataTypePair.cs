@@ -276,4 +276,151 @@ namespace mibeDex.SchemaCompare
 		}
 		#endregion
 	}
+
+	/// <summary>
+	/// Pairs a left and right user defined data type, with the pairs of the defaults and rules
+	/// bound to them and of their extended properties and permissions.
+	/// </summary>
+	public class DataTypePair : EntityPairBase, IComparable, IExtendedPropertyPair
+	{
+		private UserDefinedDataType _leftEntity;
+		private UserDefinedDataType _rightEntity;
+		private EntityPairCollection _defaultBoundPairs;
+		private EntityPairCollection _ruleBoundPairs;
+		private EntityPairCollection _extendedPropertyPairs;
+		private EntityPairCollection _permissionPairs;
+
+		public DataTypePair(UserDefinedDataType leftDataType, UserDefinedDataType rightDataType) : base(ObjectType.UserDefinedDataType)
+		{
+			_leftEntity = leftDataType;
+			_rightEntity = rightDataType;
+			_defaultBoundPairs = new EntityPairCollection();
+			_ruleBoundPairs = new EntityPairCollection();
+			_extendedPropertyPairs = new EntityPairCollection();
+			_permissionPairs = new EntityPairCollection();
+		}
+
+		public UserDefinedDataType LeftEntity
+		{
+			get { return _leftEntity; }
+			set { _leftEntity = value; }
+		}
+
+		public UserDefinedDataType RightEntity
+		{
+			get { return _rightEntity; }
+			set { _rightEntity = value; }
+		}
+
+		public EntityPairCollection ExtendedPropertyPairs
+		{
+			get { return _extendedPropertyPairs; }
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		internal EntityPairCollection DefaultBoundPairs
+		{
+			get { return _defaultBoundPairs; }
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		internal EntityPairCollection RuleBoundPairs
+		{
+			get { return _ruleBoundPairs; }
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		internal EntityPairCollection PermissionPairs
+		{
+			get { return _permissionPairs; }
+		}
+
+		/// <summary>
+		/// Pairs the default and the rule bound to the two types; a binding on one side only gets
+		/// a pair with a null other side.
+		/// </summary>
+		internal void InitComparableObjects(long CompareObjects, long CompareOptions)
+		{
+			EntityPair p;
+			// A binding whose default or rule name is empty is no binding.
+			Entity left = (_leftEntity == null || _leftEntity.BoundDefault.DefaultName == "") ? null : _leftEntity.BoundDefault;
+			Entity right = (_rightEntity == null || _rightEntity.BoundDefault.DefaultName == "") ? null : _rightEntity.BoundDefault;
+			if (left != null || right != null)
+			{
+				p = new EntityPair(left, right);
+				p.SchemaParent = this.SchemaParent;
+				_defaultBoundPairs.Add(p);
+			}
+			left = (_leftEntity == null || _leftEntity.BoundRule.RuleName == "") ? null : _leftEntity.BoundRule;
+			right = (_rightEntity == null || _rightEntity.BoundRule.RuleName == "") ? null : _rightEntity.BoundRule;
+			if (left != null || right != null)
+			{
+				p = new EntityPair(left, right);
+				p.SchemaParent = this.SchemaParent;
+				_ruleBoundPairs.Add(p);
+			}
+		}
+
+		public override string GetLeftAsRightScript()
+		{
+			return this.GetScript(this.LeftAsRightDrop, this.LeftAsRightAdd, 1);
+		}
+
+		public override string GetRightAsLeftScript()
+		{
+			return this.GetScript(this.RightAsLeftDrop, this.RightAsLeftAdd, 2);
+		}
+
+		private string GetScript(string drop, string add, int direction)
+		{
+			System.Text.StringBuilder sb = new System.Text.StringBuilder();
+			if (ObjectRelation == ObjectRelation.Equal)
+			{
+				return string.Empty;
+			}
+			if (schemaParent != null)
+			{
+				sb.Append(mibeDexSyncSetting.SyncObjectScriptDescription(schemaParent, _leftEntity, _rightEntity, direction));
+				if ((schemaParent.SchemaOptions & 67108864L) != 0)
+				{
+					sb.Append(mibeDexSyncSetting.SyncSetOptions(schemaParent, direction));
+					sb.Append(mibeDexSyncSetting.SyncScriptHeader(schemaParent, direction));
+				}
+			}
+			mibeDexCollectionHelper.GetObjectSyncScript(ref sb, drop, add, _extendedPropertyPairs, _permissionPairs, direction);
+			if (schemaParent != null && (schemaParent.SchemaOptions & 67108864L) != 0)
+			{
+				sb.Append(mibeDexSyncSetting.SyncScriptFooter(schemaParent, direction) + mibeDexSyncSetting.SyncScriptVeryEnd());
+			}
+			return sb.ToString();
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		public override bool Equals(object obj)
+		{
+			return (this.CompareTo(obj) == 0);
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		public override int GetHashCode()
+		{
+			return base.GetHashCode();
+		}
+
+		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
+		public int CompareTo(object obj)
+		{
+			DataTypePair pair = obj as DataTypePair;
+			if (pair == null)
+			{
+				return 1;
+			}
+			return EntityPairComparer<UserDefinedDataType>.Compare(_leftEntity, _rightEntity, pair.LeftEntity, pair.RightEntity);
+		}
+
+		public override string ToString()
+		{
+			return GetName(_leftEntity, _rightEntity);
+		}
+	}
 }

@@ -3,6 +3,7 @@ using System.Text;
 using System.ComponentModel;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using Options = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare
 {

@@ -222,7 +222,7 @@ namespace mibeDex.SchemaCompare
 			foreach(DefaultPair element in this.oElements)
 			{
 				bool includeRelationFound = 
-					((element.ObjectRelation & includeRelationTypes) != 0);
+					(((int)element.ObjectRelation & includeRelationTypes) != 0);
 				if(includeRelationFound)
 				{
 					element.IncludeInSynchronization = true;

@@ -1,3 +1,6 @@
+using ObjectTypeNumeric = mibeDex.telneLio.ObjectType;
+using mibeDexScriptDirection = mibeDex.SchemaCompare.SyncDirection;
+using mibeDexScriptingOption = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 namespace mibeDex.SchemaCompare
 {
 	using System;
@@ -22,7 +25,7 @@ namespace mibeDex.SchemaCompare
 	  /// Files, permissions and extended properties start empty. Files are filled only by
 	  /// InitComparableObjects.
 	  /// </summary>
-	  public ManagedAssemblyPair(mibeDex.ObjectSchema.ManagedAssembly leftAssembly,mibeDex.ObjectSchema.ManagedAssembly rightAssembly):base((ObjectType)(ulong)ObjectTypeNumeric.Assembly)
+	  public ManagedAssemblyPair(mibeDex.ObjectSchema.ManagedAssembly leftAssembly,mibeDex.ObjectSchema.ManagedAssembly rightAssembly):base((ObjectType)ObjectTypeNumeric.Assembly)
 	  {
 		  this._leftEntity = leftAssembly;
 		  this._rightEntity = rightAssembly;
@@ -67,7 +70,7 @@ namespace mibeDex.SchemaCompare
 		    syncScript.Append(mibeDexSyncSetting.SyncObjectScriptDescription(schemaParent,LeftEntity,RightEntity,(byte)mibeDexScriptDirection.AToB));
         // The SET options and header are written only when SOAddSetOptions is on. The footer check
         // below uses the same test, so the two always appear together.
-        if(schemaParent != null && ((schemaParent.SchemaOptions &(ulong) mibeDexScriptingOption.SOAddSetOptions)!=0))
+        if(schemaParent != null && ((schemaParent.SchemaOptions &(long) mibeDexScriptingOption.SOAddSetOptions)!=0))
         {
             syncScript.Append(mibeDexSyncSetting.SyncSetOptions(schemaParent,(byte)mibeDexScriptDirection.AToB));
             syncScript.Append(mibeDexSyncSetting.SyncScriptHeader(schemaParent,(byte)mibeDexScriptDirection.AToB));
@@ -79,7 +82,7 @@ namespace mibeDex.SchemaCompare
             // direction.
             mibeDexCollectionHelper.GetObjectSyncScript(ref syncScript,this.LeftAsRightDrop,this.LeftAsRightAdd,extendedPropertyPairs,permissionPairs,(byte)mibeDexScriptDirection.AToB);
 			
-            if (schemaParent != null && ((schemaParent.SchemaOptions &(ulong) mibeDexScriptingOption.SOAddSetOptions)!=0))
+            if (schemaParent != null && ((schemaParent.SchemaOptions &(long) mibeDexScriptingOption.SOAddSetOptions)!=0))
             {
                 // The footer and the very-end text are joined, so neither is ever written without
                 // the other.
@@ -101,7 +104,7 @@ namespace mibeDex.SchemaCompare
             
             if (schemaParent != null)
                 syncScript.Append(mibeDexSyncSetting.SyncObjectScriptDescription(schemaParent, LeftEntity, RightEntity, (byte)mibeDexScriptDirection.BToA));
-            if (schemaParent != null && ((schemaParent.SchemaOptions & (ulong)mibeDexScriptingOption.SOAddSetOptions) != 0))
+            if (schemaParent != null && ((schemaParent.SchemaOptions & (long)mibeDexScriptingOption.SOAddSetOptions) != 0))
             {
                 syncScript.Append(mibeDexSyncSetting.SyncSetOptions(schemaParent, (byte)mibeDexScriptDirection.BToA));
                 syncScript.Append(mibeDexSyncSetting.SyncScriptHeader(schemaParent, (byte)mibeDexScriptDirection.BToA));
@@ -110,7 +113,7 @@ namespace mibeDex.SchemaCompare
 
             mibeDexCollectionHelper.GetObjectSyncScript(ref syncScript, this.RightAsLeftDrop, this.RightAsLeftAdd, extendedPropertyPairs, permissionPairs, (byte)mibeDexScriptDirection.BToA);
 
-            if (schemaParent != null && ((schemaParent.SchemaOptions & (ulong)mibeDexScriptingOption.SOAddSetOptions) != 0))
+            if (schemaParent != null && ((schemaParent.SchemaOptions & (long)mibeDexScriptingOption.SOAddSetOptions) != 0))
             {
                 syncScript.Append(mibeDexSyncSetting.SyncScriptFooter(schemaParent, (byte)mibeDexScriptDirection.BToA) + mibeDexSyncSetting.SyncScriptVeryEnd());
             }

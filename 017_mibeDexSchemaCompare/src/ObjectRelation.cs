@@ -26,5 +26,7 @@ namespace mibeDex.SchemaCompare
 		OnRightDBOnly  = 8
 		,
 		NonComparable  = 16
+		,
+		EqualButNotComparable  = 32
 	}
 }

@@ -3,6 +3,8 @@ using System.ComponentModel;
 using System.Text;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using CompareSchemaOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
+using SyncFlipDirection = mibeDex.SchemaCompare.SyncDirection;
 
 namespace mibeDex.SchemaCompare
 {
@@ -55,7 +57,7 @@ namespace mibeDex.SchemaCompare
 				
 			StringBuilder scriptOutput=new StringBuilder();
 			// An Equal pair returns an empty string before any header is written.
-			if (this.ObjectRelation==SchemaCompare.ObjectRelation.Equal)
+			if (this.ObjectRelation==ObjectRelation.Equal)
 				return string.Empty;
 			// Set Comment Header for CHANGES 
 			if (schemaParent!=null)
@@ -87,7 +89,7 @@ namespace mibeDex.SchemaCompare
 		public override string GetRightAsLeftScript()
 		{
 			StringBuilder scriptOutput=new StringBuilder();
-			if (this.ObjectRelation==SchemaCompare.ObjectRelation.Equal)
+			if (this.ObjectRelation==ObjectRelation.Equal)
 				return string.Empty;
 			// Set Comment Header for CHANGES 
 			if (schemaParent!=null)

@@ -4,6 +4,8 @@ using System.ComponentModel;
 
 using mibeDex.telneLio;
 using mibeDex.ObjectSchema;
+using SyncSchemaOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
+using SyncScriptTransformType = mibeDex.SchemaCompare.SyncDirection;
 
 namespace mibeDex.SchemaCompare
 {

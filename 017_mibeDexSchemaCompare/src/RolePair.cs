@@ -3,6 +3,7 @@ using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
 using System.Text;
 using System.ComponentModel;
+using SchemaOption = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 namespace mibeDex.SchemaCompare
 {
 	/// <summary>

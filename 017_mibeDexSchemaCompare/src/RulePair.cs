@@ -1,6 +1,8 @@
 using System;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using LeftRightCompareType = mibeDex.SchemaCompare.SyncDirection;
+using SchemaOptionType = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare
 {

@@ -1,4 +1,5 @@
 using System;
+using PairSchemaOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare 
 {

@@ -5,48 +5,12 @@ using System.ComponentModel;
 using mibeDex.Licensing;
 using mibeDex.telneLio;
 using mibeDex.ObjectSchema;
+using DDStateObjectTypes = mibeDex.telneLio.ObjectType;
 
 namespace mibeDex.SchemaCompare
 {
-	/// <summary>
-	/// Instances are checked by the standard .NET licensing mechanism through the named license
-	/// provider.
-	/// </summary>
-	[LicenseProvider(typeof(mibeDexLicenseProvider))]
-	public class SchemaCompare
+	public partial class SchemaCompare
 	{
-		#region Private Members
-		private TablePairCollection			tablePairs				= null;
-		private DefaultPairCollection		defaultPairs			= null;
-		private RulePairCollection			rulePairs				= null;
-		private DataTypePairCollection		uddtPairs				= null;
-		private ProcedurePairCollection		procedurePairs			= null;
-		private FunctionPairCollection		udfPairs				= null;
-		private ViewPairCollection			viewPairs				= null;
-		private RolePairCollection			rolePairs				= null;
-		private UserPairCollection			userPairs				= null;
-		private EntityPairCollection		permissionPairs			= null;
-		private EntityPairCollection		extPropPairs			= null;
-		private CatalogPairCollection		ftCatalogPairs			= null;
-		private SchemaPairCollection		schemaPairs				= null;
-		private ServiceMessagePairCollection	sbMessageTypePairs	= null;
-		private ServiceContractPairCollection	sbContractPairs		= null;
-		private ServiceQueuePairCollection		sbQueuePairs		= null;
-		private ServiceRoutePairCollection		sbRoutePairs		= null;
-		private ServiceInstancePairCollection	sbServicePairs		= null;
-		private ManagedAssemblyPairCollection	assemblyPairs		= null;
-		private AggregatePairCollection			aggregatePairs		= null;
-		private TypePairCollection				typePairs			= null;
-		private PartitionFunctionPairCollection	partFunctionPairs	= null;
-		private	PartitionSchemePairCollection	partSchemePairs		= null;
-		private DatabaseTriggerPairCollection	dbTriggerPairs		= null;
-		private	ServerTriggerPairCollection		srvTriggerPairs		= null;
-		private SynonymPairCollection			synonymPairs		= null;
-		private SqlXmlSchemaPairCollection		xmlSchemaPairs		= null;
-		private CertificatePairCollection		certificatePairs	= null;
-		private SymmetricKeyPairCollection		symKeyPairs			= null;
-		private AsymmetricKeyPairCollection		asymKeyPairs		= null;
-		#endregion
 		#region Flag Methods
 		/// <summary>
 		/// Works by exclusion. Only object types whose bit is clear in includedObjectTypes are

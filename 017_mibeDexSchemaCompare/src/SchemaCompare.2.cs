@@ -376,7 +376,7 @@ namespace mibeDex.SchemaCompare
 			bool result = true;
 
 			// Encrypted Check
-			if (storedProcedure.IsEncrypted && (this.schemaOptions & (long)(SchemaOptions.SkipEncrypted)) == (long)(SchemaOptions.None))
+			if (storedProcedure.IsEncrypted && (this.schemaOptions & (long)(mibeDexSchemaOptions.SkipEncrypted)) == (long)(mibeDexSchemaOptions.None))
 			{
 				result = false;
 			}
@@ -389,7 +389,7 @@ namespace mibeDex.SchemaCompare
 			bool result = true;
 
 			// Encrypted Check
-			if (userFunction.IsEncrypted && (this.schemaOptions & (long)(SchemaOptions.SkipEncrypted)) == (long)(SchemaOptions.None))
+			if (userFunction.IsEncrypted && (this.schemaOptions & (long)(mibeDexSchemaOptions.SkipEncrypted)) == (long)(mibeDexSchemaOptions.None))
 			{
 				result = false;
 			}
@@ -408,13 +408,13 @@ namespace mibeDex.SchemaCompare
 			bool invalidCheck = true;
 
 			// Encrypted Check
-			if (view.IsEncrypted && (this.schemaOptions & (long)(SchemaOptions.SkipEncrypted)) == (long)(SchemaOptions.None))
+			if (view.IsEncrypted && (this.schemaOptions & (long)(mibeDexSchemaOptions.SkipEncrypted)) == (long)(mibeDexSchemaOptions.None))
 			{
 				result = false;
 			}
 
 			// Valid Dependency Check
-			if ((this.schemaOptions & (long)(SchemaOptions.SkipBroken)) == (long)(SchemaOptions.None) &&
+			if ((this.schemaOptions & (long)(mibeDexSchemaOptions.SkipBroken)) == (long)(mibeDexSchemaOptions.None) &&
 				view.DependencyInvalid)
 			{
 				invalidCheck = false;
@@ -428,7 +428,7 @@ namespace mibeDex.SchemaCompare
 			bool result = true;
 
 			// Encrypted Check
-			if (dbTrigger.IsEncrypted && (this.schemaOptions & (long)(SchemaOptions.SkipEncrypted)) == (long)(SchemaOptions.None))
+			if (dbTrigger.IsEncrypted && (this.schemaOptions & (long)(mibeDexSchemaOptions.SkipEncrypted)) == (long)(mibeDexSchemaOptions.None))
 			{
 				result = false;
 			}
@@ -441,7 +441,7 @@ namespace mibeDex.SchemaCompare
 			bool result = true;
 
 			// Encrypted Check
-			if (serverTrigger.IsEncrypted && (this.schemaOptions & (long)(SchemaOptions.SkipEncrypted)) == (long)(SchemaOptions.None))
+			if (serverTrigger.IsEncrypted && (this.schemaOptions & (long)(mibeDexSchemaOptions.SkipEncrypted)) == (long)(mibeDexSchemaOptions.None))
 			{
 				result = false;
 			}
@@ -561,7 +561,7 @@ namespace mibeDex.SchemaCompare
 					addPairMethod(pairEntity, targetPairs);
 
 					// Check SchemaObjects-Flag to add extended properties
-					if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+					if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 					{
 						// Check item is IExtendedProperty Interface
 						if ((leftEntity is mibeDex.ObjectSchema.IExtendedProperty))
@@ -613,7 +613,7 @@ namespace mibeDex.SchemaCompare
 						addPairMethod(pairEntity, targetPairs);
 
 						// Check SchemaObjects-Flag to add extended properties
-						if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+						if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 						{
 							// Check item is IExtendedProperty Interface
 							if ((rightEntity is mibeDex.ObjectSchema.IExtendedProperty))
@@ -858,7 +858,7 @@ namespace mibeDex.SchemaCompare
 					this.schemaPairs.Add(pairSchema);
 
 					// Check SchemaObjects-Flag to add extended properties
-					if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+					if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 					{
 						if (pairSchema.RightEntity == null)
 						{
@@ -887,7 +887,7 @@ namespace mibeDex.SchemaCompare
 						this.schemaPairs.Add(pairSchema);
 
 						// Check SchemaObjects-Flag to add extended properties
-						if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+						if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 						{
 							InitPairEntities(null, pairSchema.RightEntity.ExtendedProperties, pairSchema.ExtendedPropertyPairs);
 						}
@@ -917,7 +917,7 @@ namespace mibeDex.SchemaCompare
 							this.schemaPairs.Add(pairSchema);
 
 							// Check SchemaObjects-Flag to add extended properties
-							if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+							if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 							{
 								InitPairEntities(null, pairSchema.RightEntity.ExtendedProperties, pairSchema.ExtendedPropertyPairs);
 							}
@@ -983,7 +983,7 @@ namespace mibeDex.SchemaCompare
 							// Check SchemaObjects-Flag to add extended properties
 							if (rightProcedure == null)
 							{
-								if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+								if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 								{
 									InitPairEntities(
 										leftProcedure.ExtendedProperties
@@ -993,7 +993,7 @@ namespace mibeDex.SchemaCompare
 							}
 							else
 							{
-								if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+								if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 								{
 									InitPairEntities(
 										leftProcedure.ExtendedProperties
@@ -1033,7 +1033,7 @@ namespace mibeDex.SchemaCompare
 							this.procedurePairs.Add(pairProcedure);
 
 							// Check SchemaObjects-Flag to add extended properties
-							if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+							if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 							{
 								InitPairEntities(
 									null
@@ -1182,7 +1182,7 @@ namespace mibeDex.SchemaCompare
 							// Check SchemaObjects-Flag to add extended properties
 							if (rightUdf == null)
 							{
-								if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+								if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 								{
 									InitPairEntities(
 										leftUdf.ExtendedProperties
@@ -1192,7 +1192,7 @@ namespace mibeDex.SchemaCompare
 							}
 							else
 							{
-								if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+								if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 								{
 									InitPairEntities(
 										leftUdf.ExtendedProperties
@@ -1230,7 +1230,7 @@ namespace mibeDex.SchemaCompare
 							this.udfPairs.Add(pairUdf);
 
 							// Check SchemaObjects-Flag to add extended properties
-							if ((this.schemaObjects & (long)SchemaObjects.ExtendedProperty) != (long)SchemaObjects.None)
+							if ((this.schemaObjects & (long)mibeDex.telneLio.ObjectType.ExtendedProperty) != (long)mibeDex.telneLio.ObjectType.None)
 							{
 								InitPairEntities(
 									null

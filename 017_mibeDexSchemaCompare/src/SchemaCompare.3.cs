@@ -2,6 +2,7 @@ using System;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
 using mibeDex.Licensing;
+using CompareOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare
 {

@@ -3,11 +3,15 @@ using System.Runtime.CompilerServices;
 using System.Collections.Generic;
 using System.ComponentModel.Design;
 using System.Data;
+using Rule = mibeDex.ObjectSchema.Rule;
+using UniqueConstraint = mibeDex.ObjectSchema.UniqueConstraint;
 using System.Data.SqlClient;
 
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
 using System.Globalization;
+using SchemaCompareFlag = mibeDex.telneLio.ObjectType;
+using SchemaCompareOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare
 {

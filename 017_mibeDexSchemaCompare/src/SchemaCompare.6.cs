@@ -27,13 +27,13 @@ namespace mibeDex.SchemaCompare
             // Each of the four scripts is wrapped with the batch text, delimiter and transaction
             // start and end for its direction, 1 or 2. This happens before the result is stored on
             // the pair, so the pair and the collections hold the wrapped text.
-            WrapSyncScript_1(ref result.ScriptDrop1, syncSetting.DropBatch, this.LeftBatchDelimiter, syncSetting.TransactionStart(1),
+            WrapSyncScript(ref result.ScriptDrop1, syncSetting.DropBatch, this.LeftBatchDelimiter, syncSetting.TransactionStart(1),
                 syncSetting.TransactionEnd(leftEntity, rightEntity, mibeDexSynchronizeScriptType.Drop, ignoreTranInScript, 1));
-            WrapSyncScript_1(ref result.ScriptAdd1, syncSetting.AddBatch, this.LeftBatchDelimiter, syncSetting.TransactionStart(1),
+            WrapSyncScript(ref result.ScriptAdd1, syncSetting.AddBatch, this.LeftBatchDelimiter, syncSetting.TransactionStart(1),
                 syncSetting.TransactionEnd(leftEntity, rightEntity, mibeDexSynchronizeScriptType.Add, ignoreTranInScript, 1));
-            WrapSyncScript_1(ref result.ScriptDrop2, syncSetting.DropBatch, this.RightBatchDelimiter, syncSetting.TransactionStart(2),
+            WrapSyncScript(ref result.ScriptDrop2, syncSetting.DropBatch, this.RightBatchDelimiter, syncSetting.TransactionStart(2),
                 syncSetting.TransactionEnd(leftEntity, rightEntity, mibeDexSynchronizeScriptType.Drop, ignoreTranInScript, 2));
-            WrapSyncScript_1(ref result.ScriptAdd2, syncSetting.AddBatch, this.RightBatchDelimiter, syncSetting.TransactionStart(2),
+            WrapSyncScript(ref result.ScriptAdd2, syncSetting.AddBatch, this.RightBatchDelimiter, syncSetting.TransactionStart(2),
                 syncSetting.TransactionEnd(leftEntity, rightEntity, mibeDexSynchronizeScriptType.Add, ignoreTranInScript, 2));
 
             // The pair keeps the wrapped result, so anything that later reads pair.SyncResult sees
@@ -279,25 +279,25 @@ namespace mibeDex.SchemaCompare
                     mibeDexSyncEntityExt tmpEntity = new mibeDexSyncEntityExt(syncDrops1, logDrop1, tmpSyncSetting.DropSequence);
                     // The category-level wrap adds one batch and transaction frame around all
                     // default scripts for this direction.
-                    WrapSyncScript_2(ref tmpEntity, tmpSyncSetting.DropBatch, this.LeftBatchDelimiter, tmpSyncSetting.TransactionStart(1), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
+                    WrapSyncScript(ref tmpEntity, tmpSyncSetting.DropBatch, this.LeftBatchDelimiter, tmpSyncSetting.TransactionStart(1), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
                     x_DropScripts.Add(tmpEntity);
                 }
                 if (syncAdds1.Count != 0)
                 {
                     mibeDexSyncEntityExt tmpEntity = new mibeDexSyncEntityExt(syncAdds1, logAdd1, tmpSyncSetting.AddSequence);
-                    WrapSyncScript_2(ref tmpEntity, tmpSyncSetting.AddBatch, this.LeftBatchDelimiter, tmpSyncSetting.TransactionStart(1), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
+                    WrapSyncScript(ref tmpEntity, tmpSyncSetting.AddBatch, this.LeftBatchDelimiter, tmpSyncSetting.TransactionStart(1), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
                     x_AddScripts.Add(tmpEntity);
                 }
                 if (syncDrops2.Count != 0)
                 {
                     mibeDexSyncEntityExt tmpEntity = new mibeDexSyncEntityExt(syncDrops2, logDrop2, tmpSyncSetting.DropSequence);
-                    WrapSyncScript_2(ref tmpEntity, tmpSyncSetting.DropBatch, this.RightBatchDelimiter, tmpSyncSetting.TransactionStart(2), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
+                    WrapSyncScript(ref tmpEntity, tmpSyncSetting.DropBatch, this.RightBatchDelimiter, tmpSyncSetting.TransactionStart(2), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
                     y_DropScripts.Add(tmpEntity);
                 }
                 if (syncAdds2.Count != 0)
                 {
                     mibeDexSyncEntityExt tmpEntity = new mibeDexSyncEntityExt(syncAdds2, logAdd2, tmpSyncSetting.AddSequence);
-                    WrapSyncScript_2(ref tmpEntity, tmpSyncSetting.AddBatch, this.RightBatchDelimiter, tmpSyncSetting.TransactionStart(2), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
+                    WrapSyncScript(ref tmpEntity, tmpSyncSetting.AddBatch, this.RightBatchDelimiter, tmpSyncSetting.TransactionStart(2), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
                     y_AddScripts.Add(tmpEntity);
                 }
 
@@ -367,25 +367,25 @@ namespace mibeDex.SchemaCompare
                 if (syncDrops1.Count != 0)
                 {
                     mibeDexSyncEntityExt tmpEntity = new mibeDexSyncEntityExt(syncDrops1, logDrop1, tmpSyncSetting.DropSequence);
-                    WrapSyncScript_2(ref tmpEntity, tmpSyncSetting.DropBatch, this.LeftBatchDelimiter, tmpSyncSetting.TransactionStart(1), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
+                    WrapSyncScript(ref tmpEntity, tmpSyncSetting.DropBatch, this.LeftBatchDelimiter, tmpSyncSetting.TransactionStart(1), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
                     x_DropScripts.Add(tmpEntity);
                 }
                 if (syncAdds1.Count != 0)
                 {
                     mibeDexSyncEntityExt tmpEntity = new mibeDexSyncEntityExt(syncAdds1, logAdd1, tmpSyncSetting.AddSequence);
-                    WrapSyncScript_2(ref tmpEntity, tmpSyncSetting.AddBatch, this.LeftBatchDelimiter, tmpSyncSetting.TransactionStart(1), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
+                    WrapSyncScript(ref tmpEntity, tmpSyncSetting.AddBatch, this.LeftBatchDelimiter, tmpSyncSetting.TransactionStart(1), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
                     x_AddScripts.Add(tmpEntity);
                 }
                 if (syncDrops2.Count != 0)
                 {
                     mibeDexSyncEntityExt tmpEntity = new mibeDexSyncEntityExt(syncDrops2, logDrop2, tmpSyncSetting.DropSequence);
-                    WrapSyncScript_2(ref tmpEntity, tmpSyncSetting.DropBatch, this.RightBatchDelimiter, tmpSyncSetting.TransactionStart(2), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
+                    WrapSyncScript(ref tmpEntity, tmpSyncSetting.DropBatch, this.RightBatchDelimiter, tmpSyncSetting.TransactionStart(2), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
                     y_DropScripts.Add(tmpEntity);
                 }
                 if (syncAdds2.Count != 0)
                 {
                     mibeDexSyncEntityExt tmpEntity = new mibeDexSyncEntityExt(syncAdds2, logAdd2, tmpSyncSetting.AddSequence);
-                    WrapSyncScript_2(ref tmpEntity, tmpSyncSetting.AddBatch, this.RightBatchDelimiter, tmpSyncSetting.TransactionStart(2), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
+                    WrapSyncScript(ref tmpEntity, tmpSyncSetting.AddBatch, this.RightBatchDelimiter, tmpSyncSetting.TransactionStart(2), tmpSyncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
                     y_AddScripts.Add(tmpEntity);
                 }
 

@@ -8,6 +8,8 @@ using System.Reflection.Emit;
 
 using Microsoft.Win32;
 using mibeDex.Licensing;
+using OptionFlags = mibeDex.SchemaCompare.mibeDexSchemaOptions;
+using SchemaDatabaseSide = mibeDex.SchemaCompare.SyncDirection;
 
 namespace mibeDex.SchemaCompare
 {
@@ -209,7 +211,7 @@ namespace mibeDex.SchemaCompare
 
             // Permissions are skipped unless they were selected in schemaObjects; an empty or
             // missing pair list does the same.
-            if ((schemaObjects & ObjectType.Permission) == 0)
+            if ((schemaObjects & (long)ObjectType.Permission) == 0)
                 return;
             if (permissionPairs == null)
                 return;
@@ -427,7 +429,7 @@ namespace mibeDex.SchemaCompare
 
         private void SyncFullTextCatalog()
         {
-            if ((schemaObjects & ObjectType.FullTextCatalog) == 0)
+            if ((schemaObjects & (long)ObjectType.FullTextCatalog) == 0)
                 return;
             if (ftCatalogPairs == null)
                 return;
@@ -511,7 +513,7 @@ namespace mibeDex.SchemaCompare
         {
             // Unlike catalogs, this does not depend on there being any catalog pairs; only the
             // FullTextCatalog flag gates it.
-            if ((schemaObjects & ObjectType.FullTextCatalog) == 0)
+            if ((schemaObjects & (long)ObjectType.FullTextCatalog) == 0)
                 return;
             
             mibeDexSyncResult result;
@@ -602,7 +604,7 @@ namespace mibeDex.SchemaCompare
 
             // The index is skipped unless full-text indexes are selected, the pair is non-null and
             // Sync approves it.
-            if ((schemaObjects & ObjectType.FullTextIndex) == 0)
+            if ((schemaObjects & (long)ObjectType.FullTextIndex) == 0)
                 return;
             if (ftIndexPair == null)
                 return;

@@ -4,6 +4,10 @@ using System.ComponentModel;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
 using mibeDex.Licensing;
+using mibeDexSchemaComparisonOption = mibeDex.SchemaCompare.mibeDexSchemaOptions;
+using mibeDexSchemaObject_Sql2005 = mibeDex.telneLio.ObjectType;
+using mibeDexSchemaObject_Sql2008 = mibeDex.telneLio.ObjectType;
+using mibeDexSyncObject = mibeDex.telneLio.ObjectType;
 
 namespace mibeDex.SchemaCompare
 {

@@ -4,6 +4,7 @@ using System.ComponentModel;
 using System.Text;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using SchemaOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare
 {

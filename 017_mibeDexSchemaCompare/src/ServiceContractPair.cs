@@ -4,6 +4,8 @@ using System.Globalization;
 using System.Text;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using CompareSchemaOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
+using SyncFlipDirection = mibeDex.SchemaCompare.SyncDirection;
 
 namespace mibeDex.SchemaCompare
 {
@@ -149,7 +151,7 @@ namespace mibeDex.SchemaCompare
 				
 			StringBuilder scriptOutput=new StringBuilder();
 			// Equal pairs produce no script at all, not even a header.
-			if (this.ObjectRelation==SchemaCompare.ObjectRelation.Equal)
+			if (this.ObjectRelation==ObjectRelation.Equal)
 				return string.Empty;
 			// Set Comment Header for CHANGES 
 			if (schemaParent!=null)
@@ -181,7 +183,7 @@ namespace mibeDex.SchemaCompare
 		public override string GetRightAsLeftScript()
 		{
 			StringBuilder scriptOutput=new StringBuilder();
-			if (this.ObjectRelation==SchemaCompare.ObjectRelation.Equal)
+			if (this.ObjectRelation==ObjectRelation.Equal)
 				return string.Empty;
 			// Set Comment Header for CHANGES 
 			if (schemaParent!=null)

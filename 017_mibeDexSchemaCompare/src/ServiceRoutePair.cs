@@ -1,3 +1,4 @@
+using SchemaOption = mibeDex.SchemaCompare.mibeDexSchemaOptions;
  using System;
  using mibeDex.ObjectSchema;
  using mibeDex.telneLio;

@@ -5,6 +5,7 @@ using System.ComponentModel;
 
 using mibeDex.telneLio;
 using mibeDex.ObjectSchema;
+using FirstDbCtx = mibeDex.SchemaCompare.SyncDirection;
 
 namespace mibeDex.SchemaCompare
 {

@@ -3,6 +3,9 @@ using System.Text;
 using System.ComponentModel;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using SchemaElement = mibeDex.telneLio.ObjectType;
+using SchemaOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
+using ScriptDirection = mibeDex.SchemaCompare.SyncDirection;
 
 namespace mibeDex.SchemaCompare
 {

@@ -1,4 +1,5 @@
 using mibeDex.telneLio;
+using ActionFlag = mibeDex.SchemaCompare.mibeDexSynchronizeAction;
 
 namespace mibeDex.SchemaCompare
 {
@@ -8,6 +9,16 @@ namespace mibeDex.SchemaCompare
 	/// </summary>
 	internal class mibeDexActionFlagHelper
 	{
+		// The action bits as int constants, for tests written without a cast.
+		internal const int Drop = (int)ActionFlag.SyncDrop, Add = (int)ActionFlag.SyncAdd, Alter = (int)ActionFlag.SyncAlter,
+			DropError = (int)ActionFlag.DependencyDrop, AddError = (int)ActionFlag.DependencyAdd,
+			SnapDrop2005 = (int)ActionFlag.DependencyDrop, Snap2005 = (int)ActionFlag.DependencyAdd,
+			Add2005AboveAndSameHost = (int)ActionFlag.AssemblyContentDifferent,
+			AllowSyncDrop = Drop, AllowSyncAdd = Add, AllowSyncAlter = Alter,
+			syncDrop = Drop, syncAdd = Add, syncAlter = Alter, depDropRequired = DropError, depAddRequired = AddError,
+			inTblDrop = (int)ActionFlag.InterTblDrop, inTblAdd = (int)ActionFlag.InterTblAdd,
+			outTblSkip = (int)ActionFlag.Nothing, different = (int)ActionFlag.NoActionNonComparable, notInterested = (int)ActionFlag.SyncEqual;
+
 
         /// <summary>
         /// These three values mean no script is needed for the object.

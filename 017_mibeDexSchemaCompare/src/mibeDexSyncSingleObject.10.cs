@@ -146,7 +146,7 @@ namespace mibeDex.SchemaCompare
                     sRightFTCatalogName = "[" + catalogPair.RightEntity.Name + "]";
                 }
 
-                if ((catalogPair.SyncAction1 & mibeDexSynchronizeAction.SyncDrop) != 0)
+                if ((catalogPair.SyncAction1 & (int)mibeDexSynchronizeAction.SyncDrop) != 0)
                 {
                     syncResult.ScriptDrop1 = mibeDexScriptObject.Script(catalogPair.LeftEntity, 1 /* Drop */, batch1, leftCompatibility,
                          FullTextCatalogScriptingOptions.DropFullTextCatalog);
@@ -157,7 +157,7 @@ namespace mibeDex.SchemaCompare
                     syncResult.Warning1 = string.Format(sWarningDrop, sLeftFTCatalogName);
                 }
 
-                if ((catalogPair.SyncAction1 & mibeDexSynchronizeAction.SyncAdd) != 0)
+                if ((catalogPair.SyncAction1 & (int)mibeDexSynchronizeAction.SyncAdd) != 0)
                 {
                     syncResult.ScriptAdd1 = mibeDexScriptObject.Script(catalogPair.RightEntity, 2 /* Add */, batch1, leftCompatibility,
                                 FullTextCatalogScriptingOptions.AddFullTextCatalog);
@@ -173,7 +173,7 @@ namespace mibeDex.SchemaCompare
                 // Alter only appends statements for properties that differ. If neither accent
                 // sensitivity nor default differs, only the log line is added and no statement is
                 // added.
-                if ((catalogPair.SyncAction1 & mibeDexSynchronizeAction.SyncAlter) != 0)
+                if ((catalogPair.SyncAction1 & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
                 {
                     if (catalogPair.LeftEntity.IsAccentSensitive != catalogPair.RightEntity.IsAccentSensitive)
                         syncResult.ScriptAdd1 = syncResult.ScriptAdd1 + mibeDexScriptObject.Script(catalogPair.RightEntity, 2 /* Add */, batch1, leftCompatibility,
@@ -186,7 +186,7 @@ namespace mibeDex.SchemaCompare
                     syncResult.LogAdd1 = syncResult.LogAdd1 + string.Format(mibeDexSyncScriptLogConst.ALTER_FULLTEXT_CATALOG, sLeftFTCatalogName) + mibeDexFormat.FormatLineBreak(1);
                 }
 
-                if ((catalogPair.SyncAction2 & mibeDexSynchronizeAction.SyncDrop) != 0)
+                if ((catalogPair.SyncAction2 & (int)mibeDexSynchronizeAction.SyncDrop) != 0)
                 {
                     syncResult.ScriptDrop2 = mibeDexScriptObject.Script(catalogPair.RightEntity, 1 /* Drop */, batch2, rightCompatibility,
                         FullTextCatalogScriptingOptions.DropFullTextCatalog);
@@ -195,7 +195,7 @@ namespace mibeDex.SchemaCompare
                     syncResult.Warning2 = string.Format(sWarningDrop, sRightFTCatalogName);
                 }
 
-                if ((catalogPair.SyncAction2 & mibeDexSynchronizeAction.SyncAdd) != 0)
+                if ((catalogPair.SyncAction2 & (int)mibeDexSynchronizeAction.SyncAdd) != 0)
                 {
                     syncResult.ScriptAdd2 = mibeDexScriptObject.Script(catalogPair.LeftEntity, 2 /* Add */, batch2, rightCompatibility,
                             FullTextCatalogScriptingOptions.AddFullTextCatalog);
@@ -206,7 +206,7 @@ namespace mibeDex.SchemaCompare
                         syncResult.Warning2 = syncResult.Warning2 + string.Format(sWarningAddPath, sLeftFTCatalogName);                           
                 }
 
-                if ((catalogPair.SyncAction2 & mibeDexSynchronizeAction.SyncAlter) != 0)
+                if ((catalogPair.SyncAction2 & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
                 {
                     // Swapped from the left-to-right branch: the left entity is scripted with
                     // batch1, not batch2, even though the result lands in ScriptAdd2 for the right
@@ -269,7 +269,7 @@ namespace mibeDex.SchemaCompare
 
             // A drop or an FK drop-and-add scripts DROP for the index being replaced. The action
             // code 2 is passed here, not the 1 used for drops in the other methods.
-            if (((nAction & mibeDexSynchronizeAction.SyncDrop) != 0) || ((nAction & mibeDexSynchronizeAction.SyncFKDropAdd) != 0))
+            if (((nAction & (int)mibeDexSynchronizeAction.SyncDrop) != 0) || ((nAction & (int)mibeDexSynchronizeAction.SyncFKDropAdd) != 0))
             {
                 script2 = mibeDexScriptObject.Script(entity1, 2, batch, compatibility,
                         FullTextScriptingOptions.DropFullTextIndex);
@@ -277,7 +277,7 @@ namespace mibeDex.SchemaCompare
                 log2 += string.Format(mibeDexSyncScriptLogConst.DROP_FULLTEXT_INDEX, mibeDexFormat.FullNameB(entity1.Parent)) + mibeDexFormat.FormatLineBreak(1);
             }
 
-            if ((nAction & mibeDexSynchronizeAction.SyncAdd) != 0)
+            if ((nAction & (int)mibeDexSynchronizeAction.SyncAdd) != 0)
             {
                 script1 = mibeDexScriptObject.Script(entity2, 2, batch, compatibility,
                         FullTextScriptingOptions.AddFullTextIndex);
@@ -292,8 +292,8 @@ namespace mibeDex.SchemaCompare
                 // Bit 2048 and SyncReplaced each rebuild the index from entity1's own definition,
                 // but only when no drop is pending. With a drop, the add above has already taken
                 // the branch, or nothing is re-added.
-                if ((((nAction & mibeDexSynchronizeAction.SyncReplaced) != 0) || ((nAction & 2048) != 0)) &&
-                    ((nAction & mibeDexSynchronizeAction.SyncDrop) == 0))
+                if ((((nAction & (int)mibeDexSynchronizeAction.SyncReplaced) != 0) || ((nAction & 2048) != 0)) &&
+                    ((nAction & (int)mibeDexSynchronizeAction.SyncDrop) == 0))
                 {
                     script1 = mibeDexScriptObject.Script(entity1, 2, batch, compatibility,
                              FullTextScriptingOptions.AddFullTextIndex);
@@ -308,8 +308,8 @@ namespace mibeDex.SchemaCompare
                     {
                         if (direction == 1)
                         {
-                            if ((colPair.SyncAction1 & mibeDexSynchronizeAction.SyncDrop) != 0 ||
-                                (colPair.SyncAction1 & mibeDexSynchronizeAction.SyncAlter) != 0)
+                            if ((colPair.SyncAction1 & (int)mibeDexSynchronizeAction.SyncDrop) != 0 ||
+                                (colPair.SyncAction1 & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
                             {
                                 alters.Add(mibeDexScriptObject.Script(entity1, (FullTextIndexColumn)colPair.LeftEntity, 1 /* Drop */, batch, compatibility));
                                 alterLogs = alterLogs + string.Format(mibeDexSyncScriptLogConst.DROP_FULLTEXT_INDEX_COLUMN, mibeDexFormat.FullNameB(entity1.Parent), colPair.LeftEntity.Name) + mibeDexFormat.FormatLineBreak(1);
@@ -317,8 +317,8 @@ namespace mibeDex.SchemaCompare
                         }
                         else
                         {
-                            if ((colPair.SyncAction2 & mibeDexSynchronizeAction.SyncDrop) != 0 ||
-                                (colPair.SyncAction2 & mibeDexSynchronizeAction.SyncAlter) != 0)
+                            if ((colPair.SyncAction2 & (int)mibeDexSynchronizeAction.SyncDrop) != 0 ||
+                                (colPair.SyncAction2 & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
                             {
                                 alters.Add(mibeDexScriptObject.Script(entity1, (FullTextIndexColumn)colPair.RightEntity, 1 /* Drop */, batch, compatibility));
                                 alterLogs = alterLogs + string.Format(mibeDexSyncScriptLogConst.DROP_FULLTEXT_INDEX_COLUMN, mibeDexFormat.FullNameB(entity1.Parent), colPair.RightEntity.Name) + mibeDexFormat.FormatLineBreak(1);
@@ -333,8 +333,8 @@ namespace mibeDex.SchemaCompare
                     {
                         if (direction == 1)
                         {
-                            if ((colPair.SyncAction1 & mibeDexSynchronizeAction.SyncAdd) != 0 ||
-                                (colPair.SyncAction1 & mibeDexSynchronizeAction.SyncAlter) != 0)
+                            if ((colPair.SyncAction1 & (int)mibeDexSynchronizeAction.SyncAdd) != 0 ||
+                                (colPair.SyncAction1 & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
                             {
                                 alters.Add(mibeDexScriptObject.Script(entity1, (FullTextIndexColumn)colPair.RightEntity, 2 /* Add */, batch, compatibility));
                                 alterLogs = alterLogs + string.Format(mibeDexSyncScriptLogConst.ADD_FULLTEXT_INDEX_COLUMN, mibeDexFormat.FullNameB(entity1.Parent), colPair.RightEntity.Name) + mibeDexFormat.FormatLineBreak(1);
@@ -342,8 +342,8 @@ namespace mibeDex.SchemaCompare
                         }
                         else
                         {
-                            if ((colPair.SyncAction2 & mibeDexSynchronizeAction.SyncAdd) != 0 ||
-                                (colPair.SyncAction2 & mibeDexSynchronizeAction.SyncAlter) != 0)
+                            if ((colPair.SyncAction2 & (int)mibeDexSynchronizeAction.SyncAdd) != 0 ||
+                                (colPair.SyncAction2 & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
                             {
                                 alters.Add(mibeDexScriptObject.Script(entity1, (FullTextIndexColumn)colPair.LeftEntity, 2 /* Add */, batch, compatibility));
                                 alterLogs = alterLogs + string.Format(mibeDexSyncScriptLogConst.ADD_FULLTEXT_INDEX_COLUMN, mibeDexFormat.FullNameB(entity1.Parent), colPair.LeftEntity.Name) + mibeDexFormat.FormatLineBreak(1);
@@ -465,15 +465,15 @@ namespace mibeDex.SchemaCompare
             if (sbObjectPair.RightEntity != null && sbObjectPair.RightEntity.IsSystemMessage)
                 return syncResult;
 
-            if ((nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncDrop) != 0 ||
-                (nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncFKDropAdd) != 0)
+            if ((nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncDrop) != 0 ||
+                (nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncFKDropAdd) != 0)
             {
                 syncResult.ScriptDrop1 = mibeDexScriptObject2005.Script(leftObject, 1, batch1, mibeDexScriptType.Create);
                 syncResult.LogDrop1 = syncResult.LogDrop1 + mibeDexSyncScriptLogConst.GetLog(leftObject, mibeDexSynchronizeAction.SyncDrop);
             }
 
-            if ((nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncDrop) != 0 ||
-                (nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncFKDropAdd) != 0)
+            if ((nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncDrop) != 0 ||
+                (nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncFKDropAdd) != 0)
             {
                 syncResult.ScriptDrop2 = mibeDexScriptObject2005.Script(rightObject, 1, batch2, mibeDexScriptType.Create);
                 syncResult.LogDrop2 = syncResult.LogDrop2 + mibeDexSyncScriptLogConst.GetLog(rightObject, mibeDexSynchronizeAction.SyncDrop);
@@ -481,35 +481,35 @@ namespace mibeDex.SchemaCompare
 
             // Alter takes precedence over add and replace. Only one of the three add-side scripts
             // is produced per direction.
-            if ((sbObjectPair.SyncAction1 & mibeDexSynchronizeAction.SyncAlter) != 0)
+            if ((sbObjectPair.SyncAction1 & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
             {
                 syncResult.ScriptAdd1 = mibeDexScriptObject2005.Script(rightObject, 2, batch1, mibeDexScriptType.Alter);
                 syncResult.LogAdd1 = syncResult.LogAdd1 + mibeDexSyncScriptLogConst.GetLog(leftObject, mibeDexSynchronizeAction.SyncAlter);
             }
-            else if ((nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncAdd) != 0)
+            else if ((nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncAdd) != 0)
             {
                 syncResult.ScriptAdd1 = mibeDexScriptObject2005.Script(rightObject, 2, batch1, mibeDexScriptType.Create);
                 syncResult.LogAdd1 = syncResult.LogAdd1 + mibeDexSyncScriptLogConst.GetLog(rightObject, mibeDexSynchronizeAction.SyncAdd);
             }
-            else if ((nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncReplaced) != 0 &&
-                     (nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncDrop) == 0)
+            else if ((nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncReplaced) != 0 &&
+                     (nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncDrop) == 0)
             {
                 syncResult.ScriptAdd1 = mibeDexScriptObject2005.Script(rightObject, 2, batch1, mibeDexScriptType.Create);
                 syncResult.LogAdd1 = syncResult.LogAdd1 + mibeDexSyncScriptLogConst.GetLog(leftObject, mibeDexSynchronizeAction.SyncAdd);
             }
 
-            if ((nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncAlter) != 0)
+            if ((nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
             {
                 syncResult.ScriptAdd2 = mibeDexScriptObject2005.Script(leftObject, 2, batch2, mibeDexScriptType.Alter);
                 syncResult.LogAdd2 = syncResult.LogAdd2 + mibeDexSyncScriptLogConst.GetLog(rightObject, mibeDexSynchronizeAction.SyncAlter);
             }
-            else if ((nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncAdd) != 0)
+            else if ((nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncAdd) != 0)
             {
                 syncResult.ScriptAdd2 = mibeDexScriptObject2005.Script(leftObject, 2, batch2, mibeDexScriptType.Create);
                 syncResult.LogAdd2 = syncResult.LogAdd2 + mibeDexSyncScriptLogConst.GetLog(leftObject, mibeDexSynchronizeAction.SyncAdd);
             }
-            else if ((nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncReplaced) != 0 &&
-                     (nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncDrop) == 0)
+            else if ((nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncReplaced) != 0 &&
+                     (nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncDrop) == 0)
             {
                 syncResult.ScriptAdd2 = mibeDexScriptObject2005.Script(leftObject, 2, batch2, mibeDexScriptType.Create);
                 syncResult.LogAdd2 = syncResult.LogAdd2 + mibeDexSyncScriptLogConst.GetLog(rightObject, mibeDexSynchronizeAction.SyncAdd);
@@ -545,17 +545,17 @@ namespace mibeDex.SchemaCompare
 
             // Unlike message types, contracts have no in-place alter. Alter is handled as a drop
             // here and a create from the other side below.
-            if ((nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncDrop) != 0 ||
-                (nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncAlter) != 0 ||
-                (nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncFKDropAdd) != 0)
+            if ((nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncDrop) != 0 ||
+                (nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncAlter) != 0 ||
+                (nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncFKDropAdd) != 0)
             {
                 syncResult.ScriptDrop1 = mibeDexScriptObject2005.Script(leftObject, 1, batch1);
                 syncResult.LogDrop1 = syncResult.LogDrop1 + mibeDexSyncScriptLogConst.GetLog(leftObject, mibeDexSynchronizeAction.SyncDrop);
             }
 
-            if ((nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncDrop) != 0 ||
-                (nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncAlter) != 0 ||
-                (nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncFKDropAdd) != 0)
+            if ((nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncDrop) != 0 ||
+                (nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncAlter) != 0 ||
+                (nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncFKDropAdd) != 0)
             {
                 syncResult.ScriptDrop2 = mibeDexScriptObject2005.Script(rightObject, 1, batch2);
                 syncResult.LogDrop2 = syncResult.LogDrop2 + mibeDexSyncScriptLogConst.GetLog(rightObject, mibeDexSynchronizeAction.SyncDrop);
@@ -563,27 +563,27 @@ namespace mibeDex.SchemaCompare
 
             // Alter pairs with the drop above to rebuild the contract, so this must stay
             // consistent with the drop condition.
-            if ((nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncAdd) != 0 ||
-                (nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncAlter) != 0)
+            if ((nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncAdd) != 0 ||
+                (nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
             {
                 syncResult.ScriptAdd1 = mibeDexScriptObject2005.Script(rightObject, 2, batch1);
                 syncResult.LogAdd1 = syncResult.LogAdd1 + mibeDexSyncScriptLogConst.GetLog(rightObject, mibeDexSynchronizeAction.SyncAdd);
             }
-            else if ((nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncReplaced) != 0 &&
-                     (nSyncActionLeftToRight & mibeDexSynchronizeAction.SyncDrop) == 0)
+            else if ((nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncReplaced) != 0 &&
+                     (nSyncActionLeftToRight & (int)mibeDexSynchronizeAction.SyncDrop) == 0)
             {
                 syncResult.ScriptAdd1 = mibeDexScriptObject2005.Script(rightObject, 2, batch1);
                 syncResult.LogAdd1 = syncResult.LogAdd1 + mibeDexSyncScriptLogConst.GetLog(leftObject, mibeDexSynchronizeAction.SyncAdd);
             }
 
-            if ((nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncAdd) != 0 ||
-                (nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncAlter) != 0)
+            if ((nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncAdd) != 0 ||
+                (nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncAlter) != 0)
             {
                 syncResult.ScriptAdd2 = mibeDexScriptObject2005.Script(leftObject, 2, batch2);
                 syncResult.LogAdd2 = syncResult.LogAdd2 + mibeDexSyncScriptLogConst.GetLog(leftObject, mibeDexSynchronizeAction.SyncAdd);
             }
-            else if ((nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncReplaced) != 0 &&
-                     (nSyncActionRightToLeft & mibeDexSynchronizeAction.SyncDrop) == 0)
+            else if ((nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncReplaced) != 0 &&
+                     (nSyncActionRightToLeft & (int)mibeDexSynchronizeAction.SyncDrop) == 0)
             {
                 syncResult.ScriptAdd2 = mibeDexScriptObject2005.Script(leftObject, 2, batch2);
                 syncResult.LogAdd2 = syncResult.LogAdd2 + mibeDexSyncScriptLogConst.GetLog(rightObject, mibeDexSynchronizeAction.SyncAdd);

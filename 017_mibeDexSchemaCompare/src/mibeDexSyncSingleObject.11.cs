@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using mibeDex.Licensing;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using mibeDexOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare
 {

@@ -1,3 +1,4 @@
+using mibeDexScriptAction = mibeDex.SchemaCompare.mibeDexScriptOptions;
 namespace mibeDex.SchemaCompare
 {
 	using System;
@@ -10,7 +11,7 @@ namespace mibeDex.SchemaCompare
 	/// Direction 1 turns left into right, and direction 2 turns right into left. Keys cannot be
 	/// altered, so an alter request only yields a warning.
 	/// </summary>
-	internal sealed class mibeDexSyncSingleObject
+	internal sealed partial class mibeDexSyncSingleObject
 	{
 		internal static mibeDexSyncResult SyncEntity(SymmetricKeyPair symKeyPair, long Options, string Batch1, string Batch2,
 			string sObjErrorDrop1, string sObjErrorAdd1, string sObjErrorAlter1,

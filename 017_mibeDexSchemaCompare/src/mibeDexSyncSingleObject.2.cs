@@ -1,6 +1,8 @@
 using System;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using ManageActionsEnum = mibeDex.SchemaCompare.mibeDexSynchronizeAction;
+using mibeDexSyncOptionEnum = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare
 {

@@ -3,6 +3,9 @@ using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
 using System.Data;
 using mibeDex.Licensing;
+using CreateScriptCommandFlagCT = mibeDex.SchemaCompare.mibeDexScriptOptions;
+using DiffActionsCT = mibeDex.SchemaCompare.mibeDexActionFlagHelper;
+using DropScriptCommandFlagCT = mibeDex.SchemaCompare.mibeDexScriptOptions;
 
 namespace mibeDex.SchemaCompare
 {
@@ -25,7 +28,7 @@ namespace mibeDex.SchemaCompare
             {
                 // Computed columns are scripted with their full definition only when this option
                 // bit is set in schemaOptions.
-                fullDefinition = ((schemaOptions & DiffOptionsCT.ColumnOptions.ScriptComputedColumnsFullDefinition) != 0);
+                fullDefinition = ((schemaOptions & mibeDexSchemaOptions.ScriptComputedColumnsFullDefinition) != 0);
                 leftColumn = (Column)columnPair.LeftEntity;
                 rightColumn = (Column)columnPair.RightEntity;
 
@@ -163,7 +166,7 @@ namespace mibeDex.SchemaCompare
                 // File-group translation is applied only when the schema requires a mapping for
                 // that direction and this option bit is set.
                 fileGroupMapping = entityPair.SchemaParent.FileGroupMappingSchema;
-                enforceFileGroupTranslation = ((schemaOptions & DiffOptionsCT.ObjectOptions.TranslateFileGroupDynamically) != 0);
+                enforceFileGroupTranslation = ((schemaOptions & mibeDexSchemaOptions.TranslateFileGroupDynamically) != 0);
                 leftIndex = (Index)entityPair.LeftEntity;
                 rightIndex = (Index)entityPair.RightEntity;
 

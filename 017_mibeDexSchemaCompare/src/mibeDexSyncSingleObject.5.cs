@@ -1,9 +1,12 @@
 using System;
 using System.Data;
+using Rule = mibeDex.ObjectSchema.Rule;
+using UniqueConstraint = mibeDex.ObjectSchema.UniqueConstraint;
 
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
 using mibeDex.Licensing;
+using mibeDexSchemaSyncAction = mibeDex.SchemaCompare.mibeDexActionFlagHelper;
 
 namespace mibeDex.SchemaCompare
 {

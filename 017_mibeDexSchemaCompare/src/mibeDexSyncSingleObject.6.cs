@@ -1,6 +1,8 @@
 using System;
 using mibeDex.telneLio;
 using mibeDex.ObjectSchema;
+using SyncActionType = mibeDex.SchemaCompare.mibeDexSynchronizeAction;
+using SyncActionType_Type = mibeDex.SchemaCompare.mibeDexSynchronizeAction;
 
 namespace mibeDex.SchemaCompare {
 	internal sealed partial class mibeDexSyncSingleObject {

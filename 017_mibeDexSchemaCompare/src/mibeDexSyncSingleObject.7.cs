@@ -1,3 +1,4 @@
+using mibeDexSyncEntityAction = mibeDex.SchemaCompare.mibeDexSynchronizeAction;
 namespace mibeDex.SchemaCompare
 {
     using System;

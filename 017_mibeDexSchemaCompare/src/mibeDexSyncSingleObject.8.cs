@@ -2,11 +2,12 @@ using System;
 
 using mibeDex.telneLio;
 using mibeDex.ObjectSchema;
+using ScriptSettings = mibeDex.SchemaCompare.mibeDexScriptOptions;
 
 
 namespace mibeDex.SchemaCompare
 {
-    internal sealed class mibeDexSyncSingleObject
+    internal sealed partial class mibeDexSyncSingleObject
     {
         //
         //SyncUDFSingle

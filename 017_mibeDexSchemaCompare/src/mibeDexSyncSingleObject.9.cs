@@ -1,11 +1,18 @@
 using System;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using SqlObjectType = mibeDex.telneLio.ObjectType;
 
 namespace mibeDex.SchemaCompare
 {
 	internal sealed partial class mibeDexSyncSingleObject
 	{
+		// The action bits of users, role members, permissions and extended properties.
+		private const int SA_NO_ACTION = (int)mibeDexSynchronizeAction.Nothing, SA_IGNORED_OBJECT = (int)mibeDexSynchronizeAction.NoActionNonComparable,
+			SA_DROP_OBJECT = (int)mibeDexSynchronizeAction.SyncDrop, SA_ADD_OBJECT = (int)mibeDexSynchronizeAction.SyncAdd,
+			SA_INVALIDATED_OBJECT = (int)mibeDexSynchronizeAction.SyncAlter, SA_DELETED_DEPENDENT_OBJECT = (int)mibeDexSynchronizeAction.DependencyDrop,
+			SA_BECOMING_OBJECT = (int)mibeDexSynchronizeAction.DependencyAdd;
+
 		#region Database Syncing Methods
 		
         #region Sync User
@@ -338,7 +345,7 @@ namespace mibeDex.SchemaCompare
 					// The log wording depends on the member's object type. PERM_ROLE_MEMBER uses
 					// the user-in-role text, and every other type uses the role-in-role text.
 					if(LeftEntity.SqlObjectType ==
-							((ushort)SqlObjectType.PERM_ROLE_MEMBER))
+							(SqlObjectType.PERM_ROLE_MEMBER))
 					{
 						_iwSQLSyncResult.LogDrop1 =
 											_iwSQLSyncResult.LogDrop1+
@@ -376,7 +383,7 @@ namespace mibeDex.SchemaCompare
 											Batch1
 										);
 					if(RightEntity.SqlObjectType ==
-							((ushort)SqlObjectType.PERM_ROLE_MEMBER))
+							(SqlObjectType.PERM_ROLE_MEMBER))
 					{
 						_iwSQLSyncResult.LogAdd1 =
 											_iwSQLSyncResult.LogAdd1+
@@ -416,7 +423,7 @@ namespace mibeDex.SchemaCompare
 											Batch2
 										);
 					if(RightEntity.SqlObjectType ==
-							((ushort)SqlObjectType.PERM_ROLE_MEMBER))
+							(SqlObjectType.PERM_ROLE_MEMBER))
 					{
 						_iwSQLSyncResult.LogDrop2 =
 											_iwSQLSyncResult.LogDrop2+
@@ -453,7 +460,7 @@ namespace mibeDex.SchemaCompare
 										);
 					
 					if(LeftEntity.SqlObjectType ==
-							((ushort)SqlObjectType.PERM_ROLE_MEMBER))
+							(SqlObjectType.PERM_ROLE_MEMBER))
 					{
 						_iwSQLSyncResult.LogAdd2 =
 											_iwSQLSyncResult.LogAdd2+

@@ -11,7 +11,7 @@ namespace mibeDex.SchemaCompare
     /// change the left database to match the right, and side 2 scripts change the right to match
     /// the left, so each branch reads the opposite entity.
     /// </summary>
-    internal sealed class mibeDexSyncSingleObject
+    internal sealed partial class mibeDexSyncSingleObject
     {
         /// <summary>
         /// Only creates a missing database. When both sides exist, or both are null, the result

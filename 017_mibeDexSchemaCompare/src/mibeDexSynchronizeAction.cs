@@ -52,6 +52,22 @@ namespace mibeDex.SchemaCompare
         /// <summary>
         /// This is bit 25. Any new action should take the next free bit, not a reused one.
         /// </summary>
-        SyncFTIndexStopList = 1<<25
+        SyncFTIndexStopList = 1<<25,
+
+		// The same actions under the names other parts of the code use for them.
+		None = Nothing, NoAction = Nothing, SyncNone = Nothing, Ignore = NoActionNonComparable,
+		NotInterested = SyncEqual, Equals = SyncEqual, SyncAccept = SyncEqual, SyncCompleteOverImmutable = SyncEqual, Identical = SyncEqual,
+		Drop = SyncDrop, Add = SyncAdd, Alter = SyncAlter, UpdateDependence = SyncAlter,
+		SyncDropAndAdd = SyncDrop | SyncAdd, SyncRecreate = SyncDropAndAdd,
+		DropAndAdd = DependencyDrop | DependencyAdd, SyncReplaced = DependencyAdd, SyncReAdd = DependencyAdd, SyncFKDropAdd = DependencyDrop,
+		DropSource = DependencyDrop, DropDependence = DependencyDrop, AddSource = DependencyAdd, UpdateDependenceSource = DependencyAdd,
+		SameAsDependentDropped = DependencyDrop, SameAsDependentAltered = DependencyAdd,
+		ParentAltered = DependencyDrop, ParentRecreated = DependencyAdd, ParentDropped = InterTblAdd,
+		InterMediate = InterTbl, InterMediateDrop = InterTblDrop, InterMediateAdd = InterTblAdd,
+		AddColDefault = SyncAddColDefault, ColUDDTUnbind = SyncColUDDTUnbind, ColComputedUnbind = SyncColComputedUnbind,
+		InterPKPSDrop = InterTblPSDrop, InterPKPSAdd = InterTblPSAdd, UserDifferentSchema = SyncUserDifferentSchema,
+		DifferentNameCase = SyncDifferentNameCase,
+		DROP_CREATE = InterTbl, DROP_CREATE_DIFFERENT_FILEGROUP = InterTblDrop, PARTITION_SCHEME_MODIFIED = InterTblPSDrop,
+		DROP_CREATE_COMPUTED_COLUMN = SyncColComputedUnbind, DROP_CREATE_UDDT_COLUMN = SyncColUDDTUnbind
 	}
 }

@@ -113,6 +113,16 @@ namespace mibeDex.telneLio
         ROUTE = ServiceRoute, SqlServiceRoute = ServiceRoute,
         SERVICE = ServiceInstance, Service = ServiceInstance, SqlServiceInstance = ServiceInstance,
         DDL_TRIGGER = DatabaseTrigger, mibeDex_DDL_DB_TRIGGER = DatabaseTrigger,
-        REMOTE_SERVICE_BINDING = RemoteServiceBinding, BrokerPriority = ServicePriority, Db_FullTextIndex = FullTextIndex
+        REMOTE_SERVICE_BINDING = RemoteServiceBinding, BrokerPriority = ServicePriority, Db_FullTextIndex = FullTextIndex,
+        // The object bits of the schema compare's object masks.
+        Procedure = StoredProcedure, DataType = UserDefinedDataType, Permissions = Permission, Schemas = Schema, Synonyms = Synonym,
+        Certificates = Certificate, AsymmetricKeys = AsymmetricKey, SymmetricKeys = SymmetricKey, Assemblies = ManagedAssembly,
+        Aggregates = UserDefinedAggregate, CompleteTypes = UserDefinedType, CLRUserDefinedType = UserDefinedType, SqlXmlSchemas = XmlSchemaCollection,
+        PartitionFunctions = PartitionFunction, PartitionSchemes = PartitionScheme, DatabaseTriggers = DatabaseTrigger, DatabaseDMLTrigger = DatabaseTrigger,
+        ServerTriggers = ServerTrigger, ServerDMLTrigger = ServerTrigger, SbMessageType = ServiceMessageType, ServiceBrokerMessageType = ServiceMessageType,
+        SbContract = ServiceContract, ServiceBrokerContract = ServiceContract, SbQueue = ServiceQueue, ServiceBrokerQueue = ServiceQueue,
+        SbRoute = ServiceRoute, ServiceBrokerRoute = ServiceRoute, SbService = ServiceInstance, ServiceBrokerService = ServiceInstance,
+        SbRemoteServiceBinding = RemoteServiceBinding, SbServicePriority = ServicePriority,
+        IndexType = Index, TriggerType = Trigger, ExtendedPropertyType = ExtendedProperty, Granular = Column, PERM_ROLE_MEMBER = User
     }
 }

@@ -2,6 +2,7 @@ using System;
 using mibeDex.telneLio;
 using mibeDex.ObjectSchema;
 using mibeDex.Licensing;
+using SqlObjectType = mibeDex.telneLio.ObjectType;
 
 namespace mibeDex
 {
@@ -663,7 +664,7 @@ namespace mibeDex
 						// the add uses 3.
 						mibeDexSyncEntityExt syncLog = new mibeDexSyncEntityExt(x_drop, str_Log1Drop, syncSetting.DropSequence, -depRank1, string.Empty);
 						// Instead of creating a file we will create several Arrays in memory
-						WrapSyncScript_2(ref syncLog, syncSetting.DropBatch, 
+						WrapSyncScript(ref syncLog, syncSetting.DropBatch, 
 							LeftBatchDelimiter, syncSetting.TransactionStart(1), syncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
 
 						x_DropScripts.Add(syncLog);
@@ -673,7 +674,7 @@ namespace mibeDex
 					{
 						mibeDexSyncEntityExt syncLog = new mibeDexSyncEntityExt(x_add, str_Log1Add, syncSetting.AddSequence, depRank1, string.Empty);
 						// Instead of creating a file we will create several Arrays in memory
-						WrapSyncScript_2(ref syncLog, syncSetting.AddBatch, 
+						WrapSyncScript(ref syncLog, syncSetting.AddBatch, 
 							LeftBatchDelimiter, syncSetting.TransactionStart(1), syncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
 
 						x_AddScripts.Add(syncLog);
@@ -683,7 +684,7 @@ namespace mibeDex
 					{
 						mibeDexSyncEntityExt syncLog = new mibeDexSyncEntityExt(y_drop, str_Log2Drop, syncSetting.DropSequence, -depRank2, string.Empty);
 						// Instead of creating a file we will create several Arrays in memory
-						WrapSyncScript_2(ref syncLog, syncSetting.DropBatch,
+						WrapSyncScript(ref syncLog, syncSetting.DropBatch,
 							RightBatchDelimiter, syncSetting.TransactionStart(2), syncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Drop));
 
 						y_DropScripts.Add(syncLog);
@@ -693,7 +694,7 @@ namespace mibeDex
 					{
 						mibeDexSyncEntityExt syncLog = new mibeDexSyncEntityExt(y_add, str_Log2Add, syncSetting.AddSequence, depRank2, string.Empty);
 						// Instead of creating a file we will create several Arrays in memory
-						WrapSyncScript_2(ref syncLog, syncSetting.AddBatch, 
+						WrapSyncScript(ref syncLog, syncSetting.AddBatch, 
 							RightBatchDelimiter, syncSetting.TransactionStart(2), syncSetting.TransactionEnd(mibeDexSynchronizeScriptType.Add));
 
 						y_AddScripts.Add(syncLog);
@@ -758,16 +759,16 @@ namespace mibeDex
 
 				// Each script is wrapped in place through ref, so the wrapped text is what gets
 				// stored in SyncResult and queued below.
-				WrapSyncScript_1(ref result.ScriptDrop1, syncSetting.DropBatch, 
+				WrapSyncScript(ref result.ScriptDrop1, syncSetting.DropBatch, 
 					LeftBatchDelimiter, syncSetting.TransactionStart(1), 
 					syncSetting.TransactionEnd(leftEntity, rightEntity, action1, ignoreTranInScript, 1));
-				WrapSyncScript_1(ref result.ScriptAdd1, syncSetting.AddBatch, 
+				WrapSyncScript(ref result.ScriptAdd1, syncSetting.AddBatch, 
 					LeftBatchDelimiter, syncSetting.TransactionStart(1), 
 					syncSetting.TransactionEnd(leftEntity, rightEntity, action2, ignoreTranInScript, 1));
-				WrapSyncScript_1(ref result.ScriptDrop2, syncSetting.DropBatch, 
+				WrapSyncScript(ref result.ScriptDrop2, syncSetting.DropBatch, 
 					RightBatchDelimiter, syncSetting.TransactionStart(2), 
 					syncSetting.TransactionEnd(leftEntity, rightEntity, action1, ignoreTranInScript, 2));
-				WrapSyncScript_1(ref result.ScriptAdd2, syncSetting.AddBatch, 
+				WrapSyncScript(ref result.ScriptAdd2, syncSetting.AddBatch, 
 					RightBatchDelimiter, syncSetting.TransactionStart(2), 
 					syncSetting.TransactionEnd(leftEntity, rightEntity, action2, ignoreTranInScript, 2));
 

@@ -18,6 +18,9 @@ namespace mibeDex.ObjectSchema
 		/// </summary>
 		public void ReadSchemaInformation(long schemaObjects, long schemaOptions)
 		{
+			// A database loaded from a snapshot already holds its schema.
+			if (bLoadedFromSnapshot)
+				return;
 			if (oConnection == null)
 				throw new SchemaDataException("errNoConnection");
 

@@ -790,10 +790,17 @@ namespace mibeDex.ObjectSchema
         #region IScriptable Members
 
         [EditorBrowsable(EditorBrowsableState.Never)]
+        /// <summary>
+        /// The table scripted as one object comes with its keys, constraints, defaults, indexes
+        /// and foreign keys.
+        /// </summary>
+        private const long TableParts = (long)(ScriptOption.PrimaryKey | ScriptOption.UniqueConstraint | ScriptOption.CheckConstraint
+            | ScriptOption.DefaultConstraint | ScriptOption.Index | ScriptOption.ForeignKey);
+
         public override mibeDexScriptChunk ScriptObject(long scriptType, string batchSeparator,
             SqlServerCompatibility compatibility)
         {
-            return mibeDexScriptObject.Script(this, scriptType, batchSeparator,
+            return mibeDexScriptObject.Script(this, scriptType | TableParts, batchSeparator,
                 string.Empty, compatibility, false, string.Empty, string.Empty);
         }
 
@@ -812,7 +819,7 @@ namespace mibeDex.ObjectSchema
                 batchSep = ((Database)Parent).BatchDelimiter;
 
             mibeDexScriptChunk resultScript = mibeDexScriptObject.Script(this,
-                scriptType, batchSep, string.Empty,
+                scriptType | TableParts, batchSep, string.Empty,
                 false, string.Empty, string.Empty);
 
             // A null script result is returned as an empty string.

@@ -265,9 +265,9 @@ namespace mibeDex.ObjectSchema
 		}
 
 		/// <summary>
-		/// Drop and create script of a table: its columns with their defaults, the primary key,
-		/// unique and check constraints inline, then indexes, foreign keys and (with the trigger
-		/// option) triggers. A non-empty tableName or fileGroup replaces the table's own.
+		/// Drop and create script of a table: its columns, then, each with its option bit, their
+		/// defaults, the primary key, unique and check constraints inline, indexes, foreign keys and
+		/// triggers. A non-empty tableName or fileGroup replaces the table's own.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(Table table, long scriptOptions, string batchSeparator, string errorChecking,
@@ -312,22 +312,22 @@ namespace mibeDex.ObjectSchema
 						else
 							sb.Append(ColumnDefinition(column));
 						DefaultConstraint def = table.DefaultConstraints == null ? null : table.DefaultConstraints.GetConstraintByColumn(column.Name);
-						if (def != null)
+						if (def != null && Has(scriptOptions, (long)ScriptOption.DefaultConstraint))
 							sb.Append(" CONSTRAINT ").Append(Identifier(def.Name)).Append(" DEFAULT ").Append(def.Text);
 						comma = ",";
 					}
-					if (table.PrimaryKey != null && table.PrimaryKey.KeyColumns != null && table.PrimaryKey.KeyColumns.Count > 0)
+					if (Has(scriptOptions, (long)ScriptOption.PrimaryKey) && table.PrimaryKey != null && table.PrimaryKey.KeyColumns != null && table.PrimaryKey.KeyColumns.Count > 0)
 					{
 						sb.Append(",").Append(mibeDexFormat.FormatLineBreak(1)).Append(mibeDexFormat.FormatTabs(1));
 						sb.Append(KeyConstraintClause(table.PrimaryKey.Name, "PRIMARY KEY", table.PrimaryKey.IsClustered, table.PrimaryKey.KeyColumns, table.PrimaryKey.FillFactor, table.PrimaryKey.FileGroup));
 					}
-					if (table.UniqueConstraints != null)
+					if (Has(scriptOptions, (long)ScriptOption.UniqueConstraint) && table.UniqueConstraints != null)
 						foreach (UniqueConstraint uq in table.UniqueConstraints)
 						{
 							sb.Append(",").Append(mibeDexFormat.FormatLineBreak(1)).Append(mibeDexFormat.FormatTabs(1));
 							sb.Append(KeyConstraintClause(uq.Name, "UNIQUE", uq.IsClustered, uq.KeyColumns, uq.FillFactor, uq.FileGroup));
 						}
-					if (table.CheckConstraints != null)
+					if (Has(scriptOptions, (long)ScriptOption.CheckConstraint) && table.CheckConstraints != null)
 						foreach (CheckConstraint ck in table.CheckConstraints)
 						{
 							sb.Append(",").Append(mibeDexFormat.FormatLineBreak(1)).Append(mibeDexFormat.FormatTabs(1));
@@ -341,10 +341,10 @@ namespace mibeDex.ObjectSchema
 						sb.Append(" TEXTIMAGE_ON ").Append(Identifier(table.TextFileGroup));
 					ret.AppendChunk(WithCheck(sb.ToString(), errorChecking), sep);
 
-					if (table.Indexes != null)
+					if (Has(scriptOptions, (long)ScriptOption.Index) && table.Indexes != null)
 						foreach (Index index in table.Indexes)
 							ret += Script(index, (long)SharedScriptOptions.OP_ADD, batchSeparator, errorChecking, compatibility, "");
-					if (table.ForeignKeys != null)
+					if (Has(scriptOptions, (long)ScriptOption.ForeignKey) && table.ForeignKeys != null)
 						foreach (ForeignKey fk in table.ForeignKeys)
 							ret += Script(fk, (long)SharedScriptOptions.OP_ADD, batchSeparator, compatibility, true);
 					if (Has(scriptOptions, (long)ScriptOption.Trigger) && table.Triggers != null)

@@ -187,14 +187,18 @@ namespace mibeDex.ObjectSchema
 		}
 
 		/// <summary>
-		/// Creates the database under its name.
+		/// Creates the database under its name and makes it the current one for the rest of the
+		/// script.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(Database database, long scriptOptions, string batchSeparator)
 		{
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
 			if (database != null && Has(scriptOptions, SharedScriptOptions.OP_ADD))
+			{
 				ret.AppendChunk("CREATE DATABASE " + Identifier(database.Name), BatchSep(batchSeparator));
+				ret.AppendChunk("USE " + Identifier(database.Name), BatchSep(batchSeparator));
+			}
 			return ret;
 		}
 

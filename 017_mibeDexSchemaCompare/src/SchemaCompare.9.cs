@@ -361,6 +361,9 @@ namespace mibeDex.SchemaCompare
 		{
 			try
 			{
+				// The licence is validated and handed to both databases before they are read.
+				InitLicense();
+
 				if(leftDatabase != null)
 				{
 					if((this.schemaOptions & (long)mibeDexSchemaComparisonOption.iScriptOutput)>0) 

@@ -67,7 +67,7 @@ namespace mibeDex.SchemaCompare
 		AddColDefault = SyncAddColDefault, ColUDDTUnbind = SyncColUDDTUnbind, ColComputedUnbind = SyncColComputedUnbind,
 		InterPKPSDrop = InterTblPSDrop, InterPKPSAdd = InterTblPSAdd, UserDifferentSchema = SyncUserDifferentSchema,
 		DifferentNameCase = SyncDifferentNameCase,
-		DROP_CREATE = InterTbl, DROP_CREATE_DIFFERENT_FILEGROUP = InterTblDrop, PARTITION_SCHEME_MODIFIED = InterTblPSDrop,
+		DROP_CREATE = InterTblDrop, DROP_CREATE_DIFFERENT_FILEGROUP = InterTblPSDrop, PARTITION_SCHEME_MODIFIED = InterTblPSAdd,
 		DROP_CREATE_COMPUTED_COLUMN = SyncColComputedUnbind, DROP_CREATE_UDDT_COLUMN = SyncColUDDTUnbind
 	}
 }

@@ -156,6 +156,7 @@ CREATE TEMP TABLE sys_databases (name TEXT COLLATE NOCASE, database_id INT, crea
   is_recursive_triggers_on BIT DEFAULT 0, is_broker_enabled BIT DEFAULT 0, snapshot_isolation_state TINYINT DEFAULT 0,
   is_read_committed_snapshot_on BIT DEFAULT 0, page_verify_option_desc TEXT DEFAULT 'CHECKSUM', is_parameterization_forced BIT DEFAULT 0,
   is_fulltext_enabled BIT DEFAULT 0);
+CREATE TEMP TABLE sysdepends (id INT, depid INT, number INT, depnumber INT, deptype INT);
 CREATE TEMP VIEW sysdatabases AS SELECT name, database_id AS dbid, create_date AS crdate, 0 AS status FROM sys_databases;
 " + string.Concat(EmptyViews.Select(v => "CREATE TEMP VIEW sys_" + v.Substring(0, v.IndexOf(':')) + " AS SELECT "
                 + string.Join(", ", v.Substring(v.IndexOf(':') + 1).Split(',').Select(c => "NULL AS " + c.Trim())) + " WHERE 0;\n"));
@@ -324,6 +325,7 @@ GROUP BY o.object_id, o.index_id";
                     }
                 }
             pending.Clear();
+            FillDepends();
             catalogKey = key;
         }
 

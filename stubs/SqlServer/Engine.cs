@@ -319,6 +319,7 @@ namespace SqlServerStandIn
         /// <summary>Runs a stored procedure with named and positional arguments; output arguments get the values back.</summary>
         private int CallProcedure(string name, Dictionary<string, Variable> args, List<Variable> positional, Scope caller)
         {
+            if (SystemProcedure(name, args, positional)) return 0;
             string text;
             using (SqliteCommand cmd = new SqliteCommand("SELECT text FROM main.__procedures WHERE name = @n", db))
             {

@@ -29,6 +29,7 @@ namespace SqlServerStandIn
         private static readonly Dictionary<string, string> Lookups = new Dictionary<string, string>
         {
             { "OBJECT_NAME", "(SELECT __name FROM __objectnames WHERE __id = ({0}))" },
+            { "OBJECT_ID", "(SELECT __id FROM __objectnames WHERE __name = parsename({0}, 1))" },
             { "OBJECT_SCHEMA_NAME", "(SELECT __schema FROM __objectnames WHERE __id = ({0}))" },
             { "OBJECTPROPERTY", "(SELECT [{1}] FROM __objectnames WHERE __id = ({0}))" },
             { "SCHEMA_NAME", "(SELECT __name FROM __schemanames WHERE __id = ({0}))" },

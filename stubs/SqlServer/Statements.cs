@@ -156,7 +156,7 @@ namespace SqlServerStandIn
                         return;
                     }
                     if (w0 == "CREATE" && (w1 == "LOGIN" || w1 == "USER" || w1 == "ROLE" || w1 == "SCHEMA")) return;
-                    if (w0 == "ALTER" && w1 == "TABLE" && t.Any(k => k.Is("CONSTRAINT")) && !t.Any(k => k.Is("DROP"))) return; // constraints are not kept
+                    if (w0 == "ALTER" && w1 == "TABLE") { AlterTable(t, sc); return; }
                     break;
             }
             if (w0 == "SELECT" && t.Count > 2 && t[1].Kind == 'v' && (t[2].Is("=") || t[2].Is("+=")))

@@ -1,0 +1,202 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using mibeDex.ObjectSchema;
+using mibeDex.SchemaCompare;
+using mibeDex.telneLio;
+using SqlServerStandIn;
+using Xunit;
+
+namespace mibeDex.Tests.Schema
+{
+    /// <summary>
+    /// Schema compare (017) on two databases of the SQL Server stand-in: A and B differ by a table on A only, a table on
+    /// B only, a column's length, a view and a procedure.
+    /// </summary>
+    public class SchemaCompareTests : IDisposable
+    {
+        private readonly string folder = Path.Combine(Path.GetTempPath(), "schema-cmp-" + Guid.NewGuid().ToString("N"));
+        private readonly StandInServer server;
+        private readonly Connection connection;
+
+        private static readonly string[] Left =
+        {
+            "CREATE TABLE dbo.Customer (Id int NOT NULL CONSTRAINT PK_Customer PRIMARY KEY, Name nvarchar(50) NOT NULL, City nvarchar(40) NULL)",
+            "INSERT INTO dbo.Customer (Id, Name, City) VALUES (1, N'Ann', N'Oslo')",
+            "CREATE TABLE dbo.Orders (Id int NOT NULL CONSTRAINT PK_Orders PRIMARY KEY, CustomerId int NOT NULL)",
+            "CREATE VIEW dbo.CustomerNames AS SELECT Id, Name FROM dbo.Customer",
+            "CREATE PROCEDURE dbo.GetCustomer @Id int AS SELECT Name FROM dbo.Customer WHERE Id = @Id"
+        };
+
+        private static readonly string[] Right =
+        {
+            "CREATE TABLE dbo.Customer (Id int NOT NULL CONSTRAINT PK_Customer PRIMARY KEY, Name nvarchar(100) NOT NULL, City nvarchar(40) NULL)",
+            "CREATE TABLE dbo.Region (Code char(2) NOT NULL CONSTRAINT PK_Region PRIMARY KEY, Name nvarchar(30) NULL)",
+            "CREATE VIEW dbo.CustomerNames AS SELECT Id, Name, City FROM dbo.Customer",
+            "CREATE PROCEDURE dbo.GetCustomer @Id int AS SELECT Name, City FROM dbo.Customer WHERE Id = @Id"
+        };
+
+        public SchemaCompareTests()
+        {
+            server = new StandInServer(0, folder);
+            server.Start();
+            connection = new Connection("127.0.0.1," + server.Port, "master", "sa", "x", false, 3, 30);
+            Create("A", Left);
+            Create("B", Right);
+        }
+
+        public void Dispose()
+        {
+            SqlConnection.ClearAllPools();
+            server.Dispose();
+            Directory.Delete(folder, true);
+        }
+
+        private void Create(string name, IEnumerable<string> script)
+        {
+            using (SqlConnection master = connection.OpenConnection())
+                new SqlCommand("CREATE DATABASE " + name, master).ExecuteNonQuery();
+            Run(name, script.ToArray());
+        }
+
+        private void Run(string database, params string[] script)
+        {
+            using (SqlConnection db = connection.OpenConnection(database))
+                foreach (string sql in script)
+                    new SqlCommand(sql, db).ExecuteNonQuery();
+        }
+
+        private const long Options = (long)SchemaCompareOption.DefaultOptions & ~(long)SchemaCompareOption.GenerateTransaction;
+
+        private SchemaCompare.SchemaCompare Compared(Database left, Database right, long options = Options)
+        {
+            SchemaCompare.SchemaCompare compare = new SchemaCompare.SchemaCompare(left, right);
+            compare.SchemaObjects = (long)ObjectType.DefaultObjects;
+            compare.SchemaOptions = options;
+            compare.ReadSchema();
+            compare.PairObjects();
+            compare.CompareSchema();
+            return compare;
+        }
+
+        private SchemaCompare.SchemaCompare Compared(string left, string right, long options = Options)
+        {
+            SQLServer sqlServer = new SQLServer(connection);
+            return Compared(sqlServer.GetDatabase(left), sqlServer.GetDatabase(right), options);
+        }
+
+        /// <summary>Each pair as "kind name relation", left name first.</summary>
+        private static List<string> Relations(SchemaCompare.SchemaCompare c)
+        {
+            List<string> list = new List<string>();
+            foreach (TablePair p in c.TablePairs) list.Add("table " + p.ToString() + " " + p.ObjectRelation);
+            foreach (ViewPair p in c.ViewPairs) list.Add("view " + p.ToString() + " " + p.ObjectRelation);
+            foreach (ProcedurePair p in c.ProcedurePairs) list.Add("procedure " + p.ToString() + " " + p.ObjectRelation);
+            return list;
+        }
+
+        [Fact]
+        public void PairsAndComparesTwoDatabasesWithTheirDifferences()
+        {
+            Assert.Equal(new[]
+            {
+                "table dbo.Customer,dbo.Customer Different", "table dbo.Orders OnLeftDBOnly", "table dbo.Region OnRightDBOnly",
+                "view dbo.CustomerNames,dbo.CustomerNames Different", "procedure dbo.GetCustomer,dbo.GetCustomer Different"
+            }, Relations(Compared("A", "B")));
+        }
+
+        [Fact]
+        public void SyncScriptExecutedOnTheLeftMakesItEqualToTheRight()
+        {
+            SchemaCompare.SchemaCompare compare = Compared("A", "B");
+            compare.SynchronizeSchema();
+            SchemaScript script = compare.LeftAsRightSchemaScript;
+            Assert.False(script.IsEmpty);
+            Assert.Contains("DROP TABLE [dbo].[Orders]", script.GetScript());
+            Assert.Contains("Drop", script.GetLog());
+
+            script.ExecuteScript();
+
+            Assert.All(Relations(Compared("A", "B")), r => Assert.EndsWith(" Equal", r));
+            using (SqlConnection db = connection.OpenConnection("A"))
+                Assert.Equal("Ann", new SqlCommand("SELECT Name FROM dbo.Customer WHERE Id = 1", db).ExecuteScalar());
+        }
+
+        [Fact]
+        public void StatementTheServerRefusesComesBackAsScriptExecutionException()
+        {
+            SchemaCompare.SchemaCompare compare = Compared("A", "B");
+            compare.SynchronizeSchema();
+            Run("A", "DROP TABLE dbo.Orders");
+
+            ScriptExecutionException e = Assert.Throws<ScriptExecutionException>(() => compare.LeftAsRightSchemaScript.ExecuteScript());
+
+            Assert.Equal("127.0.0.1," + server.Port + ".A", e.Database);
+            ScriptError error = e.ScriptErrors.Cast<ScriptError>().Single();
+            Assert.Contains("Orders", error.Message);
+            Assert.Contains("DROP TABLE [dbo].[Orders]", error.ErrorScript);
+        }
+
+        [Fact]
+        public void SnapshotAgainstLiveDatabaseGivesTheSameDifferences()
+        {
+            SQLServer sqlServer = new SQLServer(connection);
+            Database left = sqlServer.GetDatabase("A");
+            left.ReadSchemaInformation((long)ObjectType.DefaultObjects, Options);
+            string file = Path.Combine(folder, "A.snp");
+            left.SaveSnapshot(file);
+            Run("A", "DROP VIEW dbo.CustomerNames");
+
+            SchemaCompare.SchemaCompare fromSnapshot = Compared(Database.LoadSnapshot(file), sqlServer.GetDatabase("B"));
+
+            Assert.Equal(Relations(Compared(left, sqlServer.GetDatabase("B"))).Where(r => !r.StartsWith("view")), Relations(fromSnapshot).Where(r => !r.StartsWith("view")));
+            Assert.Contains("view dbo.CustomerNames,dbo.CustomerNames Different", Relations(fromSnapshot));
+        }
+
+        [Fact]
+        public void ScriptOfOneDatabaseCreatesItAgain()
+        {
+            List<string> before = Relations(Compared("A", "B"));
+            SchemaScript script = new ObjectScriptHelper().ScriptObject(new SQLServer(connection).GetDatabase("A"), (long)ObjectType.DefaultObjects, Options);
+            Run("master", "DROP DATABASE A");
+
+            script.ExecuteScript(connection, "master");
+
+            Assert.Equal(before, Relations(Compared("A", "B")));
+        }
+
+        [Fact]
+        public void OnlyFlaggedPairsAreSynchronized()
+        {
+            SchemaCompare.SchemaCompare compare = Compared("A", "B");
+            DBObjectCollection included = new DBObjectCollection();
+            included.Add(new DBObject("dbo", "Region", ObjectType.Table));
+            compare.FlagObjects(included);
+            compare.SynchronizeSchema();
+
+            string script = compare.LeftAsRightSchemaScript.GetScript();
+
+            Assert.Contains("CREATE TABLE [dbo].[Region]", script);
+            Assert.DoesNotContain("Orders", script);
+            Assert.DoesNotContain("CustomerNames", script);
+        }
+
+        [Fact]
+        public void ViewWithBrokenDependenciesIsPairedOnlyWhenAsked()
+        {
+            Run("A", "ALTER TABLE dbo.Customer DROP COLUMN Name");
+
+            Assert.Empty(Compared("A", "B").ViewPairs.Cast<ViewPair>());
+            ViewPair pair = Compared("A", "B", Options | (long)SchemaCompareOption.IncludeInvalidDependenies).ViewPairs.Cast<ViewPair>().Single();
+            Assert.True(pair.LeftEntity.DependencyInvalid);
+        }
+
+        [Fact]
+        public void CompareNeedsAtLeastOneDatabase()
+        {
+            Assert.Throws<ArgumentNullException>(() => new SchemaCompare.SchemaCompare(null, null));
+        }
+    }
+}

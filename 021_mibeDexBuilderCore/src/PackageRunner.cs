@@ -8,6 +8,7 @@ using System.Net.Mail;
 using System.Reflection;
 using System.Text;
 using mibeDex.ObjectSchema;
+using mibeDex.telneLio;
 
 namespace mibeDex.Builder.Core
 {
@@ -123,11 +124,7 @@ namespace mibeDex.Builder.Core
             catch (Exception ex)
             {
                 failed = true;
-                this.Write("The package failed: " + ex.Message);
-                if (this.errorLog != null)
-                {
-                    this.errorLog.WriteLine(DateTime.Now.ToString("s") + " " + ex.ToString());
-                }
+                this.WriteError(ex);
             }
             finally
             {
@@ -483,6 +480,32 @@ namespace mibeDex.Builder.Core
             if (this.operationLog != null)
             {
                 this.operationLog.WriteLine(line);
+            }
+        }
+
+        /// <summary>
+        /// A failure: its message, and the statements the server refused, to the console and the
+        /// operation log; the whole of it to the error log.
+        /// </summary>
+        private void WriteError(Exception ex)
+        {
+            this.Write("The package failed: " + ex.Message);
+            if (this.errorLog != null)
+            {
+                this.errorLog.WriteLine(DateTime.Now.ToString("s") + " " + ex.ToString());
+            }
+            ScriptExecutionException scriptException = ex as ScriptExecutionException;
+            if (scriptException == null || scriptException.ScriptErrors == null)
+            {
+                return;
+            }
+            foreach (ScriptError error in scriptException.ScriptErrors)
+            {
+                this.Write(error.Message);
+                if (this.errorLog != null)
+                {
+                    this.errorLog.WriteLine(error.ToString());
+                }
             }
         }
 

@@ -28,7 +28,11 @@ namespace SqlServerStandIn
             string verb = at < t.Count ? t[at].Upper : "";
             List<Tok> rest = t.Skip(at + 1).ToList();
             if (verb == "ADD")
-                foreach (List<Tok> item in Arguments(rest, 0)) AddItem(items, Definition(item, sc));
+                foreach (List<Tok> item in Arguments(rest, 0))
+                {
+                    List<Tok> definition = Definition(item, sc);
+                    if (!IdentityKey(items, definition)) AddItem(items, definition);
+                }
             else if (verb == "DROP" && rest.Count > 1 && rest[0].Is("CONSTRAINT"))
                 foreach (List<Tok> name in Arguments(rest.Skip(1).ToList(), 0)) DropConstraint(items, name[name.Count - 1].Text);
             else if (verb == "DROP")
@@ -58,6 +62,21 @@ namespace SqlServerStandIn
         {
             return item.Count > 0 && item[0].IsName && !new[] { "CONSTRAINT", "PRIMARY", "UNIQUE", "FOREIGN", "CHECK" }.Any(w => item[0].Is(w))
                 && string.Equals(item[0].Text, name, StringComparison.OrdinalIgnoreCase);
+        }
+
+        /// <summary>A primary key on the IDENTITY column alone is already there (as in CREATE TABLE): its name goes to that column.</summary>
+        private static bool IdentityKey(List<List<Tok>> items, List<Tok> definition)
+        {
+            int key = definition.FindIndex(k => k.Is("PRIMARY"));
+            if (key < 0 || key + 1 >= definition.Count || !definition[key + 1].Is("KEY") || !(definition[0].Is("CONSTRAINT") || key == 0)) return false;
+            int open = definition.FindIndex(key, k => k.Is("("));
+            if (open < 0) return false;
+            List<Tok> names = definition.GetRange(open + 1, Close(definition, open) - open - 1).Where(k => k.IsName && !k.Is("ASC") && !k.Is("DESC")).ToList();
+            List<Tok> identity = items.FirstOrDefault(i => i.Any(k => k.Is("AUTOINCREMENT")));
+            if (identity == null || names.Count != 1 || !string.Equals(names[0].Text, identity[0].Text, StringComparison.OrdinalIgnoreCase)) return false;
+            if (definition[0].Is("CONSTRAINT") && !identity.Any(k => k.Is("CONSTRAINT")))
+                identity.InsertRange(identity.FindIndex(k => k.Is("PRIMARY")), definition.GetRange(0, 2));
+            return true;
         }
 
         /// <summary>A column or a table constraint; DEFAULT ... FOR column goes to its column.</summary>

@@ -161,6 +161,8 @@ namespace SqlServerStandIn
                     }
                     if (w0 == "CREATE" && (w1 == "LOGIN" || w1 == "USER" || w1 == "ROLE" || w1 == "SCHEMA")) return;
                     if (w0 == "ALTER" && w1 == "TABLE") { AlterTable(t, sc); return; }
+                    // DROP INDEX name ON table: SQLite names the index alone
+                    if (w0 == "DROP" && w1 == "INDEX" && t.FindIndex(k => k.Is("ON")) > 2) { Query(t.Take(t.FindIndex(k => k.Is("ON"))).ToList(), sc, true); return; }
                     break;
             }
             if (w0 == "SELECT" && t.Count > 2 && t[1].Kind == 'v' && (t[2].Is("=") || t[2].Is("+=")))

@@ -23,7 +23,7 @@ namespace mibeDex.Builder.Core
             DestinationServer destination = this.context.DestinationServer;
             Database source = Database.LoadSnapshot(this.ExtractResource(SNAPSHOT_RESOURCE));
             SQLServer server = new SQLServer(Utils.CreateConnection(destination, "master"));
-            Database target = server.GetDatabase(destination.Database.Name, Utils.CreateConnection(destination, destination.Database.Name));
+            Database target = server.GetDatabase(destination.Database.Name, Utils.CreateConnection(destination, "master"));
             if (target == null)
             {
                 throw new BuilderOperationException(string.Format("The database {0} was not found on {1}.", destination.Database.Name, destination.Name));

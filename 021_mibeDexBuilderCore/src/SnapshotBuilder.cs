@@ -177,7 +177,7 @@ namespace mibeDex.Builder.Core
             SourceServer source = this.context.SourceServer;
             this.OnMessage(string.Format("Connecting to {0}", source.Name));
             SQLServer server = Utils.CreateSqlServer(source.Name, source.Database.Name, source.SqlAuthenticationType, source.Username, source.Password, source.ConnectionTimeout, source.Pooled);
-            Database database = server.GetDatabase(source.Database.Name, Utils.CreateConnection(source, source.Database.Name));
+            Database database = server.GetDatabase(source.Database.Name, Utils.CreateConnection(source, "master"));
             if (database == null)
             {
                 throw new BuilderOperationException(string.Format("The database {0} was not found on {1}.", source.Database.Name, source.Name));

@@ -1,7 +1,7 @@
 // Stand-in for SQL Server: BACKUP DATABASE and RESTORE HEADERONLY / FILELISTONLY / DATABASE. A backup file is a
 // SQLite file of its own whose table backup_sets holds one row per backup set: its header and a copy of the
 // database's SQLite file (a differential set is a full copy too). MOVE is accepted and ignored: a restored
-// database is always <name>.sqlite in the data folder.
+// database is always <name>.sqlite in the data folder. A database restored WITH NORECOVERY takes the next set.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -30,7 +30,7 @@ namespace SqlServerStandIn
                 "DatabaseName nvarchar(128)", "BackupStartDate datetime", "BackupFinishDate datetime", "ExpirationDate datetime");
             else if (verb == "RESTORE" && what == "FILELISTONLY") Send(sc, BackupSets(file, SetOf(with), "database, file"),
                 "LogicalName nvarchar(128)", "PhysicalName nvarchar(260)", "Type char(1)");
-            else if (verb == "RESTORE" && what == "DATABASE") Restore(Convert.ToString(ValueOf(t[2], sc)), file, SetOf(with), with.ContainsKey("REPLACE"));
+            else if (verb == "RESTORE" && what == "DATABASE") Restore(Convert.ToString(ValueOf(t[2], sc)), file, SetOf(with), with.ContainsKey("REPLACE"), with.ContainsKey("NORECOVERY"));
             else throw new SqlError(155, "'" + t[1].Text + "' is not a recognized BACKUP or RESTORE option of the stand-in.");
         }
 
@@ -114,15 +114,19 @@ namespace SqlServerStandIn
             return rows;
         }
 
-        private void Restore(string name, string file, int position, bool replace)
+        /// <summary>The databases restored WITH NORECOVERY, which the next restore of a set may overwrite.</summary>
+        private static readonly HashSet<string> Restoring = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
+
+        private void Restore(string name, string file, int position, bool replace, bool noRecovery)
         {
             string target = FileOf(name);
-            if (target != null && File.Exists(target) && !replace)
+            if (target != null && File.Exists(target) && !replace && !Restoring.Contains(name))
                 throw new SqlError(3154, "The backup set holds a backup of a database other than the existing '" + name + "' database.");
             if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || name.Length == 0) throw new SqlError(102, "Incorrect syntax near '" + name + "'.");
             List<object[]> set = BackupSets(file, position, "data");
             SqliteConnection.ClearAllPools();
             File.WriteAllBytes(target != null ? target : Path.Combine(folder, name + ".sqlite"), (byte[])set[0][0]);
+            if (noRecovery) Restoring.Add(name); else Restoring.Remove(name);
             ListDatabases();
         }
 

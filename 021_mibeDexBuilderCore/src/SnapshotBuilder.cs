@@ -22,14 +22,17 @@ namespace mibeDex.Builder.Core
         #region Constants
 
         /// <summary>
-        /// The package's start: it hands its own assembly, which holds the resources, to PackageRunner.
+        /// The package's start: it hands its own assembly, which holds the resources, to PackageRunner of
+        /// the mibeDex.Builder.Core beside it. It is reached by name, not by reference, so that a package
+        /// signed with a strong name may run on the libraries that have none.
         /// </summary>
         private const string PACKAGE_SOURCE =
             "internal static class Program\r\n" +
             "{\r\n" +
             "    private static int Main()\r\n" +
             "    {\r\n" +
-            "        return mibeDex.Builder.Core.PackageRunner.Run(typeof(Program).Assembly);\r\n" +
+            "        return (int)System.Reflection.Assembly.Load(\"mibeDex.Builder.Core\").GetType(\"mibeDex.Builder.Core.PackageRunner\", true)\r\n" +
+            "            .GetMethod(\"Run\").Invoke(null, new object[] { typeof(Program).Assembly });\r\n" +
             "    }\r\n" +
             "}\r\n";
 
@@ -244,7 +247,7 @@ namespace mibeDex.Builder.Core
         private void Compile(string outputName, List<string> resources)
         {
             this.OnMessage(string.Format("Compiling {0}", outputName));
-            CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll", SnapshotBuilder.GetLibraryFile(typeof(SnapshotBuilder).Assembly.GetName()) }, outputName);
+            CompilerParameters parameters = new CompilerParameters(new string[] { "System.dll" }, outputName);
             parameters.GenerateExecutable = true;
             parameters.GenerateInMemory = false;
             foreach (string resource in resources)

@@ -174,12 +174,17 @@ namespace mibeDex.Tests.Builder
             try
             {
                 Assert.Contains("none.snk was not found", Assert.Throws<BuilderOperationException>(() => new SnapshotBuilder(context).Build()).Message);
+                Assert.False(File.Exists(Path.Combine(output, "old.txt")));
+
+                // A key pair (.snk is the RSA key's CSP blob) signs the package.
+                File.WriteAllBytes(BuilderSettings.StrongNameFile, new System.Security.Cryptography.RSACryptoServiceProvider(1024).ExportCspBlob(true));
+                new SnapshotBuilder(context).Build();
+                Assert.Equal(8, System.Reflection.AssemblyName.GetAssemblyName(context.Preferences.OutputName).GetPublicKeyToken().Length);
             }
             finally
             {
                 BuilderSettings.StrongNameFile = "";
             }
-            Assert.False(File.Exists(Path.Combine(output, "old.txt")));
         }
     }
 }

@@ -47,7 +47,7 @@ namespace mibeDex.RssReporter
 			UserStorage user = null;
 			try
 			{
-                bool isValid = Storage.Instance.ValidateCredentials(signInUsernameTextBox.Text.Trim(), signInPasswordTextBox.Text.Trim(), false, ref user) == UserValidationStatus.Valid;
+                bool isValid = Storage.Instance.ValidateCredentials(signInUsernameTextBox.Text.Trim(), signInPasswordTextBox.Text.Trim(), false, out user) == UserValidationStatus.IsValid;
 				if (!isValid || user == null)
 				{
                     messageLabel.InnerText = App_LocalResources.TextResource.CREDENTIALS_INVALID;

@@ -241,7 +241,7 @@ namespace mibeDex.RssReporter
                     feed = new FeedStorage();
                     feed.ServerId = serverId;
                     feed.DatabaseId = databaseId;
-                    feed.Category = FeedCategoryEnum.UserDefinedSqlQuery;
+                    feed.Category = FeedCategoryEnum.DatabaseQuery;
                 }
 
                 feed.Name = qFeedNameTextBox.Text.Trim();
@@ -350,7 +350,7 @@ namespace mibeDex.RssReporter
                 }
                 if (this.jobLastHistorySummaryCheckBox.Checked)
                 {
-                    categories = categories | FeedCategoryEnum.JobLastHistorySummary;
+                    categories = categories | FeedCategoryEnum.JobLastExecutionSummary;
                 }
                 if (this.jobDefinitionCheckBox.Checked)
                 {
@@ -358,7 +358,7 @@ namespace mibeDex.RssReporter
                 }
                 if (this.jobLastExecutionCheckBox.Checked)
                 {
-                    categories = categories | FeedCategoryEnum.JobLastHistory;
+                    categories = categories | FeedCategoryEnum.JobHistory;
                 }
                 if (this.jobHistorySummaryCheckBox.Checked)
                 {
@@ -404,7 +404,7 @@ namespace mibeDex.RssReporter
             StringBuilder s = new StringBuilder();
 
             FeedStorage previousFeed = null;
-            FeedCategoryEnum mightBeEmpty = FeedCategoryEnum.DatabaseSizeSummary | FeedCategoryEnum.JobDefinitionSummary | FeedCategoryEnum.JobLastHistorySummary;
+            FeedCategoryEnum mightBeEmpty = FeedCategoryEnum.DatabaseSizeSummary | FeedCategoryEnum.JobDefinitionSummary | FeedCategoryEnum.JobLastExecutionSummary;
             bool lineBreak;
 
             bool isFriendlyUrl = IsFriendlyUrl();

@@ -130,7 +130,7 @@ namespace mibeDex.RssReporter.UI.Common
                 DatabaseStorage database = Storage.Instance.GetDatabaseByName(databaseName, server);
                 // When the database is not registered, its id is passed as 0, so the status lookup
                 // runs at server level for this category.
-                suspended = Storage.Instance.GetFeedStatus(server.Id, (database == null ? 0 : database.Id), FeedCategoryEnum.DatabaseSizeAndAllocatedSpace);
+                suspended = Storage.Instance.GetFeedStatus(server.Id, (database == null ? 0 : database.Id), FeedCategoryEnum.DatabaseSize);
 
                 SqlServer sqlServer;
                 // A registered database creates its own connection. Otherwise the server's
@@ -266,7 +266,7 @@ namespace mibeDex.RssReporter.UI.Common
             suspended = false;
             try 
             {
-                FeedStorage feedStorage = Storage.Instance.GetFeedByGuidAndCategory(guid, FeedCategoryEnum.Query);
+                FeedStorage feedStorage = Storage.Instance.GetFeedByGuidAndCategory(guid, FeedCategoryEnum.DatabaseQuery);
                 if (feedStorage == null)
                 {
                     if (ConfigHelper.LogErrors())

@@ -1,0 +1,1 @@
+<%@ Application Language="C#" Inherits="mibeDex.RssReporter.Admin.Global" %>

@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" Inherits="mibeDex.RssReporter.Admin.FeedPage" ContentType="text/xml" EnableViewState="false" %>

@@ -1,5 +1,5 @@
 #!/bin/sh
-# Serves an RSS Reporter site on 127.0.0.1: fastcgi-mono-server4 behind nginx, in the foreground (Ctrl+C stops both).
+# Serves an RSS Reporter site on 127.0.0.1: fastcgi-mono-server4 behind nginx, in the foreground (Ctrl+C or killing the script stops both).
 # Usage: run-site.sh <site folder> <http port> <fastcgi port> [work folder]
 #   user site:  run-site.sh 014_mibeDexRssReporter/src 8080 9080
 #   admin site: run-site.sh 015_mibeDexRssReporter/src 8081 9081
@@ -36,5 +36,7 @@ http {
 CONF
 mono /usr/lib/mono/4.5/fastcgi-mono-server4.exe /applications=/:"$site" /socket=tcp:127.0.0.1:"$fcgi" &
 backend=$!
-trap 'kill $backend' EXIT INT TERM
-nginx -p "$work" -c "$work/nginx.conf"
+nginx -p "$work" -c "$work/nginx.conf" &
+front=$!
+trap 'kill $backend $front 2>/dev/null' EXIT INT TERM
+wait

@@ -10,6 +10,9 @@ using mibeDex.Licensing.SqlServer;
 
 namespace mibeDex.RssReporter
 {
+    // mibeDex.Utils (a namespace of its own) would hide the feed library's Utils here.
+    using Utils = mibeDex.RssReporter.Core.Utils;
+
     public partial class WorkspacePage : BasePage
     {
         #region Page Modes

@@ -14,6 +14,9 @@ using mibeDex.RssReporter.UI.Common;
 
 namespace mibeDex.RssReporter.Admin
 {
+    // mibeDex.Utils (a namespace of its own) would hide the feed library's Utils here.
+    using Utils = mibeDex.RssReporter.Core.Utils;
+
     public partial class AdminPage : BasePage
     {
         #region Constants

@@ -5,6 +5,9 @@ using mibeDex.RssReporter.UI.Common;
 
 namespace mibeDex.RssReporter.Admin
 {
+    // mibeDex.Utils (a namespace of its own) would hide the feed library's Utils here.
+    using Utils = mibeDex.RssReporter.Core.Utils;
+
     /// <summary>
     /// Serves every feed by writing the feed XML straight into the response.
     /// </summary>

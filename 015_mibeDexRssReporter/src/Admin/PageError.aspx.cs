@@ -6,6 +6,9 @@ using mibeDex.RssReporter.Core;
 
 namespace mibeDex.RssReporter.Admin
 {
+    // mibeDex.Utils (a namespace of its own) would hide the feed library's Utils here.
+    using Utils = mibeDex.RssReporter.Core.Utils;
+
     /// <summary>
     /// The page that displays and logs the last unhandled error.
     /// </summary>

@@ -4,6 +4,9 @@ using mibeDex.RssReporter.Core;
 
 namespace mibeDex.RssReporter.UI.Common
 {
+    // mibeDex.Utils (a namespace of its own) would hide the feed library's Utils here.
+    using Utils = mibeDex.RssReporter.Core.Utils;
+
     /// <summary>
     /// Unknown is 0, so a default value counts as unrecognised.
     /// </summary>

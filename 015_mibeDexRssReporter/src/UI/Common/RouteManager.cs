@@ -7,6 +7,9 @@ using mibeDex.RssReporter.Data;
 
 namespace mibeDex.RssReporter.UI.Common
 {
+    // mibeDex.Utils (a namespace of its own) would hide the feed library's Utils here.
+    using Utils = mibeDex.RssReporter.Core.Utils;
+
     /// <summary>
     /// Maps feed requests to feed.aspx through the shared RouteTable and builds feed links in
     /// friendly or query-string form. There is one shared instance, reached through Instance.

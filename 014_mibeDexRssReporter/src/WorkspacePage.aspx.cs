@@ -10,6 +10,9 @@ using mibeDex.Licensing.SqlServer;
 
 namespace mibeDex.RssReporter
 {
+    // mibeDex.Utils (a namespace of its own) would hide the feed library's Utils here.
+    using Utils = mibeDex.RssReporter.Core.Utils;
+
     public partial class WorkspacePage : BasePage
     {
         #region Page Modes
@@ -241,7 +244,7 @@ namespace mibeDex.RssReporter
                     feed = new FeedStorage();
                     feed.ServerId = serverId;
                     feed.DatabaseId = databaseId;
-                    feed.Category = FeedCategoryEnum.UserDefinedSqlQuery;
+                    feed.Category = FeedCategoryEnum.DatabaseQuery;
                 }
 
                 feed.Name = qFeedNameTextBox.Text.Trim();
@@ -350,7 +353,7 @@ namespace mibeDex.RssReporter
                 }
                 if (this.jobLastHistorySummaryCheckBox.Checked)
                 {
-                    categories = categories | FeedCategoryEnum.JobLastHistorySummary;
+                    categories = categories | FeedCategoryEnum.JobLastExecutionSummary;
                 }
                 if (this.jobDefinitionCheckBox.Checked)
                 {
@@ -358,7 +361,7 @@ namespace mibeDex.RssReporter
                 }
                 if (this.jobLastExecutionCheckBox.Checked)
                 {
-                    categories = categories | FeedCategoryEnum.JobLastHistory;
+                    categories = categories | FeedCategoryEnum.JobHistory;
                 }
                 if (this.jobHistorySummaryCheckBox.Checked)
                 {
@@ -404,7 +407,7 @@ namespace mibeDex.RssReporter
             StringBuilder s = new StringBuilder();
 
             FeedStorage previousFeed = null;
-            FeedCategoryEnum mightBeEmpty = FeedCategoryEnum.DatabaseSizeSummary | FeedCategoryEnum.JobDefinitionSummary | FeedCategoryEnum.JobLastHistorySummary;
+            FeedCategoryEnum mightBeEmpty = FeedCategoryEnum.DatabaseSizeSummary | FeedCategoryEnum.JobDefinitionSummary | FeedCategoryEnum.JobLastExecutionSummary;
             bool lineBreak;
 
             bool isFriendlyUrl = IsFriendlyUrl();

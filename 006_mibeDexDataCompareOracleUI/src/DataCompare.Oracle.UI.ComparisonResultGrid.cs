@@ -6,6 +6,8 @@ using System.Collections.ObjectModel;
 using System.Windows.Forms;
 
 using Xceed.Grid;
+
+using Column = Xceed.Grid.Column;
 using Xceed.Grid.Reporting;
 
 using mibeDex.DataCompare.Core;

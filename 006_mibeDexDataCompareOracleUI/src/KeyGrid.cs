@@ -9,6 +9,8 @@ using mibeDex.DataCompare.Core;
 
 using Xceed.Grid;
 
+using Column = Xceed.Grid.Column;
+
 namespace mibeDex.DataCompare.Oracle.UI
 {
     #region KeyGrid Class

@@ -5,6 +5,8 @@ using System.ComponentModel;
 using System.Windows.Forms;
 
 using Xceed.Grid;
+
+using Column = Xceed.Grid.Column;
 using Xceed.Grid.Reporting;
 
 

@@ -21,6 +21,13 @@ namespace Syncfusion.Windows.Forms.Tools
             Padding = new Padding(2, 2, 2, 16);
         }
 
+        /// <summary>Groups dock left in the order they are added to a tab, the first leftmost.</summary>
+        protected override void OnParentChanged(EventArgs e)
+        {
+            base.OnParentChanged(e);
+            if (Parent != null) BringToFront();
+        }
+
         protected override void OnPaint(PaintEventArgs e)
         {
             base.OnPaint(e);
@@ -59,6 +66,15 @@ namespace Syncfusion.Windows.Forms.Tools
         }
 
         public Panel Panel { get; private set; }
+
+        internal RibbonControlAdv Ribbon { get; set; }
+
+        /// <summary>Checking a tab (as the code selects one) shows it.</summary>
+        protected override void OnCheckedChanged(EventArgs e)
+        {
+            base.OnCheckedChanged(e);
+            if (Checked && Ribbon != null && Ribbon.SelectedTab != this) Ribbon.SelectTab(this);
+        }
     }
 
     public class RibbonHeader
@@ -110,7 +126,7 @@ namespace Syncfusion.Windows.Forms.Tools
     /// A ribbon: a header strip with the application menu button and one button per tab, over
     /// the selected tab's panel.
     /// </summary>
-    public class RibbonControlAdv : UserControl
+    public class RibbonControlAdv : UserControl, System.ComponentModel.ISupportInitialize
     {
         private readonly ToolStrip headerStrip = new ToolStrip { GripStyle = ToolStripGripStyle.Hidden, Dock = DockStyle.Top, RenderMode = ToolStripRenderMode.System };
         private readonly ToolStripDropDownButton menuButton = new ToolStripDropDownButton { DisplayStyle = ToolStripItemDisplayStyle.Image, ShowDropDownArrow = false };
@@ -161,8 +177,14 @@ namespace Syncfusion.Windows.Forms.Tools
             else if (!use) quickAccess.Remove(item);
         }
 
+        /// <summary>Layout waits until the designer code has set the ribbon up.</summary>
+        public void BeginInit() { SuspendLayout(); }
+
+        public void EndInit() { ResumeLayout(true); }
+
         internal void AddTab(ToolStripTabItem tab)
         {
+            tab.Ribbon = this;
             tabs.Add(tab);
             headerStrip.Items.Add(tab);
             body.Controls.Add(tab.Panel);

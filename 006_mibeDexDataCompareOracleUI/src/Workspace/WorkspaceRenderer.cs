@@ -46,6 +46,17 @@ namespace mibeDex.DataCompare.Oracle.UI.Workspace
 		}
 
 		WorkspaceHtml workspaceHtml;
+		/// <summary>
+		/// The page's elements; the landing form draws them itself where no browser engine gives
+		/// it a document.
+		/// </summary>
+		public WorkspaceHtml WorkspaceHtml
+		{
+			get
+			{
+				return workspaceHtml;
+			}
+		}
 
 		private WorkspaceRenderer()
 		{
@@ -232,13 +243,17 @@ namespace mibeDex.DataCompare.Oracle.UI.Workspace
 		}
 
 		/// <summary>
-		/// Unlike RenderWorkspaceInternal this has no null check: a workspace event arriving before
-		/// HtmlDocument is set throws here.
+		/// Without a document (no browser engine, or the landing form not loaded yet) only the
+		/// elements are rebuilt.
 		/// </summary>
 		private void RefreshWorkspaceInternal()
 		{
 			// Rebuilds the HTML from current workspace data before the old page is replaced.
 			workspaceHtml.Refresh();
+			if (htmlDocument == null)
+			{
+				return;
+			}
 
 			// OpenNew(true) clears the page and its script state; the returned document replaces
 			// the stored one.

@@ -32,6 +32,39 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
     }
 
     /// <summary>
+    /// The .NET type a column's values are read as; the row grids show them by it.
+    /// </summary>
+    [AttributeUsage(AttributeTargets.Class)]
+    public sealed class SystemTypeAttribute : Attribute
+    {
+        #region Fields
+
+        private readonly Type systemType;
+
+        #endregion
+
+        #region Constructors
+
+        /// <summary>The attribute of the type.</summary>
+        public SystemTypeAttribute(Type systemType)
+        {
+            this.systemType = systemType;
+        }
+
+        #endregion
+
+        #region Properties
+
+        /// <summary>The .NET type of the values.</summary>
+        public Type SystemType
+        {
+            get { return this.systemType; }
+        }
+
+        #endregion
+    }
+
+    /// <summary>
     /// An Oracle column type as ALL_TAB_COLUMNS gives it (name, length, precision, scale).
     /// </summary>
     public abstract class OracleDataType : PlatformDataTypeBase
@@ -166,6 +199,7 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
     /// <summary>
     /// NUMBER, FLOAT and the binary floating point types.
     /// </summary>
+    [SystemType(typeof(decimal))]
     public sealed class OracleNumberType : OracleDataType
     {
         /// <summary>A number type of the kind, precision and scale.</summary>
@@ -194,6 +228,7 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
     /// <summary>
     /// The character types and CLOB/NCLOB.
     /// </summary>
+    [SystemType(typeof(string))]
     public sealed class OracleCharacterType : OracleDataType
     {
         /// <summary>A character type of the kind and length.</summary>
@@ -209,6 +244,7 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
         }
     }
 
+    [SystemType(typeof(DateTime))]
     [TypeFormatter("mibeDex.DataCompare.Oracle.DataTypes.DateFormatter, mibeDex.DataCompare.Oracle")]
     /// <summary>
     /// DATE and TIMESTAMP.
@@ -222,6 +258,7 @@ namespace mibeDex.DataCompare.Oracle.DataTypes
         }
     }
 
+    [SystemType(typeof(byte[]))]
     [TypeFormatter("mibeDex.DataCompare.Oracle.DataTypes.BinaryFormatter, mibeDex.DataCompare.Oracle")]
     /// <summary>
     /// RAW and BLOB.

@@ -34,13 +34,16 @@ namespace mibeDex.DataCompare.Oracle
         private OracleMappingRule tableMappingRule;
         private OracleMappingRule viewMappingRule;
 
-        /// <summary>A comparer of the two schemas under the options (null: the defaults).</summary>
+        /// <summary>
+        /// A comparer of the two schemas under the options (null: the defaults). An empty schema is
+        /// the database's default one, the schema its user logs on to.
+        /// </summary>
         public OracleDataCompare(OracleDatabase leftDatabase, string leftSchema, OracleDatabase rightDatabase, string rightSchema, OracleDataCompareOptions options)
         {
             this.leftDatabase = leftDatabase;
-            this.leftSchema = leftSchema;
+            this.leftSchema = string.IsNullOrEmpty(leftSchema) ? leftDatabase.DefaultSchema : leftSchema;
             this.rightDatabase = rightDatabase;
-            this.rightSchema = rightSchema;
+            this.rightSchema = string.IsNullOrEmpty(rightSchema) ? rightDatabase.DefaultSchema : rightSchema;
             this.options = options ?? OracleDataCompareOptions.DefaultOptions;
         }
 

@@ -14,8 +14,9 @@ namespace mibeDex.DataCompare.Oracle.UI
     /// </summary>
     internal sealed class Updater
     {
-        private const String VECTOR = "BASE64_IV_PLACEHOLDER";
-        private const String KEY = "BASE64_KEY_PLACEHOLDER";
+        // This build's own vector and key (Base64).
+        private const String VECTOR = "iV3DYWRViaGlw9lm8aBpTA==";
+        private const String KEY = "mMmt6f1At5Mk4QYGTjkSPuBuzhdHbkJQsrkRKdxL3tE=";
         private const String PRODUCT_CODE = "700";
 
         private BackgroundWorker bgWorker;

@@ -142,10 +142,11 @@ namespace mibeDex.DataCompare.UI.Workspace {
 	}
 
 	/// <summary>
-	/// Order of the session history: see Workspace.SetSessionSorting.
+	/// Order of the session history: see Workspace.SetSessionSorting. Numbered from 1, in the order
+	/// the settings dialog lists them.
 	/// </summary>
 	public enum SessionHistorySortOrderEnum : byte {
-		Oldest,
+		Oldest = 1,
 		MostRecent,
 		LeftServer,
 		RightServer

@@ -305,7 +305,7 @@ namespace mibeDex.DataCompare.Oracle
             this.Synchronize(false);
         }
 
-        /// <summary>Drops the pairs and their rows.</summary>
+        /// <summary>Drops the rows read; the pairs keep their settings (a session saved on closing reads them).</summary>
         public void Dispose()
         {
             foreach (PairedTable pair in this.pairedTables)
@@ -316,8 +316,6 @@ namespace mibeDex.DataCompare.Oracle
             {
                 pair.ClearResults();
             }
-            this.pairedTables.Clear();
-            this.pairedViews.Clear();
         }
 
         #endregion

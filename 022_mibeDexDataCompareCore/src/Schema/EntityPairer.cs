@@ -33,15 +33,20 @@ namespace mibeDex.DataCompare.Core.Schema
 
         #region Methods
 
-        /// <summary>The pairs of left and right objects; each object takes part in one pair at most.</summary>
+        /// <summary>
+        /// The pairs of left and right objects; each object takes part in one pair at most. Objects
+        /// paired by hand (the tables and views the user chose) are then the only pairs.
+        /// </summary>
         public List<KeyValuePair<T, T>> Pair(IEnumerable<T> left, IEnumerable<T> right, IEnumerable<PairedObject> manualPairs, bool tables)
         {
             List<KeyValuePair<T, T>> pairs = new List<KeyValuePair<T, T>>();
             List<T> freeLeft = new List<T>(left);
             List<T> freeRight = new List<T>(right);
+            bool chosen = false;
 
             foreach (PairedObject manual in manualPairs)
             {
+                chosen = true;
                 if (manual.TableObjects != tables)
                 {
                     continue;
@@ -54,6 +59,11 @@ namespace mibeDex.DataCompare.Core.Schema
                     freeLeft.Remove(x);
                     freeRight.Remove(y);
                 }
+            }
+
+            if (chosen)
+            {
+                return pairs;
             }
 
             foreach (T x in freeLeft)

@@ -14,12 +14,12 @@ namespace mibeDex.Tests.DataCompareUI
     /// The Oracle data compare program (006) running in the test process as its Main starts it
     /// (licence store, then the main window), over two schemas this class makes in the Oracle
     /// client stand-in. The program's singletons (workspace, manager, renderer) live once a
-    /// process, so one main window serves every test. Modal dialogs are answered by handlers a
+    /// process, so one main window serves every test (the test class's fixture). Modal dialogs are answered by handlers a
     /// timer runs while they are open; message boxes are recorded and answered by button text.
     /// The program keeps its workspace under CommonApplicationData: the folder is set aside
     /// while the tests run and put back afterwards.
     /// </summary>
-    internal sealed class DataCompareProgram : IDisposable
+    public sealed class DataCompareProgram : IDisposable
     {
         private const string MESSAGE_BOX = "MessageBoxForm";
 
@@ -28,8 +28,6 @@ namespace mibeDex.Tests.DataCompareUI
             public Func<Form, bool> Match;
             public Action<Form> Act;
         }
-
-        private static DataCompareProgram instance;
 
         private readonly string root = Path.Combine(Path.GetTempPath(), "dcprog_" + Guid.NewGuid().ToString("N"));
         private readonly string workspaceFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.CommonApplicationData),
@@ -42,22 +40,9 @@ namespace mibeDex.Tests.DataCompareUI
         public readonly List<string> Messages = new List<string>();
         public readonly MainForm Main;
 
-        public static DataCompareProgram Instance
-        {
-            get
-            {
-                if (instance == null)
-                {
-                    instance = new DataCompareProgram();
-                    AppDomain.CurrentDomain.DomainUnload += delegate { instance.Dispose(); };
-                }
-                return instance;
-            }
-        }
-
         public string Root { get { return root; } }
 
-        private DataCompareProgram()
+        public DataCompareProgram()
         {
             Environment.SetEnvironmentVariable(OracleConnection.ROOT_VARIABLE, root);
             MakeSchemas();
@@ -156,35 +141,66 @@ namespace mibeDex.Tests.DataCompareUI
             });
         }
 
+        private DateTime unansweredSince = DateTime.MaxValue;
+
+        /// <summary>Drops what a failed test left queued, and the errors other tests left in the engine's repository.</summary>
+        public void Reset()
+        {
+            handlers.Clear();
+            handlerFailure = null;
+            mibeDex.DataCompare.Core.ErrorRepository.Instance.Clear();
+        }
+
         private void Tick(object sender, EventArgs e)
         {
-            if (handlers.Count == 0)
-            {
-                return;
-            }
             List<Form> forms = new List<Form>();
             foreach (Form form in Application.OpenForms)
             {
-                forms.Add(form);
-            }
-            Handler handler = handlers[0];
-            for (int i = forms.Count - 1; i >= 0; i--)
-            {
-                if (forms[i].Visible && forms[i].Modal && handler.Match(forms[i]))
+                if (form.Visible && form.Modal)
                 {
-                    handlers.RemoveAt(0);
-                    try
-                    {
-                        handler.Act(forms[i]);
-                    }
-                    catch (Exception ex)
-                    {
-                        handlerFailure = ex;
-                        handlers.Clear();
-                        forms[i].Close();
-                    }
-                    return;
+                    forms.Add(form);
                 }
+            }
+            if (handlers.Count > 0)
+            {
+                Handler handler = handlers[0];
+                for (int i = forms.Count - 1; i >= 0; i--)
+                {
+                    if (handler.Match(forms[i]))
+                    {
+                        handlers.RemoveAt(0);
+                        unansweredSince = DateTime.MaxValue;
+                        try
+                        {
+                            handler.Act(forms[i]);
+                        }
+                        catch (Exception ex)
+                        {
+                            handlerFailure = ex;
+                            handlers.Clear();
+                            forms[i].Close();
+                        }
+                        return;
+                    }
+                }
+            }
+            // A dialog nobody answers would block the test for good: it is closed after a while.
+            if (forms.Count == 0)
+            {
+                unansweredSince = DateTime.MaxValue;
+            }
+            else if (unansweredSince == DateTime.MaxValue)
+            {
+                unansweredSince = DateTime.Now;
+            }
+            else if (DateTime.Now - unansweredSince > TimeSpan.FromSeconds(20))
+            {
+                Form form = forms[forms.Count - 1];
+                handlerFailure = new TimeoutException("Unanswered dialog: " + form.Text + " "
+                    + (form.GetType().Name == MESSAGE_BOX ? Field(form, "msgbox_text") : form.GetType().Name));
+                handlers.Clear();
+                unansweredSince = DateTime.MaxValue;
+                form.Close();
             }
         }
 
@@ -334,19 +350,20 @@ namespace mibeDex.Tests.DataCompareUI
 
         #endregion
 
+        /// <summary>
+        /// Closes the program and gives the workspace set aside back.
+        /// </summary>
         public void Dispose()
         {
             timer.Stop();
-            if (!Main.IsDisposed)
+            Main.Close();
+            Application.DoEvents();
+            if (Directory.Exists(workspaceFolder))
             {
-                Main.Close();
+                Directory.Delete(workspaceFolder, true);
             }
             if (Directory.Exists(workspaceBackup))
             {
-                if (Directory.Exists(workspaceFolder))
-                {
-                    Directory.Delete(workspaceFolder, true);
-                }
                 Directory.Move(workspaceBackup, workspaceFolder);
             }
             if (Directory.Exists(root))

@@ -17,9 +17,15 @@ namespace mibeDex.Tests.DataCompareUI
     /// user drives them: ribbon buttons, landing page links, dialogs and grids.
     /// </summary>
     [Collection("WinForms")]
-    public class DataCompareProgramTests
+    public class DataCompareProgramTests : IClassFixture<P>
     {
-        private readonly P program = P.Instance;
+        private readonly P program;
+
+        public DataCompareProgramTests(P program)
+        {
+            this.program = program;
+            program.Reset();
+        }
 
         #region Helpers
 
@@ -60,6 +66,13 @@ namespace mibeDex.Tests.DataCompareUI
             program.On<AddDatabaseForm>(P.Ok, f => Status(f).Contains("succeeded"));
             P.Click(P.Find<LinkLabel>(Landing, "addDatabasesTextHref"));
             program.Pump(() => true);
+        }
+
+        /// <summary>The landing page's Edit link of a connection.</summary>
+        private LinkLabel EditLink(string connection)
+        {
+            return P.All<FlowLayoutPanel>(Landing).First(r => r.Controls.Cast<Control>().Any(c => !(c is LinkLabel) && c.Text == connection))
+                .Controls.OfType<LinkLabel>().First(l => l.Name.StartsWith("edit_"));
         }
 
         private LinkLabel LandingLink(string text)
@@ -124,7 +137,37 @@ namespace mibeDex.Tests.DataCompareUI
             {
                 P.All<ComboBox>(f).First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = file;
                 P.Find<Button>(f, "Save").PerformClick();
-            }, f => f.Text == "Save As");
+            }, f => f.GetType().FullName.Contains("CommonDialog") && P.Find<Button>(f, "Save") != null);
+        }
+
+        /// <summary>Runs an action once the current handler returned (for one that opens another dialog).</summary>
+        private static void Later(Control control, Action action)
+        {
+            control.BeginInvoke(new MethodInvoker(action));
+        }
+
+        private static PairingResultGrid PairingGrid(ComparisonForm form)
+        {
+            return P.Find<PairingResultGrid>(form);
+        }
+
+        /// <summary>Opens the mapping settings of a pair as its grid button does.</summary>
+        private void CustomizeMapping(ComparisonForm form, string leftName)
+        {
+            PairingResultGrid grid = PairingGrid(form);
+            grid.CurrentRow = grid.DataRows.Cast<Xceed.Grid.DataRow>().First(r => (string)r.Cells["LeftName"].Value == leftName);
+            typeof(PairingResultGrid).GetMethod("ShowMappingDetails", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(grid, null);
+            program.Pump(() => true);
+        }
+
+        private void CompareData(ComparisonForm form)
+        {
+            foreach (PairedTable pair in Comparer(form).PairedTables)
+            {
+                pair.Compared = false;
+            }
+            program.RibbonButton("Compare Data").PerformClick();
+            program.Pump(() => Comparer(form).PairedTables.Cast<PairedTable>().Any(p => p.Compared));
         }
 
         private void CloseComparisons()
@@ -155,8 +198,8 @@ namespace mibeDex.Tests.DataCompareUI
         [Fact]
         public void ConnectionsAreAddedTestedEditedAndRemoved()
         {
-            AddConnection("Dev", "SALES_DEV");
-            LinkLabel edit = P.All<LinkLabel>(Landing).First(l => l.Name.StartsWith("edit_"));
+            AddConnection("Staging", "SALES_DEV");
+            LinkLabel edit = EditLink("Staging");
             Assert.NotNull(edit);
 
             // A schema (user) the database does not have is refused by the connection test.
@@ -174,7 +217,7 @@ namespace mibeDex.Tests.DataCompareUI
             // Edit: the port changes and stays.
             program.On<AddDatabaseForm>(f =>
             {
-                Assert.Equal("Dev", P.Field<TextBox>(f, "connectionNameTextBox").Text);
+                Assert.Equal("Staging", P.Field<TextBox>(f, "connectionNameTextBox").Text);
                 P.Field<NumericUpDown>(f, "portNumericUpDown").Value = 1522;
                 P.Ok(f);
             });
@@ -182,7 +225,7 @@ namespace mibeDex.Tests.DataCompareUI
             program.Pump(() => true);
             decimal port = 0;
             program.On<AddDatabaseForm>(f => { port = P.Field<NumericUpDown>(f, "portNumericUpDown").Value; f.Close(); });
-            P.Click(P.All<LinkLabel>(Landing).First(l => l.Name.StartsWith("edit_")));
+            P.Click(EditLink("Staging"));
             program.Pump(() => port != 0);
             Assert.Equal(1522, port);
 
@@ -190,13 +233,13 @@ namespace mibeDex.Tests.DataCompareUI
             program.On<RemoveDatabaseForm>(f =>
             {
                 TreeView tree = P.Find<TreeView>(f);
-                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Dev");
+                tree.SelectedNode = tree.Nodes.Cast<TreeNode>().Single(n => n.Text == "Staging");
                 P.Click(P.Find<LinkLabel>(f, "removeLinkLabel"));
                 f.Close();
             });
             program.RibbonButton("Remove Connections").PerformClick();
             program.Pump(() => true);
-            Assert.DoesNotContain(P.All<Label>(Landing), l => l.Text == "Dev");
+            Assert.DoesNotContain(P.All<Label>(Landing), l => l.Text == "Staging");
         }
 
         [Fact]
@@ -264,6 +307,215 @@ namespace mibeDex.Tests.DataCompareUI
             program.Pump(() => Customer(form).Compared);
             Assert.True(Customer(form).IsDataEqual);
             Assert.Equal(3, Customer(form).EqualRowCount);
+            CloseComparisons();
+        }
+
+        [Fact]
+        public void ComparesTheTablesChosenByHand()
+        {
+            program.MakeSchemas();
+            EnsureConnections();
+            program.On<TableSelectionForm>(f =>
+            {
+                TableCompareUserControl tables = P.Find<TableCompareUserControl>(f);
+                tables.database1ComboBox.SelectedIndex = tables.database1ComboBox.Items.Cast<ServerStorage>().ToList().FindIndex(x => x.NativeName == "Dev");
+                tables.database2ComboBox.SelectedIndex = tables.database2ComboBox.Items.Cast<ServerStorage>().ToList().FindIndex(x => x.NativeName == "Prod");
+                P.Click(P.Field<LinkLabel>(tables, "refreshLinkLabel"));
+            });
+            program.On<TableSelectionForm>(f =>
+            {
+                TableCompareUserControl tables = P.Find<TableCompareUserControl>(f);
+                EntityGrid left = P.Field<EntityGrid>(tables, "leftObjectsGrid");
+                EntityGrid right = P.Field<EntityGrid>(tables, "rightObjectsGrid");
+                left.CurrentRow = left.DataRows.Cast<Xceed.Grid.DataRow>().First(r => RowName(r) == "OLD_REGION");
+                right.CurrentRow = right.DataRows.Cast<Xceed.Grid.DataRow>().First(r => RowName(r) == "NEW_REGION");
+                P.Field<Button>(tables, "mapButton").PerformClick();
+                Assert.Equal(1, tables.GetPairedObjects().Count);
+                P.Ok(f);
+            }, f => P.Field<EntityGrid>(P.Find<TableCompareUserControl>(f), "leftObjectsGrid") != null
+                && P.Field<EntityGrid>(P.Find<TableCompareUserControl>(f), "leftObjectsGrid").DataRows.Count > 0);
+            program.RibbonButton("Compare Tables").PerformClick();
+            program.Pump(() => program.Main.ActiveMdiChild is ComparisonForm && Comparer((ComparisonForm)program.Main.ActiveMdiChild) != null);
+            ComparisonForm form = (ComparisonForm)program.Main.ActiveMdiChild;
+
+            // Only the chosen pair is compared, though its names differ and CUSTOMER matches by name.
+            OracleDataCompare comparer = Comparer(form);
+            Assert.Equal(1, comparer.PairedTables.Count);
+            CompareData(form);
+            PairedTable region = comparer.PairedTables["SALES_DEV", "OLD_REGION", "SALES_PROD", "NEW_REGION"];
+            Assert.Equal(1, region.LeftRowCount);
+            CloseComparisons();
+        }
+
+        private static string RowName(Xceed.Grid.DataRow row)
+        {
+            foreach (Xceed.Grid.Cell cell in row.Cells)
+            {
+                if (cell.Value is string && ((string)cell.Value).EndsWith("REGION"))
+                {
+                    return ((string)cell.Value).Split('.').Last().Trim('"');
+                }
+            }
+            return null;
+        }
+
+        [Fact]
+        public void KeysWhereClausesColumnsMappingRulesAndOptionsChangeTheResult()
+        {
+            program.MakeSchemas();
+            EnsureConnections();
+            ComparisonForm form = CompareSchemas();
+            OracleDataCompare comparer = Comparer(form);
+            PairedTable product = comparer.PairedTables["SALES_DEV", "PRODUCT", "SALES_PROD", "PRODUCT"];
+            Assert.False(product.Valid);
+
+            // A key of one's own (CODE on both sides) makes the keyless pair comparable.
+            program.On<ObjectSettingsForm>(f =>
+            {
+                KeyUserControl keys = P.Find<KeyUserControl>(f);
+                Later(f, () => P.Click(P.Field<LinkLabel>(keys, "addLeftCustomKeyLabel")));
+            });
+            program.On<CustomKeyForm>(f => { CheckColumn(f, "CODE"); P.Ok(f); });
+            program.On<ObjectSettingsForm>(f =>
+            {
+                KeyUserControl keys = P.Find<KeyUserControl>(f);
+                Later(f, () => P.Click(P.Field<LinkLabel>(keys, "addRightCustomKeyLabel")));
+            }, f => P.Find<KeyUserControl>(f).Text != null);
+            program.On<CustomKeyForm>(f => { CheckColumn(f, "CODE"); P.Ok(f); });
+            program.On<ObjectSettingsForm>(P.Ok);
+            CustomizeMapping(form, "PRODUCT");
+            Assert.Equal(DataIndexTypeEnum.CustomIndex, product.LeftEntity.SelectedIndex.IndexType);
+
+            // Where clauses (ID < 3) and excluded columns (CITY, BALANCE) on CUSTOMER.
+            program.On<ObjectSettingsForm>(f =>
+            {
+                P.Field<TextBox>(P.Find<WhereClauseUserControl>(f), "leftWhereTextBox").Text = "ID < 3";
+                P.Field<TextBox>(P.Find<WhereClauseUserControl>(f), "rightWhereTextBox").Text = "ID < 3";
+                PairedColumnGrid columns = P.Find<PairedColumnGrid>(f);
+                foreach (Xceed.Grid.DataRow row in columns.DataRows)
+                {
+                    if ((string)row.Cells["LeftColumn"].Value == "CITY" || (string)row.Cells["LeftColumn"].Value == "BALANCE")
+                    {
+                        row.Cells["Included"].Value = false;
+                    }
+                }
+                P.Ok(f);
+            });
+            CustomizeMapping(form, "CUSTOMER");
+            CompareData(form);
+            Assert.True(product.Compared);
+            Assert.Equal(1, product.DifferentRowCount);
+            Assert.Equal(1, product.LeftRowCount);
+            PairedTable customer = Customer(form);
+            Assert.Equal(2, customer.EqualRowCount);
+            Assert.Equal(0, customer.LeftRowCount + customer.RightRowCount + customer.DifferentRowCount);
+
+            // Options: without deleting the right side's extra rows the script deletes nothing.
+            program.On<ComparisonOptionsForm>(f =>
+            {
+                P.All<global::mibeDex.DataCompare.UI.Common.DataOptions.DataOptionCheckBox>(f).Single(c => c.Descriptor.PropertyName == "SynchronizeRightRows").Checked = false;
+                P.Ok(f);
+            });
+            program.RibbonButton("Options").PerformClick();
+            program.Pump(() => !comparer.Options.SynchronizeRightRows && product.Compared);
+            P.Field<ToolStripButton>(P.Find<MainRibbon>(program.Main), "rightTargetToolStripButton").PerformClick();
+            program.Pump(() => P.All<OracleScriptViewer>(form).Any(v => v.Text.Contains("COMMIT")));
+            string script = P.All<OracleScriptViewer>(form).First(v => v.Text.Contains("COMMIT")).Text;
+            Assert.Contains("UPDATE \"SALES_PROD\".\"PRODUCT\"", script);
+            Assert.DoesNotContain("DELETE", script);
+
+            // Mapping rules: OLD_ on the left is NEW_ on the right.
+            program.On<MappingRulesForm>(f =>
+            {
+                NameMappingRulesUserControl rules = P.All<NameMappingRulesUserControl>(f).First();
+                P.Field<RadioButton>(rules, "prefixRadioButton").Checked = true;
+                P.Field<TextBox>(rules, "leftTextBox").Text = "OLD_";
+                P.Field<TextBox>(rules, "rightTextBox").Text = "NEW_";
+                P.Ok(f);
+            });
+            P.Find<ComparisonPageUserControl>(form).SelectMappingPage();
+            program.RibbonButton("Mapping Rules").PerformClick();
+            program.Pump(() => comparer.PairedTables["SALES_DEV", "OLD_REGION", "SALES_PROD", "NEW_REGION"] != null);
+            CloseComparisons();
+        }
+
+        private static ToolStripItem GridMenu(Control grid, string text)
+        {
+            return grid.ContextMenuStrip.Items.Cast<ToolStripItem>().First(i => i.Text == text);
+        }
+
+        private static void CheckColumn(CustomKeyForm form, string column)
+        {
+            CheckedListBox columns = P.Field<CheckedListBox>(form, "columnsListBox");
+            columns.SetItemChecked(columns.Items.IndexOf(column), true);
+        }
+
+        [Fact]
+        public void ASessionIsSavedOnClosingAndReopensWithItsSettings()
+        {
+            program.MakeSchemas();
+            EnsureConnections();
+            ComparisonForm form = CompareSchemas();
+            Customer(form).LeftEntity.WhereClause = "ID > 1";
+            program.On<SessionNameForm>(f => { f.SessionName = "Nightly"; P.Ok(f); });
+            P.Click(P.Find<LinkLabel>(P.Find<ComparisonHeaderUserControl>(form), "nameSessionLinkLabel"));
+            program.Pump(() => form.Text == "Nightly");
+            form.Close();
+            program.Pump(() => P.All<LinkLabel>(Landing).Any(l => l.Text == "Nightly"));
+
+            LinkLabel launch = P.All<LinkLabel>(Landing).Last(l => l.Name.StartsWith("launch_"));
+            P.Click(launch);
+            program.Pump(() => program.Main.ActiveMdiChild is ComparisonForm && Comparer((ComparisonForm)program.Main.ActiveMdiChild) != null);
+            form = (ComparisonForm)program.Main.ActiveMdiChild;
+            Assert.Equal("Nightly", form.Text);
+            Assert.Equal("ID > 1", Customer(form).LeftEntity.WhereClause);
+            CloseComparisons();
+        }
+
+        [Fact]
+        public void NewWorkspaceSettingsAndAbout()
+        {
+            EnsureConnections();
+            program.On<SettingsForm>(f =>
+            {
+                P.Field<CheckBox>(f, "checkUniquenessCheckBox").Checked = true;
+                P.Ok(f);
+            });
+            P.Click(LandingLink("appSettingsHrefText"));
+            program.Pump(() => true);
+            bool checkUniqueness = false;
+            program.On<SettingsForm>(f => { checkUniqueness = P.Field<CheckBox>(f, "checkUniquenessCheckBox").Checked; f.Close(); });
+            program.RibbonButton("Settings").PerformClick();
+            program.Pump(() => checkUniqueness);
+
+            program.OnMessage("Yes");
+            P.Click(LandingLink("newWorkspaceTextHref"));
+            program.Pump(() => !P.All<Label>(Landing).Any(l => l.Text == "Dev"));
+            Assert.Contains("Workspace created.", Output);
+        }
+
+        [Fact]
+        public void GridsSearchReportAndExport()
+        {
+            program.MakeSchemas();
+            EnsureConnections();
+            ComparisonForm form = CompareSchemas();
+            PairingResultGrid grid = PairingGrid(form);
+            P.Find<TextBox>(P.Find<SearchUserControl>(form)).Text = "PROD";
+            P.Find<Button>(P.Find<SearchUserControl>(form)).PerformClick();
+            Assert.Equal("PRODUCT", grid.CurrentRow == null ? null : ((Xceed.Grid.CellRow)grid.CurrentRow).Cells["LeftName"].Value);
+
+            bool reported = false;
+            program.On<Form>(f => { reported = true; f.Close(); }, f => f.Text == "Report");
+            GridMenu(grid, "Report").PerformClick();
+            program.Pump(() => reported);
+
+            string file = Path.Combine(program.Root, "pairs.xml");
+            AnswerSaveDialog(file);
+            program.OnMessage("OK");
+            GridMenu(grid, "Export to Excel").PerformClick();
+            program.Pump(() => File.Exists(file));
+            Assert.Contains("CUSTOMER", File.ReadAllText(file));
             CloseComparisons();
         }
     }

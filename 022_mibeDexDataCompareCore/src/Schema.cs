@@ -154,15 +154,15 @@ namespace mibeDex.DataCompare.Core
         private bool collectViews = true;
         private bool collectColumns = true;
         private bool collectIndexes = true;
-        private bool collectForeignKeys;
-        private bool collectTriggers;
-        private bool collectTypes;
+        private bool collectForeignKeys = true;
+        private bool collectTriggers = true;
+        private bool collectTypes = true;
 
         #endregion
 
         #region Properties
 
-        /// <summary>A new instance holding the defaults: tables, views, columns and indexes.</summary>
+        /// <summary>A new instance holding the defaults: everything is read.</summary>
         public static SchemaOptions DefaultOptions
         {
             get { return new SchemaOptions(); }
@@ -196,14 +196,14 @@ namespace mibeDex.DataCompare.Core
             set { this.collectIndexes = value; }
         }
 
-        /// <summary>Foreign keys are read.</summary>
+        /// <summary>Foreign keys are read (scripts order tables and handle keys by them).</summary>
         public bool CollectForeignKeys
         {
             get { return this.collectForeignKeys; }
             set { this.collectForeignKeys = value; }
         }
 
-        /// <summary>Triggers are read.</summary>
+        /// <summary>Triggers are read (scripts disable the triggers of the tables that have them).</summary>
         public bool CollectTriggers
         {
             get { return this.collectTriggers; }

@@ -619,9 +619,10 @@ namespace mibeDex.DataCompare.Oracle
                 }
                 if (this.Options.DisableTriggers)
                 {
+                    List<string> triggerTables = ReadTriggerTables(leftTarget ? this.LeftDatabase : this.RightDatabase, leftTarget ? this.LeftSchema : this.RightSchema);
                     foreach (TableScript table in tables)
                     {
-                        if (table.Target is Table)
+                        if (table.Target is Table && triggerTables.Contains(table.Target.FullNameDelimited))
                         {
                             triggers.AppendFormat("ALTER TABLE {0} DISABLE ALL TRIGGERS{1}", table.Target.FullNameDelimited, TERMINATOR).AppendLine();
                             post.AppendFormat("ALTER TABLE {0} ENABLE ALL TRIGGERS{1}", table.Target.FullNameDelimited, TERMINATOR).AppendLine();
@@ -717,9 +718,14 @@ namespace mibeDex.DataCompare.Oracle
             }
         }
 
+        /// <summary>The foreign keys of the schema; none when the database's options read none.</summary>
         private static List<ForeignKey> ReadForeignKeys(OracleDatabase database, string schema)
         {
             List<ForeignKey> keys = new List<ForeignKey>();
+            if (!database.Options.CollectForeignKeys)
+            {
+                return keys;
+            }
             using (OracleConnection connection = database.OpenConnection())
             {
                 try
@@ -755,6 +761,39 @@ namespace mibeDex.DataCompare.Oracle
                 }
             }
             return keys;
+        }
+
+        /// <summary>The tables of the schema that have triggers, delimited; none when the database's options read no triggers.</summary>
+        private static List<string> ReadTriggerTables(OracleDatabase database, string schema)
+        {
+            List<string> tables = new List<string>();
+            if (!database.Options.CollectTriggers)
+            {
+                return tables;
+            }
+            using (OracleConnection connection = database.OpenConnection())
+            {
+                try
+                {
+                    using (OracleCommand command = database.CreateCommand(connection,
+                        "SELECT DISTINCT TABLE_OWNER, TABLE_NAME FROM ALL_TRIGGERS WHERE TABLE_OWNER = :OWNER ORDER BY TABLE_NAME"))
+                    {
+                        command.Parameters.AddWithValue("OWNER", schema);
+                        using (OracleDataReader reader = command.ExecuteReader())
+                        {
+                            while (reader.Read())
+                            {
+                                tables.Add(EntityBase.Delimit(reader.GetString(0)) + "." + EntityBase.Delimit(reader.GetString(1)));
+                            }
+                        }
+                    }
+                }
+                catch (OracleException ex)
+                {
+                    throw database.CreateError("reading the triggers", ex);
+                }
+            }
+            return tables;
         }
 
         private void ScriptPair<T>(PairedTableViewBase<T> pair, bool leftTarget, StatementBuilder builder, List<TableScript> tables, StringBuilder log) where T : TableViewBase
@@ -875,10 +914,16 @@ namespace mibeDex.DataCompare.Oracle
             byte[] bytes = value as byte[];
             if (bytes != null)
             {
+                // Pieces of BlobInlineDataSize bytes, joined into one hexadecimal string.
                 StringBuilder hex = new StringBuilder();
-                foreach (byte b in bytes)
+                int blobPiece = Math.Max(1, OracleInternalSettings.BlobInlineDataSize);
+                for (int i = 0; i < bytes.Length; i++)
                 {
-                    hex.Append(b.ToString("X2"));
+                    if (i > 0 && i % blobPiece == 0)
+                    {
+                        hex.Append("' || '");
+                    }
+                    hex.Append(bytes[i].ToString("X2"));
                 }
                 return "HEXTORAW('" + hex + "')";
             }

@@ -91,7 +91,7 @@ namespace mibeDex.DataCompare.Oracle
             set { nclobInlineDataSize = value; }
         }
 
-        /// <summary>Kept for the UI's settings; RAW and BLOB values are scripted as one HEXTORAW literal.</summary>
+        /// <summary>Longest piece (in bytes) of a RAW or BLOB value a script writes as one literal; the pieces are joined in one HEXTORAW.</summary>
         public static int BlobInlineDataSize
         {
             get { return blobInlineDataSize; }

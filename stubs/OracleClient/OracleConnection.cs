@@ -169,13 +169,13 @@ namespace System.Data.OracleClient
         /// <summary>
         /// The data dictionary as temporary views over each schema's sqlite_master and pragma
         /// functions: users, tables, views, columns (type split into name, length, precision,
-        /// scale), primary and unique constraints, and indexes.
+        /// scale), primary and unique constraints, indexes and triggers.
         /// </summary>
         private void CreateDictionaryViews(SqliteConnection connection)
         {
             StringBuilder users = new StringBuilder(), tables = new StringBuilder(), views = new StringBuilder(),
                 columns = new StringBuilder(), constraints = new StringBuilder(), consColumns = new StringBuilder(),
-                indexes = new StringBuilder(), indColumns = new StringBuilder();
+                indexes = new StringBuilder(), indColumns = new StringBuilder(), triggers = new StringBuilder();
             foreach (string schema in this.schemas) {
                 string s = "'" + schema.Replace("'", "''") + "'";
                 string q = "\"" + schema.Replace("\"", "\"\"") + "\"";
@@ -208,6 +208,9 @@ namespace System.Data.OracleClient
                 indexes.Append(sep).AppendFormat(
                     "SELECT {0} AS OWNER, i.name AS INDEX_NAME, m.name AS TABLE_NAME, CASE i.\"unique\" WHEN 1 THEN 'UNIQUE' ELSE 'NONUNIQUE' END AS UNIQUENESS " +
                     "FROM {1}.sqlite_master m, pragma_index_list(m.name, {0}) i WHERE m.type = 'table' AND i.origin = 'c'", s, q);
+                triggers.Append(sep).AppendFormat(
+                    "SELECT {0} AS OWNER, name AS TRIGGER_NAME, {0} AS TABLE_OWNER, tbl_name AS TABLE_NAME, 'ENABLED' AS STATUS " +
+                    "FROM {1}.sqlite_master WHERE type = 'trigger'", s, q);
                 indColumns.Append(sep).AppendFormat(
                     "SELECT {0} AS INDEX_OWNER, i.name AS INDEX_NAME, m.name AS TABLE_NAME, c.name AS COLUMN_NAME, c.seqno + 1 AS COLUMN_POSITION, " +
                     "CASE c.\"desc\" WHEN 1 THEN 'DESC' ELSE 'ASC' END AS DESCEND FROM {1}.sqlite_master m, pragma_index_list(m.name, {0}) i, " +
@@ -221,6 +224,7 @@ namespace System.Data.OracleClient
                 constraints.Append("SELECT NULL AS OWNER, NULL AS CONSTRAINT_NAME, NULL AS CONSTRAINT_TYPE, NULL AS TABLE_NAME, NULL AS R_OWNER, NULL AS R_CONSTRAINT_NAME, NULL AS DELETE_RULE WHERE 0");
                 consColumns.Append("SELECT NULL AS OWNER, NULL AS CONSTRAINT_NAME, NULL AS TABLE_NAME, NULL AS COLUMN_NAME, NULL AS POSITION WHERE 0");
                 indexes.Append("SELECT NULL AS OWNER, NULL AS INDEX_NAME, NULL AS TABLE_NAME, NULL AS UNIQUENESS WHERE 0");
+                triggers.Append("SELECT NULL AS OWNER, NULL AS TRIGGER_NAME, NULL AS TABLE_OWNER, NULL AS TABLE_NAME, NULL AS STATUS WHERE 0");
                 indColumns.Append("SELECT NULL AS INDEX_OWNER, NULL AS INDEX_NAME, NULL AS TABLE_NAME, NULL AS COLUMN_NAME, NULL AS COLUMN_POSITION, NULL AS DESCEND WHERE 0");
             }
             // "NUMBER(10,2)" gives DATA_TYPE NUMBER, precision 10, scale 2; "VARCHAR2(30)" gives DATA_LENGTH 30.
@@ -245,6 +249,7 @@ namespace System.Data.OracleClient
                 "CREATE TEMP VIEW ALL_CONS_COLUMNS AS " + consColumns,
                 "CREATE TEMP VIEW ALL_INDEXES AS " + indexes,
                 "CREATE TEMP VIEW ALL_IND_COLUMNS AS " + indColumns,
+                "CREATE TEMP VIEW ALL_TRIGGERS AS " + triggers,
                 "CREATE TEMP VIEW DUAL AS SELECT 'X' AS DUMMY, '" + this.UserSchema.Replace("'", "''") + "' AS USER"
             };
             foreach (string statement in ddl) {

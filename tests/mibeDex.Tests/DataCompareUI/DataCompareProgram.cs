@@ -91,9 +91,23 @@ namespace mibeDex.Tests.DataCompareUI
                 "CREATE TABLE NEW_REGION (ID NUMBER PRIMARY KEY, NAME VARCHAR2(20))");
         }
 
+        /// <summary>Runs statements on a schema of service ORCL.</summary>
+        public void Run(string schema, params string[] statements)
+        {
+            Run(Path.Combine(root, "ORCL"), schema, false, statements);
+        }
+
         private static void Run(string folder, string schema, params string[] statements)
         {
-            File.WriteAllBytes(Path.Combine(folder, schema + ".db"), new byte[0]);
+            Run(folder, schema, true, statements);
+        }
+
+        private static void Run(string folder, string schema, bool create, params string[] statements)
+        {
+            if (create)
+            {
+                File.WriteAllBytes(Path.Combine(folder, schema + ".db"), new byte[0]);
+            }
             using (OracleConnection connection = new OracleConnection("Data Source=" + folder + ";User ID=" + schema + ";Password=x"))
             {
                 connection.Open();

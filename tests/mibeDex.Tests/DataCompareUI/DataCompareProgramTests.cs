@@ -451,6 +451,38 @@ namespace mibeDex.Tests.DataCompareUI
         }
 
         [Fact]
+        public void ScriptsFollowTheInlineSizeAndTheSchemaOptions()
+        {
+            program.MakeSchemas();
+            program.Run("SALES_DEV", "CREATE TABLE DOC (ID NUMBER PRIMARY KEY, DATA BLOB)", "INSERT INTO DOC VALUES (1, HEXTORAW('010203'))");
+            program.Run("SALES_PROD", "CREATE TABLE DOC (ID NUMBER PRIMARY KEY, DATA BLOB)",
+                "CREATE TRIGGER SALES_PROD.CUSTOMER_AUDIT AFTER UPDATE ON CUSTOMER BEGIN SELECT 1; END");
+            EnsureConnections();
+            ComparisonForm form = CompareSchemas();
+            CompareData(form);
+
+            // The main form sets the inline size from its MaxInlineBlobDataSize setting; here it is 2 bytes.
+            OracleInternalSettings.BlobInlineDataSize = 2;
+            program.On<ComparisonOptionsForm>(f =>
+            {
+                P.All<global::mibeDex.DataCompare.UI.Common.DataOptions.DataOptionCheckBox>(f).Single(c => c.Descriptor.PropertyName == "DisableTriggers").Checked = true;
+                P.Ok(f);
+            });
+            program.RibbonButton("Options").PerformClick();
+            program.Pump(() => Comparer(form).Options.DisableTriggers && Customer(form).Compared);
+            ScriptContainer script = Comparer(form).GetRightScript();
+            Assert.Contains("HEXTORAW('0102' || '03')", script.GetScript());
+            Assert.Contains("ALTER TABLE \"SALES_PROD\".\"CUSTOMER\" DISABLE ALL TRIGGERS;", script.PreDataScripts[1]);
+            Assert.DoesNotContain("PRODUCT", script.PreDataScripts[1]);
+
+            // A database read without its triggers (as the table selection reads them) scripts none.
+            Comparer(form).RightDatabase.Options.CollectTriggers = false;
+            Assert.Equal(string.Empty, Comparer(form).GetRightScript().PreDataScripts[1]);
+            OracleInternalSettings.ResetBlobInlineDataSize();
+            CloseComparisons();
+        }
+
+        [Fact]
         public void ASessionIsSavedOnClosingAndReopensWithItsSettings()
         {
             program.MakeSchemas();

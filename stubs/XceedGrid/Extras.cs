@@ -1,6 +1,6 @@
 // Stand-in for the Xceed Grid Editors, Exporting and Reporting parts (not the vendor's code):
-// a combo box editor marker, an Excel (XML Spreadsheet 2003) exporter and a print preview
-// report form, written from what the Data Compare code calls.
+// a combo box editor marker, an Excel (XML Spreadsheet 2003) exporter and a report form (a print
+// preview, or the pages drawn as pictures where no printer is installed), written from what the Data Compare code calls.
 using System;
 using System.Collections.Generic;
 using System.Drawing;
@@ -81,16 +81,47 @@ namespace Xceed.Grid.Reporting
             StartPosition = FormStartPosition.CenterParent;
             document.BeginPrint += delegate { nextRow = 0; };
             document.PrintPage += PrintPage;
-            PrintPreviewControl preview = new PrintPreviewControl { Dock = DockStyle.Fill, Document = document };
             ToolStrip tools = new ToolStrip();
             tools.Items.Add("Print...", null, delegate
             {
-                using (PrintDialog dialog = new PrintDialog { Document = document, UseEXDialog = true })
-                    if (dialog.ShowDialog(this) == DialogResult.OK) document.Print();
+                try
+                {
+                    using (PrintDialog dialog = new PrintDialog { Document = document, UseEXDialog = true })
+                        if (dialog.ShowDialog(this) == DialogResult.OK) document.Print();
+                }
+                catch (InvalidPrinterException ex)
+                {
+                    MessageBox.Show(this, ex.Message, Text);
+                }
             });
             tools.Items.Add("Close", null, delegate { Close(); });
-            Controls.Add(preview);
+            // Without a printer the preview cannot lay pages out; the pages are drawn on letter-sized images instead.
+            if (PrinterSettings.InstalledPrinters.Count > 0)
+                Controls.Add(new PrintPreviewControl { Dock = DockStyle.Fill, Document = document });
+            else
+                Controls.Add(DrawPages());
             Controls.Add(tools);
+        }
+
+        /// <summary>The report's pages (850 x 1100 at 100 per inch, half-inch margins) as pictures.</summary>
+        private Control DrawPages()
+        {
+            FlowLayoutPanel pages = new FlowLayoutPanel { Dock = DockStyle.Fill, AutoScroll = true, FlowDirection = FlowDirection.TopDown, WrapContents = false, BackColor = SystemColors.AppWorkspace };
+            nextRow = 0;
+            PrintPageEventArgs e;
+            do
+            {
+                Bitmap page = new Bitmap(850, 1100);
+                using (Graphics g = Graphics.FromImage(page))
+                {
+                    g.Clear(Color.White);
+                    e = new PrintPageEventArgs(g, new Rectangle(50, 50, 750, 1000), new Rectangle(0, 0, 850, 1100), null);
+                    PrintPage(document, e);
+                }
+                pages.Controls.Add(new PictureBox { Image = page, Size = page.Size, Margin = new Padding(10) });
+            }
+            while (e.HasMorePages);
+            return pages;
         }
 
         private void PrintPage(object sender, PrintPageEventArgs e)

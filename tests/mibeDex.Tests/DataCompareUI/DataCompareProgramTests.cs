@@ -196,6 +196,47 @@ namespace mibeDex.Tests.DataCompareUI
         }
 
         [Fact]
+        public void AnExpiredTrialEndsTheStartAndALateOneReminds()
+        {
+            string store = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData),
+                "mibeDex Software", "Oracle Data Compare", "License", "licenses.700.xml");
+            string saved = File.ReadAllText(store);
+            System.Reflection.MethodInfo shouldExit = typeof(MainForm).Assembly.GetType("mibeDex.DataCompare.Oracle.UI.Program")
+                .GetMethod("ShouldExitOnLicenseExpiration", System.Reflection.BindingFlags.Static | System.Reflection.BindingFlags.NonPublic);
+            try
+            {
+                // 30 days after the trial began: the expired dialog, and the program does not start.
+                WriteTrialStart(store, DateTime.UtcNow.AddDays(-30));
+                mibeDex.Licensing.Oracle.OracleLicenseStore.CreateInstance(new mibeDex.Licensing.Oracle.OracleDataUIProduct());
+                string expired = null;
+                program.On<TrialForm>(f => { expired = f.Text; f.Close(); });
+                Assert.True((bool)shouldExit.Invoke(null, null));
+                program.Pump(() => expired != null);
+                Assert.Equal("Evaluation Expired", expired);
+
+                // 10 days in, the program starts; with 4 days left the main form reminds.
+                WriteTrialStart(store, DateTime.UtcNow.AddDays(-10));
+                mibeDex.Licensing.Oracle.OracleLicenseStore.CreateInstance(new mibeDex.Licensing.Oracle.OracleDataUIProduct());
+                Assert.False((bool)shouldExit.Invoke(null, null));
+                string reminder = null;
+                program.On<TrialForm>(f => { reminder = P.Field<Label>(P.Find<TrialUserControl>(f), "trialInfoLabel").Text; f.Close(); });
+                typeof(MainForm).GetMethod("CheckTrial", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic).Invoke(program.Main, null);
+                program.Pump(() => reminder != null);
+                Assert.Equal("4 day(s) left in the evaluation period.", reminder);
+            }
+            finally
+            {
+                File.WriteAllText(store, saved);
+                mibeDex.Licensing.Oracle.OracleLicenseStore.CreateInstance(new mibeDex.Licensing.Oracle.OracleDataUIProduct());
+            }
+        }
+
+        private static void WriteTrialStart(string store, DateTime start)
+        {
+            File.WriteAllText(store, "<LicenseStore product=\"700\"><Trial start=\"" + System.Xml.XmlConvert.ToString(start, System.Xml.XmlDateTimeSerializationMode.Utc) + "\" /></LicenseStore>");
+        }
+
+        [Fact]
         public void ConnectionsAreAddedTestedEditedAndRemoved()
         {
             AddConnection("Staging", "SALES_DEV");
@@ -538,7 +579,7 @@ namespace mibeDex.Tests.DataCompareUI
             Assert.Equal("PRODUCT", grid.CurrentRow == null ? null : ((Xceed.Grid.CellRow)grid.CurrentRow).Cells["LeftName"].Value);
 
             bool reported = false;
-            program.On<Form>(f => { reported = true; f.Close(); }, f => f.Text == "Report");
+            program.On<Form>(f => { reported = P.All<PictureBox>(f).Count > 0; f.Close(); }, f => f.Text == "Report");
             GridMenu(grid, "Report").PerformClick();
             program.Pump(() => reported);
 

@@ -140,7 +140,11 @@ namespace mibeDex.ObjectSchema
 						SqlCommentHelper.ParseHeader(body, ref head, ref verb);
 						body = head + "ALTER" + verb;
 					}
-					ret.AppendChunk(WithCheck(body.TrimEnd(), errorChecking), sep);
+					// A module's CREATE or ALTER must be alone in its batch: the error check follows
+					// in the next one.
+					ret.AppendChunk(body.TrimEnd(), sep);
+					if (errorChecking != null && errorChecking != "")
+						ret.AppendChunk(errorChecking, sep);
 					AppendProperties(ret, entity, options, batchSeparator);
 				}
 				return ret;

@@ -206,13 +206,15 @@ namespace SqlServerStandIn
             return name;
         }
 
+        /// <summary>Transactions nest as in SQL Server: an inner COMMIT only counts down @@TRANCOUNT, ROLLBACK ends them all.</summary>
         public string Transaction(string verb)
         {
             try
             {
                 if (verb == "SAVE") return null;
-                if (verb == "BEGIN") { if (transaction == null) transaction = db.BeginTransaction(); }
+                if (verb == "BEGIN") { if (transaction == null) { transaction = db.BeginTransaction(); tranCount = 0; } tranCount++; }
                 else if (transaction == null) return "The " + verb + " TRANSACTION request has no corresponding BEGIN TRANSACTION.";
+                else if (verb == "COMMIT" && --tranCount > 0) return null;
                 else
                 {
                     if (verb == "COMMIT") transaction.Commit(); else transaction.Rollback();
@@ -223,6 +225,8 @@ namespace SqlServerStandIn
             }
             catch (SqliteException e) { return e.Message; }
         }
+
+        private int tranCount;
 
         // ---- requests ----
 

@@ -88,7 +88,7 @@ namespace SqlServerStandIn
                         case "@@ROWCOUNT": t[i] = new Tok('n', rowCount.ToString()); break;
                         case "@@ERROR": t[i] = new Tok('n', "0"); break;
                         case "@@FETCH_STATUS": t[i] = new Tok('n', "-1"); break;
-                        case "@@TRANCOUNT": t[i] = new Tok('n', transaction != null ? "1" : "0"); break;
+                        case "@@TRANCOUNT": t[i] = new Tok('n', transaction != null ? tranCount.ToString() : "0"); break;
                         case "@@SPID": t[i] = new Tok('n', session.Spid.ToString()); break;
                         case "@@SERVERNAME": t[i] = new Tok('s', Environment.MachineName); break;
                         case "@@VERSION": t[i] = new Tok('s', "Microsoft SQL Server 2012 - 11.0.2100.60 (SQL Server stand-in over SQLite " + SqliteConnection.SQLiteVersion + ")"); break;

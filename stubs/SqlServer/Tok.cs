@@ -218,7 +218,7 @@ namespace SqlServerStandIn
                     continue;
                 }
                 if (u == "SET" && ((first == "UPDATE" && !seenSet) || first == "ALTER" || prev == "DELETE" || prev == "UPDATE")) { seenSet = true; continue; }
-                if (u == "IF" && first == "DROP") continue;
+                if (u == "IF" && first == "DROP" && j + 1 < t.Count && t[j + 1].Is("EXISTS")) continue;
                 // ALTER TABLE t DROP COLUMN / DROP CONSTRAINT / ALTER COLUMN is one statement
                 if (first == "ALTER" && (u == "DROP" || u == "ALTER") && j + 1 < t.Count && (t[j + 1].Is("COLUMN") || t[j + 1].Is("CONSTRAINT"))) continue;
                 return j;

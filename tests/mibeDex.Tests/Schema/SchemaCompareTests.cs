@@ -68,7 +68,7 @@ namespace mibeDex.Tests.Schema
                     new SqlCommand(sql, db).ExecuteNonQuery();
         }
 
-        private const long Options = (long)SchemaCompareOption.DefaultOptions & ~(long)SchemaCompareOption.GenerateTransaction;
+        private const long Options = (long)SchemaCompareOption.DefaultOptions;
 
         private SchemaCompare.SchemaCompare Compared(Database left, Database right, long options = Options)
         {

@@ -16,8 +16,8 @@ namespace mibeDex.ObjectSchema
 		#region Columns
 
 		/// <summary>
-		/// A column's definition for a CREATE TABLE list; computed columns may be written as plain
-		/// columns of their type.
+		/// A column's definition for a CREATE TABLE list, without its default (the table's rebuild
+		/// adds the defaults); computed columns may be written as plain columns of their type.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(Column column, long scriptOptions, string batchSeparator, SqlServerCompatibility compatibility, bool replaceComputedColumns)
@@ -27,9 +27,6 @@ namespace mibeDex.ObjectSchema
 			if (replaceComputedColumns && column.IsComputed)
 				return ScriptUnbindColumn(column, batchSeparator, false, ColumnActionEnum.Add, true);
 			ret += ColumnDefinition(column);
-			DefaultConstraint def = column.ColumnDefault;
-			if (def != null)
-				ret += " CONSTRAINT " + Identifier(def.Name) + " DEFAULT " + def.Text;
 			return ret;
 		}
 

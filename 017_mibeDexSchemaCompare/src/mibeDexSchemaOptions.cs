@@ -51,8 +51,11 @@ namespace mibeDex.SchemaCompare
 
 		public const long ScriptDrop = (long)ScriptOption.DropObject, DROP = ScriptDrop, ssDefault = ScriptDrop,
 			IfThen = ScriptDrop | (long)ScriptOption.CheckIfExists;
-		public const long ScriptAdd = (long)ScriptOption.MainScript, CREATE = ScriptAdd, ssDefaultAlter = ScriptAdd,
-			Constraint = ScriptAdd, DefaultName = 0, SERVER = ScriptAdd;
+		public const long ScriptAdd = (long)ScriptOption.MainScript, CREATE = ScriptAdd, ssDefaultAlter = ScriptAdd, Constraint = ScriptAdd;
+
+		// Added to a create: the whole statement for the server, and the constraint's own name.
+		// They take bits ScriptOption leaves unassigned.
+		public const long SERVER = 0x400, DefaultName = 0x10000;
 		public const long AlterIfExists = (long)ScriptOption.CheckIfExists, ssOnlySchemaBind = (long)ScriptOption.SchemaBinding;
 	}
 

@@ -72,6 +72,23 @@ namespace SqlServerStandIn
                 column.AddRange(item.Take(forAt));
                 return;
             }
+            // SQLite's one primary key is the IDENTITY (AUTOINCREMENT) column's: a key on that column alone names it,
+            // another key stays a unique key, as in CREATE TABLE
+            int primary = item.FindIndex(k => k.Is("PRIMARY"));
+            List<Tok> identity = items.FirstOrDefault(i => i.Any(k => k.Is("AUTOINCREMENT")));
+            if (primary >= 0 && identity != null)
+            {
+                List<string> keys = new List<string>();
+                int open = item.FindIndex(primary, k => k.Is("("));
+                if (open > 0) KeyColumns(item, open, keys, null);
+                if (keys.Count == 1 && IsColumn(identity, keys[0]))
+                {
+                    if (item[0].Is("CONSTRAINT")) identity.InsertRange(identity.FindIndex(k => k.Is("PRIMARY")), item.GetRange(0, 2));
+                    return;
+                }
+                item[primary] = new Tok('w', "UNIQUE");
+                item.RemoveAt(primary + 1);
+            }
             items.Add(item);
         }
 
@@ -85,10 +102,12 @@ namespace SqlServerStandIn
                     at = item.FindIndex(at + 1, k => k.Is("CONSTRAINT"));
                 if (at < 0) continue;
                 if (at == 0) { items.RemoveAt(n); return; }
-                // a constraint inside a column's definition: up to the column's next constraint
+                // a constraint inside a column's definition: up to the column's next constraint; the primary key of an
+                // IDENTITY column only loses its name (SQLite keeps AUTOINCREMENT on the primary key)
                 int end = at + 3;
                 while (end < item.Count && !ColumnConstraintWords.Any(w => item[end].Is(w)))
                     end = item[end].Is("(") ? Close(item, end) + 1 : end + 1;
+                if (item.Skip(at).Take(end - at).Any(k => k.Is("AUTOINCREMENT"))) end = at + 2;
                 item.RemoveRange(at, end - at);
                 return;
             }
@@ -136,6 +155,14 @@ namespace SqlServerStandIn
                 Run(db, "ROLLBACK TO __alter; RELEASE __alter; PRAGMA legacy_alter_table = OFF;");
                 throw Translate(e, "ALTER TABLE " + table);
             }
+        }
+
+        /// <summary>DROP INDEX name ON table, or table.name: SQLite names the index alone.</summary>
+        private void DropIndex(List<Tok> t, Scope sc)
+        {
+            int on = t.FindIndex(k => k.Is("ON"));
+            List<Tok> name = on > 0 ? t.GetRange(2, on - 2) : t.Skip(2).ToList();
+            Query(Tok.Split("DROP INDEX").Concat(new[] { new Tok('i', name[name.Count - 1].Text) }).ToList(), sc, false);
         }
     }
 }

@@ -157,6 +157,7 @@ namespace SqlServerStandIn
                     }
                     if (w0 == "CREATE" && (w1 == "LOGIN" || w1 == "USER" || w1 == "ROLE" || w1 == "SCHEMA")) return;
                     if (w0 == "ALTER" && w1 == "TABLE") { AlterTable(t, sc); return; }
+                    if (w0 == "DROP" && w1 == "INDEX") { DropIndex(t, sc); return; }
                     break;
             }
             if (w0 == "SELECT" && t.Count > 2 && t[1].Kind == 'v' && (t[2].Is("=") || t[2].Is("+=")))

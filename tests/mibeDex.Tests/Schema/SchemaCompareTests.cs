@@ -13,7 +13,7 @@ namespace mibeDex.Tests.Schema
 {
     /// <summary>
     /// Schema compare (017) on two databases of the SQL Server stand-in: A and B differ by a table on A only, a table on
-    /// B only, a column's length, a view and a procedure.
+    /// B only, a column's length, a table's column, key, default, check and index, a view and a procedure.
     /// </summary>
     public class SchemaCompareTests : IDisposable
     {
@@ -25,7 +25,11 @@ namespace mibeDex.Tests.Schema
         {
             "CREATE TABLE dbo.Customer (Id int NOT NULL CONSTRAINT PK_Customer PRIMARY KEY, Name nvarchar(50) NOT NULL, City nvarchar(40) NULL)",
             "INSERT INTO dbo.Customer (Id, Name, City) VALUES (1, N'Ann', N'Oslo')",
-            "CREATE TABLE dbo.Orders (Id int NOT NULL CONSTRAINT PK_Orders PRIMARY KEY, CustomerId int NOT NULL)",
+            "CREATE TABLE dbo.Orders (Id int NOT NULL CONSTRAINT PK_Orders PRIMARY KEY, CustomerId int NOT NULL CONSTRAINT FK_Orders_Customer REFERENCES dbo.Customer (Id))",
+            "CREATE TABLE dbo.Product (Id int IDENTITY(1,1) NOT NULL CONSTRAINT PK_Product PRIMARY KEY, Code varchar(10) NOT NULL CONSTRAINT UQ_Product_Code UNIQUE, " +
+                "Price decimal(10, 2) NOT NULL CONSTRAINT DF_Product_Price DEFAULT 0 CONSTRAINT CK_Product_Price CHECK (Price >= 0))",
+            "CREATE INDEX IX_Product_Price ON dbo.Product (Price)",
+            "INSERT INTO dbo.Product (Code, Price) VALUES ('p1', 2.5)",
             "CREATE VIEW dbo.CustomerNames AS SELECT Id, Name FROM dbo.Customer",
             "CREATE PROCEDURE dbo.GetCustomer @Id int AS SELECT Name FROM dbo.Customer WHERE Id = @Id"
         };
@@ -34,6 +38,9 @@ namespace mibeDex.Tests.Schema
         {
             "CREATE TABLE dbo.Customer (Id int NOT NULL CONSTRAINT PK_Customer PRIMARY KEY, Name nvarchar(100) NOT NULL, City nvarchar(40) NULL)",
             "CREATE TABLE dbo.Region (Code char(2) NOT NULL CONSTRAINT PK_Region PRIMARY KEY, Name nvarchar(30) NULL)",
+            "CREATE TABLE dbo.Product (Id int IDENTITY(1,1) NOT NULL CONSTRAINT PK_Product PRIMARY KEY, Code varchar(20) NOT NULL CONSTRAINT UQ_Product_Code UNIQUE, " +
+                "Price decimal(10, 2) NOT NULL CONSTRAINT DF_Product_Price DEFAULT 1 CONSTRAINT CK_Product_Price CHECK (Price >= 1), Qty int NULL)",
+            "CREATE INDEX IX_Product_Code ON dbo.Product (Code DESC)",
             "CREATE VIEW dbo.CustomerNames AS SELECT Id, Name, City FROM dbo.Customer",
             "CREATE PROCEDURE dbo.GetCustomer @Id int AS SELECT Name, City FROM dbo.Customer WHERE Id = @Id"
         };
@@ -102,7 +109,8 @@ namespace mibeDex.Tests.Schema
         {
             Assert.Equal(new[]
             {
-                "table dbo.Customer,dbo.Customer Different", "table dbo.Orders OnLeftDBOnly", "table dbo.Region OnRightDBOnly",
+                "table dbo.Customer,dbo.Customer Different", "table dbo.Orders OnLeftDBOnly", "table dbo.Product,dbo.Product Different",
+                "table dbo.Region OnRightDBOnly",
                 "view dbo.CustomerNames,dbo.CustomerNames Different", "procedure dbo.GetCustomer,dbo.GetCustomer Different"
             }, Relations(Compared("A", "B")));
         }
@@ -121,7 +129,10 @@ namespace mibeDex.Tests.Schema
 
             Assert.All(Relations(Compared("A", "B")), r => Assert.EndsWith(" Equal", r));
             using (SqlConnection db = connection.OpenConnection("A"))
+            {
                 Assert.Equal("Ann", new SqlCommand("SELECT Name FROM dbo.Customer WHERE Id = 1", db).ExecuteScalar());
+                Assert.Equal("p1", new SqlCommand("SELECT Code FROM dbo.Product WHERE Id = 1", db).ExecuteScalar());
+            }
         }
 
         [Fact]

@@ -18,21 +18,29 @@ namespace mibeDex.SchemaCompare
 		/// <summary>No option.</summary>
 		public const long None = 0;
 
-		// Transaction header, SET options and footer around each script.
+		/// <summary>
+		/// Transaction header, SET options and footer around each script.
+		/// </summary>
 		public const long SingleScript = (long)SchemaCompareOption.GenerateTransaction, NoCommandsOut = SingleScript,
 			UseTransactions = SingleScript, UseOptionsSetStatements = SingleScript, GenerateForRemote = SingleScript,
 			IncludeSetVariables = SingleScript, GenerateBatchFile = SingleScript, GenerateBatchScript = SingleScript,
 			SOAddSetOptions = SingleScript, DatabaseOptionSet = SingleScript, ScriptForCommitControl = SingleScript;
 
-		// Progress events.
+		/// <summary>
+		/// Progress events.
+		/// </summary>
 		public const long Event = (long)SchemaCompareOption.RaiseObjectsEvents, CategoryEvents = Event, Verbose = Event,
 			iScriptOutput = Event, FlagObjectsDependentOnChangedTables = Event;
 
-		// Which objects are paired at all.
+		/// <summary>
+		/// Which objects are paired at all.
+		/// </summary>
 		public const long SkipEncrypted = (long)SchemaCompareOption.IncludeEncryptedObjects, CompareEncryptedByLength = SkipEncrypted,
 			SkipBroken = (long)SchemaCompareOption.IncludeInvalidDependenies;
 
-		// Scripting choices.
+		/// <summary>
+		/// Scripting choices.
+		/// </summary>
 		public const long TranslateFileGroupDynamically = (long)SchemaCompareOption.PerformFileGroupTranslation,
 			UtilizeDatabaseTargetVersionOptions = 0x4, ScriptComputedColumnsFullDefinition = 0x8, DoNotRebuildChangedTables = 0x80,
 			OPTION_REPLACE_COMPUTED_COLUMNS_USER_DEFINED = 0x8000;
@@ -53,8 +61,10 @@ namespace mibeDex.SchemaCompare
 			IfThen = ScriptDrop | (long)ScriptOption.CheckIfExists;
 		public const long ScriptAdd = (long)ScriptOption.MainScript, CREATE = ScriptAdd, ssDefaultAlter = ScriptAdd, Constraint = ScriptAdd;
 
-		// Added to a create: the whole statement for the server, and the constraint's own name.
-		// They take bits ScriptOption leaves unassigned.
+		/// <summary>
+		/// Added to a create: the whole statement for the server, and the constraint's own name.
+		/// They take bits ScriptOption leaves unassigned.
+		/// </summary>
 		public const long SERVER = 0x400, DefaultName = 0x10000;
 		public const long AlterIfExists = (long)ScriptOption.CheckIfExists, ssOnlySchemaBind = (long)ScriptOption.SchemaBinding;
 	}

@@ -107,12 +107,23 @@ namespace mibeDex.Tests.Schema
         [Fact]
         public void PairsAndComparesTwoDatabasesWithTheirDifferences()
         {
+            SQLServer sqlServer = new SQLServer(connection);
+            SchemaCompare.SchemaCompare compare = new SchemaCompare.SchemaCompare(sqlServer.GetDatabase("A"), sqlServer.GetDatabase("B"));
+            compare.SchemaObjects = (long)ObjectType.DefaultObjects;
+            compare.SchemaOptions = Options;
+            List<string> events = new List<string>();
+            compare.SchemaCompareEvent += (sender, e) => events.Add(e.Message);
+            compare.ReadSchema();
+            compare.PairObjects();
+            compare.CompareSchema();
+
+            Assert.Contains("Comparing tables.", events);
             Assert.Equal(new[]
             {
                 "table dbo.Customer,dbo.Customer Different", "table dbo.Orders OnLeftDBOnly", "table dbo.Product,dbo.Product Different",
                 "table dbo.Region OnRightDBOnly",
                 "view dbo.CustomerNames,dbo.CustomerNames Different", "procedure dbo.GetCustomer,dbo.GetCustomer Different"
-            }, Relations(Compared("A", "B")));
+            }, Relations(compare));
         }
 
         [Fact]

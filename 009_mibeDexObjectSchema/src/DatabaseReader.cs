@@ -20,7 +20,9 @@ namespace mibeDex.ObjectSchema
 		{
 			// A database loaded from a snapshot already holds its schema.
 			if (bLoadedFromSnapshot)
+			{
 				return;
+			}
 			if (oConnection == null)
 			{
 				throw new SchemaDataException("errNoConnection");

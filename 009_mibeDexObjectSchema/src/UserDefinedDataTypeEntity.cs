@@ -84,13 +84,17 @@ namespace mibeDex.ObjectSchema
 			{
 				Database database = this.Parent as Database;
 				if (database == null || database.Tables == null)
+				{
 					return null;
+				}
 				ColumnCollection columns = new ColumnCollection(false, true);
 				foreach (Table table in database.Tables)
 					foreach (Column column in table.Columns)
 						if (column.DataType.DataTypeDefinition == SqlDataTypeDefinition.UserDefinedDataType
 							&& string.Compare(column.DataType.FullName, this.FullName, true, System.Globalization.CultureInfo.InvariantCulture) == 0)
+						{
 							columns.Add(column);
+						}
 				return columns;
 			}
 		}

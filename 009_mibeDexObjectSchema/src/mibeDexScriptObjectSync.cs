@@ -23,9 +23,14 @@ namespace mibeDex.ObjectSchema
 		public static mibeDexScriptChunk Script(Column column, long scriptOptions, string batchSeparator, SqlServerCompatibility compatibility, bool replaceComputedColumns)
 		{
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
-			if (column == null) return ret;
+			if (column == null)
+			{
+				return ret;
+			}
 			if (replaceComputedColumns && column.IsComputed)
+			{
 				return ScriptUnbindColumn(column, batchSeparator, false, ColumnActionEnum.Add, true);
+			}
 			ret += ColumnDefinition(column);
 			return ret;
 		}
@@ -38,7 +43,10 @@ namespace mibeDex.ObjectSchema
 			ColumnActionEnum action, bool fullDefinition)
 		{
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
-			if (column == null || !Has(scriptOptions, SharedScriptOptions.OP_DROP)) return ret;
+			if (column == null || !Has(scriptOptions, SharedScriptOptions.OP_DROP))
+			{
+				return ret;
+			}
 			string exists = Has(scriptOptions, (long)mibeDexScriptType.CheckExistence)
 				? "IF COL_LENGTH(N'" + mibeDexFormat.FormatForOutputScript(TableOf(column)) + "', N'" + mibeDexFormat.FormatForOutputScript(column.Name) + "') IS NOT NULL" + mibeDexFormat.FormatLineBreak(1)
 				: "";
@@ -55,7 +63,10 @@ namespace mibeDex.ObjectSchema
 			ColumnActionEnum action, SqlServerCompatibility compatibility, bool fullDefinition)
 		{
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
-			if (column == null || !Has(scriptOptions, SharedScriptOptions.OP_ADD)) return ret;
+			if (column == null || !Has(scriptOptions, SharedScriptOptions.OP_ADD))
+			{
+				return ret;
+			}
 			StringBuilder sb = new StringBuilder("ALTER TABLE ").Append(TableOf(column));
 			if (action == ColumnActionEnum.Alter)
 			{
@@ -66,7 +77,9 @@ namespace mibeDex.ObjectSchema
 				sb.Append(" ADD ").Append(ColumnDefinition(column));
 				DefaultConstraint def = column.ColumnDefault;
 				if (def != null && Has(scriptOptions, (long)ScriptOption.DefaultConstraint))
+				{
 					sb.Append(" CONSTRAINT ").Append(Identifier(def.Name)).Append(" DEFAULT ").Append(def.Text);
+				}
 			}
 			ret.AppendChunk(sb.ToString(), BatchSep(batchSeparator));
 			return ret;
@@ -81,7 +94,10 @@ namespace mibeDex.ObjectSchema
 			ColumnActionEnum action, bool replaceComputedColumns)
 		{
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
-			if (column == null) return ret;
+			if (column == null)
+			{
+				return ret;
+			}
 			Column plain = new Column(column.Name);
 			SqlDataType type = column.DataType;
 			if (type.NativeType != null && type.NativeType != "" && type.DataTypeDefinition != SqlDataTypeDefinition.SqlNativeType)
@@ -135,7 +151,10 @@ namespace mibeDex.ObjectSchema
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk ScriptUQ_2005(UniqueConstraint uniqueKey, long scriptOptions, string batchSeparator, string errorChecking, bool fullStatement)
 		{
-			if (uniqueKey == null) return new mibeDexScriptChunk();
+			if (uniqueKey == null)
+			{
+				return new mibeDexScriptChunk();
+			}
 			return ScriptConstraint(uniqueKey, KeyConstraintClause(uniqueKey.Name, "UNIQUE", uniqueKey.IsClustered, uniqueKey.KeyColumns, uniqueKey.FillFactor, uniqueKey.FileGroup),
 				scriptOptions, batchSeparator, fullStatement, errorChecking, "errSCSyncUQ");
 		}
@@ -158,10 +177,15 @@ namespace mibeDex.ObjectSchema
 		public static mibeDexScriptChunk ScriptAlterChangeTracking(Table table, string batchSeparator, bool fullStatement, bool trackColumnsUpdated)
 		{
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
-			if (table == null) return ret;
+			if (table == null)
+			{
+				return ret;
+			}
 			string statement = "ALTER TABLE " + mibeDexFormat.FullNameB(table) + (table.ChangeTrackingEnabled ? " ENABLE" : " DISABLE") + " CHANGE_TRACKING";
 			if (table.ChangeTrackingEnabled && trackColumnsUpdated)
+			{
 				statement += " WITH (TRACK_COLUMNS_UPDATED = " + (table.ChangeTrackingColumnsUpdateEnabled ? "ON" : "OFF") + ")";
+			}
 			ret.AppendChunk(statement, BatchSep(batchSeparator));
 			return ret;
 		}
@@ -173,10 +197,15 @@ namespace mibeDex.ObjectSchema
 		public static mibeDexScriptChunk ScriptAlterDataCompression(Table table, string batchSeparator)
 		{
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
-			if (table == null) return ret;
+			if (table == null)
+			{
+				return ret;
+			}
 			string name = mibeDexFormat.FullNameB(table);
 			if (table.DataCompression.Items.Count == 0)
+			{
 				ret.AppendChunk("ALTER TABLE " + name + " REBUILD WITH (DATA_COMPRESSION = NONE)", BatchSep(batchSeparator));
+			}
 			foreach (DataCompressionItem item in table.DataCompression.Items)
 				ret.AppendChunk("ALTER TABLE " + name + " REBUILD PARTITION = " + item.PartitionNumber + " WITH (DATA_COMPRESSION = "
 					+ item.CompressionType.ToString().ToUpperInvariant() + ")", BatchSep(batchSeparator));
@@ -215,12 +244,19 @@ namespace mibeDex.ObjectSchema
 					return Script(catalog, (long)SharedScriptOptions.OP_ADD, batchSeparator, FullTextCatalogScriptingOptions.DomainIntegrityChecks);
 			}
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
-			if (catalog == null) return ret;
+			if (catalog == null)
+			{
+				return ret;
+			}
 			string statement = "ALTER FULLTEXT CATALOG " + Identifier(catalog.Name);
 			if (options == FullTextCatalogScriptingOptions.AlterFullTextCatalogSetToDefault)
+			{
 				statement += " AS DEFAULT";
+			}
 			else
+			{
 				statement += " REBUILD WITH ACCENT_SENSITIVITY = " + (catalog.IsAccentSensitive ? "ON" : "OFF");
+			}
 			ret.AppendChunk(statement, BatchSep(batchSeparator));
 			return ret;
 		}
@@ -230,9 +266,14 @@ namespace mibeDex.ObjectSchema
 			FullTextScriptingOptions options)
 		{
 			if (options == FullTextScriptingOptions.AddFullTextIndex)
+			{
 				return Script(fullTextIndex, scriptOptions, batchSeparator, FullTextScriptingOptions.CreateOnly);
+			}
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
-			if (fullTextIndex == null) return ret;
+			if (fullTextIndex == null)
+			{
+				return ret;
+			}
 			string table = mibeDexFormat.ParentFullNameB(fullTextIndex);
 			string statement;
 			switch (options)
@@ -264,15 +305,22 @@ namespace mibeDex.ObjectSchema
 			SqlServerCompatibility compatibility)
 		{
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
-			if (fullTextIndex == null || column == null) return ret;
+			if (fullTextIndex == null || column == null)
+			{
+				return ret;
+			}
 			string statement = "ALTER FULLTEXT INDEX ON " + mibeDexFormat.ParentFullNameB(fullTextIndex);
 			if (Has(scriptOptions, SharedScriptOptions.OP_DROP))
+			{
 				statement += " DROP (" + Identifier(column.Name) + ")";
+			}
 			else
 			{
 				statement += " ADD (" + Identifier(column.Name);
 				if (column.TypeColumnName != null && column.TypeColumnName != "")
+				{
 					statement += " TYPE COLUMN " + Identifier(column.TypeColumnName);
+				}
 				statement += " LANGUAGE " + column.Lcid + ")";
 			}
 			ret.AppendChunk(statement, BatchSep(batchSeparator));

@@ -72,9 +72,11 @@ namespace mibeDex.SchemaCompare
 
 			// Must test the same condition as the header so footer and header always match.
 			if(schemaParent != null)
+			{
 			if((schemaParent.SchemaOptions & (long)SchemaCompareOptions.UseTransactions) > 0)
 			{
 				outputScript.Append(mibeDexSyncSetting.SyncScriptFooter(schemaParent, (int)ComparisonDirection.LeftAsRight) + mibeDexSyncSetting.SyncScriptVeryEnd());
+			}
 			}
 			
 			return outputScript.ToString();	
@@ -103,9 +105,11 @@ namespace mibeDex.SchemaCompare
 			mibeDexCollectionHelper.GetObjectSyncScript(ref outputScript, this.RightAsLeftDrop, this.RightAsLeftAdd, permissionPairs, (int)ComparisonDirection.RightAsLeft);
 
 			if(schemaParent != null)
+			{
 			if((schemaParent.SchemaOptions & (long)SchemaCompareOptions.UseTransactions) > 0)
 			{
 				outputScript.Append(mibeDexSyncSetting.SyncScriptFooter(schemaParent, (int)ComparisonDirection.RightAsLeft) + mibeDexSyncSetting.SyncScriptVeryEnd());
+			}
 			}
 
 			return outputScript.ToString();	

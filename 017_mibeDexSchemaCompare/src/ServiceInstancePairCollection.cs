@@ -62,7 +62,9 @@ namespace mibeDex.SchemaCompare
 				return true;
 			}
 			else
+			{
 				return false;
+			}
 		}
 	}
 
@@ -79,17 +81,23 @@ namespace mibeDex.SchemaCompare
 		private object BinarySearch(ServiceInstancePair searchEntity)
 		{
 			if (searchEntity == null)
+			{
 				return null;
+			}
 
 			if (oElements == null)
+			{
 				return null;
+			}
 
 			// This is valid only while the elements are in CompareTo order. Items appended in
 			// update mode or to an unsorted list break it.
 			int iPos = oElements.BinarySearch(searchEntity);
 
 			if (iPos >= 0)
+			{
 				return oElements[iPos];
+			}
 
 			return null;
 		}
@@ -99,10 +107,14 @@ namespace mibeDex.SchemaCompare
 			object item = null;
 
 			if (searchEntity == null)
+			{
 				return null;
+			}
 
 			if (oElements == null)
+			{
 				return null;
+			}
 
 			foreach (ServiceInstancePair o in oElements)
 			{
@@ -120,9 +132,13 @@ namespace mibeDex.SchemaCompare
 		private object GetElement(ServiceInstancePair entityPair)
 		{
 			if (bSorted)
+			{
 				return BinarySearch(entityPair);
+			}
 			else
+			{
 				return RegularSearch(entityPair);
+			}
 		}
 		#endregion
 
@@ -144,17 +160,27 @@ namespace mibeDex.SchemaCompare
 					// The lookup uses the left object when it is present, otherwise the right. A
 					// pair with both sides null stays excluded.
 					if (sPair.LeftEntity != null)
+					{
 						newObj = includedObjects.GetItem(sPair.LeftEntity.Owner, sPair.LeftEntity.Name, sPair.LeftEntity.SqlObjectType);
+					}
 					else if (sPair.RightEntity != null)
+					{
 						newObj = includedObjects.GetItem(sPair.RightEntity.Owner, sPair.RightEntity.Name, sPair.RightEntity.SqlObjectType);
+					}
 					if (newObj == null)
+					{
 						sPair.IncludeInSynchronization = false;
+					}
 					else
+					{
 						sPair.IncludeInSynchronization = true;
+					}
 				}
 
 				if (cascadeToChildren)
+				{
 					mibeDexCollectionHelper.FlagCollectionPairs(sPair.ExtendedPropertyPairs, sPair.IncludeInSynchronization);
+				}
 			}
 		}
 
@@ -164,12 +190,18 @@ namespace mibeDex.SchemaCompare
 			{
 				// The relation is matched as a bit mask against the included types.
 				if (((int)sPair.ObjectRelation & includeRelationTypes) != 0)
+				{
 					sPair.IncludeInSynchronization = true;
+				}
 				else
+				{
 					sPair.IncludeInSynchronization = false;
+				}
 
 				if (cascadeToChildren && sPair.ExtendedPropertyPairs != null)
+				{
 					sPair.ExtendedPropertyPairs.FlagObjects(includeRelationTypes);
+				}
 			}
 		}
 		#endregion
@@ -201,9 +233,13 @@ namespace mibeDex.SchemaCompare
 				// An index past the end returns null. A negative index is passed through and
 				// throws.
 				if (idx >= oElements.Count)
+				{
 					return null;
+				}
 				else
+				{
 					return (ServiceInstancePair)oElements[idx];
+				}
 			}
 		}
 		#endregion
@@ -239,7 +275,9 @@ namespace mibeDex.SchemaCompare
 		{
 			// A null or empty name short-circuits to null.
 			if (name == null || name == string.Empty)
+			{
 				return null;
+			}
 
 			return GetItem(new ServiceInstance(owner, name));
 		}
@@ -262,10 +300,14 @@ namespace mibeDex.SchemaCompare
 			cEntity = (ServiceInstancePair)GetElement(cEntity1);
 
 			if (cEntity == null)
+			{
 				cEntity = (ServiceInstancePair)GetElement(cEntity2);
+			}
 
 			if (cEntity == null)
+			{
 				cEntity = (ServiceInstancePair)GetElement(cEntity3);
+			}
 
 			return cEntity;
 		}
@@ -278,12 +320,16 @@ namespace mibeDex.SchemaCompare
 		public int Add(ServiceInstancePair serviceInstancePair)
 		{
 			if (!bSorted)
+			{
 				return oElements.Add(serviceInstancePair);
+			}
 
 			// Update mode appends without ordering, so binary search is unreliable until the list
 			// is reordered.
 			if (bUpdateMode)
+			{
 				return oElements.Add(serviceInstancePair);
+			}
 
 			int idx = 0;
 			int comp;
@@ -293,7 +339,9 @@ namespace mibeDex.SchemaCompare
 			{
 				comp = cEntity.CompareTo(serviceInstancePair);
 				if (comp > 0)
+				{
 					break;
+				}
 				idx++;
 			}
 

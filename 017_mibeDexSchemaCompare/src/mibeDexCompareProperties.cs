@@ -184,8 +184,11 @@ namespace mibeDex.SchemaCompare
 		{
 			SqlDataType l = left.DataType;
 			SqlDataType r = right.DataType;
-			if (!SameName(l.FullName, r.FullName, compareOptions) || l.Length != r.Length
-				|| l.NumericPrecision != r.NumericPrecision || l.NumericScale != r.NumericScale)
+			// Length, precision and scale count only for the types that have them; a snapshot keeps
+			// no others.
+			if (!SameName(l.FullName, r.FullName, compareOptions) || ((l.IsLengthRequired || r.IsLengthRequired) && l.Length != r.Length)
+				|| ((l.IsPrecisionScaleRequired || r.IsPrecisionScaleRequired) && l.NumericPrecision != r.NumericPrecision)
+				|| ((l.IsPrecisionScaleRequired || l.IsScaleRequired || r.IsPrecisionScaleRequired || r.IsScaleRequired) && l.NumericScale != r.NumericScale))
 			{
 				return false;
 			}

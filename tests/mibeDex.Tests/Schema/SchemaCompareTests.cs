@@ -169,12 +169,16 @@ namespace mibeDex.Tests.Schema
             left.ReadSchemaInformation((long)ObjectType.DefaultObjects, Options);
             string file = Path.Combine(folder, "A.snp");
             left.SaveSnapshot(file);
+
+            Assert.Equal(Relations(Compared("A", "B")), Relations(Compared(Database.LoadSnapshot(file), sqlServer.GetDatabase("B"))));
+
+            // the snapshot is not read again from its server: against its own database it differs only by what changed since
             Run("A", "DROP VIEW dbo.CustomerNames");
-
-            SchemaCompare.SchemaCompare fromSnapshot = Compared(Database.LoadSnapshot(file), sqlServer.GetDatabase("B"));
-
-            Assert.Equal(Relations(Compared(left, sqlServer.GetDatabase("B"))).Where(r => !r.StartsWith("view")), Relations(fromSnapshot).Where(r => !r.StartsWith("view")));
-            Assert.Contains("view dbo.CustomerNames,dbo.CustomerNames Different", Relations(fromSnapshot));
+            Assert.Equal(new[]
+            {
+                "table dbo.Customer,dbo.Customer Equal", "table dbo.Orders,dbo.Orders Equal", "table dbo.Product,dbo.Product Equal",
+                "view dbo.CustomerNames OnLeftDBOnly", "procedure dbo.GetCustomer,dbo.GetCustomer Equal"
+            }, Relations(Compared(Database.LoadSnapshot(file), sqlServer.GetDatabase("A"))));
         }
 
         [Fact]

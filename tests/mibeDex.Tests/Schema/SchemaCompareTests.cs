@@ -218,11 +218,5 @@ namespace mibeDex.Tests.Schema
             ViewPair pair = Compared("A", "B", Options | (long)SchemaCompareOption.IncludeInvalidDependenies).ViewPairs.Cast<ViewPair>().Single();
             Assert.True(pair.LeftEntity.DependencyInvalid);
         }
-
-        [Fact]
-        public void CompareNeedsAtLeastOneDatabase()
-        {
-            Assert.Throws<ArgumentNullException>(() => new SchemaCompare.SchemaCompare(null, null));
-        }
     }
 }

@@ -28,11 +28,7 @@ namespace SqlServerStandIn
             string verb = at < t.Count ? t[at].Upper : "";
             List<Tok> rest = t.Skip(at + 1).ToList();
             if (verb == "ADD")
-                foreach (List<Tok> item in Arguments(rest, 0))
-                {
-                    List<Tok> definition = Definition(item, sc);
-                    if (!IdentityKey(items, definition)) AddItem(items, definition);
-                }
+                foreach (List<Tok> item in Arguments(rest, 0)) AddItem(items, Definition(item, sc));
             else if (verb == "DROP" && rest.Count > 1 && rest[0].Is("CONSTRAINT"))
                 foreach (List<Tok> name in Arguments(rest.Skip(1).ToList(), 0)) DropConstraint(items, name[name.Count - 1].Text);
             else if (verb == "DROP")
@@ -64,21 +60,6 @@ namespace SqlServerStandIn
                 && string.Equals(item[0].Text, name, StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>A primary key on the IDENTITY column alone is already there (as in CREATE TABLE): its name goes to that column.</summary>
-        private static bool IdentityKey(List<List<Tok>> items, List<Tok> definition)
-        {
-            int key = definition.FindIndex(k => k.Is("PRIMARY"));
-            if (key < 0 || key + 1 >= definition.Count || !definition[key + 1].Is("KEY") || !(definition[0].Is("CONSTRAINT") || key == 0)) return false;
-            int open = definition.FindIndex(key, k => k.Is("("));
-            if (open < 0) return false;
-            List<Tok> names = definition.GetRange(open + 1, Close(definition, open) - open - 1).Where(k => k.IsName && !k.Is("ASC") && !k.Is("DESC")).ToList();
-            List<Tok> identity = items.FirstOrDefault(i => i.Any(k => k.Is("AUTOINCREMENT")));
-            if (identity == null || names.Count != 1 || !string.Equals(names[0].Text, identity[0].Text, StringComparison.OrdinalIgnoreCase)) return false;
-            if (definition[0].Is("CONSTRAINT") && !identity.Any(k => k.Is("CONSTRAINT")))
-                identity.InsertRange(identity.FindIndex(k => k.Is("PRIMARY")), definition.GetRange(0, 2));
-            return true;
-        }
-
         /// <summary>A column or a table constraint; DEFAULT ... FOR column goes to its column.</summary>
         private static void AddItem(List<List<Tok>> items, List<Tok> item)
         {
@@ -90,6 +71,23 @@ namespace SqlServerStandIn
                 if (column == null) throw new SqlError(1752, "Column '" + item[forAt + 1].Text + "' in table is invalid for creating a default constraint.");
                 column.AddRange(item.Take(forAt));
                 return;
+            }
+            // SQLite's one primary key is the IDENTITY (AUTOINCREMENT) column's: a key on that column alone names it,
+            // another key stays a unique key, as in CREATE TABLE
+            int primary = item.FindIndex(k => k.Is("PRIMARY"));
+            List<Tok> identity = items.FirstOrDefault(i => i.Any(k => k.Is("AUTOINCREMENT")));
+            if (primary >= 0 && identity != null)
+            {
+                List<string> keys = new List<string>();
+                int open = item.FindIndex(primary, k => k.Is("("));
+                if (open > 0) KeyColumns(item, open, keys, null);
+                if (keys.Count == 1 && IsColumn(identity, keys[0]))
+                {
+                    if (item[0].Is("CONSTRAINT")) identity.InsertRange(identity.FindIndex(k => k.Is("PRIMARY")), item.GetRange(0, 2));
+                    return;
+                }
+                item[primary] = new Tok('w', "UNIQUE");
+                item.RemoveAt(primary + 1);
             }
             items.Add(item);
         }
@@ -104,10 +102,12 @@ namespace SqlServerStandIn
                     at = item.FindIndex(at + 1, k => k.Is("CONSTRAINT"));
                 if (at < 0) continue;
                 if (at == 0) { items.RemoveAt(n); return; }
-                // a constraint inside a column's definition: up to the column's next constraint
+                // a constraint inside a column's definition: up to the column's next constraint; the primary key of an
+                // IDENTITY column only loses its name (SQLite keeps AUTOINCREMENT on the primary key)
                 int end = at + 3;
                 while (end < item.Count && !ColumnConstraintWords.Any(w => item[end].Is(w)))
                     end = item[end].Is("(") ? Close(item, end) + 1 : end + 1;
+                if (item.Skip(at).Take(end - at).Any(k => k.Is("AUTOINCREMENT"))) end = at + 2;
                 item.RemoveRange(at, end - at);
                 return;
             }
@@ -155,6 +155,14 @@ namespace SqlServerStandIn
                 Run(db, "ROLLBACK TO __alter; RELEASE __alter; PRAGMA legacy_alter_table = OFF;");
                 throw Translate(e, "ALTER TABLE " + table);
             }
+        }
+
+        /// <summary>DROP INDEX name ON table, or table.name: SQLite names the index alone.</summary>
+        private void DropIndex(List<Tok> t, Scope sc)
+        {
+            int on = t.FindIndex(k => k.Is("ON"));
+            List<Tok> name = on > 0 ? t.GetRange(2, on - 2) : t.Skip(2).ToList();
+            Query(Tok.Split("DROP INDEX").Concat(new[] { new Tok('i', name[name.Count - 1].Text) }).ToList(), sc, false);
         }
     }
 }

@@ -60,7 +60,7 @@ namespace SqlServerStandIn
                 && string.Equals(item[0].Text, name, StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>A column or a table constraint; DEFAULT ... FOR column goes to its column.</summary>
+        /// <summary>A column (before the table constraints) or a table constraint; DEFAULT ... FOR column goes to its column.</summary>
         private static void AddItem(List<List<Tok>> items, List<Tok> item)
         {
             int def = item.FindIndex(k => k.Is("DEFAULT"));
@@ -89,7 +89,10 @@ namespace SqlServerStandIn
                 item[primary] = new Tok('w', "UNIQUE");
                 item.RemoveAt(primary + 1);
             }
-            items.Add(item);
+            // SQLite takes the columns before the table's constraints
+            int constraint = items.FindIndex(i => !IsColumn(i, i[0].Text));
+            if (IsColumn(item, item[0].Text) && constraint >= 0) items.Insert(constraint, item);
+            else items.Add(item);
         }
 
         private static void DropConstraint(List<List<Tok>> items, string name)

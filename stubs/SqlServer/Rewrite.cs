@@ -34,6 +34,7 @@ namespace SqlServerStandIn
             { "OBJECTPROPERTY", "(SELECT [{1}] FROM __objectnames WHERE __id = ({0}))" },
             { "SCHEMA_NAME", "(SELECT __name FROM __schemanames WHERE __id = ({0}))" },
             { "COL_NAME", "(SELECT __name FROM __columnnames WHERE __id = ({0}) AND __column = ({1}))" },
+            { "COL_LENGTH", "(SELECT __c.max_length FROM sys_columns __c JOIN __objectnames __o ON __o.__id = __c.object_id WHERE __o.__name = parsename({0}, 1) AND __c.name = ({1}))" },
             { "CHARINDEX", "instr({1}, {0})" },
             { "FILEPROPERTY", "(SELECT [{1}] FROM __fileproperties WHERE __name = ({0}))" }
         };

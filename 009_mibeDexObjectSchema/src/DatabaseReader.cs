@@ -683,7 +683,7 @@ namespace mibeDex.ObjectSchema
 		private void ReadForeignKeys(SqlConnection conn, System.Collections.Hashtable tablesById)
 		{
 			DataTable t = Query(conn,
-				"SELECT f.object_id, f.parent_object_id, f.name, rs.name AS ref_schema, rt.name AS ref_table, ri.name AS ref_key, \n" +
+				"SELECT f.object_id, f.parent_object_id, f.referenced_object_id, f.name, rs.name AS ref_schema, rt.name AS ref_table, ri.name AS ref_key, \n" +
 				"f.is_disabled, f.is_not_trusted, f.is_not_for_replication, f.delete_referential_action, f.update_referential_action \n" +
 				"FROM sys.foreign_keys f INNER JOIN sys.tables rt ON rt.object_id = f.referenced_object_id \n" +
 				"INNER JOIN sys.schemas rs ON rs.schema_id = rt.schema_id \n" +
@@ -716,6 +716,12 @@ namespace mibeDex.ObjectSchema
 					fk.ReferencedColumns.Add(Str(c, "ref_column_name"));
 				}
 				table.AddObjectToCollection(fk);
+				// the referenced table knows the keys that point at it
+				Table referenced = (Table)tablesById[Int(r, "referenced_object_id")];
+				if (referenced != null)
+				{
+					referenced.ForeignKeysReferenced.Add(fk);
+				}
 			}
 		}
 

@@ -134,8 +134,9 @@ namespace SqlServerStandIn
             column.AddRange(kept);
         }
 
-        /// <summary>Builds the table again with the new items, copying the rows of the columns it keeps and its indexes. The old
-        /// table is renamed out of the way first, so that the foreign keys that point at the table by name keep their rows.</summary>
+        /// <summary>Builds the table again with the new items, copying the rows of the columns it keeps and its indexes. The rows
+        /// wait in a copy while the table is dropped and made again under its own name, so that the foreign keys that point at it
+        /// keep pointing at it (SQLite, checking foreign keys, would rename them with the table); their checks wait meanwhile.</summary>
         private void Rebuild(string table, List<List<Tok>> items)
         {
             string temp = new Tok('i', "__rebuild_" + table).ToString(), name = new Tok('i', table).ToString();
@@ -143,19 +144,20 @@ namespace SqlServerStandIn
             string columns = string.Join(", ", items.Where(i => old.Any(o => IsColumn(i, o))).Select(i => new Tok('i', i[0].Text).ToString()));
             List<string> indexes = Rows("SELECT sql FROM main.sqlite_master WHERE type = 'index' AND tbl_name = @p0 COLLATE NOCASE AND sql IS NOT NULL", table)
                 .Select(r => (string)r[0]).ToList();
-            Run(db, "SAVEPOINT __alter; PRAGMA legacy_alter_table = ON;");
+            Run(db, "SAVEPOINT __alter; PRAGMA defer_foreign_keys = ON;");
             try
             {
-                Run(db, "ALTER TABLE main." + name + " RENAME TO " + temp);
+                Run(db, "CREATE TABLE main." + temp + " AS SELECT * FROM main." + name);
+                Run(db, "DROP TABLE main." + name);
                 Run(db, "CREATE TABLE main." + name + " (" + string.Join(", ", items.Select(Tok.Join)) + ")");
                 if (columns.Length > 0) Run(db, "INSERT INTO main." + name + " (" + columns + ") SELECT " + columns + " FROM main." + temp);
                 Run(db, "DROP TABLE main." + temp);
                 foreach (string index in indexes) Run(db, index);
-                Run(db, "PRAGMA legacy_alter_table = OFF; RELEASE __alter;");
+                Run(db, "PRAGMA defer_foreign_keys = OFF; RELEASE __alter;");
             }
             catch (SqliteException e)
             {
-                Run(db, "ROLLBACK TO __alter; RELEASE __alter; PRAGMA legacy_alter_table = OFF;");
+                Run(db, "ROLLBACK TO __alter; RELEASE __alter; PRAGMA defer_foreign_keys = OFF;");
                 throw Translate(e, "ALTER TABLE " + table);
             }
         }

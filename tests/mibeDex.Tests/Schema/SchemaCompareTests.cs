@@ -158,7 +158,8 @@ namespace mibeDex.Tests.Schema
             Assert.Equal("127.0.0.1," + server.Port + ".A", e.Database);
             ScriptError error = e.ScriptErrors.Cast<ScriptError>().Single();
             Assert.Contains("Orders", error.Message);
-            Assert.Contains("DROP TABLE [dbo].[Orders]", error.ErrorScript);
+            // the first statement on the dropped table: its foreign key goes before the key it references
+            Assert.Contains("ALTER TABLE [dbo].[Orders] DROP CONSTRAINT [FK_Orders_Customer]", error.ErrorScript);
         }
 
         [Fact]

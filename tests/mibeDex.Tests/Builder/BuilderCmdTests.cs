@@ -71,7 +71,8 @@ namespace mibeDex.Tests.Builder
                 new SqlCommand("CREATE DATABASE Shop", c).ExecuteNonQuery();
                 c.ChangeDatabase("Shop");
                 new SqlCommand("CREATE TABLE dbo.Customer (Id int IDENTITY(1,1) NOT NULL CONSTRAINT PK_Customer PRIMARY KEY, Name nvarchar(100) NOT NULL)", c).ExecuteNonQuery();
-                new SqlCommand("CREATE TABLE dbo.Orders (Id int NOT NULL CONSTRAINT PK_Orders PRIMARY KEY, CustomerId int NOT NULL, Total decimal(18, 2) NOT NULL)", c).ExecuteNonQuery();
+                new SqlCommand("CREATE TABLE dbo.Orders (Id int NOT NULL CONSTRAINT PK_Orders PRIMARY KEY, " +
+                    "CustomerId int NOT NULL CONSTRAINT FK_Orders_Customer REFERENCES dbo.Customer (Id), Total decimal(18, 2) NOT NULL CONSTRAINT DF_Orders_Total DEFAULT 0)", c).ExecuteNonQuery();
             }
             string login = string.Format("name='127.0.0.1,{0}' authentication='SqlServer' username='sa' password='x' connectionTimeout='5' pooled='false'", server.Port);
             string config = Path.Combine(folder, "config.xml");

@@ -82,7 +82,10 @@ namespace mibeDex.Tests.Builder
             string source = Columns("Shop");
             Assert.Equal("Customer.Id Customer.Name Orders.Id Orders.CustomerId Orders.Total", source);
             Assert.Equal(source, Columns("ShopCopy"));
+            // The new tables got their keys, default and foreign key: the next run finds nothing to change.
+            Assert.Contains("The destination's schema is already in line with the source.", RunPackage());
 
+            Query("ShopCopy", "ALTER TABLE dbo.Orders DROP CONSTRAINT DF_Orders_Total");
             Query("ShopCopy", "ALTER TABLE dbo.Orders DROP COLUMN Total");
             Query("ShopCopy", "ALTER TABLE dbo.Customer ADD Phone nvarchar(20) NULL");
             Query("ShopCopy", "CREATE TABLE dbo.Extra (Id int NOT NULL)");
@@ -95,9 +98,9 @@ namespace mibeDex.Tests.Builder
             Assert.Contains("Backing up the database ShopCopy", File.ReadAllText(Path.Combine(folder, "op.log")));
             // Each run appended a full backup set, as the wizard reads them back.
             List<BackupHeaderItem> sets = new DatabaseCreaterUtil().GetBackupHeader("127.0.0.1," + server.Port, SqlAuthenticationTypeEnum.SqlServer, "sa", "x", backup);
-            Assert.Equal(new[] { 1, 2 }, sets.Select(s => s.Position));
-            Assert.Equal("ShopCopy", sets[1].Database);
-            Assert.Equal("Database", sets[1].BackupTypeDescription);
+            Assert.Equal(new[] { 1, 2, 3 }, sets.Select(s => s.Position));
+            Assert.Equal("ShopCopy", sets[2].Database);
+            Assert.Equal("Database", sets[2].BackupTypeDescription);
         }
 
         [Fact]

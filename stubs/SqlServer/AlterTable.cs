@@ -28,11 +28,7 @@ namespace SqlServerStandIn
             string verb = at < t.Count ? t[at].Upper : "";
             List<Tok> rest = t.Skip(at + 1).ToList();
             if (verb == "ADD")
-                foreach (List<Tok> item in Arguments(rest, 0))
-                {
-                    List<Tok> definition = Definition(item, sc);
-                    if (!IdentityKey(items, definition)) AddItem(items, definition);
-                }
+                foreach (List<Tok> item in Arguments(rest, 0)) AddItem(items, Definition(item, sc));
             else if (verb == "DROP" && rest.Count > 1 && rest[0].Is("CONSTRAINT"))
                 foreach (List<Tok> name in Arguments(rest.Skip(1).ToList(), 0)) DropConstraint(items, name[name.Count - 1].Text);
             else if (verb == "DROP")
@@ -64,22 +60,7 @@ namespace SqlServerStandIn
                 && string.Equals(item[0].Text, name, StringComparison.OrdinalIgnoreCase);
         }
 
-        /// <summary>A primary key on the IDENTITY column alone is already there (as in CREATE TABLE): its name goes to that column.</summary>
-        private static bool IdentityKey(List<List<Tok>> items, List<Tok> definition)
-        {
-            int key = definition.FindIndex(k => k.Is("PRIMARY"));
-            if (key < 0 || key + 1 >= definition.Count || !definition[key + 1].Is("KEY") || !(definition[0].Is("CONSTRAINT") || key == 0)) return false;
-            int open = definition.FindIndex(key, k => k.Is("("));
-            if (open < 0) return false;
-            List<Tok> names = definition.GetRange(open + 1, Close(definition, open) - open - 1).Where(k => k.IsName && !k.Is("ASC") && !k.Is("DESC")).ToList();
-            List<Tok> identity = items.FirstOrDefault(i => i.Any(k => k.Is("AUTOINCREMENT")));
-            if (identity == null || names.Count != 1 || !string.Equals(names[0].Text, identity[0].Text, StringComparison.OrdinalIgnoreCase)) return false;
-            if (definition[0].Is("CONSTRAINT") && !identity.Any(k => k.Is("CONSTRAINT")))
-                identity.InsertRange(identity.FindIndex(k => k.Is("PRIMARY")), definition.GetRange(0, 2));
-            return true;
-        }
-
-        /// <summary>A column or a table constraint; DEFAULT ... FOR column goes to its column.</summary>
+        /// <summary>A column (before the table constraints) or a table constraint; DEFAULT ... FOR column goes to its column.</summary>
         private static void AddItem(List<List<Tok>> items, List<Tok> item)
         {
             int def = item.FindIndex(k => k.Is("DEFAULT"));
@@ -91,7 +72,27 @@ namespace SqlServerStandIn
                 column.AddRange(item.Take(forAt));
                 return;
             }
-            items.Add(item);
+            // SQLite's one primary key is the IDENTITY (AUTOINCREMENT) column's: a key on that column alone names it,
+            // another key stays a unique key, as in CREATE TABLE
+            int primary = item.FindIndex(k => k.Is("PRIMARY"));
+            List<Tok> identity = items.FirstOrDefault(i => i.Any(k => k.Is("AUTOINCREMENT")));
+            if (primary >= 0 && identity != null)
+            {
+                List<string> keys = new List<string>();
+                int open = item.FindIndex(primary, k => k.Is("("));
+                if (open > 0) KeyColumns(item, open, keys, null);
+                if (keys.Count == 1 && IsColumn(identity, keys[0]))
+                {
+                    if (item[0].Is("CONSTRAINT")) identity.InsertRange(identity.FindIndex(k => k.Is("PRIMARY")), item.GetRange(0, 2));
+                    return;
+                }
+                item[primary] = new Tok('w', "UNIQUE");
+                item.RemoveAt(primary + 1);
+            }
+            // SQLite takes the columns before the table's constraints
+            int constraint = items.FindIndex(i => !IsColumn(i, i[0].Text));
+            if (IsColumn(item, item[0].Text) && constraint >= 0) items.Insert(constraint, item);
+            else items.Add(item);
         }
 
         private static void DropConstraint(List<List<Tok>> items, string name)
@@ -104,10 +105,12 @@ namespace SqlServerStandIn
                     at = item.FindIndex(at + 1, k => k.Is("CONSTRAINT"));
                 if (at < 0) continue;
                 if (at == 0) { items.RemoveAt(n); return; }
-                // a constraint inside a column's definition: up to the column's next constraint
+                // a constraint inside a column's definition: up to the column's next constraint; the primary key of an
+                // IDENTITY column only loses its name (SQLite keeps AUTOINCREMENT on the primary key)
                 int end = at + 3;
                 while (end < item.Count && !ColumnConstraintWords.Any(w => item[end].Is(w)))
                     end = item[end].Is("(") ? Close(item, end) + 1 : end + 1;
+                if (item.Skip(at).Take(end - at).Any(k => k.Is("AUTOINCREMENT"))) end = at + 2;
                 item.RemoveRange(at, end - at);
                 return;
             }
@@ -131,8 +134,9 @@ namespace SqlServerStandIn
             column.AddRange(kept);
         }
 
-        /// <summary>Builds the table again with the new items, copying the rows of the columns it keeps and its indexes. The old
-        /// table is renamed out of the way first, so that the foreign keys that point at the table by name keep their rows.</summary>
+        /// <summary>Builds the table again with the new items, copying the rows of the columns it keeps and its indexes. The rows
+        /// wait in a copy while the table is dropped and made again under its own name, so that the foreign keys that point at it
+        /// keep pointing at it (SQLite, checking foreign keys, would rename them with the table); their checks wait meanwhile.</summary>
         private void Rebuild(string table, List<List<Tok>> items)
         {
             string temp = new Tok('i', "__rebuild_" + table).ToString(), name = new Tok('i', table).ToString();
@@ -140,21 +144,30 @@ namespace SqlServerStandIn
             string columns = string.Join(", ", items.Where(i => old.Any(o => IsColumn(i, o))).Select(i => new Tok('i', i[0].Text).ToString()));
             List<string> indexes = Rows("SELECT sql FROM main.sqlite_master WHERE type = 'index' AND tbl_name = @p0 COLLATE NOCASE AND sql IS NOT NULL", table)
                 .Select(r => (string)r[0]).ToList();
-            Run(db, "SAVEPOINT __alter; PRAGMA legacy_alter_table = ON;");
+            Run(db, "SAVEPOINT __alter; PRAGMA defer_foreign_keys = ON;");
             try
             {
-                Run(db, "ALTER TABLE main." + name + " RENAME TO " + temp);
+                Run(db, "CREATE TABLE main." + temp + " AS SELECT * FROM main." + name);
+                Run(db, "DROP TABLE main." + name);
                 Run(db, "CREATE TABLE main." + name + " (" + string.Join(", ", items.Select(Tok.Join)) + ")");
                 if (columns.Length > 0) Run(db, "INSERT INTO main." + name + " (" + columns + ") SELECT " + columns + " FROM main." + temp);
                 Run(db, "DROP TABLE main." + temp);
                 foreach (string index in indexes) Run(db, index);
-                Run(db, "PRAGMA legacy_alter_table = OFF; RELEASE __alter;");
+                Run(db, "PRAGMA defer_foreign_keys = OFF; RELEASE __alter;");
             }
             catch (SqliteException e)
             {
-                Run(db, "ROLLBACK TO __alter; RELEASE __alter; PRAGMA legacy_alter_table = OFF;");
+                Run(db, "ROLLBACK TO __alter; RELEASE __alter; PRAGMA defer_foreign_keys = OFF;");
                 throw Translate(e, "ALTER TABLE " + table);
             }
+        }
+
+        /// <summary>DROP INDEX name ON table, or table.name: SQLite names the index alone.</summary>
+        private void DropIndex(List<Tok> t, Scope sc)
+        {
+            int on = t.FindIndex(k => k.Is("ON"));
+            List<Tok> name = on > 0 ? t.GetRange(2, on - 2) : t.Skip(2).ToList();
+            Query(Tok.Split("DROP INDEX").Concat(new[] { new Tok('i', name[name.Count - 1].Text) }).ToList(), sc, false);
         }
     }
 }

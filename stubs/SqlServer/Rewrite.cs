@@ -34,6 +34,7 @@ namespace SqlServerStandIn
             { "OBJECTPROPERTY", "(SELECT [{1}] FROM __objectnames WHERE __id = ({0}))" },
             { "SCHEMA_NAME", "(SELECT __name FROM __schemanames WHERE __id = ({0}))" },
             { "COL_NAME", "(SELECT __name FROM __columnnames WHERE __id = ({0}) AND __column = ({1}))" },
+            { "COL_LENGTH", "(SELECT __c.max_length FROM sys_columns __c JOIN __objectnames __o ON __o.__id = __c.object_id WHERE __o.__name = parsename({0}, 1) AND __c.name = ({1}))" },
             { "CHARINDEX", "instr({1}, {0})" },
             { "FILEPROPERTY", "(SELECT [{1}] FROM __fileproperties WHERE __name = ({0}))" }
         };
@@ -88,7 +89,7 @@ namespace SqlServerStandIn
                         case "@@ROWCOUNT": t[i] = new Tok('n', rowCount.ToString()); break;
                         case "@@ERROR": t[i] = new Tok('n', "0"); break;
                         case "@@FETCH_STATUS": t[i] = new Tok('n', "-1"); break;
-                        case "@@TRANCOUNT": t[i] = new Tok('n', transaction != null ? "1" : "0"); break;
+                        case "@@TRANCOUNT": t[i] = new Tok('n', transaction != null ? tranCount.ToString() : "0"); break;
                         case "@@SPID": t[i] = new Tok('n', session.Spid.ToString()); break;
                         case "@@SERVERNAME": t[i] = new Tok('s', Environment.MachineName); break;
                         case "@@VERSION": t[i] = new Tok('s', "Microsoft SQL Server 2012 - 11.0.2100.60 (SQL Server stand-in over SQLite " + SqliteConnection.SQLiteVersion + ")"); break;

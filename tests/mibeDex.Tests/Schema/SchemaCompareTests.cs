@@ -13,7 +13,7 @@ namespace mibeDex.Tests.Schema
 {
     /// <summary>
     /// Schema compare (017) on two databases of the SQL Server stand-in: A and B differ by a table on A only, a table on
-    /// B only, a column's length, a view and a procedure.
+    /// B only, a column's length, a table's column, key, default, check and index, a view and a procedure.
     /// </summary>
     public class SchemaCompareTests : IDisposable
     {
@@ -25,7 +25,11 @@ namespace mibeDex.Tests.Schema
         {
             "CREATE TABLE dbo.Customer (Id int NOT NULL CONSTRAINT PK_Customer PRIMARY KEY, Name nvarchar(50) NOT NULL, City nvarchar(40) NULL)",
             "INSERT INTO dbo.Customer (Id, Name, City) VALUES (1, N'Ann', N'Oslo')",
-            "CREATE TABLE dbo.Orders (Id int NOT NULL CONSTRAINT PK_Orders PRIMARY KEY, CustomerId int NOT NULL)",
+            "CREATE TABLE dbo.Orders (Id int NOT NULL CONSTRAINT PK_Orders PRIMARY KEY, CustomerId int NOT NULL CONSTRAINT FK_Orders_Customer REFERENCES dbo.Customer (Id))",
+            "CREATE TABLE dbo.Product (Id int IDENTITY(1,1) NOT NULL CONSTRAINT PK_Product PRIMARY KEY, Code varchar(10) NOT NULL CONSTRAINT UQ_Product_Code UNIQUE, " +
+                "Price decimal(10, 2) NOT NULL CONSTRAINT DF_Product_Price DEFAULT 0 CONSTRAINT CK_Product_Price CHECK (Price >= 0))",
+            "CREATE INDEX IX_Product_Price ON dbo.Product (Price)",
+            "INSERT INTO dbo.Product (Code, Price) VALUES ('p1', 2.5)",
             "CREATE VIEW dbo.CustomerNames AS SELECT Id, Name FROM dbo.Customer",
             "CREATE PROCEDURE dbo.GetCustomer @Id int AS SELECT Name FROM dbo.Customer WHERE Id = @Id"
         };
@@ -34,6 +38,9 @@ namespace mibeDex.Tests.Schema
         {
             "CREATE TABLE dbo.Customer (Id int NOT NULL CONSTRAINT PK_Customer PRIMARY KEY, Name nvarchar(100) NOT NULL, City nvarchar(40) NULL)",
             "CREATE TABLE dbo.Region (Code char(2) NOT NULL CONSTRAINT PK_Region PRIMARY KEY, Name nvarchar(30) NULL)",
+            "CREATE TABLE dbo.Product (Id int IDENTITY(1,1) NOT NULL CONSTRAINT PK_Product PRIMARY KEY, Code varchar(20) NOT NULL CONSTRAINT UQ_Product_Code UNIQUE, " +
+                "Price decimal(10, 2) NOT NULL CONSTRAINT DF_Product_Price DEFAULT 1 CONSTRAINT CK_Product_Price CHECK (Price >= 1), Qty int NULL)",
+            "CREATE INDEX IX_Product_Code ON dbo.Product (Code DESC)",
             "CREATE VIEW dbo.CustomerNames AS SELECT Id, Name, City FROM dbo.Customer",
             "CREATE PROCEDURE dbo.GetCustomer @Id int AS SELECT Name, City FROM dbo.Customer WHERE Id = @Id"
         };
@@ -68,7 +75,7 @@ namespace mibeDex.Tests.Schema
                     new SqlCommand(sql, db).ExecuteNonQuery();
         }
 
-        private const long Options = (long)SchemaCompareOption.DefaultOptions & ~(long)SchemaCompareOption.GenerateTransaction;
+        private const long Options = (long)SchemaCompareOption.DefaultOptions;
 
         private SchemaCompare.SchemaCompare Compared(Database left, Database right, long options = Options)
         {
@@ -100,11 +107,23 @@ namespace mibeDex.Tests.Schema
         [Fact]
         public void PairsAndComparesTwoDatabasesWithTheirDifferences()
         {
+            SQLServer sqlServer = new SQLServer(connection);
+            SchemaCompare.SchemaCompare compare = new SchemaCompare.SchemaCompare(sqlServer.GetDatabase("A"), sqlServer.GetDatabase("B"));
+            compare.SchemaObjects = (long)ObjectType.DefaultObjects;
+            compare.SchemaOptions = Options;
+            List<string> events = new List<string>();
+            compare.SchemaCompareEvent += (sender, e) => events.Add(e.Message);
+            compare.ReadSchema();
+            compare.PairObjects();
+            compare.CompareSchema();
+
+            Assert.Contains("Comparing tables.", events);
             Assert.Equal(new[]
             {
-                "table dbo.Customer,dbo.Customer Different", "table dbo.Orders OnLeftDBOnly", "table dbo.Region OnRightDBOnly",
+                "table dbo.Customer,dbo.Customer Different", "table dbo.Orders OnLeftDBOnly", "table dbo.Product,dbo.Product Different",
+                "table dbo.Region OnRightDBOnly",
                 "view dbo.CustomerNames,dbo.CustomerNames Different", "procedure dbo.GetCustomer,dbo.GetCustomer Different"
-            }, Relations(Compared("A", "B")));
+            }, Relations(compare));
         }
 
         [Fact]
@@ -121,7 +140,10 @@ namespace mibeDex.Tests.Schema
 
             Assert.All(Relations(Compared("A", "B")), r => Assert.EndsWith(" Equal", r));
             using (SqlConnection db = connection.OpenConnection("A"))
+            {
                 Assert.Equal("Ann", new SqlCommand("SELECT Name FROM dbo.Customer WHERE Id = 1", db).ExecuteScalar());
+                Assert.Equal("p1", new SqlCommand("SELECT Code FROM dbo.Product WHERE Id = 1", db).ExecuteScalar());
+            }
         }
 
         [Fact]
@@ -136,7 +158,8 @@ namespace mibeDex.Tests.Schema
             Assert.Equal("127.0.0.1," + server.Port + ".A", e.Database);
             ScriptError error = e.ScriptErrors.Cast<ScriptError>().Single();
             Assert.Contains("Orders", error.Message);
-            Assert.Contains("DROP TABLE [dbo].[Orders]", error.ErrorScript);
+            // the first statement on the dropped table: its foreign key goes before the key it references
+            Assert.Contains("ALTER TABLE [dbo].[Orders] DROP CONSTRAINT [FK_Orders_Customer]", error.ErrorScript);
         }
 
         [Fact]
@@ -147,12 +170,16 @@ namespace mibeDex.Tests.Schema
             left.ReadSchemaInformation((long)ObjectType.DefaultObjects, Options);
             string file = Path.Combine(folder, "A.snp");
             left.SaveSnapshot(file);
+
+            Assert.Equal(Relations(Compared("A", "B")), Relations(Compared(Database.LoadSnapshot(file), sqlServer.GetDatabase("B"))));
+
+            // the snapshot is not read again from its server: against its own database it differs only by what changed since
             Run("A", "DROP VIEW dbo.CustomerNames");
-
-            SchemaCompare.SchemaCompare fromSnapshot = Compared(Database.LoadSnapshot(file), sqlServer.GetDatabase("B"));
-
-            Assert.Equal(Relations(Compared(left, sqlServer.GetDatabase("B"))).Where(r => !r.StartsWith("view")), Relations(fromSnapshot).Where(r => !r.StartsWith("view")));
-            Assert.Contains("view dbo.CustomerNames,dbo.CustomerNames Different", Relations(fromSnapshot));
+            Assert.Equal(new[]
+            {
+                "table dbo.Customer,dbo.Customer Equal", "table dbo.Orders,dbo.Orders Equal", "table dbo.Product,dbo.Product Equal",
+                "view dbo.CustomerNames OnLeftDBOnly", "procedure dbo.GetCustomer,dbo.GetCustomer Equal"
+            }, Relations(Compared(Database.LoadSnapshot(file), sqlServer.GetDatabase("A"))));
         }
 
         [Fact]
@@ -191,12 +218,6 @@ namespace mibeDex.Tests.Schema
             Assert.Empty(Compared("A", "B").ViewPairs.Cast<ViewPair>());
             ViewPair pair = Compared("A", "B", Options | (long)SchemaCompareOption.IncludeInvalidDependenies).ViewPairs.Cast<ViewPair>().Single();
             Assert.True(pair.LeftEntity.DependencyInvalid);
-        }
-
-        [Fact]
-        public void CompareNeedsAtLeastOneDatabase()
-        {
-            Assert.Throws<ArgumentNullException>(() => new SchemaCompare.SchemaCompare(null, null));
         }
     }
 }

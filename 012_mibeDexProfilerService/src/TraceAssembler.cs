@@ -6,6 +6,9 @@ using mibeDex.Profiler.SDK;
 using Ixrovia.Common;
 using System.Diagnostics; 
 using System.Data;
+using Trace = mibeDex.Profiler.SDK.Trace;
+using TraceFilter = mibeDex.Profiler.SDK.TraceFilter;
+using LogicalOperator = mibeDex.Profiler.SDK.LogicalOperator;
 
 namespace mibeDex.Profiler.Service
 {

@@ -5,6 +5,7 @@ using Ixrovia.Business;
 using mibeDex.Profiler.Interfaces;
 using Ixrovia.Common;
 using System.Diagnostics;
+using Trace = mibeDex.Profiler.SDK.Trace;
 
 namespace mibeDex.Profiler.Service
 {

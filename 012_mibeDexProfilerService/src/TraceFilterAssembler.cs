@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using mibeDex.Profiler.SDK;
 using Ixrovia.Business;
 using mibeDex.Profiler.Interfaces;
+using LogicalOperator = mibeDex.Profiler.SDK.LogicalOperator;
 
 namespace mibeDex.Profiler.Service
 {

@@ -5,7 +5,6 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Text.RegularExpressions;
 using mibeDex.Profiler.Interfaces;
-using mibeDex.Profiler.Service.Factory;
 using mibeDex.Profiler.UI.Properties;
 
 namespace mibeDex.Profiler.UI

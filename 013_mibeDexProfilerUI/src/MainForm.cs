@@ -6,11 +6,8 @@ using System.Windows.Forms;
 using TD.SandBar;
 using TD.SandDock;
 using TD.SandDock.Rendering;
-using mibeDex.Profiler.Framework.Logging;
 using mibeDex.Profiler.Interfaces;
-using mibeDex.Profiler.Service.Provider;
 using mibeDex.Profiler.UI.ObjectTree;
-using mibeDex.Profiler.Framework;
 using System.Timers;
 
 namespace mibeDex.Profiler.UI
@@ -454,7 +451,7 @@ namespace mibeDex.Profiler.UI
         }       
         #endregion        
 
-        public ObjectTree Tree
+        public ObjectTree.ObjectTree Tree
         {
             get { return tree; }
         }

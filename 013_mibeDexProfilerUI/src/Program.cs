@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 using System.Configuration;
-using mibeDex.Profiler.BusinessLayer;
 using System.ServiceProcess;
 using System.Data.SqlClient;
 using mibeDex.Profiler.UI.Properties;
@@ -159,6 +158,18 @@ namespace mibeDex.Profiler.UI
 
             //Starts the service
             ServiceController service = new ServiceController("mibeDex Profiler Service");
+            try
+            {
+                // Reading the status asks the service control manager, which Mono does not have.
+                ServiceControllerStatus status = service.Status;
+            }
+            catch (NotImplementedException ex)
+            {
+                MessageBox.Show(Properties.Resources.ServiceCannotStart + " \n" + GetExceptionMessage(ex), Properties.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                LogUtils.Write(Properties.Resources.ServiceCannotStart, ex);
+                return false;
+            }
+
             if (service.Status == ServiceControllerStatus.Stopped)
             {
                 try

@@ -170,8 +170,18 @@ namespace Janus.Windows.GridEX
 
         public GridEXColumnCollection Columns { get; private set; }
         public string Key { get; set; }
-        /// <summary>For a child table, the list property of the parent row's object that holds its rows.</summary>
-        public string DataMember { get; set; }
+        private string dataMember;
+
+        /// <summary>For a child table, the list property of the parent row's object that holds its rows; setting it reads the rows again.</summary>
+        public string DataMember
+        {
+            get { return dataMember; }
+            set
+            {
+                dataMember = value;
+                if (grid != null && grid.RootTable != null && grid.RootTable != this) grid.Refetch();
+            }
+        }
         /// <summary>Key of the column whose values group the rows; empty for no grouping.</summary>
         public string GroupBy { get; set; }
         internal List<GridEXTable> ChildTables { get; private set; }

@@ -8,9 +8,6 @@ using System.Windows.Forms;
 using System.Reflection;
 using System.Resources;
 using mibeDex.Profiler.Interfaces;
-using mibeDex.Profiler.ObjectMapper;
-using mibeDex.Profiler.DataLayer;
-using mibeDex.Profiler.BusinessLayer;
 using mibeDex.Profiler.UI.Properties;
 using TD.SandBar;
 

@@ -1,4 +1,4 @@
-namespace mibeDex.Profiler.UI.Resources.Images.ObjectTree {
+namespace mibeDex.Profiler.UI.ObjectTree.Resources.TreeResources {
     using System;
     
     
@@ -56,6 +56,24 @@ namespace mibeDex.Profiler.UI.Resources.Images.ObjectTree {
         internal static string AddDatabase {
             get {
                 return ResourceManager.GetString("AddDatabase", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Add Server.
+        /// </summary>
+        internal static string AddServer {
+            get {
+                return ResourceManager.GetString("AddServer", resourceCulture);
+            }
+        }
+        
+        /// <summary>
+        ///   Looks up a localized string similar to Edit Server.
+        /// </summary>
+        internal static string EditServer {
+            get {
+                return ResourceManager.GetString("EditServer", resourceCulture);
             }
         }
         

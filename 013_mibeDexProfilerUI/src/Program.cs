@@ -133,10 +133,11 @@ namespace mibeDex.Profiler.UI
             string exePath = Application.ExecutablePath;
             Configuration config = ConfigurationManager.OpenExeConfiguration(exePath);
 
-            //Gets the client section that will contain the url  
+            //Gets the client section that will contain the url (read from the file: Mono keeps no raw
+            //text of the remoting section, which the configuration system ignores)
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(config.Sections["system.runtime.remoting"].SectionInformation.GetRawXml());
-            XmlNodeList nodes = doc.SelectNodes("system.runtime.remoting/application/client");
+            doc.Load(config.FilePath);
+            XmlNodeList nodes = doc.SelectNodes("configuration/system.runtime.remoting/application/client");
 
             //Checks if the service is configured and returns a boolean
             if (nodes.Count == 0)

@@ -194,7 +194,14 @@ namespace TD.SandBar
 
     public class ButtonItem : ToolbarItemBase
     {
-        public ButtonItem() : base(new ToolStripButton()) { Item.DisplayStyle = ToolStripItemDisplayStyle.Image; }
+        public ButtonItem() : base(new ToolStripButton()) { Item.DisplayStyle = ToolStripItemDisplayStyle.ImageAndText; }
+
+        /// <summary>The tip, also shown as the button's text beside its image.</summary>
+        public new string ToolTipText
+        {
+            get { return Item.ToolTipText; }
+            set { Item.ToolTipText = value; Item.Text = value; }
+        }
 
         public Size IconSize { get; set; }
     }
@@ -213,13 +220,13 @@ namespace TD.SandBar
 
     public class StatusBarItem : ToolbarItemBase
     {
-        public StatusBarItem() : base(new ToolStripStatusLabel()) { Item.TextAlign = ContentAlignment.MiddleLeft; }
+        public StatusBarItem() : base(new Label()) { Item.TextAlign = ContentAlignment.MiddleLeft; }
 
-        /// <summary>Least width in pixels.</summary>
+        /// <summary>Least width in pixels; the item grows with its text.</summary>
         public int MinimumSize
         {
-            get { return Item.Width; }
-            set { Item.AutoSize = false; Item.Width = value; }
+            get { return ((Label)Item).MinimumWidth; }
+            set { ((Label)Item).MinimumWidth = value; }
         }
 
         public bool ShowBorder
@@ -232,6 +239,17 @@ namespace TD.SandBar
         {
             get { return ((ToolStripStatusLabel)Item).Spring; }
             set { ((ToolStripStatusLabel)Item).Spring = value; }
+        }
+
+        private class Label : ToolStripStatusLabel
+        {
+            public int MinimumWidth { get; set; }
+
+            public override Size GetPreferredSize(Size constrainingSize)
+            {
+                Size size = base.GetPreferredSize(constrainingSize);
+                return new Size(Math.Max(size.Width, MinimumWidth), size.Height);
+            }
         }
     }
 }

@@ -170,11 +170,17 @@ namespace TD.SandDock
         {
             base.OnControlAdded(e);
             if (!(e.Control is DockableWindow)) return;
-            e.Control.Dock = DockStyle.Fill;
             caption.Text = e.Control.Text;
             e.Control.TextChanged += delegate { caption.Text = Window == null ? "" : Window.Text; };
             if (!Controls.Contains(caption)) Controls.Add(caption);
-            e.Control.SendToBack();
+        }
+
+        /// <summary>The window fills the container under its caption, whatever its own Dock or Anchor.</summary>
+        protected override void OnLayout(LayoutEventArgs e)
+        {
+            base.OnLayout(e);
+            DockableWindow w = Window;
+            if (w != null && w.Visible) w.SetBounds(0, caption.Height, ClientSize.Width, Math.Max(0, ClientSize.Height - caption.Height));
         }
 
         internal void UpdateCollapsed(DockableWindow w)

@@ -1,0 +1,288 @@
+using System;
+using System.Collections.Generic;
+using System.Data.SqlClient;
+using System.IO;
+using System.Linq;
+using System.Reflection;
+using System.Windows.Forms;
+using Janus.Windows.GridEX;
+using mibeDex.Profiler.Interfaces;
+using mibeDex.Profiler.Service;
+using mibeDex.Profiler.UI;
+using mibeDex.Tests.Profiler;
+using Xunit;
+
+namespace mibeDex.Tests.ProfilerUI
+{
+    /// <summary>
+    /// The profiler UI's screens as the program joins them: the main window and its dialogs on the
+    /// service's own factory (in this process instead of over Remoting) and the profiler database on
+    /// the SQL Server stand-in. The trial is the machine's: the README install step must have run.
+    /// </summary>
+    [Collection("WinForms")]
+    public class ProfilerUITests : IClassFixture<ProfilerDatabaseFixture>, IDisposable
+    {
+        private const BindingFlags Any = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance | BindingFlags.Static;
+        private readonly ProfilerDatabaseFixture fixture;
+        private readonly IProfilerFactory factory;
+        private readonly MainForm main;
+
+        public ProfilerUITests(ProfilerDatabaseFixture fixture)
+        {
+            this.fixture = fixture;
+            factory = new ProfilerFactory();
+            typeof(FactoryProvider).GetField("profilerFactory", Any).SetValue(null, factory);
+            main = new MainForm();
+            typeof(MainForm).Assembly.GetType("mibeDex.Profiler.UI.Program").GetField("mainForm", Any).SetValue(null, main);
+            main.Show();
+            Application.DoEvents();
+        }
+
+        public void Dispose()
+        {
+            main.Dispose();
+        }
+
+        #region Helpers
+
+        private static object Get(object o, string field)
+        {
+            return o.GetType().GetField(field, Any).GetValue(o);
+        }
+
+        private static object Call(object o, string method, params object[] args)
+        {
+            Type t = o as Type ?? o.GetType();
+            MethodInfo m = null;
+            for (; m == null && t != null; t = t.BaseType)
+            {
+                m = t.GetMethod(method, Any | BindingFlags.DeclaredOnly);
+            }
+            return m.Invoke(o is Type ? null : o, args);
+        }
+
+        private static void Click(object o, string button)
+        {
+            ((Button)Get(o, button)).PerformClick();
+        }
+
+        /// <summary>Runs open, which shows a modal form; once a form of type T shows, act gets it.</summary>
+        private static void WithDialog<T>(Action open, Action<T> act) where T : Form
+        {
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            bool handled = false;
+            Exception error = null;
+            timer.Tick += delegate
+            {
+                foreach (Form f in Application.OpenForms)
+                {
+                    T dialog = f as T;
+                    if (dialog != null && dialog.Visible && !handled)
+                    {
+                        handled = true;
+                        timer.Stop();
+                        try
+                        {
+                            act(dialog);
+                        }
+                        catch (Exception ex)
+                        {
+                            error = ex;
+                            dialog.Close();
+                        }
+                        return;
+                    }
+                }
+            };
+            timer.Start();
+            open();
+            timer.Stop();
+            if (error != null)
+            {
+                throw new InvalidOperationException("The dialog failed: " + error.Message, error);
+            }
+            Assert.True(handled, typeof(T).Name + " was not shown");
+        }
+
+        /// <summary>Answers the next message box with the button whose text is given.</summary>
+        private static string AnswerMessageBox(Action open, string button)
+        {
+            string text = null;
+            WithDialog<Form>(open, delegate(Form box)
+            {
+                foreach (Control c in box.Controls)
+                {
+                    if (c is Label) text = c.Text;
+                }
+                foreach (Control c in box.Controls)
+                {
+                    Button b = c as Button;
+                    if (b != null && b.Text.Replace("&", "") == button) b.PerformClick();
+                }
+            });
+            return text;
+        }
+
+        private ISqlServerDto AddServer(string name)
+        {
+            ISqlServerDto server = factory.CreateSqlServer();
+            server.Name = name;
+            server.ServerName = "127.0.0.1," + fixture.Server.Port;
+            server.Username = "sa";
+            server.Password = "x";
+            server.TracePath = Path.GetTempPath();
+            Assert.True(factory.AddSqlServer(server));
+            return server;
+        }
+
+        private IEventDefinitionDto AddEventDefinition(string name)
+        {
+            IEventCategoryDto category = factory.CreateEventCategory();
+            category.Name = name + " category";
+            factory.SaveEventCategory(category);
+            category = factory.GetAllEventCategories().First(c => c.Name == category.Name);
+            IEventDefinitionDto definition = factory.CreateEventDefition();
+            definition.Name = name;
+            definition.Category = category;
+            definition.SqlEvents = new List<ISqlEventDto>();
+            foreach (ISqlEventDto e in factory.GetAllSqlEvents())
+            {
+                if (e.Name == "SQL:BatchCompleted") definition.SqlEvents.Add(e);
+            }
+            definition.EventColumnDtos = factory.GetSqlEventColumns(definition.SqlEvents);
+            definition.EventFilters = new List<IEventDefinitionFilterDto>();
+            factory.SaveEventDefinition(definition);
+            return definition;
+        }
+
+        private static T Document<T>(MainForm form) where T : Control
+        {
+            object manager = Get(form, "sdockMainForm");
+            foreach (Control doc in (Control[])manager.GetType().GetProperty("Documents").GetValue(manager, null))
+            {
+                if (doc.Controls[0] is T) return (T)doc.Controls[0];
+            }
+            return null;
+        }
+
+        #endregion
+
+        [Fact]
+        public void MainWindow_ShowsTheServerTreeTracesAndEachScreen()
+        {
+            ISqlServerDto server = AddServer("Main window server");
+            main.Tree.RefreshTree();
+            Assert.Contains(server.Name, main.Tree.Nodes.Cast<TreeNode>().Select(n => n.Text));
+            Assert.NotNull(Document<Traces>(main));
+
+            foreach (string item in new string[] { "mniEventCategories_Activate", "mnuEvents_Activate", "mnuViewTraceData_Activate", "mnuQueryDatabase_Activate", "mnuCustomQueryTemplates_Activate" })
+            {
+                Call(main, item, main, EventArgs.Empty);
+                Application.DoEvents();
+            }
+            Assert.NotNull(Document<Categories>(main));
+            Assert.NotNull(Document<Events>(main));
+            Assert.NotNull(Document<TraceData>(main));
+            Assert.NotNull(Document<QueryTraceData>(main));
+            Assert.NotNull(Document<CustomQueryTemplate>(main));
+        }
+
+        [Fact]
+        public void AddServer_SavesTheServerWithTheDatabaseChosenFromItsList()
+        {
+            using (SqlConnection master = new SqlConnection(fixture.ConnectionString("master")))
+            {
+                master.Open();
+                new SqlCommand("CREATE DATABASE Sales", master).ExecuteNonQuery();
+            }
+            string name = "tcp:127.0.0.1," + fixture.Server.Port;
+            WithDialog<AddServerForm>(delegate { Call(main, "mniAddServer_Activate", main, EventArgs.Empty); }, delegate(AddServerForm dialog)
+            {
+                ((ComboBox)Get(dialog, "cmbServers")).Text = name;
+                ((TextBox)Get(dialog, "txtName")).Text = "Sales server";
+                ((RadioButton)Get(dialog, "rSQLServerAuthentication")).Checked = true;
+                ((TextBox)Get(dialog, "txtUsername")).Text = "sa";
+                ((TextBox)Get(dialog, "txtPassword")).Text = "x";
+                ((TextBox)Get(dialog, "txtTracePath")).Text = Path.GetTempPath();
+                Click(dialog, "btnRefreshDatabases");
+                ListBox databases = (ListBox)Get(dialog, "lbDatabases");
+                databases.ClearSelected();
+                databases.SelectedItem = "Sales";
+                Click(dialog, "btnOk");
+            });
+
+            ISqlServerDto saved = factory.GetServers().Single(s => s.Name == "Sales server");
+            Assert.Equal(new string[] { "Sales" }, saved.Databases.Select(d => d.Name).ToArray());
+        }
+
+        [Fact]
+        public void DefineTrace_SavesEventsColumnsServerAndSchedule()
+        {
+            ISqlServerDto server = AddServer("Trace server");
+            IEventDefinitionDto definition = AddEventDefinition("Batches");
+
+            WithDialog<DefineTrace>(delegate { Call(main, "mnuAddTrace_Activate", main, EventArgs.Empty); }, delegate(DefineTrace dialog)
+            {
+                Application.DoEvents();
+                ((TextBox)Get(dialog, "txTraceName")).Text = "Batches trace";
+                TD.SandDock.TabControl tabs = (TD.SandDock.TabControl)Get(dialog, "tabTrace");
+                tabs.SelectedPage = (TD.SandDock.TabPage)Get(dialog, "tabProviders");
+                Application.DoEvents();
+                TreeView all = (TreeView)Get(dialog, "treeAllServers");
+                all.SelectedNode = all.Nodes.Cast<TreeNode>().First(n => n.Text == server.Name);
+                Click(dialog, "btnAddTrace");
+                GridEX events = (GridEX)Get(dialog, "dgEvents");
+                GridEXRow row = events.GetRows().SelectMany(g => g.GetChildRows()).First(r => ((ITraceEventDto)r.DataRow).EventDefinitionDto.Name == "Batches");
+                events.MoveFirst();
+                while (events.GetRow() != row) events.MoveNext();
+                Call(events, "ToggleCheck", row, events.RootTable.Columns["Selector"]);
+                Click(dialog, "btnAdd");
+                Click(dialog, "btnOk");
+            });
+
+            ITraceDto trace = factory.GetAllTraces().Single(t => t.Name == "Batches trace");
+            List<ITraceEventDto> events2 = factory.GetTraceEvents(trace);
+            Assert.Equal("Batches", events2.Single().EventDefinitionDto.Name);
+            Assert.Contains(events2.Single().EventColumnDtos, c => c.Name == "TextData");
+            Assert.Equal(server.Name, factory.GetTraceSqlServers(trace).Single().SqlServerDto.Name);
+            Assert.Single(factory.GetTraceSchedules(trace));
+        }
+
+        [Fact]
+        public void Settings_AreSavedFromTheSettingsDialog()
+        {
+            WithDialog<AppSettingsForm>(delegate { Call(main, "mniAppSettings_Activate", main, EventArgs.Empty); }, delegate(AppSettingsForm dialog)
+            {
+                ((TextBox)Get(dialog, "txtMaxFileCount")).Text = "7";
+                Click(dialog, "btnOk");
+            });
+            Assert.Equal(7, factory.GetApplicationSettings().MaximumFileCount);
+        }
+
+        [Fact]
+        public void About_ShowsTheProgramsVersion()
+        {
+            string version = null;
+            WithDialog<AboutBox>(delegate { Call(main, "mnuAbout_Activate", main, EventArgs.Empty); }, delegate(AboutBox box)
+            {
+                version = ((Label)Get(box, "lblVersion")).Text;
+                Click(box, "btnOk");
+            });
+            Assert.Equal("Version 1.0.0.0", version);
+        }
+
+        [Fact]
+        public void QueryDatabase_ShowsTheRowsTheStatementReturns()
+        {
+            Call(main, "mnuQueryDatabase_Activate", main, EventArgs.Empty);
+            QueryTraceData query = Document<QueryTraceData>(main);
+            Application.DoEvents();
+            ((TextBox)Get(query, "txtQuery")).Text = "SELECT Name FROM SQL_SERVER_VERSIONS ORDER BY Name";
+            Click(query, "btnExecute");
+            GridEX grid = (GridEX)Get(query, "dgResult");
+            Assert.Equal(3, grid.RowCount);
+            Assert.Equal("SQL Server 2000", grid.GetRows()[0].Cells["Name"].Text);
+        }
+    }
+}

@@ -237,6 +237,8 @@ namespace mibeDex.Tests.ProfilerUI
                 events.MoveFirst();
                 while (events.GetRow() != row) events.MoveNext();
                 Call(events, "ToggleCheck", row, events.RootTable.Columns["Selector"]);
+                tabs.SelectedPage = (TD.SandDock.TabPage)Get(dialog, "tabSchedule");
+                Application.DoEvents();
                 Click(dialog, "btnAdd");
                 Click(dialog, "btnOk");
             });

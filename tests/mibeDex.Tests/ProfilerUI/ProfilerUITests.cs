@@ -156,6 +156,32 @@ namespace mibeDex.Tests.ProfilerUI
             return definition;
         }
 
+        /// <summary>Adds a trace through the trace dialog: its name, the server, every column of the event definition and a daily schedule.</summary>
+        private void DefineTrace(string traceName, ISqlServerDto server, string definitionName)
+        {
+            WithDialog<DefineTrace>(delegate { Call(main, "mnuAddTrace_Activate", main, EventArgs.Empty); }, delegate(DefineTrace dialog)
+            {
+                Application.DoEvents();
+                ((TextBox)Get(dialog, "txTraceName")).Text = traceName;
+                TD.SandDock.TabControl tabs = (TD.SandDock.TabControl)Get(dialog, "tabTrace");
+                tabs.SelectedPage = (TD.SandDock.TabPage)Get(dialog, "tabProviders");
+                Application.DoEvents();
+                TreeView all = (TreeView)Get(dialog, "treeAllServers");
+                all.SelectedNode = all.Nodes.Cast<TreeNode>().First(n => n.Text == server.Name);
+                Click(dialog, "btnAddTrace");
+                GridEX events = (GridEX)Get(dialog, "dgEvents");
+                GridEXRow row = events.GetRows().SelectMany(g => g.GetChildRows()).First(r => ((ITraceEventDto)r.DataRow).EventDefinitionDto.Name == definitionName);
+                events.MoveFirst();
+                while (events.GetRow() != row) events.MoveNext();
+                Call(events, "ToggleCheck", row, events.RootTable.Columns["Selector"]);
+                tabs.SelectedPage = (TD.SandDock.TabPage)Get(dialog, "tabSchedule");
+                Application.DoEvents();
+                Click(dialog, "btnAdd");
+                Click(dialog, "btnOk");
+            });
+
+        }
+
         private static T Document<T>(MainForm form) where T : Control
         {
             object manager = Get(form, "sdockMainForm");
@@ -222,26 +248,7 @@ namespace mibeDex.Tests.ProfilerUI
             ISqlServerDto server = AddServer("Trace server");
             IEventDefinitionDto definition = AddEventDefinition("Batches");
 
-            WithDialog<DefineTrace>(delegate { Call(main, "mnuAddTrace_Activate", main, EventArgs.Empty); }, delegate(DefineTrace dialog)
-            {
-                Application.DoEvents();
-                ((TextBox)Get(dialog, "txTraceName")).Text = "Batches trace";
-                TD.SandDock.TabControl tabs = (TD.SandDock.TabControl)Get(dialog, "tabTrace");
-                tabs.SelectedPage = (TD.SandDock.TabPage)Get(dialog, "tabProviders");
-                Application.DoEvents();
-                TreeView all = (TreeView)Get(dialog, "treeAllServers");
-                all.SelectedNode = all.Nodes.Cast<TreeNode>().First(n => n.Text == server.Name);
-                Click(dialog, "btnAddTrace");
-                GridEX events = (GridEX)Get(dialog, "dgEvents");
-                GridEXRow row = events.GetRows().SelectMany(g => g.GetChildRows()).First(r => ((ITraceEventDto)r.DataRow).EventDefinitionDto.Name == "Batches");
-                events.MoveFirst();
-                while (events.GetRow() != row) events.MoveNext();
-                Call(events, "ToggleCheck", row, events.RootTable.Columns["Selector"]);
-                tabs.SelectedPage = (TD.SandDock.TabPage)Get(dialog, "tabSchedule");
-                Application.DoEvents();
-                Click(dialog, "btnAdd");
-                Click(dialog, "btnOk");
-            });
+            DefineTrace("Batches trace", server, "Batches");
 
             ITraceDto trace = factory.GetAllTraces().Single(t => t.Name == "Batches trace");
             List<ITraceEventDto> events2 = factory.GetTraceEvents(trace);
@@ -249,6 +256,52 @@ namespace mibeDex.Tests.ProfilerUI
             Assert.Contains(events2.Single().EventColumnDtos, c => c.Name == "TextData");
             Assert.Equal(server.Name, factory.GetTraceSqlServers(trace).Single().SqlServerDto.Name);
             Assert.Single(factory.GetTraceSchedules(trace));
+        }
+
+        [Fact]
+        public void TraceData_ShowsFiltersAndExportsTheCapturedRows()
+        {
+            ISqlServerDto server = AddServer("Data server");
+            AddEventDefinition("Data batches");
+            DefineTrace("Data trace", server, "Data batches");
+            ITraceDto trace = factory.GetAllTraces().Single(t => t.Name == "Data trace");
+            Guid serverId = factory.GetServers().Single(x => x.Name == "Data server").Id;
+            Guid eventId = factory.GetAllEventDefitions().Single(d => d.Name == "Data batches").Id;
+            using (SqlConnection profiler = new SqlConnection(fixture.ConnectionString("Profiler")))
+            {
+                profiler.Open();
+                foreach (string text in new string[] { "SELECT * FROM Orders", "UPDATE Customers SET Name = 'x'" })
+                {
+                    SqlCommand insert = new SqlCommand("INSERT INTO RAW_TRACE_DATA (Id, TraceId, SqlServerId, TextData, DatabaseName, StartTime, EventName, ProfilerEventId) "
+                        + "VALUES (@id, @trace, @server, @text, 'Sales', @start, 'SQL:BatchCompleted', @event)", profiler);
+                    insert.Parameters.AddWithValue("@id", Guid.NewGuid());
+                    insert.Parameters.AddWithValue("@trace", trace.Id);
+                    insert.Parameters.AddWithValue("@server", serverId);
+                    insert.Parameters.AddWithValue("@text", text);
+                    insert.Parameters.AddWithValue("@start", DateTime.Now);
+                    insert.Parameters.AddWithValue("@event", eventId);
+                    insert.ExecuteNonQuery();
+                }
+            }
+
+            typeof(MainForm).GetMethod("FilterTraceData", Any).Invoke(main, new object[] { trace });
+            TraceData view = Document<TraceData>(main);
+            Application.DoEvents();
+            GridEX grid = (GridEX)Get(view, "dgTraces");
+            Assert.Equal(2, grid.RowCount);
+
+            ((TextBox)Get(view, "txtTextData")).Text = "Orders";
+            Click(view, "btnFilter");
+            Assert.Equal("SELECT * FROM Orders", ((IRawTraceDataDto)grid.GetRow().DataRow).TextData);
+            Assert.Equal(1, grid.RowCount);
+
+            string file = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".xls");
+            Call(view, "CreateFile", file);
+            string export = File.ReadAllText(file);
+            File.Delete(file);
+            Assert.Contains("<td><b>" + Environment.NewLine + "TextData" + Environment.NewLine + "</b></td>", export);
+            Assert.Contains("SELECT * FROM Orders", export);
+            Assert.DoesNotContain("UPDATE Customers", export);
         }
 
         [Fact]

@@ -105,23 +105,36 @@ namespace mibeDex.Tests.ProfilerUI
             Assert.True(handled, typeof(T).Name + " was not shown");
         }
 
-        /// <summary>Answers the next message box with the button whose text is given.</summary>
-        private static string AnswerMessageBox(Action open, string button)
+        /// <summary>Runs open and answers each message box it shows with Yes (else OK); gives their texts.</summary>
+        private static List<string> AnswerMessageBoxes(Action open)
         {
-            string text = null;
-            WithDialog<Form>(open, delegate(Form box)
+            List<string> texts = new List<string>();
+            Timer timer = new Timer();
+            timer.Interval = 50;
+            timer.Tick += delegate
             {
-                foreach (Control c in box.Controls)
+                foreach (Form box in Application.OpenForms)
                 {
-                    if (c is Label) text = c.Text;
+                    // Mono's message box keeps its text and buttons in fields of its own form.
+                    FieldInfo text = box.GetType().GetField("msgbox_text", Any);
+                    Button[] buttons = text == null ? null : (Button[])box.GetType().GetField("buttons", Any).GetValue(box);
+                    if (buttons == null || !box.Visible)
+                    {
+                        continue;
+                    }
+                    Button answer = buttons.FirstOrDefault(x => x != null && x.Text.Replace("&", "") == "Yes") ?? buttons.FirstOrDefault(x => x != null && x.Text.Replace("&", "") == "OK");
+                    if (answer != null)
+                    {
+                        texts.Add((string)text.GetValue(box));
+                        answer.PerformClick();
+                        return;
+                    }
                 }
-                foreach (Control c in box.Controls)
-                {
-                    Button b = c as Button;
-                    if (b != null && b.Text.Replace("&", "") == button) b.PerformClick();
-                }
-            });
-            return text;
+            };
+            timer.Start();
+            open();
+            timer.Stop();
+            return texts;
         }
 
         private ISqlServerDto AddServer(string name)
@@ -302,6 +315,68 @@ namespace mibeDex.Tests.ProfilerUI
             Assert.Contains("<td><b>" + Environment.NewLine + "TextData" + Environment.NewLine + "</b></td>", export);
             Assert.Contains("SELECT * FROM Orders", export);
             Assert.DoesNotContain("UPDATE Customers", export);
+        }
+
+        [Fact]
+        public void Traces_DisableEnableAndDeleteATrace()
+        {
+            ISqlServerDto server = AddServer("States server");
+            AddEventDefinition("States batches");
+            DefineTrace("States trace", server, "States batches");
+            Traces traces = Document<Traces>(main);
+            GridEX grid = (GridEX)Get(traces, "dgTraces");
+            grid.MoveFirst();
+            while (((ITraceDto)grid.GetRow().DataRow).Name != "States trace") grid.MoveNext();
+            Guid id = traces.CurrentTrace.Id;
+
+            List<string> messages = AnswerMessageBoxes(delegate
+            {
+                WithDialog<SplashForm>(delegate { Call(traces, "itmDisableTrace_Click", traces, EventArgs.Empty); }, delegate(SplashForm splash) { });
+            });
+            Assert.Empty(messages);
+            Assert.False(factory.GetTraceById(id).Active);
+
+            Call(traces, "itmEnableTrace_Click", traces, EventArgs.Empty);
+            Assert.True(factory.GetTraceById(id).Active);
+
+            AnswerMessageBoxes(delegate
+            {
+                WithDialog<SplashForm>(delegate { Call(traces, "mniDelete_Activate", traces, EventArgs.Empty); }, delegate(SplashForm splash) { });
+            });
+            Assert.DoesNotContain(factory.GetAllTraces(), t => t.Id == id);
+        }
+
+        [Fact]
+        public void AddServer_AServerAlreadyRegisteredIsNotAddedAgain()
+        {
+            ISqlServerDto server = AddServer("Registered server");
+            int count = factory.GetServers().Count;
+            WithDialog<AddServerForm>(delegate { Call(main, "mniAddServer_Activate", main, EventArgs.Empty); }, delegate(AddServerForm dialog)
+            {
+                ((ComboBox)Get(dialog, "cmbServers")).Text = server.ServerName;
+                ((TextBox)Get(dialog, "txtName")).Text = "Second name";
+                ((TextBox)Get(dialog, "txtTracePath")).Text = Path.GetTempPath();
+                Click(dialog, "btnOk");
+                dialog.Close();
+            });
+            Assert.Equal(count, factory.GetServers().Count);
+            Assert.Contains(string.Format("Server already exists: {0}", server.ServerName), ((RichTextBox)Get(main, "txtOutput")).Text);
+        }
+
+        [Fact]
+        public void Categories_ACategoryWithEventDefinitionsIsNotDeleted()
+        {
+            AddEventDefinition("Kept");
+            Call(main, "mniEventCategories_Activate", main, EventArgs.Empty);
+            Categories categories = Document<Categories>(main);
+            Application.DoEvents();
+            GridEX grid = (GridEX)Get(categories, "dgCategories");
+            grid.MoveFirst();
+            while (((IEventCategoryDto)grid.GetRow().DataRow).Name != "Kept category") grid.MoveNext();
+
+            List<string> messages = AnswerMessageBoxes(delegate { Call(categories, "mniDeleteCategory_Activate", categories, EventArgs.Empty); });
+            Assert.Contains(factory.GetAllEventCategories(), c => c.Name == "Kept category");
+            Assert.Contains(messages, m => m.Contains("Kept"));
         }
 
         [Fact]

@@ -326,7 +326,7 @@ namespace mibeDex.Tests.ProfilerUI
             Traces traces = Document<Traces>(main);
             GridEX grid = (GridEX)Get(traces, "dgTraces");
             grid.MoveFirst();
-            while (((ITraceDto)grid.GetRow().DataRow).Name != "States trace") grid.MoveNext();
+            while (!(grid.GetRow().DataRow is ITraceDto) || ((ITraceDto)grid.GetRow().DataRow).Name != "States trace") grid.MoveNext();
             Guid id = traces.CurrentTrace.Id;
 
             List<string> messages = AnswerMessageBoxes(delegate

@@ -33,6 +33,8 @@ namespace SqlServerStandIn
         public Dictionary<string, Variable> Vars = new Dictionary<string, Variable>(StringComparer.OrdinalIgnoreCase);
         public int DoneToken = 0xFD;
         public bool Returned, Break, Continue;
+        /// <summary>The label a GOTO jumps to, until the batch's statement loop reaches it.</summary>
+        public string Goto;
         public int ReturnStatus;
         public int Depth;
         /// <summary>The temp tables that hold its table variables, dropped when it ends.</summary>
@@ -75,7 +77,8 @@ namespace SqlServerStandIn
             if (name.IndexOfAny(Path.GetInvalidFileNameChars()) >= 0 || name.Length == 0) return null;
             foreach (string f in Directory.GetFiles(folder, "*.sqlite"))
                 if (string.Equals(Path.GetFileNameWithoutExtension(f), name, StringComparison.OrdinalIgnoreCase)) return f;
-            return string.Equals(name, "master", StringComparison.OrdinalIgnoreCase) ? Path.Combine(folder, "master.sqlite") : null;
+            return string.Equals(name, "master", StringComparison.OrdinalIgnoreCase) || string.Equals(name, "tempdb", StringComparison.OrdinalIgnoreCase)
+                ? Path.Combine(folder, name.ToLowerInvariant() + ".sqlite") : null;
         }
 
         private static SqliteConnection Open(string file)
@@ -238,6 +241,7 @@ namespace SqlServerStandIn
             catch (Exception e)
             {
                 SqlError se = e as SqlError ?? new SqlError(50000, e.Message);
+                lastError = se.Number;
                 session.Error(se.Number, se.Message, 16);
                 session.Done(scope.DoneToken, 0x02, 0, 0);
             }
@@ -253,9 +257,22 @@ namespace SqlServerStandIn
                 {
                     if (tokens[i].Is(";")) { i++; continue; }
                     Exec(Parse(tokens, ref i), scope);
+                    if (scope.Goto != null) i = Label(tokens, scope);
                 }
             }
             finally { DropTableVariables(scope); }
+        }
+
+        /// <summary>Where the label of a pending GOTO stands in the batch (the GOTO is then done).</summary>
+        private static int Label(List<Tok> tokens, Scope scope)
+        {
+            for (int i = 0; i + 1 < tokens.Count; i++)
+                if (tokens[i].IsName && tokens[i].Text.Equals(scope.Goto, StringComparison.OrdinalIgnoreCase) && tokens[i + 1].Is(":") && (i == 0 || !tokens[i - 1].Is("GOTO")))
+                {
+                    scope.Goto = null;
+                    return i;
+                }
+            throw new SqlError(133, "A GOTO statement references the label '" + scope.Goto + "' but the label has not been declared.");
         }
 
         private void DropTableVariables(Scope scope)
@@ -311,6 +328,7 @@ namespace SqlServerStandIn
             catch (Exception e)
             {
                 SqlError se = e as SqlError ?? new SqlError(50000, e.Message);
+                lastError = se.Number;
                 session.Error(se.Number, se.Message, 16);
                 session.Done(0xFE, 0x02 | (more ? 0x01 : 0), 0, 0);
             }
@@ -320,6 +338,8 @@ namespace SqlServerStandIn
         private int CallProcedure(string name, Dictionary<string, Variable> args, List<Variable> positional, Scope caller)
         {
             string text;
+            int traceStatus;
+            if (TraceProcedure(name, args, positional, out traceStatus)) return traceStatus;
             using (SqliteCommand cmd = new SqliteCommand("SELECT text FROM main.__procedures WHERE name = @n", db))
             {
                 cmd.Parameters.AddWithValue("@n", name);

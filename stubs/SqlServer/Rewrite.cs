@@ -69,6 +69,7 @@ namespace SqlServerStandIn
         private string Rewrite(List<Tok> src, Scope sc, out List<TdsColumn> hints)
         {
             List<Tok> t = new List<Tok>(src);
+            TraceTables(t, sc);
             hints = t[0].Is("SELECT") ? SelectList(t, sc) : null;
             if (t.Count > 3 && t[0].Is("CREATE") && t[1].Is("TABLE")) CreateTable(t);
             Names(t);

@@ -19,6 +19,7 @@ namespace SqlServerStandIn
         private TcpListener listener;
         private readonly List<Session> sessions = new List<Session>();
         private int lastSpid = 50;
+        internal readonly TraceRegistry Traces = new TraceRegistry();
 
         public StandInServer(int port, string dataFolder)
         {
@@ -79,6 +80,8 @@ namespace SqlServerStandIn
         internal readonly Engine Engine;
         internal readonly int Spid;
         private string loginDatabase;
+
+        internal StandInServer Server { get { return server; } }
 
         public Session(StandInServer server, TcpClient client, int spid)
         {
@@ -284,6 +287,9 @@ namespace SqlServerStandIn
             string database = LoginString(data, 68);
             if (database.Length == 0) database = "master";
             Engine.Login = user.Length > 0 ? user : Environment.UserName;
+            Engine.HostName = LoginString(data, 36);
+            Engine.ApplicationName = LoginString(data, 48);
+            Engine.ClientProcessId = BitConverter.ToInt32(data, 16);
             string error = Engine.Use(database);
             if (error != null)
             {
@@ -316,7 +322,9 @@ namespace SqlServerStandIn
         {
             int start = SkipHeaders(data);
             string text = Encoding.Unicode.GetString(data, start, data.Length - start);
+            Dictionary<int, object> traced = Engine.TraceStarting(text, null, null);
             Engine.RunBatch(text);
+            Engine.TraceCompleted(traced);
         }
 
         private void Rpc(byte[] data)
@@ -344,7 +352,9 @@ namespace SqlServerStandIn
                 }
                 bool more = r.Position < data.Length;
                 if (more) r.Byte();
+                Dictionary<int, object> traced = Engine.TraceStarting(null, proc, parameters);
                 Engine.RunProcedure(proc, parameters, more);
+                Engine.TraceCompleted(traced);
             }
         }
 

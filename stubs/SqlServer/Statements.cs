@@ -12,7 +12,7 @@ namespace SqlServerStandIn
     {
         private void Exec(Stmt st, Scope sc)
         {
-            if (sc.Returned || sc.Break || sc.Continue) return;
+            if (sc.Returned || sc.Break || sc.Continue || sc.Goto != null) return;
             switch (st.Kind)
             {
                 case "block":
@@ -27,7 +27,7 @@ namespace SqlServerStandIn
                     else if (st.Else != null) Exec(st.Else, sc);
                     break;
                 case "while":
-                    for (int guard = 0; !sc.Returned && Condition(st.Tokens, sc); guard++)
+                    for (int guard = 0; !sc.Returned && sc.Goto == null && Condition(st.Tokens, sc); guard++)
                     {
                         if (guard > 1000000) throw new SqlError(50000, "The WHILE loop ran more than 1000000 times.");
                         Exec(st.Then, sc);
@@ -70,7 +70,7 @@ namespace SqlServerStandIn
 
         private void Simple(List<Tok> t, Scope sc)
         {
-            if (t.Count == 0) return;
+            if (t.Count == 0 || (t.Count == 2 && t[1].Is(":"))) return;   // a GOTO label
             string w0 = t[0].Upper, w1 = t.Count > 1 ? t[1].Upper : "";
             switch (w0)
             {
@@ -80,6 +80,9 @@ namespace SqlServerStandIn
                     throw new SqlError(156, "Incorrect syntax near the keyword '" + t[0].Text + "'.");
                 case "CONTINUE":
                     sc.Continue = true;
+                    return;
+                case "GOTO":
+                    sc.Goto = t[1].Text;
                     return;
                 case "BREAK":
                     sc.Break = true;

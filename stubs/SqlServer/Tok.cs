@@ -131,7 +131,7 @@ namespace SqlServerStandIn
         {
             "SELECT", "INSERT", "UPDATE", "DELETE", "CREATE", "DROP", "ALTER", "DECLARE", "SET", "IF", "BEGIN", "WHILE", "EXEC",
             "EXECUTE", "PRINT", "RETURN", "USE", "TRUNCATE", "RAISERROR", "THROW", "COMMIT", "ROLLBACK", "GRANT", "DENY", "REVOKE",
-            "GO", "BREAK", "CONTINUE", "SAVE"
+            "GO", "BREAK", "CONTINUE", "SAVE", "GOTO"
         };
 
         private static Stmt Parse(List<Tok> t, ref int i)

@@ -523,11 +523,12 @@ namespace mibeDex.Profiler.SDK
                 traceSqlServer.LoadDataToProfilerDb(session, tableLastPart, profilerEventId);                
               
                 LogUtils.Write(TraceLevel.Info, "Load data into profiler DB finished successfully.");
-            }
 
-            // The temp table is dropped whether or not the load succeeded. A failed drop throws,
-            // so the caller sees an exception instead of the load result.
-            this.DeleteTempDbTable(traceSqlServer, tableLastPart);
+                // The temp table exists only when the local load made it (a file that is not there,
+                // 567, makes none). A failed drop throws, so the caller sees an exception instead
+                // of the load result.
+                this.DeleteTempDbTable(traceSqlServer, tableLastPart);
+            }
 
             return result;
         }

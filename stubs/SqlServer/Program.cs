@@ -14,6 +14,12 @@ namespace SqlServerStandIn
             string folder = args.Length > 1 ? args[1] : ConfigurationManager.AppSettings["DataFolder"] ?? "data";
             using (StandInServer server = new StandInServer(port, folder))
             {
+                // "Logins": name=password pairs separated by ';' whose passwords are checked.
+                foreach (string login in (ConfigurationManager.AppSettings["Logins"] ?? "").Split(new char[] { ';' }, StringSplitOptions.RemoveEmptyEntries))
+                {
+                    string[] pair = login.Split(new char[] { '=' }, 2);
+                    server.Logins[pair[0]] = pair.Length > 1 ? pair[1] : "";
+                }
                 server.Start();
                 Console.WriteLine("SQL Server stand-in listening on 127.0.0.1," + server.Port + ", data in " + server.DataFolder);
                 Thread.Sleep(Timeout.Infinite);

@@ -31,6 +31,9 @@ namespace SqlServerStandIn
 
         public int Port { get; private set; }
 
+        /// <summary>SQL logins whose password is checked (name to password); any other login is let in.</summary>
+        public readonly Dictionary<string, string> Logins = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
         public void Start()
         {
             Directory.CreateDirectory(DataFolder);
@@ -280,11 +283,32 @@ namespace SqlServerStandIn
             return Encoding.Unicode.GetString(data, offset, length * 2);
         }
 
+        /// <summary>LOGIN7's password: each byte XOR 0xA5, then its halves swapped.</summary>
+        private static string Password(byte[] data)
+        {
+            int offset = BitConverter.ToUInt16(data, 44);
+            int length = BitConverter.ToUInt16(data, 46) * 2;
+            byte[] clear = new byte[length];
+            for (int i = 0; i < length; i++)
+            {
+                int b = data[offset + i] ^ 0xA5;
+                clear[i] = (byte)(((b & 0x0F) << 4) | (b >> 4));
+            }
+            return Encoding.Unicode.GetString(clear);
+        }
+
         private void Login(byte[] data)
         {
-            // SQL or integrated login: any user and password are let in (there are no logins to check).
+            // SQL or integrated login: a user listed in Logins must give its password; any other is let in.
             string user = LoginString(data, 40);
             string database = LoginString(data, 68);
+            string password;
+            if (server.Logins.TryGetValue(user, out password) && Password(data) != password)
+            {
+                Error(18456, "Login failed for user '" + user + "'.", 14);
+                Done(0xFD, 0x02, 0, 0);
+                return;
+            }
             if (database.Length == 0) database = "master";
             Engine.Login = user.Length > 0 ? user : Environment.UserName;
             Engine.HostName = LoginString(data, 36);

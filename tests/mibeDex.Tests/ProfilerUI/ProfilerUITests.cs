@@ -347,6 +347,36 @@ namespace mibeDex.Tests.ProfilerUI
         }
 
         [Fact]
+        public void AddServer_AWrongPasswordIsRefusedByTheConnectionTest()
+        {
+            fixture.Server.Logins["sa"] = "x";
+            List<string> messages;
+            try
+            {
+                messages = AnswerMessageBoxes(delegate
+                {
+                    WithDialog<AddServerForm>(delegate { Call(main, "mniAddServer_Activate", main, EventArgs.Empty); }, delegate(AddServerForm dialog)
+                    {
+                        ((ComboBox)Get(dialog, "cmbServers")).Text = "tcp:127.0.0.1," + fixture.Server.Port;
+                        ((TextBox)Get(dialog, "txtName")).Text = "Wrong password server";
+                        ((RadioButton)Get(dialog, "rSQLServerAuthentication")).Checked = true;
+                        ((TextBox)Get(dialog, "txtUsername")).Text = "sa";
+                        ((TextBox)Get(dialog, "txtPassword")).Text = "wrong";
+                        ((TextBox)Get(dialog, "txtTracePath")).Text = Path.GetTempPath();
+                        Click(dialog, "btnOk");
+                        dialog.Close();
+                    });
+                });
+            }
+            finally
+            {
+                fixture.Server.Logins.Remove("sa");
+            }
+            Assert.DoesNotContain(factory.GetServers(), x => x.Name == "Wrong password server");
+            Assert.Contains(messages, m => m.StartsWith("Server Add Failed"));
+        }
+
+        [Fact]
         public void AddServer_AServerAlreadyRegisteredIsNotAddedAgain()
         {
             ISqlServerDto server = AddServer("Registered server");

@@ -73,6 +73,7 @@ namespace mibeDex.Tests.ProfilerUI
             timer.Interval = 50;
             bool handled = false;
             Exception error = null;
+            T shown = null;
             timer.Tick += delegate
             {
                 foreach (Form f in Application.OpenForms)
@@ -81,6 +82,7 @@ namespace mibeDex.Tests.ProfilerUI
                     if (dialog != null && dialog.Visible && !handled)
                     {
                         handled = true;
+                        shown = dialog;
                         timer.Stop();
                         try
                         {
@@ -98,6 +100,11 @@ namespace mibeDex.Tests.ProfilerUI
             timer.Start();
             open();
             timer.Stop();
+            // The program does not dispose its dialogs; a form left to the finalizer breaks Mono's unload.
+            if (shown != null)
+            {
+                shown.Dispose();
+            }
             if (error != null)
             {
                 throw new InvalidOperationException("The dialog failed: " + error.Message, error);

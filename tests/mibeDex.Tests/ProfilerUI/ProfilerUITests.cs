@@ -30,6 +30,7 @@ namespace mibeDex.Tests.ProfilerUI
         public ProfilerUITests(ProfilerDatabaseFixture fixture)
         {
             this.fixture = fixture;
+            ForgetTableAdapters();
             factory = new ProfilerFactory();
             typeof(FactoryProvider).GetField("profilerFactory", Any).SetValue(null, factory);
             main = new MainForm();
@@ -41,6 +42,25 @@ namespace mibeDex.Tests.ProfilerUI
         public void Dispose()
         {
             main.Dispose();
+            ForgetTableAdapters();
+        }
+
+        /// <summary>
+        /// The SDK keeps its table adapters in static fields, each with the connection of the database it
+        /// first met; this class has its own profiler database, so they are dropped before and after it.
+        /// </summary>
+        private static void ForgetTableAdapters()
+        {
+            foreach (Type type in typeof(mibeDex.Profiler.SDK.Trace).Assembly.GetTypes())
+            {
+                foreach (FieldInfo field in type.GetFields(BindingFlags.Static | BindingFlags.NonPublic | BindingFlags.Public))
+                {
+                    if (field.FieldType.Name.EndsWith("TableAdapter") && !field.IsLiteral && !field.IsInitOnly)
+                    {
+                        field.SetValue(null, null);
+                    }
+                }
+            }
         }
 
         #region Helpers

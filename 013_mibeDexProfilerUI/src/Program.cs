@@ -2,7 +2,6 @@ using System;
 using System.Windows.Forms;
 using System.Xml;
 using System.Configuration;
-using mibeDex.Profiler.BusinessLayer;
 using System.ServiceProcess;
 using System.Data.SqlClient;
 using mibeDex.Profiler.UI.Properties;
@@ -134,10 +133,11 @@ namespace mibeDex.Profiler.UI
             string exePath = Application.ExecutablePath;
             Configuration config = ConfigurationManager.OpenExeConfiguration(exePath);
 
-            //Gets the client section that will contain the url  
+            //Gets the client section that will contain the url (read from the file: Mono keeps no raw
+            //text of the remoting section, which the configuration system ignores)
             XmlDocument doc = new XmlDocument();
-            doc.LoadXml(config.Sections["system.runtime.remoting"].SectionInformation.GetRawXml());
-            XmlNodeList nodes = doc.SelectNodes("system.runtime.remoting/application/client");
+            doc.Load(config.FilePath);
+            XmlNodeList nodes = doc.SelectNodes("configuration/system.runtime.remoting/application/client");
 
             //Checks if the service is configured and returns a boolean
             if (nodes.Count == 0)
@@ -159,6 +159,18 @@ namespace mibeDex.Profiler.UI
 
             //Starts the service
             ServiceController service = new ServiceController("mibeDex Profiler Service");
+            try
+            {
+                // Reading the status asks the service control manager, which Mono does not have.
+                ServiceControllerStatus status = service.Status;
+            }
+            catch (NotImplementedException ex)
+            {
+                MessageBox.Show(Properties.Resources.ServiceCannotStart + " \n" + GetExceptionMessage(ex), Properties.Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
+                LogUtils.Write(Properties.Resources.ServiceCannotStart, ex);
+                return false;
+            }
+
             if (service.Status == ServiceControllerStatus.Stopped)
             {
                 try

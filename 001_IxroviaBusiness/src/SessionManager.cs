@@ -21,6 +21,10 @@ namespace Ixrovia.Business
         private IDbTransaction transaction;
         private Dictionary<Type, DataTable> tables;
 
+        /// <summary>
+        /// The session last created on this thread: the service's timers and Remoting calls each load on their own.
+        /// </summary>
+        [ThreadStatic]
         private static SessionManager current;
         private static ISessionManagerProvider provider;
         private static ITransactionProvider transactionProvider;

@@ -174,9 +174,10 @@ namespace mibeDex.Tests.Profiler
             schedule.RepeatPeriod = 1;
             schedule.Interval = ScheduleInterval.Weekly;
             schedule.RepeatMask = 2 | 8;
-            schedule.StartDate = new DateTime(2026, 1, 5);
-            schedule.FromTime = new DateTime(2026, 1, 5, 8, 0, 0);
-            schedule.ToTime = new DateTime(2026, 1, 5, 18, 0, 0);
+            // Starts far ahead, so that the service the other tests of this database run never finds it due.
+            schedule.StartDate = new DateTime(2100, 1, 4);
+            schedule.FromTime = new DateTime(2100, 1, 4, 8, 0, 0);
+            schedule.ToTime = new DateTime(2100, 1, 4, 18, 0, 0);
             TraceFilter filter = session.CreateEntity<TraceFilter>();
             filter.LogicalOperator = mibeDex.Profiler.SDK.LogicalOperator.And;
             filter.EventColumn = EventColumn.GetEventColumnByColumnValue(13);

@@ -1656,3 +1656,19 @@ INSERT INTO SQL_SERVER_VERSION_OBJECT_TYPES (Id, SqlServerVersionId, ObjectTypeI
 INSERT INTO OBJECT_TYPES (Id, Value, Name, EventColumnId) VALUES ('6d5de3bd-08da-5eda-9d53-9ed24bc9f67c', 16964, 'Database', 'd2cf5ce6-21c8-5e04-bb28-bd57f1b1599a');
 INSERT INTO SQL_SERVER_VERSION_OBJECT_TYPES (Id, SqlServerVersionId, ObjectTypeId) VALUES ('82bd3ce8-9104-59ed-a2c7-a3c02d62f81c', '6f1a0000-0000-0000-0000-000000002005', '6d5de3bd-08da-5eda-9d53-9ed24bc9f67c');
 INSERT INTO SQL_SERVER_VERSION_OBJECT_TYPES (Id, SqlServerVersionId, ObjectTypeId) VALUES ('baf0ad8c-3b23-5eff-b790-39e1a6ac98bf', '6f1a0000-0000-0000-0000-000000002008', '6d5de3bd-08da-5eda-9d53-9ed24bc9f67c');
+-- The query template the Custom Query Templates screen runs (the UI cannot add one). TopStatements is written
+-- into the (~) marker; the trace data screen's filters come as @TraceId, @ServerName, @DatabaseId, @StartTime,
+-- @EndTime, @LoginName, @TextData and @ProfilerEventId (NULL when not given). No CLR aggregate: both texts alike.
+INSERT INTO QUERY_TEMPLATES (Id, Description, SqlStatementCLR, SqlStatementTSQL) VALUES ('6f1a0000-0000-0000-0000-00000000c001', 'Top statements by total duration', 'SELECT TOP (~) CAST(r.TextData AS nvarchar(4000)) AS TextData, COUNT(*) AS Executions, SUM(r.Duration) AS TotalDuration, AVG(r.Duration) AS AverageDuration, SUM(r.Reads) AS Reads, SUM(r.Writes) AS Writes, SUM(r.CPU) AS CPU
+FROM RAW_TRACE_DATA r INNER JOIN SQL_SERVERS s ON s.Id = r.SqlServerId
+WHERE (@TraceId IS NULL OR r.TraceId = @TraceId) AND (@ServerName IS NULL OR s.ServerName = @ServerName) AND (@DatabaseId IS NULL OR r.DatabaseID = @DatabaseId)
+ AND (@StartTime IS NULL OR r.StartTime >= @StartTime) AND (@EndTime IS NULL OR r.StartTime <= @EndTime) AND (@LoginName IS NULL OR r.LoginName LIKE @LoginName)
+ AND (@TextData IS NULL OR r.TextData LIKE @TextData) AND (@ProfilerEventId IS NULL OR r.ProfilerEventId = @ProfilerEventId) AND (@MinDuration IS NULL OR r.Duration >= @MinDuration)
+GROUP BY CAST(r.TextData AS nvarchar(4000)) ORDER BY TotalDuration DESC', 'SELECT TOP (~) CAST(r.TextData AS nvarchar(4000)) AS TextData, COUNT(*) AS Executions, SUM(r.Duration) AS TotalDuration, AVG(r.Duration) AS AverageDuration, SUM(r.Reads) AS Reads, SUM(r.Writes) AS Writes, SUM(r.CPU) AS CPU
+FROM RAW_TRACE_DATA r INNER JOIN SQL_SERVERS s ON s.Id = r.SqlServerId
+WHERE (@TraceId IS NULL OR r.TraceId = @TraceId) AND (@ServerName IS NULL OR s.ServerName = @ServerName) AND (@DatabaseId IS NULL OR r.DatabaseID = @DatabaseId)
+ AND (@StartTime IS NULL OR r.StartTime >= @StartTime) AND (@EndTime IS NULL OR r.StartTime <= @EndTime) AND (@LoginName IS NULL OR r.LoginName LIKE @LoginName)
+ AND (@TextData IS NULL OR r.TextData LIKE @TextData) AND (@ProfilerEventId IS NULL OR r.ProfilerEventId = @ProfilerEventId) AND (@MinDuration IS NULL OR r.Duration >= @MinDuration)
+GROUP BY CAST(r.TextData AS nvarchar(4000)) ORDER BY TotalDuration DESC');
+INSERT INTO TEMPLATE_PARAMETERS (Id, QueryTemplateId, Name, Description, DataType, Value) VALUES ('6f1a0000-0000-0000-0000-00000000c011', '6f1a0000-0000-0000-0000-00000000c001', 'TopStatements', 'How many statements to list', 'Int32', '10');
+INSERT INTO TEMPLATE_PARAMETERS (Id, QueryTemplateId, Name, Description, DataType, Value) VALUES ('6f1a0000-0000-0000-0000-00000000c012', '6f1a0000-0000-0000-0000-00000000c001', 'MinDuration', 'Only executions that took at least this long (empty: all)', 'Int32', NULL);

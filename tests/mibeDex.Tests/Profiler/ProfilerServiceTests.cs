@@ -59,7 +59,8 @@ namespace mibeDex.Tests.Profiler
             if (!channelRegistered)
             {
                 BinaryClientFormatterSinkProvider formatter = new BinaryClientFormatterSinkProvider();
-                formatter.Next = new ReadToEndSinkProvider();
+                // the UI's own sink: Mono's HTTP client channel never closes a reply, which keeps its connection
+                formatter.Next = new mibeDex.Profiler.UI.ReadToEndSinkProvider(null, null);
                 ChannelServices.RegisterChannel(new HttpClientChannel(new Hashtable(), formatter), false);
                 channelRegistered = true;
             }
@@ -106,72 +107,6 @@ namespace mibeDex.Tests.Profiler
             if (Folder != null)
             {
                 try { Directory.Delete(Folder, true); } catch (IOException) { }
-            }
-        }
-    }
-
-    /// <summary>
-    /// Mono's HTTP client channel hands the formatter the response stream and never closes it, so each call keeps
-    /// its connection (two are allowed by default): this sink reads the response to its end and closes it.
-    /// </summary>
-    public class ReadToEndSinkProvider : IClientChannelSinkProvider
-    {
-        private IClientChannelSinkProvider next;
-
-        public IClientChannelSinkProvider Next
-        {
-            get { return next; }
-            set { next = value; }
-        }
-
-        public IClientChannelSink CreateSink(IChannelSender channel, string url, object remoteChannelData)
-        {
-            return new Sink(next.CreateSink(channel, url, remoteChannelData));
-        }
-
-        private class Sink : IClientChannelSink
-        {
-            private readonly IClientChannelSink next;
-
-            public Sink(IClientChannelSink next)
-            {
-                this.next = next;
-            }
-
-            public IClientChannelSink NextChannelSink
-            {
-                get { return next; }
-            }
-
-            public IDictionary Properties
-            {
-                get { return null; }
-            }
-
-            public void ProcessMessage(IMessage msg, ITransportHeaders requestHeaders, Stream requestStream, out ITransportHeaders responseHeaders, out Stream responseStream)
-            {
-                Stream response;
-                next.ProcessMessage(msg, requestHeaders, requestStream, out responseHeaders, out response);
-                MemoryStream copy = new MemoryStream();
-                response.CopyTo(copy);
-                response.Close();
-                copy.Position = 0;
-                responseStream = copy;
-            }
-
-            public void AsyncProcessRequest(IClientChannelSinkStack sinkStack, IMessage msg, ITransportHeaders headers, Stream stream)
-            {
-                next.AsyncProcessRequest(sinkStack, msg, headers, stream);
-            }
-
-            public void AsyncProcessResponse(IClientResponseChannelSinkStack sinkStack, object state, ITransportHeaders headers, Stream stream)
-            {
-                sinkStack.AsyncProcessResponse(headers, stream);
-            }
-
-            public Stream GetRequestStream(IMessage msg, ITransportHeaders headers)
-            {
-                return next.GetRequestStream(msg, headers);
             }
         }
     }

@@ -144,10 +144,11 @@ namespace Microsoft.Reporting.WinForms
             list.EndUpdate();
         }
 
-        protected override void OnLoad(EventArgs e)
+        /// <summary>Shown again once on screen: Mono lays out a list's column header only when it fills it while visible.</summary>
+        protected override void OnVisibleChanged(EventArgs e)
         {
-            base.OnLoad(e);
-            RefreshReport();
+            base.OnVisibleChanged(e);
+            if (Visible) RefreshReport();
         }
 
         private void Print()

@@ -10,6 +10,7 @@ using mibeDex.Profiler.Interfaces;
 using mibeDex.Profiler.Service;
 using mibeDex.Profiler.UI;
 using mibeDex.Tests.Profiler;
+using SqlServerStandIn;
 using Xunit;
 
 namespace mibeDex.Tests.ProfilerUI
@@ -222,6 +223,30 @@ namespace mibeDex.Tests.ProfilerUI
 
         }
 
+        /// <summary>Stores one recorded batch per text for the trace, as the service's load does (durations 10, 20 ...).</summary>
+        private void InsertRawData(ITraceDto trace, string serverName, string definitionName, params string[] texts)
+        {
+            Guid serverId = factory.GetServers().Single(x => x.Name == serverName).Id;
+            Guid eventId = factory.GetAllEventDefitions().Single(d => d.Name == definitionName).Id;
+            using (SqlConnection profiler = new SqlConnection(fixture.ConnectionString("Profiler")))
+            {
+                profiler.Open();
+                for (int i = 0; i < texts.Length; i++)
+                {
+                    SqlCommand insert = new SqlCommand("INSERT INTO RAW_TRACE_DATA (Id, TraceId, SqlServerId, TextData, DatabaseName, StartTime, Duration, EventName, ProfilerEventId) "
+                        + "VALUES (@id, @trace, @server, @text, 'Sales', @start, @duration, 'SQL:BatchCompleted', @event)", profiler);
+                    insert.Parameters.AddWithValue("@id", Guid.NewGuid());
+                    insert.Parameters.AddWithValue("@trace", trace.Id);
+                    insert.Parameters.AddWithValue("@server", serverId);
+                    insert.Parameters.AddWithValue("@text", texts[i]);
+                    insert.Parameters.AddWithValue("@start", DateTime.Now);
+                    insert.Parameters.AddWithValue("@duration", (long)(i + 1) * 10);
+                    insert.Parameters.AddWithValue("@event", eventId);
+                    insert.ExecuteNonQuery();
+                }
+            }
+        }
+
         private static T Document<T>(MainForm form) where T : Control
         {
             object manager = Get(form, "sdockMainForm");
@@ -305,24 +330,7 @@ namespace mibeDex.Tests.ProfilerUI
             AddEventDefinition("Data batches");
             DefineTrace("Data trace", server, "Data batches");
             ITraceDto trace = factory.GetAllTraces().Single(t => t.Name == "Data trace");
-            Guid serverId = factory.GetServers().Single(x => x.Name == "Data server").Id;
-            Guid eventId = factory.GetAllEventDefitions().Single(d => d.Name == "Data batches").Id;
-            using (SqlConnection profiler = new SqlConnection(fixture.ConnectionString("Profiler")))
-            {
-                profiler.Open();
-                foreach (string text in new string[] { "SELECT * FROM Orders", "UPDATE Customers SET Name = 'x'" })
-                {
-                    SqlCommand insert = new SqlCommand("INSERT INTO RAW_TRACE_DATA (Id, TraceId, SqlServerId, TextData, DatabaseName, StartTime, EventName, ProfilerEventId) "
-                        + "VALUES (@id, @trace, @server, @text, 'Sales', @start, 'SQL:BatchCompleted', @event)", profiler);
-                    insert.Parameters.AddWithValue("@id", Guid.NewGuid());
-                    insert.Parameters.AddWithValue("@trace", trace.Id);
-                    insert.Parameters.AddWithValue("@server", serverId);
-                    insert.Parameters.AddWithValue("@text", text);
-                    insert.Parameters.AddWithValue("@start", DateTime.Now);
-                    insert.Parameters.AddWithValue("@event", eventId);
-                    insert.ExecuteNonQuery();
-                }
-            }
+            InsertRawData(trace, "Data server", "Data batches", "SELECT * FROM Orders", "UPDATE Customers SET Name = 'x'");
 
             typeof(MainForm).GetMethod("FilterTraceData", Any).Invoke(main, new object[] { trace });
             TraceData view = Document<TraceData>(main);
@@ -342,6 +350,79 @@ namespace mibeDex.Tests.ProfilerUI
             Assert.Contains("<td><b>" + Environment.NewLine + "TextData" + Environment.NewLine + "</b></td>", export);
             Assert.Contains("SELECT * FROM Orders", export);
             Assert.DoesNotContain("UPDATE Customers", export);
+        }
+
+        /// <summary>Selects the named trace's row in the Traces tab, as a click on it does.</summary>
+        private static Traces SelectTrace(MainForm form, string name)
+        {
+            Traces traces = Document<Traces>(form);
+            Call(traces, "RefreshTraceList");
+            GridEX grid = (GridEX)Get(traces, "dgTraces");
+            grid.MoveFirst();
+            while (!(grid.GetRow().DataRow is ITraceDto) || ((ITraceDto)grid.GetRow().DataRow).Name != name) grid.MoveNext();
+            return traces;
+        }
+
+        [Fact]
+        public void Traces_AStartedTraceCapturesTheStatementsRunOnItsDatabase()
+        {
+            // a traced server of its own, with its trace files in its folder
+            string folder = Path.Combine(Path.GetTempPath(), "profiler-ui-traced-" + Guid.NewGuid().ToString("N"));
+            StandInServer traced = new StandInServer(0, folder);
+            traced.Start();
+            string connection = "Data Source=127.0.0.1," + traced.Port + ";User ID=sa;Password=x;Connect Timeout=5;Initial Catalog=";
+            try
+            {
+                using (SqlConnection master = new SqlConnection(connection + "master"))
+                {
+                    master.Open();
+                    new SqlCommand("CREATE DATABASE Capture", master).ExecuteNonQuery();
+                }
+                ISqlServerDto server = factory.CreateSqlServer();
+                server.Name = "Capture server";
+                server.ServerName = "127.0.0.1," + traced.Port;
+                server.Username = "sa";
+                server.Password = "x";
+                server.TracePath = folder + "/";
+                Assert.True(factory.AddSqlServer(server));
+                IDatabaseDto database = factory.CreateDatabase();
+                database.Name = "Capture";
+                factory.AddDatabaseTo(server, database);
+                AddEventDefinition("Capture batches");
+                DefineTrace("Capture trace", server, "Capture batches");
+
+                Traces traces = SelectTrace(main, "Capture trace");
+                WithDialog<SplashForm>(delegate { Call(traces, "itmStartTrace_Click", traces, EventArgs.Empty); }, delegate(SplashForm splash) { });
+                Assert.Equal("Started", factory.GetAllTraces().Single(t => t.Name == "Capture trace").StatusName);
+                using (SqlConnection other = new SqlConnection(connection + "Capture"))
+                {
+                    other.Open();
+                    new SqlCommand("CREATE TABLE Orders (Id int PRIMARY KEY)", other).ExecuteNonQuery();
+                    new SqlCommand("INSERT INTO Orders (Id) VALUES (7)", other).ExecuteNonQuery();
+                }
+                traces = SelectTrace(main, "Capture trace");
+                Call(traces, "mniLoadTraceData_Activate", traces, EventArgs.Empty);
+                Call(SelectTrace(main, "Capture trace"), "mniViewTraceData_Activate", traces, EventArgs.Empty);
+                Application.DoEvents();
+
+                GridEX grid = (GridEX)Get(Document<TraceData>(main), "dgTraces");
+                List<IRawTraceDataDto> rows = grid.GetRows().Select(r => (IRawTraceDataDto)r.DataRow).ToList();
+                Assert.Equal(new string[] { "CREATE TABLE Orders (Id int PRIMARY KEY)", "INSERT INTO Orders (Id) VALUES (7)" }, rows.Select(r => r.TextData).OrderBy(t => t).ToArray());
+                Assert.All(rows, r => Assert.Equal("Capture|SQL:BatchCompleted|TSQL", r.DatabaseName + "|" + r.EventName + "|" + r.CategoryName));
+
+                traces = SelectTrace(main, "Capture trace");
+                AnswerMessageBoxes(delegate
+                {
+                    WithDialog<SplashForm>(delegate { Call(traces, "itmStopTrace_Click", traces, EventArgs.Empty); }, delegate(SplashForm splash) { });
+                });
+                Assert.Equal("Stopped", factory.GetAllTraces().Single(t => t.Name == "Capture trace").StatusName);
+            }
+            finally
+            {
+                SqlConnection.ClearAllPools();
+                traced.Dispose();
+                try { Directory.Delete(folder, true); } catch (IOException) { }
+            }
         }
 
         [Fact]
@@ -470,6 +551,27 @@ namespace mibeDex.Tests.ProfilerUI
             GridEX grid = (GridEX)Get(query, "dgResult");
             Assert.Equal(3, grid.RowCount);
             Assert.Equal("SQL Server 2000", grid.GetRows()[0].Cells["Name"].Text);
+        }
+
+        [Fact]
+        public void CustomQueryTemplates_RunsTheSeededTemplateOnTheTraceData()
+        {
+            ISqlServerDto server = AddServer("Template server");
+            AddEventDefinition("Template batches");
+            DefineTrace("Template trace", server, "Template batches");
+            ITraceDto trace = factory.GetAllTraces().Single(t => t.Name == "Template trace");
+            InsertRawData(trace, "Template server", "Template batches", "SELECT 1", "SELECT 2", "SELECT 2");
+
+            Call(main, "mnuCustomQueryTemplates_Activate", main, EventArgs.Empty);
+            CustomQueryTemplate view = Document<CustomQueryTemplate>(main);
+            Application.DoEvents();
+            Assert.Equal("Top statements by total duration", ((IQueryTemplateDto)((ComboBox)Get(view, "cmbTemplates")).SelectedItem).Description);
+            ComboBox traces = (ComboBox)Get(view, "cmbTraces");
+            traces.SelectedItem = traces.Items.Cast<ITraceDto>().Single(t => t.Name == "Template trace");
+            Click(view, "btnRun");
+
+            GridEX grid = (GridEX)Get(view, "dgResult");
+            Assert.Equal(new string[] { "SELECT 2|2|50", "SELECT 1|1|10" }, grid.GetRows().Select(r => r.Cells["TextData"].Text + "|" + r.Cells["Executions"].Text + "|" + r.Cells["TotalDuration"].Text).ToArray());
         }
     }
 }

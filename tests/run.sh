@@ -7,7 +7,8 @@ export MONO_IOMAP=all
 dotnet build All.sln -nologo -v q -clp:ErrorsOnly || exit 1
 runner="$(dotnet nuget locals global-packages -l | sed 's/^global-packages: //')xunit.runner.console/2.9.3/tools/net472/xunit.console.exe"
 mkdir -p tests/out; rm -f tests/out/results.xml
-xvfb-run -a mono "$runner" tests/mibeDex.Tests/bin/Debug/net48/mibeDex.Tests.dll -nologo -parallel none -xml tests/out/results.xml
+# Each test is named as it starts; a run that hangs is stopped after 45 minutes.
+timeout -k 30 2700 xvfb-run -a mono "$runner" tests/mibeDex.Tests/bin/Debug/net48/mibeDex.Tests.dll -nologo -verbose -parallel none -xml tests/out/results.xml
 rc=$?
 python3 - <<'PY'
 import xml.etree.ElementTree as ET

@@ -45,6 +45,8 @@ namespace mibeDex.Tests.DataCompareUI
         public DataCompareProgram()
         {
             Environment.SetEnvironmentVariable(OracleConnection.ROOT_VARIABLE, root);
+            // Mono's file dialogs open on the desktop folder and refuse every file name while it is missing (a new machine has none).
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop, Environment.SpecialFolderOption.DoNotVerify));
             MakeSchemas();
             workspaceBackup = workspaceFolder + ".tests-" + Guid.NewGuid().ToString("N");
             if (Directory.Exists(workspaceFolder))
@@ -156,6 +158,7 @@ namespace mibeDex.Tests.DataCompareUI
         }
 
         private DateTime unansweredSince = DateTime.MaxValue;
+        private bool acting;
 
         /// <summary>Drops what a failed test left queued, and the errors other tests left in the engine's repository.</summary>
         public void Reset()
@@ -175,6 +178,10 @@ namespace mibeDex.Tests.DataCompareUI
                     forms.Add(form);
                 }
             }
+            if (acting)
+            {
+                return;
+            }
             if (handlers.Count > 0)
             {
                 Handler handler = handlers[0];
@@ -184,16 +191,23 @@ namespace mibeDex.Tests.DataCompareUI
                     {
                         handlers.RemoveAt(0);
                         unansweredSince = DateTime.MaxValue;
-                        try
+                        // Acted on from the message loop, not from this tick: a dialog the act opens is answered by later ticks.
+                        Form form = forms[i];
+                        acting = true;
+                        form.BeginInvoke(new MethodInvoker(delegate
                         {
-                            handler.Act(forms[i]);
-                        }
-                        catch (Exception ex)
-                        {
-                            handlerFailure = ex;
-                            handlers.Clear();
-                            forms[i].Close();
-                        }
+                            acting = false;
+                            try
+                            {
+                                handler.Act(form);
+                            }
+                            catch (Exception ex)
+                            {
+                                handlerFailure = ex;
+                                handlers.Clear();
+                                form.Close();
+                            }
+                        }));
                         return;
                     }
                 }

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
+using System.IO;
 using System.Linq;
 using System.Reflection;
 using System.Windows.Forms;
@@ -23,6 +24,8 @@ namespace mibeDex.Tests.BuilderUI
 
         public UiDriver()
         {
+            // Mono's file dialogs open on the desktop folder and refuse every file name while it is missing (a new machine has none).
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.Desktop, Environment.SpecialFolderOption.DoNotVerify));
             timer.Tick += (s, e) => Answer();
             timer.Start();
         }
@@ -48,7 +51,8 @@ namespace mibeDex.Tests.BuilderUI
                 {
                     Seen.Add("file: " + form.Text);
                     Controls(form).OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = Files.Dequeue();
-                    ((Button)form.AcceptButton).PerformClick();
+                    // Clicked from the message loop, not from this tick: a message box the dialog opens is answered by later ticks.
+                    form.BeginInvoke(new MethodInvoker(((Button)form.AcceptButton).PerformClick));
                 }
                 else
                 {

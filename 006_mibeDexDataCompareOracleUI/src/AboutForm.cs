@@ -31,18 +31,6 @@ namespace mibeDex.DataCompare.Oracle.UI
 
         #endregion
 
-        #region Properties
-
-        /// <summary>
-        /// The licence state as the dialog shows it.
-        /// </summary>
-        public string LicenseText
-        {
-            get { return this.licenseLabel.Text; }
-        }
-
-        #endregion
-
         #region Overrides
 
         protected override void LoadLayout()

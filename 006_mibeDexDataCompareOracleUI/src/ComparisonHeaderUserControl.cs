@@ -49,18 +49,6 @@ namespace mibeDex.DataCompare.Oracle.UI
 
         #endregion
 
-        #region Properties
-
-        /// <summary>
-        /// The schemas as the header shows them.
-        /// </summary>
-        public string DatabasesText
-        {
-            get { return this.databasesLabel.Text; }
-        }
-
-        #endregion
-
         #region Public Methods
 
         /// <summary>

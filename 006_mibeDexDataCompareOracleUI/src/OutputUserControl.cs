@@ -26,18 +26,6 @@ namespace mibeDex.DataCompare.Oracle.UI
 
         #endregion
 
-        #region Properties
-
-        /// <summary>
-        /// Everything written so far.
-        /// </summary>
-        public string OutputText
-        {
-            get { return this.outputTextBox.Text; }
-        }
-
-        #endregion
-
         #region IMessageWriter Members
 
         public void Write(string message)

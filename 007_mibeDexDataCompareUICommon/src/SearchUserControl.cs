@@ -41,12 +41,6 @@ namespace mibeDex.DataCompare.UI.Common
             this.ResumeLayout(false);
         }
 
-        public string SearchText
-        {
-            get { return this.searchTextBox.Text; }
-            set { this.searchTextBox.Text = value; }
-        }
-
         private void OnSearch()
         {
             if (this.Search != null)

@@ -1680,7 +1680,7 @@ select database_id, database_name, data_pages, log_pages, reserved_pages, total_
         {
           // Each part wraps its failure in its own message. The outer catch then wraps that again
           // with the general jobs message.
-          throw new RssException(TextResources.JOBS_READ_FAILED, ex);
+          throw new RssException(string.Format(TextResources.JOBS_READ_FAILED, server.Name), ex);
         }
 
         //read the job steps
@@ -1750,7 +1750,7 @@ select database_id, database_name, data_pages, log_pages, reserved_pages, total_
       }
       catch (Exception ex)
       {
-        throw new RssException(TextResources.JOBS_READ_FAILED, ex);
+        throw new RssException(string.Format(TextResources.JOBS_READ_FAILED, server.Name), ex);
       }
       finally
       {

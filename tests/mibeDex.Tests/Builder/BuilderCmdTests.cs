@@ -121,6 +121,7 @@ namespace mibeDex.Tests.Builder
             string package = Path.Combine(folder, "out", "ShopPackage.exe");
             Assert.Contains("The executable has been successfully generated and saved as: " + Environment.NewLine + " " + package + ".", output);
             Assert.Contains("Reading tables.", File.ReadAllText(Path.Combine(folder, "Builder.log")));
+            Assert.Contains("Building the dependency tree.", output);
             Assert.True(File.Exists(Path.Combine(folder, "out", "mibeDex.Builder.Core.dll")));
             // The source's password stays behind; the destination's travels with the package.
             string bytes = System.Text.Encoding.ASCII.GetString(File.ReadAllBytes(package));

@@ -224,7 +224,7 @@ namespace mibeDex.Tests.DataCompareUI
 
                 string searched = null;
                 search.Search += (s, e) => searched = e.Text;
-                search.SearchText = "row";
+                search.Controls[0].Text = "row";
                 search.Controls[0].Focus();
                 typeof(Control).GetMethod("OnKeyDown", System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic)
                     .Invoke(search.Controls[0], new object[] { new KeyEventArgs(Keys.Enter) });

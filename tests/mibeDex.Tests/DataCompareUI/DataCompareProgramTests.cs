@@ -36,7 +36,7 @@ namespace mibeDex.Tests.DataCompareUI
 
         private string Output
         {
-            get { return P.Find<OutputUserControl>(program.Main).OutputText; }
+            get { return P.Field<TextBox>(P.Find<OutputUserControl>(program.Main), "outputTextBox").Text; }
         }
 
         /// <summary>Fills the connection dialog for a Basic connection to service ORCL.</summary>
@@ -189,7 +189,7 @@ namespace mibeDex.Tests.DataCompareUI
             Assert.Contains("Workspace", Output);
 
             string licence = null;
-            program.On<AboutForm>(f => { licence = f.LicenseText; f.Close(); });
+            program.On<AboutForm>(f => { licence = P.Field<Label>(f, "licenseLabel").Text; f.Close(); });
             program.RibbonButton("About").PerformClick();
             program.Pump(() => licence != null);
             Assert.Contains("day(s) left", licence);

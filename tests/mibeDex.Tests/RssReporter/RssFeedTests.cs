@@ -181,7 +181,7 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
                 empty.Start();
                 SqlServer server = new SqlServer("SRV", new SqlServerConnection("127.0.0.1," + empty.Port, "sa", "x"));
                 RssException e = Assert.Throws<RssException>(() => server.CollectJobs(JobInquiryLevelEnum.LastExecution));
-                Assert.StartsWith("Failed to get SQL Jobs", e.FullMessage);
+                Assert.StartsWith("Failed to get SQL Jobs for 'SRV'.", e.FullMessage);
                 Assert.Empty(server.SqlJobs);
                 SqlConnection.ClearAllPools();
             }

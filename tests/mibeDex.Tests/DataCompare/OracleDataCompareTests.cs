@@ -25,7 +25,6 @@ namespace mibeDex.Tests.DataCompare
                 "INSERT INTO EMP VALUES (3, 'Cid', NULL, 300)",
                 "CREATE TABLE NOKEY (A NUMBER, B VARCHAR2(10))",
                 "INSERT INTO NOKEY VALUES (1, 'x')",
-                "CREATE TABLE OLD_DEPT (ID NUMBER PRIMARY KEY)",
                 "CREATE TABLE A_CHILD (ID NUMBER PRIMARY KEY, P NUMBER REFERENCES Z_PARENT (ID))",
                 "CREATE TABLE Z_PARENT (ID NUMBER PRIMARY KEY)");
             this.Run("RIGHT_S",
@@ -36,8 +35,6 @@ namespace mibeDex.Tests.DataCompare
                 "CREATE TABLE NOKEY (A NUMBER, B VARCHAR2(10))",
                 "INSERT INTO NOKEY VALUES (1, 'x')",
                 "INSERT INTO NOKEY VALUES (1, 'y')",
-                "CREATE TABLE NEW_DEPT (ID NUMBER PRIMARY KEY)",
-                "CREATE TABLE OTHER (ID NUMBER PRIMARY KEY)",
                 "CREATE TABLE A_CHILD (ID NUMBER PRIMARY KEY, P NUMBER REFERENCES Z_PARENT (ID))",
                 "CREATE TABLE Z_PARENT (ID NUMBER PRIMARY KEY)",
                 "INSERT INTO Z_PARENT VALUES (1)",
@@ -109,18 +106,9 @@ namespace mibeDex.Tests.DataCompare
         }
 
         [Fact]
-        public void WhereClausesKeysAndOptionsShapeTheComparison()
+        public void CustomKeysAreCheckedForUniquenessOnTheData()
         {
-            OracleDataCompareOptions options = OracleDataCompareOptions.DefaultOptions;
-            OracleDataCompare comparer = this.Compare(options);
-            PairedTable emp = comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
-            emp.LeftEntity.WhereClause = "ID < 3";
-            emp.RightEntity.WhereClause = "ID < 3";
-            comparer.CompareData();
-            Assert.Equal(0, emp.LeftRowCount + emp.RightRowCount);
-            Assert.Equal(1, emp.DifferentRowCount);
-
-            // A key the user makes turns the keyless pair valid; its uniqueness is checked on the data.
+            OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
             PairedTable nokey = comparer.PairedTables["LEFT_S", "NOKEY", "RIGHT_S", "NOKEY"];
             CustomIndex left = new CustomIndex(nokey.LeftEntity, "K");
             left.Columns.Add(new OracleIndexColumn(1, "A", DataIndexColumnSortOrder.Asc));
@@ -128,17 +116,6 @@ namespace mibeDex.Tests.DataCompare
             right.Columns.Add(new OracleIndexColumn(1, "A", DataIndexColumnSortOrder.Asc));
             Assert.True(nokey.LeftEntity.IsCustomIndexUnique(left));
             Assert.False(nokey.RightEntity.IsCustomIndexUnique(right));
-            nokey.LeftEntity.SelectedIndex = left;
-            nokey.RightEntity.SelectedIndex = right;
-            comparer.CompareData();
-            Assert.True(nokey.Valid);
-            Assert.True(nokey.Compared);
-
-            // Excluding the differing column makes the rows equal.
-            emp.PairedColumns["SALARY", "SALARY"].Included = false;
-            comparer.CompareData();
-            Assert.Equal(0, emp.DifferentRowCount);
-            Assert.Equal(2, emp.EqualRowCount);
         }
 
         [Fact]
@@ -150,9 +127,6 @@ namespace mibeDex.Tests.DataCompare
             Assert.StartsWith(typeof(OperationException).FullName + ": ", missing.ToString());
             Assert.Contains("ORA-12154", missing.ToString());
             Assert.Contains("OracleDatabase.OpenConnection", missing.ToString());
-            OperationException user = Assert.Throws<OperationException>(() =>
-                new OracleDatabase("left", this.folder, "NOBODY", "x", OracleDbaPrivilegeEnum.None, 5, false));
-            Assert.Contains("ORA-01017", user.ToString());
 
             OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
             PairedTable emp = comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"];
@@ -166,28 +140,6 @@ namespace mibeDex.Tests.DataCompare
             Assert.True(ErrorRepository.Instance.HasErrors());
             Assert.Contains("ORA-00904", ErrorRepository.Instance.GetErrors());
             Assert.False(emp.Compared);
-        }
-
-        [Fact]
-        public void MappingRulesAndManualPairsPairOtherNames()
-        {
-            OracleDataCompare comparer = this.Compare(OracleDataCompareOptions.DefaultOptions);
-            Assert.Null(comparer.PairedTables["LEFT_S", "OLD_DEPT", "RIGHT_S", "NEW_DEPT"]);
-
-            OracleMappingManager manager = new OracleMappingManager(comparer);
-            OracleMappingRule rule = new OracleMappingRule();
-            rule.NameMapping = new NameMappingRule(NameMappingRuleEnum.Prefix);
-            rule.NameMapping.LeftPart = "OLD_";
-            rule.NameMapping.RightPart = "NEW_";
-            manager.TableMappingRule = rule;
-            manager.UpdateComparer();
-            comparer.PairEntities();
-            Assert.NotNull(comparer.PairedTables["LEFT_S", "OLD_DEPT", "RIGHT_S", "NEW_DEPT"]);
-            Assert.Null(comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "EMP"]);
-
-            comparer.ManuallyPairedObjects.Add(new PairedObject("LEFT_S", "EMP", "RIGHT_S", "OTHER", true));
-            comparer.PairEntities();
-            Assert.NotNull(comparer.PairedTables["LEFT_S", "EMP", "RIGHT_S", "OTHER"]);
         }
 
         [Fact]

@@ -42,6 +42,8 @@ namespace mibeDex.Tests.DataCompareUI
 
         public string Root { get { return root; } }
 
+        public string WorkspaceFolder { get { return workspaceFolder; } }
+
         public DataCompareProgram()
         {
             Environment.SetEnvironmentVariable(OracleConnection.ROOT_VARIABLE, root);

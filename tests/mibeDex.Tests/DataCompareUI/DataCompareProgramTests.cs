@@ -243,7 +243,10 @@ namespace mibeDex.Tests.DataCompareUI
             LinkLabel edit = EditLink("Staging");
             Assert.NotNull(edit);
 
-            // A schema (user) the database does not have is refused by the connection test.
+            // OK without a name is refused with its message; a schema (user) the database does not
+            // have is refused by the connection test.
+            program.On<AddDatabaseForm>(P.Ok);
+            program.OnMessage("OK");
             program.On<AddDatabaseForm>(f =>
             {
                 FillConnection(f, "Nobody", "NOBODY");
@@ -253,6 +256,7 @@ namespace mibeDex.Tests.DataCompareUI
             program.On<AddDatabaseForm>(f => f.Close(), f => Status(f).Contains("failed"));
             P.Click(LandingLink("addDatabasesTextHref"));
             program.Pump(() => true);
+            Assert.Equal("Please enter a name for the connection.", program.Messages[program.Messages.Count - 2]);
             Assert.Contains("ORA-01017", program.Messages.Last());
 
             // Edit: the port changes and stays.
@@ -264,6 +268,12 @@ namespace mibeDex.Tests.DataCompareUI
             });
             P.Click(edit);
             program.Pump(() => true);
+            // The workspace file keeps the credentials encrypted, and reads back with them and the new port.
+            Assert.DoesNotContain("SALES_DEV", File.ReadAllText(Path.Combine(program.WorkspaceFolder, "OracleDataCompare.Workspace.xml")));
+            Workspace workspace = (Workspace)typeof(MainForm).Assembly.GetType("mibeDex.DataCompare.Oracle.UI.Workspace.OracleWorkspace").GetField("Instance").GetValue(null);
+            workspace.Load();
+            Assert.Equal("SALES_DEV", workspace.Servers.GetByName("Staging").Connection.UserId);
+            Assert.Equal("1522", workspace.Servers.GetByName("Staging").Connection.Port.Value);
             decimal port = 0;
             program.On<AddDatabaseForm>(f => { port = P.Field<NumericUpDown>(f, "portNumericUpDown").Value; f.Close(); });
             P.Click(EditLink("Staging"));
@@ -543,6 +553,16 @@ namespace mibeDex.Tests.DataCompareUI
             Assert.Equal("Nightly", form.Text);
             Assert.Equal("ID > 1", Customer(form).LeftEntity.WhereClause);
             CloseComparisons();
+
+            // A session whose file is gone is reported, not opened.
+            foreach (string file in Directory.GetFiles(program.WorkspaceFolder, "s_*.xml"))
+            {
+                File.Delete(file);
+            }
+            program.OnMessage("OK");
+            P.Click(P.All<LinkLabel>(Landing).Last(l => l.Name.StartsWith("launch_")));
+            program.Pump(() => true);
+            Assert.Contains("Session file not found", program.Messages.Last());
         }
 
         [Fact]

@@ -2,14 +2,12 @@ using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
-using System.Linq;
 using System.Text.RegularExpressions;
 using Ixrovia.Business;
 using mibeDex.Profiler.DataAccess;
 using mibeDex.Profiler.SDK;
 using SqlServerStandIn;
 using Xunit;
-using Trace = mibeDex.Profiler.SDK.Trace;
 
 namespace mibeDex.Tests.Profiler
 {

@@ -239,8 +239,11 @@ namespace Ixrovia.Business
             for (int i = this.Items.Count - 1; i >= 0; i--)
             {
                 // Calling base.RemoveItem directly skips this class's RemoveItem. No Removing or
-                // Removed events fire, no Delete is called, and the NotifyUI and KeyChanged
-                // handlers stay attached.
+                // Removed events fire and no Delete is called, but the NotifyUI and KeyChanged
+                // handlers are detached here.
+                T item = this.Items[i];
+                item.NotifyUI -= notifyEventHandler;
+                item.KeyChanged -= keyChangedEventHandler;
                 base.RemoveItem(i);
             }
             base.ClearItems();

@@ -41,15 +41,19 @@ namespace Ixrovia.Business
         }
 
         /// <summary>
-        /// True when the text equals any single word of any operator, ignoring case; "null" and
-        /// "not" both match.
+        /// True when the text equals any single word of any operator, or its leading words, ignoring
+        /// case; "null", "not" and "is not" all match.
         /// </summary>
         private bool IsPartOfOperator(string text)
         {
             foreach (Operator op in operators)
+            {
+                if ((op.Text + " ").ToLowerInvariant().StartsWith(text.ToLowerInvariant() + " ", StringComparison.Ordinal))
+                    return true;
                 foreach (string opText in op.Text.Split(' '))
                     if (opText.ToLowerInvariant() == text.ToLowerInvariant())
                         return true;
+            }
             return false;
         }
 
@@ -86,12 +90,13 @@ namespace Ixrovia.Business
                 switch (c)
                 {
                     case '(':
-
+                        if (isQuoted) { sb.Append(c); break; }
                         stack.Push(new Token("("));
                         // Any pending word before "(" is discarded, not emitted as a token.
                         sb = new StringBuilder();
                         break;
                     case ')':
+                        if (isQuoted) { sb.Append(c); break; }
                         // The word before ")" is flushed first, as an operator if it is one, so "x
                         // IS NULL)" still yields the IS NULL operator.
                         if (sb.ToString().Trim().Length > 0)                        

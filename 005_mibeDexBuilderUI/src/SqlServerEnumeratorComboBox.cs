@@ -96,6 +96,12 @@ namespace mibeDex.Builder.UI
                 // servers.
                 this.discoveredServers = e.Result as List<string>;
             }
+            else
+            {
+                // Rebuilds the items from the previous servers so the refresh entry is no longer
+                // selected and can be chosen again.
+                this.RefreshServerCombo();
+            }
 
             // Runs whether or not the search succeeded, so the control is always re-enabled and
             // listeners always get the end event.

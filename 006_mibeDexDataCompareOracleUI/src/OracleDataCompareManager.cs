@@ -22,8 +22,8 @@ namespace mibeDex.DataCompare.Oracle.UI
     internal sealed class OracleDataCompareManager
     {
         /// <summary>
-        /// One shared instance serves every session, so the worker and cancellation flag below
-        /// belong to whichever step was started most recently.
+        /// One shared instance serves every session, so the worker below belongs to whichever step
+        /// was started most recently.
         /// </summary>
         public static OracleDataCompareManager Instance = new OracleDataCompareManager();
 
@@ -32,12 +32,6 @@ namespace mibeDex.DataCompare.Oracle.UI
         /// comparer_OperationInterrupted.
         /// </summary>
         private BackgroundWorker bgWorker;
-        /// <summary>
-        /// Set only by comparer_OperationInterrupted and cleared when a compare, pairing, script or
-        /// execution step starts; completion handlers read it to tell an interruption from a
-        /// success.
-        /// </summary>
-        private bool workerCancelled;
 
         #region events
 
@@ -109,11 +103,26 @@ namespace mibeDex.DataCompare.Oracle.UI
             /// </summary>
             public Exception Exception;
 
+            /// <summary>
+            /// Set only by comparer_OperationInterrupted of this run; completion handlers read it
+            /// to tell an interruption from a success.
+            /// </summary>
+            public bool Cancelled;
+
             public ThreadData(OracleDataCompare comparer, Guid sessionId)
             {
                 this.Comparer = comparer;
                 this.SessionId = sessionId;
                 this.Exception = null;
+            }
+
+            /// <summary>
+            /// Subscribed for the length of one compare or synchronization run, beside the
+            /// manager's own handler, so an interruption marks only the run it belongs to.
+            /// </summary>
+            public void comparer_OperationInterrupted(object sender, EventArgs e)
+            {
+                this.Cancelled = true;
             }
         }
 
@@ -262,9 +271,6 @@ namespace mibeDex.DataCompare.Oracle.UI
 
         private void StartPairEntitiesThread(OracleDataCompare comparer, Guid sessionId, bool collectSchema)
         {
-            // Cleared before a new run so an interruption from an earlier step does not mark this
-            // one as interrupted.
-            this.workerCancelled = false;
             this.bgWorker = new BackgroundWorker();
             this.bgWorker.WorkerReportsProgress = false;
             this.bgWorker.WorkerSupportsCancellation = false;
@@ -306,7 +312,6 @@ namespace mibeDex.DataCompare.Oracle.UI
 
         private void StartCompareThread(OracleDataCompare comparer, Guid sessionId)
         {
-            this.workerCancelled = false;
             this.bgWorker = new BackgroundWorker();
             this.bgWorker.WorkerReportsProgress = false;
             // Compare and synchronization are the only steps that accept cancellation; they are
@@ -320,6 +325,7 @@ namespace mibeDex.DataCompare.Oracle.UI
             // Subscribed before the run starts so an interruption raised early is not missed; the
             // matching removal is in the completion handler.
             comparer.OperationInterrupted += new EventHandler(this.comparer_OperationInterrupted);
+            comparer.OperationInterrupted += new EventHandler(data.comparer_OperationInterrupted);
             this.bgWorker.RunWorkerAsync(data);
 
             this.OnCompareStarting(sessionId);
@@ -344,9 +350,10 @@ namespace mibeDex.DataCompare.Oracle.UI
         {
             var data = e.Result as ThreadData;
             // Removing a new delegate works because delegates with the same target and method
-            // compare equal; without this the comparer would keep the manager subscribed across
-            // later runs.
+            // compare equal; without this the comparer would keep the manager and this run
+            // subscribed across later runs.
             data.Comparer.OperationInterrupted -= new EventHandler(this.comparer_OperationInterrupted);
+            data.Comparer.OperationInterrupted -= new EventHandler(data.comparer_OperationInterrupted);
             // An exception takes precedence over an interruption: a run that was cancelled and
             // then threw is reported as failed.
             if (data.Exception != null) {
@@ -355,7 +362,7 @@ namespace mibeDex.DataCompare.Oracle.UI
             else {
                 // Cancellation does not stop CompareInternal directly; the flag only decides which
                 // event is raised once the call returns.
-                if (this.workerCancelled) {
+                if (data.Cancelled) {
                     this.OnCompareInterrupted(data.SessionId);
                 }
                 else {
@@ -366,7 +373,6 @@ namespace mibeDex.DataCompare.Oracle.UI
 
         private void StartScriptThread(OracleDataCompare comparer, bool leftTarget, Guid sessionId)
         {
-            this.workerCancelled = false;
             this.bgWorker = new BackgroundWorker();
             this.bgWorker.WorkerReportsProgress = false;
             this.bgWorker.WorkerSupportsCancellation = false;
@@ -426,7 +432,6 @@ namespace mibeDex.DataCompare.Oracle.UI
 
         private void StartExecutionThread(OracleDataCompare comparer, bool syncleftDb, Guid sessionId)
         {
-            this.workerCancelled = false;
             this.bgWorker = new BackgroundWorker();
             this.bgWorker.WorkerReportsProgress = false;
             this.bgWorker.WorkerSupportsCancellation = true;
@@ -436,6 +441,7 @@ namespace mibeDex.DataCompare.Oracle.UI
             this.bgWorker.DoWork += new DoWorkEventHandler(this.ExecutionThreadDoWork);
             this.bgWorker.RunWorkerCompleted += new RunWorkerCompletedEventHandler(this.ExecutionThreadWorkerCompleted);
             comparer.OperationInterrupted += new EventHandler(this.comparer_OperationInterrupted);
+            comparer.OperationInterrupted += new EventHandler(data.comparer_OperationInterrupted);
             this.bgWorker.RunWorkerAsync(data);
 
             // Only the starting event is per side; interruption, success and failure are shared by
@@ -479,13 +485,14 @@ namespace mibeDex.DataCompare.Oracle.UI
             // Same pairing as in StartExecutionThread: the handler added there is removed here
             // once execution ends.
             data.Comparer.OperationInterrupted -= new EventHandler(this.comparer_OperationInterrupted);
+            data.Comparer.OperationInterrupted -= new EventHandler(data.comparer_OperationInterrupted);
             if (data.Exception != null) {
                 this.OnSynchronizationFailed(data.Exception, data.SessionId);
             }
             else {
                 // Same precedence as for compare: an exception wins, then the interruption flag,
                 // then success.
-                if (this.workerCancelled) {
+                if (data.Cancelled) {
                     this.OnSynchronizationInterrupted(data.SessionId);
                 }
                 else {
@@ -496,8 +503,8 @@ namespace mibeDex.DataCompare.Oracle.UI
 
         private void StartSchemaReadThread(ServerStorage leftServer, string leftSchema, ServerStorage rightServer, string rightSchema, SchemaOptions schemaOptions, Guid sessionId)
         {
-            // Schema reading resets no cancellation flag and wires no interruption handler,
-            // because it has no comparer to raise one.
+            // Schema reading wires no interruption handler, because it has no comparer to raise
+            // one.
             this.bgWorker = new BackgroundWorker();
             this.bgWorker.WorkerReportsProgress = false;
             this.bgWorker.WorkerSupportsCancellation = false;
@@ -928,13 +935,14 @@ namespace mibeDex.DataCompare.Oracle.UI
         #region private event handlers
         
         /// <summary>
-        /// Raised by the comparer, possibly on the worker thread; it sets the flag before
-        /// requesting cancellation so completion sees it.
+        /// Raised by the comparer, possibly on the worker thread; the latest worker may belong to
+        /// a step that does not accept cancellation.
         /// </summary>
         private void comparer_OperationInterrupted(object sender, EventArgs e)
         {
-            this.workerCancelled = true;
-            this.bgWorker.CancelAsync();
+            if (this.bgWorker.WorkerSupportsCancellation) {
+                this.bgWorker.CancelAsync();
+            }
         }
         #endregion
     }

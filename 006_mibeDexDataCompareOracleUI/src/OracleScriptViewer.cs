@@ -1,4 +1,5 @@
 using System;
+using System.ComponentModel;
 using System.IO;
 using System.Reflection;
 using System.Windows.Forms;
@@ -13,6 +14,7 @@ namespace mibeDex.DataCompare.Oracle.UI
 	public sealed class OracleScriptViewer : ScriptViewer
 	{
 		private Core.ScriptContainer script;
+		private ToolStripMenuItem copyMenuItem;
 
 		/// <summary>
 		/// The base class is built before this body runs, so the syntax text is read first; the
@@ -60,9 +62,9 @@ namespace mibeDex.DataCompare.Oracle.UI
 			OracleImageManager imageProvider = OracleImageManager.Instance;
 			SharedImageManager commonProvider = SharedImageManager.Instance;
 
-			ToolStripMenuItem copyMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.SCRIPT_CONTEXT_COPY);
-			// CanCopy is read only once, here, so the enabled state of Copy does not change later
-			// as the text or selection changes.
+			copyMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.SCRIPT_CONTEXT_COPY);
+			// CanCopy is read here and again each time the menu opens, so the enabled state of Copy
+			// follows the text and selection.
 			copyMenuItem.Enabled = CanCopy();
 			copyMenuItem.Image = commonProvider.CopyImage;
 			copyMenuItem.ShortcutKeys = ShortcutKeys.Instance.Copy;
@@ -134,6 +136,7 @@ namespace mibeDex.DataCompare.Oracle.UI
 			});
 
 			this.ContextMenuStrip = new ContextMenuStrip();
+			this.ContextMenuStrip.Opening += new CancelEventHandler(ContextMenuStrip_Opening);
 			// The array order is the order shown in the menu, with separators grouping related
 			// items.
 			this.ContextMenuStrip.Items.AddRange(new ToolStripItem[] {
@@ -188,6 +191,11 @@ namespace mibeDex.DataCompare.Oracle.UI
 			{
 				logRequested(this, new EventArgs());
 			}
+		}
+
+		private void ContextMenuStrip_Opening(object sender, CancelEventArgs e)
+		{
+			copyMenuItem.Enabled = CanCopy();
 		}
 
 		private void copyMenuItem_Click(object sender, EventArgs e)

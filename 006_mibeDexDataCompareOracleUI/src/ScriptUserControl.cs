@@ -365,7 +365,7 @@ namespace mibeDex.DataCompare.Oracle.UI
 
                  // Tabs are added in the order pre-sync 1, pre-sync 2, sync, post-sync, so when
                  // both pre-sync tabs exist the sync page sits at index 2 and is selected first.
-                 if (tabControl.TabPages.Count > 1)
+                 if (tabControl.TabPages.Count > 2)
                  {
                      tabControl.SelectedIndex = 2;
                  }

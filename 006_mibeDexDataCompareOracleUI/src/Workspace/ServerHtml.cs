@@ -72,14 +72,25 @@ namespace mibeDex.DataCompare.Oracle.UI.Workspace
         {
             StringBuilder sb = new StringBuilder();
             // The order must match the server template: {0} Guid, {1} display name, {2} edit id,
-            // {3} remove id. The display name is inserted without encoding.
+            // {3} remove id. The display name is html encoded before insertion.
             sb.AppendFormat(renderer.HtmlResource.GetServerFragment(),
                 server.Guid,
-                server.DisplayName,
+                HtmlEncode(server.DisplayName),
                 this.editHrefId,
                 this.removeHrefId);
 
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// Encodes text for safe insertion into html
+        /// </summary>
+        static string HtmlEncode(string text)
+        {
+            if (text == null)
+                return null;
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;")
+                .Replace("\"", "&quot;").Replace("'", "&#39;");
         }
         #endregion
 

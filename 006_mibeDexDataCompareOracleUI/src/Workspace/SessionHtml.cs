@@ -67,22 +67,22 @@ namespace mibeDex.DataCompare.Oracle.UI.Workspace
             string leftSchemaDesc =
                 "Schema: " + (string.IsNullOrEmpty(sessionHeader.LeftSchema) ?
                     "&lt;default&gt;" :
-                    sessionHeader.LeftSchema);
+                    HtmlEncode(sessionHeader.LeftSchema));
             string rightSchemaDesc =
                 "Schema: " + (string.IsNullOrEmpty(sessionHeader.RightSchema) ?
                     "&lt;default&gt;" :
-                    sessionHeader.RightSchema);
+                    HtmlEncode(sessionHeader.RightSchema));
             StringBuilder sb = new StringBuilder();
             // The argument order must match the {0}–{10} placeholders in the session template.
-            // Items 7–10 repeat 3–6 encoded for JavaScript string use, while 1–6 are inserted as
-            // they are.
+            // Items 7–10 repeat 3–6 encoded for JavaScript string use, while 1–6 are inserted
+            // HTML-encoded.
             sb.AppendFormat(renderer.HtmlResource.GetSessionFragment(),
                 Guid,  // id={0}
-                Name, // {1}
+                HtmlEncode(Name), // {1}
                 sessionHeader.DateCreated.ToString("MMM dd, yyyy hh:mm tt"), // {2}
-                sessionHeader.LeftServer, // {3}
+                HtmlEncode(sessionHeader.LeftServer), // {3}
                 leftSchemaDesc, // {4}
-                sessionHeader.RightServer, // {5}
+                HtmlEncode(sessionHeader.RightServer), // {5}
                 rightSchemaDesc, // {6}
                renderer.EncodeJavaScriptText(sessionHeader.LeftServer), // {7}
                renderer.EncodeJavaScriptText(leftSchemaDesc), // {8}
@@ -90,6 +90,17 @@ namespace mibeDex.DataCompare.Oracle.UI.Workspace
                renderer.EncodeJavaScriptText(rightSchemaDesc)); // {10}
 
             return sb.ToString();
+        }
+
+        /// <summary>
+        /// Encodes text for insertion into HTML
+        /// </summary>
+        private static string HtmlEncode(string text)
+        {
+            if (text == null)
+                return null;
+            return text.Replace("&", "&amp;").Replace("<", "&lt;").Replace(">", "&gt;")
+                .Replace("\"", "&quot;").Replace("'", "&#39;");
         }
         #endregion
 

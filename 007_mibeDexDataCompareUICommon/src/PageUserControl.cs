@@ -282,9 +282,14 @@ namespace mibeDex.DataCompare.UI.Common
         {
             string key = (sender as Label).Tag as string;
 
+            bool wasActive = IsPageSelected(key);
+
             ToggleView(this.pages[key]);
 
-            OnPageSelected(key);
+            if (wasActive)
+            {
+                OnPageSelected(key);
+            }
         }
 
         // Mouse enter event, back highlight the label background
@@ -539,7 +544,7 @@ namespace mibeDex.DataCompare.UI.Common
             public PageControl TryGetValue(string key)
             {
                 PageControl pageControl;
-                if (Dictionary.TryGetValue(key, out pageControl))
+                if (null != Dictionary && Dictionary.TryGetValue(key, out pageControl))
                 {
                     return pageControl;
                 }

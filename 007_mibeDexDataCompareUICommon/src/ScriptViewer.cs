@@ -269,11 +269,13 @@ namespace mibeDex.DataCompare.UI.Common {
 		/// <param name="sender">The thread's background worker.</param>
 		/// <param name="e">Event arguments, as per usual.</param>
 		private void ParserThreading_Completed(object sender, RunWorkerCompletedEventArgs e) {
-			// Set the parser to the underlying lexer
-			this.Lexer = e.Result as Parser;
-			// This runs after the lexer is assigned, so later LoadScript calls parse with the
-			// configured lexer.
-			this.parserConfigured = true;
+			if(e.Error == null) {
+				// Set the parser to the underlying lexer
+				this.Lexer = e.Result as Parser;
+				// This runs after the lexer is assigned, so later LoadScript calls parse with the
+				// configured lexer.
+				this.parserConfigured = true;
+			}
 			this.Invalidate();
 			EndBusyState();
 

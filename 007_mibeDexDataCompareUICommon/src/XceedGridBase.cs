@@ -197,10 +197,13 @@ namespace mibeDex.DataCompare.UI.Common
          }
 
          // Column Maneager Row
-         columnManager = new ColumnManagerRow();
-         // Adds a new column manager row on every call, and Init and LoadData each call this
-         // method.
-         FixedHeaderRows.Add(columnManager);
+         // Adds the column manager row only when the grid does not already hold it, since Init and
+         // LoadData each call this method.
+         if (columnManager == null || !FixedHeaderRows.Contains(columnManager))
+         {
+            columnManager = new ColumnManagerRow();
+            FixedHeaderRows.Add(columnManager);
+         }
 
          // AutoCreatColumns
          AutoCreateColumns = true;

@@ -214,12 +214,14 @@ namespace mibeDex.ObjectSchema
 			else 
 			{
 				// Open a connection with SQL Server authentication
-				sNewConnString = "User Id=" + sUserName + ";"
-					+ "Password=" + sPassword + ";"
-					+ "Initial Catalog=" + sDatabase + ";"
-					+ "Data Source=" + sSQLInstance + ";"
-					+ "Pooling=" + ((bPooled) ? "true" : "false") + ";"
-					+ "Connect Timeout=" + this.iConnTimeout.ToString();
+				SqlConnectionStringBuilder oBuilder = new SqlConnectionStringBuilder();
+				oBuilder.UserID = sUserName ?? string.Empty;
+				oBuilder.Password = sPassword ?? string.Empty;
+				oBuilder.InitialCatalog = sDatabase;
+				oBuilder.DataSource = sSQLInstance ?? string.Empty;
+				oBuilder.Pooling = bPooled;
+				oBuilder.ConnectTimeout = this.iConnTimeout;
+				sNewConnString = oBuilder.ConnectionString;
 			}
 
 			try 
@@ -261,12 +263,14 @@ namespace mibeDex.ObjectSchema
 			else 
 			{
 				// Open a connection with SQL Server authentication
-				sNewConnString = "User Id=" + sUserName + ";"
-					+ "Password=" + sPassword + ";"
-					+ "Initial Catalog=" + database + ";"
-					+ "Data Source=" + sSQLInstance + ";"
-					+ "Pooling=" + ((bPooled) ? "true" : "false") + ";"
-					+ "Connect Timeout=" + this.iConnTimeout.ToString();
+				SqlConnectionStringBuilder oBuilder = new SqlConnectionStringBuilder();
+				oBuilder.UserID = sUserName ?? string.Empty;
+				oBuilder.Password = sPassword ?? string.Empty;
+				oBuilder.InitialCatalog = database ?? string.Empty;
+				oBuilder.DataSource = sSQLInstance ?? string.Empty;
+				oBuilder.Pooling = bPooled;
+				oBuilder.ConnectTimeout = this.iConnTimeout;
+				sNewConnString = oBuilder.ConnectionString;
 			}
 
 			try 

@@ -92,9 +92,9 @@ namespace mibeDex.ObjectSchema
 				return tsqlVariable;
 			}
 
-			// A char comes back bare, without quotes, unlike a string.
+			// A char comes back quoted and escaped, like a string.
 			if (value is Char)
-				return ExtendedPropertyFormatHelper.ToString((Char) value);
+				return ExtendedPropertyFormatHelper.ToString(((Char) value).ToString());
 
 			if (value is Decimal)
 				return ExtendedPropertyFormatHelper.ToString((Decimal) value);
@@ -308,9 +308,9 @@ namespace mibeDex.ObjectSchema
 		/// <returns>string representation of DateTime value</returns>
 		public static string ToString(DateTime value)
 		{
-			// The format string is culture neutral, but the ToString call still uses the current
-			// culture's calendar and separators; fff keeps milliseconds.
-			return value.ToString("yyyy-MM-dd HH:mm:ss.fff");
+			// The format string and the invariant culture keep the calendar and separators culture
+			// neutral; fff keeps milliseconds.
+			return value.ToString("yyyy-MM-dd HH:mm:ss.fff", ExtendedPropertyFormatHelper.cultureInfo);
 		}
 
 		/// <summary>

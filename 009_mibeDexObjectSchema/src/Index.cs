@@ -35,8 +35,8 @@ namespace mibeDex.ObjectSchema
 			fileGroup = String.Empty;
 			isComputed = false;
 			isUnique = false;
-			// Duplicate keys are ignored by default. DataCompression is never null after Init.
-			ignoreDubKeys = true;
+			// Duplicate keys are not ignored by default. DataCompression is never null after Init.
+			ignoreDubKeys = false;
 			isPartitioned = false;
 			partitionScheme = String.Empty;
 			partitionColumn = null;

@@ -28,8 +28,10 @@ namespace mibeDex.ObjectSchema
 
 				ManagedAssemblyFile assemblyFile2 = (ManagedAssemblyFile) y;
 				
-				// A file with a hash sorts after one without; two missing hashes reach the length
-				// check and fall into the catch.
+				// A file with a hash sorts after one without; two missing hashes compare equal.
+				if (assemblyFile1.GetHashValue() == null && assemblyFile2.GetHashValue() == null)
+					return 0;
+
 				if (assemblyFile1.GetHashValue() != null && assemblyFile2.GetHashValue() == null)
 					return 1;
 
@@ -57,9 +59,9 @@ namespace mibeDex.ObjectSchema
 			}
 			catch (Exception)
 			{
-				// Any failure, such as a non-ManagedAssemblyFile argument, reports "greater"
-				// instead of throwing.
-				return 1;
+				// Any failure, such as a non-ManagedAssemblyFile argument, is reported as an
+				// invalid argument.
+				throw new ArgumentException("Arguments must be ManagedAssemblyFile instances.");
 			}
 		}
 	}

@@ -111,10 +111,10 @@ namespace mibeDex.ObjectSchema {
                 String name2;
 
                 Permission oPerm = (Permission)obj;
-                // The column is taken into account only when both sides have one; if either is
-                // empty only the full names are compared, so a column grant can equal a grant on
+                // The column is taken into account unless both sides have none; if both are
+                // empty only the full names are compared, so a column grant never equals a grant on
                 // the whole object.
-                if (this._permissionObject.Column == String.Empty || oPerm.GrantedObject.Column == String.Empty) {
+                if (this._permissionObject.Column == String.Empty && oPerm.GrantedObject.Column == String.Empty) {
                     name1 = this._permissionObject.FullName;
                     name2 = oPerm.GrantedObject.FullName;
                 } else {

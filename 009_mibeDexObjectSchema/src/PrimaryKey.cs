@@ -47,9 +47,9 @@ namespace mibeDex.ObjectSchema
 			allowRowLock = true ;
 			ignoreDubKeys	= false ;
 			padIndex		= false ;
-			// A new key starts as disabled; the reading constructor overwrites this from the
+			// A new key starts as enabled; the reading constructor overwrites this from the
 			// stream.
-			disabled		= true ;
+			disabled		= false ;
 			isComputed = false ;
 
 			// Compression defaults to an empty setting so serialization always has an object to

@@ -58,8 +58,8 @@ namespace mibeDex.ObjectSchema
 
 			for (int i = 0; i < this.iDim; i++)
 			{
-				s1 = this._property[i].ToUpper(CultureInfo.InvariantCulture);
-				s2 = _obj[i].ToUpper(CultureInfo.InvariantCulture);
+				s1 = this._property[i] == null ? null : this._property[i].ToUpper(CultureInfo.InvariantCulture);
+				s2 = _obj[i] == null ? null : _obj[i].ToUpper(CultureInfo.InvariantCulture);
 				if (string.Compare(s1, s2) != 0)
 				{
 					IsObjEgal = false;

@@ -674,6 +674,10 @@ namespace mibeDex.ObjectSchema
 						string.Empty);
 				}
 			
+				int _iMajor;
+				if(Int32.TryParse(this.oVersion.MajorVersion, out _iMajor))
+					this.version = _iMajor;
+
 				// The presence marker must be read before the optional section, just as the writer
 				// wrote it.
 				if(oReader.ReadString()==null)

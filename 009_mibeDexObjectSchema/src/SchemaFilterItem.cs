@@ -143,7 +143,7 @@ namespace mibeDex.ObjectSchema
                     {
                         System.Text.RegularExpressions.Regex regExp;
                         if (ignoreCase)
-                            regExp = new System.Text.RegularExpressions.Regex(filter, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
+                            regExp = new System.Text.RegularExpressions.Regex(_filter, System.Text.RegularExpressions.RegexOptions.IgnoreCase);
                         else
                             regExp = new System.Text.RegularExpressions.Regex(filter);
                         System.Text.RegularExpressions.Match m = regExp.Match(name);

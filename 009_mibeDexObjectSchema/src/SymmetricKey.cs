@@ -256,9 +256,9 @@ namespace mibeDex.ObjectSchema
 		{
 			try
 			{
-				// This sets the object type to AsymmetricKey, while the named constructor uses
+				// This sets the object type to SymmetricKey, as the named constructor does with
 				// ObjectType.SymmetricKey.
-				objectType=ObjectType.AsymmetricKey;
+				objectType=ObjectType.SymmetricKey;
 				owner = oReader.ReadString();
 				name = oReader.ReadString();
 				parent = oParent;

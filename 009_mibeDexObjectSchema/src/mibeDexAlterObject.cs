@@ -112,8 +112,10 @@ namespace mibeDex.ObjectSchema
 						}
 					
 						tAlter= tc.text.ToUpper(CultureInfo.InvariantCulture).IndexOf("CREATE");
-						if(tAlter != -1)
+						if(tAlter != -1 && !TAlter)
 						{
+							if(part > tAlter)
+								part--;
 							TAlter=true;
 							isFirstCodeSeg=false;
 
@@ -140,7 +142,7 @@ namespace mibeDex.ObjectSchema
 							else
 								tWith = tc.text.ToUpper(CultureInfo.InvariantCulture).IndexOf("WITH");
 
-							if(tWith != -1)
+							if(tWith != -1 && TScma && !TWith)
 							{
 								TWith=true;
 								tc.text =tc.text.Remove(tWith, 4);//WITH is 4 chars

@@ -24,9 +24,9 @@ namespace mibeDex.ObjectSchema
       StreamWriter oStreamWriter = new StreamWriter(oCompressStream);
 
       oStreamWriter.Write(sData);
-      // Only the writers are flushed; the compression stream is never closed. The returned bytes
-      // are whatever the compressor has pushed to the memory stream so far.
-      oStreamWriter.Flush();
+      // Closing the writer also closes the compression stream, so its final block reaches the
+      // memory stream before the bytes are read.
+      oStreamWriter.Close();
       return oMemoryStream.ToArray();
     }
 
@@ -40,7 +40,7 @@ namespace mibeDex.ObjectSchema
       // A length prefix is written so that ExpandDataArray knows how many bytes to read back.
       writer.Write(data.Length);
       writer.Write(data);
-      writer.Flush();
+      writer.Close();
       return oMemoryStream.ToArray();
     }
 

@@ -46,6 +46,28 @@ namespace mibeDex.ObjectSchema
       short BufferLength,
       ref short StringLength2Ptr);
 
+    [DllImport("odbc32.dll", SetLastError = true)]
+    private static extern short SQLAllocHandle(short HandleType, IntPtr InputHandle, ref IntPtr OutputHandlePtr);
+
+    [DllImport("odbc32.dll", SetLastError = true)]
+    private static extern short SQLFreeHandle(short HandleType, IntPtr Handle);
+
+    [DllImport("odbc32.dll", SetLastError = true)]
+    private static extern short SQLSetEnvAttr(
+      IntPtr InputHandle,
+      int Attribute,
+      IntPtr AttrValue,
+      int StringLength);
+
+    [DllImport("odbc32.dll", SetLastError = true)]
+    private static extern short SQLBrowseConnect(
+      IntPtr ConnectionHandle,
+      string InConnectionString,
+      short StringLength1,
+      StringBuilder OutConnectionString,
+      short BufferLength,
+      ref short StringLength2Ptr);
+
     private mibeDexEnumerateSQLServers() 
     {
     }
@@ -58,8 +80,8 @@ namespace mibeDex.ObjectSchema
     private static DBObjectCollection EnumerateSqlServersViaOdbc() 
     {
       short sqlResult = 0;
-      int envhandle = 0;
-      int dbchandle = 0;
+      IntPtr envhandle = IntPtr.Zero;
+      IntPtr dbchandle = IntPtr.Zero;
       // The 4000-character buffer bounds the browse result, so a long server list may come back
       // truncated.
       StringBuilder outString = new StringBuilder(4000); 
@@ -76,11 +98,11 @@ namespace mibeDex.ObjectSchema
       try 
       {
         // ODBC: Do not Localize
-        sqlResult = SQLAllocHandle(SQL_HANDLE_ENV, SQL_NULL_HANDLE, ref envhandle);
+        sqlResult = SQLAllocHandle(SQL_HANDLE_ENV, IntPtr.Zero, ref envhandle);
         if (sqlResult == SQL_SUCCESS || sqlResult == SQL_SUCCESS_WITH_INFO) 
         {
           sqlResult = SQLSetEnvAttr(envhandle, SQL_ATTR_ODBC_VERSION,
-            SQL_OV_ODBC3, 0);
+            new IntPtr(SQL_OV_ODBC3), 0);
 
           if (sqlResult == SQL_SUCCESS || sqlResult == SQL_SUCCESS_WITH_INFO) 
           {
@@ -138,12 +160,12 @@ namespace mibeDex.ObjectSchema
       finally 
       {
         // close connection
-        if (dbchandle != (int)SQL_NULL_HANDLE)
+        if (dbchandle != IntPtr.Zero)
         {
           SQLFreeHandle(SQL_HANDLE_DBC, dbchandle);
         }
               
-        if (envhandle != (int)SQL_NULL_HANDLE)
+        if (envhandle != IntPtr.Zero)
         {
           SQLFreeHandle(SQL_HANDLE_ENV, envhandle);
         }

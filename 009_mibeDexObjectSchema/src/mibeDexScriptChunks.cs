@@ -180,9 +180,10 @@ namespace mibeDex.ObjectSchema
 			a.ScriptHeader = String.Copy(ScriptHeader);
 
 			// add all batches to this collection
+			a.ScriptBatches = new mibeDexCollection();
       mibeDexScriptBatch tmp_Batch;
-			// Batches are appended to the target's existing list, while Script and ScriptHeader
-			// are overwritten. Calling it on a non-empty target mixes in the old offsets.
+			// Batches replace the target's existing list, just as Script and ScriptHeader
+			// are overwritten.
 			foreach (mibeDexScriptBatch oBatch in ScriptBatches)
 			{
         tmp_Batch = new mibeDexScriptBatch(oBatch.BatchStart,oBatch.BatchLength, oBatch.BatchType);

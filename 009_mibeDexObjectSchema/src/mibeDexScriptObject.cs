@@ -716,7 +716,8 @@ namespace mibeDex.ObjectSchema
 					{
 						// When createStatement is false, only the default schema is altered. The
 						// login mapping is left as it is.
-						ret.AppendChunk("ALTER USER [" + objUser.Name + "] WITH DEFAULT_SCHEMA=[" + objUser.DefaultSchema + "]", strBatchSep);
+						if (objUser.DefaultSchema != String.Empty)
+							ret.AppendChunk("ALTER USER [" + objUser.Name + "] WITH DEFAULT_SCHEMA=[" + objUser.DefaultSchema + "]", strBatchSep);
 					}
 
 					extendedProperties = new mibeDexScriptChunk();

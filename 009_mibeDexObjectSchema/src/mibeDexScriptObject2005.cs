@@ -326,12 +326,11 @@ namespace mibeDex.ObjectSchema
 						sCreateCertLine += mibeDexFormat.FormatTabs(1) + "ENCRYPTION BY PASSWORD = " + mibeDexFormat.FormatLineBreak(1);
 					}
 					sCreateCertLine += mibeDexFormat.FormatTabs(1) + "WITH SUBJECT = '" + mibeDexFormat.FormatForOutputScript(certificate.Subject) + "'," + mibeDexFormat.FormatLineBreak(1);
-					// In a custom .NET format string, "/" is replaced by the current culture's
-					// date separator. The written date therefore depends on the culture of the
-					// machine running the tool; for example, "03/01/2030" under one culture can
-					// appear with dots under another.
-					sCreateCertLine += mibeDexFormat.FormatTabs(1) + "START_DATE = '" + certificate.StartDate.ToString("MM/dd/yyyy") + "'," + mibeDexFormat.FormatLineBreak(1);
-					sCreateCertLine += mibeDexFormat.FormatTabs(1) + "EXPIRY_DATE = '" + certificate.ExpirationDate.ToString("MM/dd/yyyy") + "'" + mibeDexFormat.FormatLineBreak(1);
+					// In a custom .NET format string, "/" is replaced by the given culture's
+					// date separator. The invariant culture is used, so the written date keeps
+					// slashes on every machine, such as "03/01/2030".
+					sCreateCertLine += mibeDexFormat.FormatTabs(1) + "START_DATE = '" + certificate.StartDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "'," + mibeDexFormat.FormatLineBreak(1);
+					sCreateCertLine += mibeDexFormat.FormatTabs(1) + "EXPIRY_DATE = '" + certificate.ExpirationDate.ToString("MM/dd/yyyy", System.Globalization.CultureInfo.InvariantCulture) + "'" + mibeDexFormat.FormatLineBreak(1);
 					// ACTIVE FOR BEGIN_DIALOG is written only when it is off, since on is the
 					// server default. When it is written it is the last clause, so there is no
 					// trailing comma.

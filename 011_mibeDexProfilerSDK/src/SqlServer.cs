@@ -323,7 +323,7 @@ namespace mibeDex.Profiler.SDK
 
         /// <summary>
         /// Opens a live connection to ask the server for its version. It throws if the server
-        /// cannot be reached. A null Username or Password from the entity is passed straight to the
+        /// cannot be reached. A null Username or Password from the entity is left unset on the
         /// builder.
         /// </summary>
         public static SqlServerVersion GetSqlServerVersion(SqlServer server)
@@ -332,8 +332,10 @@ namespace mibeDex.Profiler.SDK
                 new SqlConnectionStringBuilder();
             connectionStringBuilder.DataSource = server.ServerName;
             connectionStringBuilder.IntegratedSecurity = server.UseWindowsAuthentication;
-            connectionStringBuilder.Password = server.Password;
-            connectionStringBuilder.UserID = server.Username;
+            if (server.Password != null)
+                connectionStringBuilder.Password = server.Password;
+            if (server.Username != null)
+                connectionStringBuilder.UserID = server.Username;
 
             // The connection is not wrapped in try/finally, so an exception thrown after Open is
             // reached leaves it open.

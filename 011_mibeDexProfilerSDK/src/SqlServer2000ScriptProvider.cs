@@ -179,22 +179,28 @@ namespace mibeDex.Profiler.SDK {
 
                                         EXEC @hr = sp_OADestroy @ole_FileSystem";
 
-                cmQueryChanged.ExecuteNonQuery();
-                cmQueryChanged.Connection.Close();
-
-                cmQueryChanged = new SqlCommand();
-                cmQueryChanged.Connection = new SqlConnection();
-                cmQueryChanged.Connection.ConnectionString = csb.ConnectionString;
-                cmQueryChanged.Connection.Open();
-
-                if (oleChanged)
+                try
                 {
-                    CommonScriptProvider.ResetOleAutomationProceduresChanged(cmQueryChanged);
+                    cmQueryChanged.ExecuteNonQuery();
                 }
-
-                if (advancedOptionsChanged)
+                finally
                 {
-                    CommonScriptProvider.ResetAdvancedOptions(cmQueryChanged);
+                    cmQueryChanged.Connection.Close();
+
+                    cmQueryChanged = new SqlCommand();
+                    cmQueryChanged.Connection = new SqlConnection();
+                    cmQueryChanged.Connection.ConnectionString = csb.ConnectionString;
+                    cmQueryChanged.Connection.Open();
+
+                    if (oleChanged)
+                    {
+                        CommonScriptProvider.ResetOleAutomationProceduresChanged(cmQueryChanged);
+                    }
+
+                    if (advancedOptionsChanged)
+                    {
+                        CommonScriptProvider.ResetAdvancedOptions(cmQueryChanged);
+                    }
                 }
 
                 return true;

@@ -197,11 +197,13 @@ namespace mibeDex.Profiler.SDK
         public override bool DeleteTraceFile(string fileName, SqlServer sqlServer)
         {
             SqlCommand cmQueryChanged = new SqlCommand();
+            SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
+            bool advancedOptionsChanged = false;
+            bool oleChanged = false;
 
             try{
                 cmQueryChanged.CommandType = CommandType.Text;
 
-                SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
                 csb.DataSource = sqlServer.ServerName;
                 csb.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
                 csb.Password = sqlServer.Password;
@@ -213,9 +215,9 @@ namespace mibeDex.Profiler.SDK
 
                 // Each check records whether it had to turn an option on, so only options this
                 // call enabled are turned back off later.
-                bool advancedOptionsChanged = CommonScriptProvider.AdvancedOptionsChanged(cmQueryChanged);
+                advancedOptionsChanged = CommonScriptProvider.AdvancedOptionsChanged(cmQueryChanged);
 
-                bool oleChanged = CommonScriptProvider.OleAutomationProceduresChanged(cmQueryChanged);
+                oleChanged = CommonScriptProvider.OleAutomationProceduresChanged(cmQueryChanged);
 
                 // The path is bound as a parameter, so quotes in it cannot alter the batch text.
                 cmQueryChanged.Parameters.Add("@fileName", SqlDbType.VarChar);
@@ -258,13 +260,40 @@ namespace mibeDex.Profiler.SDK
 
             }
             catch(Exception){
+                if (oleChanged || advancedOptionsChanged)
+                {
+                    try
+                    {
+                        cmQueryChanged.Connection.Close();
+                        cmQueryChanged = new SqlCommand();
+                        cmQueryChanged.Connection = new SqlConnection();
+                        cmQueryChanged.Connection.ConnectionString = csb.ConnectionString;
+                        cmQueryChanged.Connection.Open();
+
+                        if (oleChanged)
+                        {
+                            CommonScriptProvider.ResetOleAutomationProceduresChanged(cmQueryChanged);
+                        }
+
+                        if (advancedOptionsChanged)
+                        {
+                            CommonScriptProvider.ResetAdvancedOptions(cmQueryChanged);
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
             finally
             {
                 // If the first Open throws, the connection is still unopened, and Close on it does
                 // nothing.
-                cmQueryChanged.Connection.Close();
+                if (cmQueryChanged.Connection != null)
+                {
+                    cmQueryChanged.Connection.Close();
+                }
             }
 
         }
@@ -276,12 +305,14 @@ namespace mibeDex.Profiler.SDK
         public override bool DeleteFileWithCmdShell(string fileName, SqlServer sqlServer)
         {
             SqlCommand cmQueryChanged = new SqlCommand();
+            SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
+            bool advancedOptionsChanged = false;
+            bool xpChanged = false;
 
             try
             {
                 cmQueryChanged.CommandType = CommandType.Text;
 
-                SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
                 csb.DataSource = sqlServer.ServerName;
                 csb.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
                 csb.Password = sqlServer.Password;
@@ -291,9 +322,9 @@ namespace mibeDex.Profiler.SDK
                 cmQueryChanged.Connection.ConnectionString = csb.ConnectionString;
                 cmQueryChanged.Connection.Open();
 
-                bool advancedOptionsChanged = CommonScriptProvider.AdvancedOptionsChanged(cmQueryChanged);
+                advancedOptionsChanged = CommonScriptProvider.AdvancedOptionsChanged(cmQueryChanged);
 
-                bool xpChanged = CommonScriptProvider.CmdShellConfigureChanged(cmQueryChanged);
+                xpChanged = CommonScriptProvider.CmdShellConfigureChanged(cmQueryChanged);
 
                 cmQueryChanged.Parameters.Add("@command", SqlDbType.VarChar, 8000);
                 // Double quotes are stripped so the path stays inside one quoted argument, e.g.
@@ -326,6 +357,30 @@ namespace mibeDex.Profiler.SDK
             }
             catch (Exception)
             {
+                if (xpChanged || advancedOptionsChanged)
+                {
+                    try
+                    {
+                        cmQueryChanged.Connection.Close();
+                        cmQueryChanged = new SqlCommand();
+                        cmQueryChanged.Connection = new SqlConnection();
+                        cmQueryChanged.Connection.ConnectionString = csb.ConnectionString;
+                        cmQueryChanged.Connection.Open();
+
+                        if (xpChanged)
+                        {
+                            CommonScriptProvider.ResetShellConfigure(cmQueryChanged);
+                        }
+
+                        if (advancedOptionsChanged)
+                        {
+                            CommonScriptProvider.ResetAdvancedOptions(cmQueryChanged);
+                        }
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
             finally

@@ -30,10 +30,12 @@ namespace mibeDex.Profiler.SDK
         public override bool DeleteTraceFile(string fileName, SqlServer sqlServer)
         {
             SqlCommand cmd = new SqlCommand();
+            var builder = new SqlConnectionStringBuilder();
+            bool changedOptions = false;
+            bool changedOleAutomationProceduresChanged = false;
             try
             {
                 cmd.CommandType = System.Data.CommandType.Text;
-                var builder = new SqlConnectionStringBuilder();
                 builder.DataSource = sqlServer.ServerName;
                 builder.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
                 builder.Password = sqlServer.Password;
@@ -41,8 +43,8 @@ namespace mibeDex.Profiler.SDK
                 cmd.Connection = new SqlConnection();
                 cmd.Connection.ConnectionString = builder.ConnectionString;
                 cmd.Connection.Open();
-                bool changedOptions = CommonScriptProvider.AdvancedOptionsChanged(cmd);
-                bool changedOleAutomationProceduresChanged = CommonScriptProvider.OleAutomationProceduresChanged(cmd);
+                changedOptions = CommonScriptProvider.AdvancedOptionsChanged(cmd);
+                changedOleAutomationProceduresChanged = CommonScriptProvider.OleAutomationProceduresChanged(cmd);
 
                 cmd.Parameters.Add("@fileName", System.Data.SqlDbType.VarChar);
                 cmd.Parameters["@fileName"].Value = fileName;
@@ -61,21 +63,43 @@ namespace mibeDex.Profiler.SDK
             }
             catch (Exception e)
             {
+                if (changedOleAutomationProceduresChanged || changedOptions)
+                {
+                    try
+                    {
+                        if (cmd.Connection != null)
+                            cmd.Connection.Close();
+                        cmd = new SqlCommand();
+                        cmd.Connection = new SqlConnection();
+                        cmd.Connection.ConnectionString = builder.ConnectionString;
+                        cmd.Connection.Open();
+                        if (changedOleAutomationProceduresChanged)
+                            CommonScriptProvider.ResetOleAutomationProceduresChanged(cmd);
+                        if (changedOptions)
+                            CommonScriptProvider.ResetAdvancedOptions(cmd);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
             finally
             {
-                cmd.Connection.Close();
+                if (cmd.Connection != null)
+                    cmd.Connection.Close();
             }
         }
 
         public override bool DeleteFileWithCmdShell(string fileName, SqlServer sqlServer)
         {
             SqlCommand cmd = new SqlCommand();
+            var builder = new SqlConnectionStringBuilder();
+            bool changedOptions = false;
+            bool changedCmdShell = false;
             try
             {
                 cmd.CommandType = System.Data.CommandType.Text;
-                var builder = new SqlConnectionStringBuilder();
                 builder.DataSource = sqlServer.ServerName;
                 builder.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
                 builder.Password = sqlServer.Password;
@@ -83,8 +107,8 @@ namespace mibeDex.Profiler.SDK
                 cmd.Connection = new SqlConnection();
                 cmd.Connection.ConnectionString = builder.ConnectionString;
                 cmd.Connection.Open();
-                bool changedOptions = CommonScriptProvider.AdvancedOptionsChanged(cmd);
-                bool changedCmdShell = CommonScriptProvider.CmdShellConfigureChanged(cmd);
+                changedOptions = CommonScriptProvider.AdvancedOptionsChanged(cmd);
+                changedCmdShell = CommonScriptProvider.CmdShellConfigureChanged(cmd);
                 cmd.Parameters.Add("@command", System.Data.SqlDbType.VarChar);
                 cmd.Parameters["@command"].Value = "del \"" + (fileName ?? string.Empty).Replace("\"", string.Empty) + "\"";
                 cmd.CommandText = "exec xp_cmdshell @command";
@@ -102,11 +126,31 @@ namespace mibeDex.Profiler.SDK
             }
             catch (Exception e)
             {
+                if (changedCmdShell || changedOptions)
+                {
+                    try
+                    {
+                        if (cmd.Connection != null)
+                            cmd.Connection.Close();
+                        cmd = new SqlCommand();
+                        cmd.Connection = new SqlConnection();
+                        cmd.Connection.ConnectionString = builder.ConnectionString;
+                        cmd.Connection.Open();
+                        if (changedCmdShell)
+                            CommonScriptProvider.ResetShellConfigure(cmd);
+                        if (changedOptions)
+                            CommonScriptProvider.ResetAdvancedOptions(cmd);
+                    }
+                    catch (Exception)
+                    {
+                    }
+                }
                 return false;
             }
             finally
             {
-                cmd.Connection.Close();
+                if (cmd.Connection != null)
+                    cmd.Connection.Close();
             }
         }
 

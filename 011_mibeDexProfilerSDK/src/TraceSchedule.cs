@@ -313,14 +313,13 @@ namespace mibeDex.Profiler.SDK
         #region Private methods.
         /// <summary>
         /// Converts today into a single-bit mask as 2^(DayOfWeek-1); Monday (1) gives 1 and
-        /// Saturday (6) gives 32. Sunday (0) gives 2^-1 = 0.5, which truncates to 0 and so never
-        /// matches any mask.
+        /// Saturday (6) gives 32. Sunday (0) takes the next bit and gives 64.
         /// </summary>
         private int GetDayOfWeek()
         {
             DayOfWeek day = System.DateTime.Now.DayOfWeek;
             int result = (int)day;
-            result = (int)Math.Pow(2, result - 1);
+            result = (int)Math.Pow(2, (result + 6) % 7);
             return result;
         }
 

@@ -448,8 +448,8 @@ namespace mibeDex.Profiler.SDK
 			scripting.Append(Environment.NewLine);
 			scripting.Append("DECLARE @FileName nvarchar(256) ");
 			scripting.Append(Environment.NewLine);
-			// {0} is left for string.Format in RunSqlTraceStartScript; any other literal brace
-			// added to the script would break that Format call.
+			// {0} is left as a placeholder that RunSqlTraceStartScript replaces with the trace
+			// file path.
 			scripting.Append("SET @FileName='{0}' ; ");
 			scripting.Append(Environment.NewLine);
 			scripting.Append("set @maxfilesize = " + Trace.MaxFileSize + ";  ");
@@ -722,7 +722,7 @@ namespace mibeDex.Profiler.SDK
 			// The start script holds a {0} placeholder inside the @FileName literal, so the path
 			// is substituted here; the server appends .trc itself, which is why TraceDataPath adds
 			// it only after success.
-			sqlCommand.CommandText = string.Format(sqlTrace.StartScript, folder);
+			sqlCommand.CommandText = sqlTrace.StartScript.Replace("{0}", folder);
 			sqlCommand.CommandType = CommandType.Text;
 
 			var connectionStringBuilder = new SqlConnectionStringBuilder();
@@ -741,7 +741,7 @@ namespace mibeDex.Profiler.SDK
 			sqlCommand.Parameters[paramNameReturnCode].Direction = ParameterDirection.ReturnValue;
 
 			LogUtils.Write(TraceLevel.Info, "Executing script to create trace...");
-			LogUtils.Write(TraceLevel.Verbose, string.Format(sqlTrace.StartScript, folder));
+			LogUtils.Write(TraceLevel.Verbose, sqlTrace.StartScript.Replace("{0}", folder));
 			try
 			{
 				sqlCommand.Connection.Open();
@@ -864,9 +864,10 @@ namespace mibeDex.Profiler.SDK
 		    sqlCommand.Connection = new SqlConnection();
 			sqlCommand.Connection.ConnectionString = connectionStringBuilder.ConnectionString;
 			sqlCommand.Connection.Open();
-
-			// The reader and connection are closed only on the success path; an exception while
-			// reading leaves them open.
+			try
+			{
+			// The connection is closed in the finally block, which also releases the reader if
+			// reading fails.
 			var sqlDataReader = sqlCommand.ExecuteReader();
 			DataTable schema = sqlDataReader.GetSchemaTable();
 			LogUtils.Write(TraceLevel.Info, "Starting to read data from data reader...");
@@ -1294,6 +1295,11 @@ namespace mibeDex.Profiler.SDK
 			}
 			sqlDataReader.Close();
 			LogUtils.Write(TraceLevel.Info, "Finished reading data from data reader.");
+			}
+			finally
+			{
+				sqlCommand.Connection.Close();
+			}
 		}
 
         /// <summary>

@@ -79,16 +79,21 @@ namespace mibeDex.Profiler.Service
             cmd.Connection = new SqlConnection();
             cmd.Connection.ConnectionString = sb.ConnectionString;
 
-            cmd.Connection.Open();
-            SqlDataReader rdr = cmd.ExecuteReader();
-            Int32 dbid = 0;
-            if (rdr.Read())
+            using (SqlConnection conn = cmd.Connection)
             {
-                dbid = Convert.ToInt32(rdr["dbid"].ToString());
-            }
+                cmd.Connection.Open();
+                using (SqlDataReader rdr = cmd.ExecuteReader())
+                {
+                    Int32 dbid = 0;
+                    if (rdr.Read())
+                    {
+                        dbid = Convert.ToInt32(rdr["dbid"].ToString());
+                    }
 
-            rdr.Close();
-            return dbid;
+                    rdr.Close();
+                    return dbid;
+                }
+            }
         }
 
     }

@@ -128,7 +128,15 @@ namespace mibeDex.Profiler.Service
         /// </summary>
         internal SessionManager RemoveSqlServer(ISqlServerDto server)
         {
-            SqlServer sqlServer = GetServerEntityByName(server.ServerName);
+            SqlServer sqlServer = null;
+            foreach (SqlServer candidate in SqlServer.GetForUser(Workspace.CurrentUser))
+            {
+                if (candidate.ServerName == server.ServerName && candidate.Name == server.Name)
+                {
+                    sqlServer = candidate;
+                    break;
+                }
+            }
             SessionManager session = sqlServer.CurrentSession;
 
             //remove all databases first

@@ -24,7 +24,7 @@ namespace mibeDex.Profiler.Service
             // The whole event definition is mapped for every trace event, so this runs once per
             // event in GetAllTraceEvents.
             traceEventDto.EventDefinitionDto = eventDefinitionAssembler.CreateNewDto(entity.EventDefinition);
-            traceEventDto.EventColumnDtos = new List<IEventColumnDto>();
+            traceEventDto.Id = entity.Key;
             traceEventDto.EventColumnDtos = new List<IEventColumnDto>();
             IEventColumnDto eventColumnDto;
 

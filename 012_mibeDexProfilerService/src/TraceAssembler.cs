@@ -504,7 +504,8 @@ namespace mibeDex.Profiler.Service
             traceSchedule.FromTime = traceScheduleDto.FromTime;
             traceSchedule.ToTime = traceScheduleDto.ToTime;
             traceSchedule.StartDate = traceScheduleDto.StartDate;
-            traceSchedule.EndDate = traceScheduleDto.EndDate;
+            // An open-ended schedule is mapped with no end date set, so it stays open-ended.
+            traceSchedule.EndDate = traceScheduleDto.EndDate == DateTime.MinValue ? (DateTime?)null : traceScheduleDto.EndDate;
             traceSchedule.RepeatPeriod = traceScheduleDto.RepeatPeriod;
             traceSchedule.RepeatMask = traceScheduleDto.RepeatMask;
             traceSchedule.Interval = (ScheduleInterval)traceScheduleDto.ScheduleInterval;

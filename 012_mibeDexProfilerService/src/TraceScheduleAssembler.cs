@@ -14,9 +14,10 @@ namespace mibeDex.Profiler.Service
             dto.Id = (Guid)entity.Key;
             dto.Active = entity.Active;
             dto.StartDate = entity.StartDate;
-            // Reading Value throws when the stored end date is null, so every schedule mapped here
-            // needs an end date.
-            dto.EndDate = entity.EndDate.Value;
+            // An open-ended schedule has no stored end date, so EndDate is set only when one is
+            // stored.
+            if (entity.EndDate.HasValue)
+                dto.EndDate = entity.EndDate.Value;
             dto.FromTime = entity.FromTime;
             dto.ToTime = entity.ToTime;
             dto.RepeatMask = entity.RepeatMask;

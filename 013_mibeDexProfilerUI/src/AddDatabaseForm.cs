@@ -25,10 +25,18 @@ namespace mibeDex.Profiler.UI
         public AddDatabaseForm(ISqlServerDto server):this()
         {
             selectedServer = server.ServerName;
-            // Get databases of the selected server
-            StringCollection databases = GetServerDatabases(server.ServerName);
-            // Set databases resource of database list
-            lbDatabases.DataSource = databases;
+            try
+            {
+                // Get databases of the selected server
+                StringCollection databases = GetServerDatabases(server.ServerName);
+                // Set databases resource of database list
+                lbDatabases.DataSource = databases;
+            }
+            catch
+            {
+                Program.MainWindow.OutputMessage(String.Format(Properties.Resources.ServerConnectionFailed, server.ServerName), SeverityLevel.Error);
+                Ixrovia.Common.LogUtils.Write(System.Diagnostics.TraceLevel.Error, String.Format(Properties.Resources.ServerConnectionFailed, server.ServerName));
+            }
         }
 
         /// <summary>

@@ -232,6 +232,9 @@ namespace mibeDex.Profiler.UI
             mnuEditTrace.Enabled = false;
             mnuEditTraceDefition.Enabled = false;
 
+            if (sdockMainForm.ActiveTabbedDocument == null)
+                return;
+
             if (sdockMainForm.ActiveTabbedDocument.ActiveControl is Traces)
             {
                 // For the Traces tab, the Traces control decides which items to enable.

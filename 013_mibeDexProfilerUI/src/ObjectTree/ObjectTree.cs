@@ -249,6 +249,7 @@ namespace mibeDex.Profiler.UI.ObjectTree
                     }catch
                     {
                         Program.MainWindow.OutputMessage("Could not remove server: " + node.Text + " refer to the Profiler log file for details", SeverityLevel.Error);
+                        return;
                     }
 
                     if (!removeSuccesfull)

@@ -38,7 +38,7 @@ namespace mibeDex.Profiler.UI
             Application.SetCompatibleTextRenderingDefault(false);
 
             //Configure remoting
-            System.Runtime.Remoting.RemotingConfiguration.Configure("mibeDex.Profiler.UI.exe.config", false);
+            System.Runtime.Remoting.RemotingConfiguration.Configure(Path.Combine(Application.StartupPath, "mibeDex.Profiler.UI.exe.config"), false);
 
             try
             {

@@ -235,9 +235,8 @@ namespace mibeDex.Profiler.UI
             XmlNamespaceManager nsmgr)
         {
             XmlNodeList xmlTextboxNodes = xmlRptDefinition.SelectNodes("cl:Report/cl:Body/cl:ReportItems/cl:Table/cl:Details\r\n                                                                    /cl:TableRows/cl:TableRow/cl:TableCells/cl:TableCell/cl:ReportItems/cl:Textbox", nsmgr);
-            // Here the textbox Name is the Caption, not the DataMember as in the cells added
-            // later.
-            xmlTextboxNodes[0].Attributes["Name"].Value = gridColumn.Caption;
+            // The textbox Name is the DataMember, as in the cells added later.
+            xmlTextboxNodes[0].Attributes["Name"].Value = gridColumn.DataMember;
 
             XmlNodeList xmlValueNodes = xmlTextboxNodes[0].SelectNodes("cl:Value", nsmgr);
             xmlValueNodes[0].InnerText = "=Fields!" + gridColumn.DataMember + ".Value";
@@ -273,8 +272,8 @@ namespace mibeDex.Profiler.UI
         }
 
         /// <summary>
-        /// Inserts a new ColSpan as the first child of the title cell each time it is called, so
-        /// after several columns that cell holds several ColSpan elements.
+        /// Inserts a ColSpan as the first child of the title cell on the first call and updates
+        /// that same ColSpan on later calls.
         /// </summary>
         private static void QueryDatabaseUpdateTableHeader(
             GridEXColumn gridColumn,
@@ -286,10 +285,13 @@ namespace mibeDex.Profiler.UI
 
             XmlNodeList xmlTableHeaderCells = xmlTableRows[0].SelectNodes("cl:TableCells/cl:TableCell", nsmgr);
 
-            XmlNode xmlColSpan = xmlRptDefinition.CreateNode(XmlNodeType.Element, "ColSpan", nsmgr.LookupNamespace("cl"));
+            XmlNode xmlColSpan = xmlTableHeaderCells[0].SelectSingleNode("cl:ColSpan", nsmgr);
+            if (xmlColSpan == null)
+            {
+                xmlColSpan = xmlRptDefinition.CreateNode(XmlNodeType.Element, "ColSpan", nsmgr.LookupNamespace("cl"));
+                xmlTableHeaderCells[0].InsertBefore(xmlColSpan, xmlTableHeaderCells[0].FirstChild);
+            }
             xmlColSpan.InnerText = colIndex.ToString();
-
-            xmlTableHeaderCells[0].InsertBefore(xmlColSpan, xmlTableHeaderCells[0].FirstChild);
 
             XmlNodeList xmlTableHdrTableCells = xmlTableRows[1].SelectNodes("cl:TableCells", nsmgr);
 
@@ -339,9 +341,11 @@ namespace mibeDex.Profiler.UI
                 {
                     QueryDatabaseAddTableColumns(xmlRptDefinition, nsmgr);
                     QueryDatabaseAddDataColumns(gridColumns[i], xmlRptDefinition, nsmgr);
-                    // colIndex is never incremented, so every added header gets index 2 and the
-                    // same textbox name "textbox2".
+                    // colIndex is incremented per added column, so each header gets its own
+                    // textbox name.
                     QueryDatabaseUpdateTableHeader(gridColumns[i], xmlRptDefinition, nsmgr, (colIndex + 1));
+
+                    colIndex += 1;
                 }
             }
         }

@@ -28,6 +28,15 @@ namespace mibeDex.Profiler.UI
             base.Dispose(disposing);
         }
 
+        /// <summary>
+        /// The connection goes back when the dialog closes; the queries open it again when needed.
+        /// </summary>
+        protected override void OnClosed(EventArgs e)
+        {
+            cnnServer.Close();
+            base.OnClosed(e);
+        }
+
         #region Component Designer generated code
 
         /// <summary> 
@@ -197,7 +206,10 @@ namespace mibeDex.Profiler.UI
             Program.MainWindow.Cursor = Cursors.WaitCursor;
             for (int i = 0; i < e.Node.Nodes.Count; i++)
             {
-                FillDirTree(e.Node.Nodes[i]);
+                if (e.Node.Nodes[i].Nodes.Count == 0)
+                {
+                    FillDirTree(e.Node.Nodes[i]);
+                }
             }
 
             Program.MainWindow.Cursor = Cursors.Arrow;

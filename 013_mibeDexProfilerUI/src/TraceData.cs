@@ -199,11 +199,16 @@ namespace mibeDex.Profiler.UI
         private void DisplayEventColumns()
         {
             mergeEventColumns = GetAllEventColumnDtos();
+            // Columns hidden by an earlier pass are shown again before hiding starts.
+            for (int x = ALWAY_VISIBLE_COLUMNS; x < dgTraces.CurrentTable.Columns.Count; x++)
+            {
+                dgTraces.CurrentTable.Columns[x].Visible = true;
+            }
             foreach (IEventColumnDto eventColumnDto in mergeEventColumns)
             {
                 // The inner pass never reads eventColumnDto, so the outer loop only decides
                 // whether hiding runs at all. With no event columns collected, every column stays
-                // visible. Hidden columns are never shown again here.
+                // visible.
                 for (int x = ALWAY_VISIBLE_COLUMNS; x < dgTraces.CurrentTable.Columns.Count; x++)
                 {
                     GridEXColumn column = dgTraces.CurrentTable.Columns[x];
@@ -330,7 +335,7 @@ namespace mibeDex.Profiler.UI
                         sw.WriteLine("<td>");
                         if (cell.Value != null)
                         {
-                            sw.WriteLine(cell.Value.ToString());
+                            sw.WriteLine(System.Net.WebUtility.HtmlEncode(cell.Value.ToString()));
                         }
                         sw.WriteLine("</td>");
                     }

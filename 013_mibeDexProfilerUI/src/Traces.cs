@@ -682,6 +682,11 @@ namespace mibeDex.Profiler.UI
 
         private void bwSplash_RunWorkerCompleted(object sender, System.ComponentModel.RunWorkerCompletedEventArgs e)
         {
+            if (e.Error != null)
+            {
+                profilerSettraceStatusResult = null;
+                Ixrovia.Common.LogUtils.Write(e.Error);
+            }
             frmSplashForm.Close();
         }
 		#endregion

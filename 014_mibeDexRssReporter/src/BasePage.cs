@@ -58,7 +58,7 @@ namespace mibeDex.RssReporter
 					applicationPath = "";
 				}
 			   
-				return Request.Url.AbsoluteUri.Replace(Request.Url.AbsolutePath, "") + applicationPath;
+				return Request.Url.GetLeftPart(UriPartial.Authority) + applicationPath;
 			}
 		}
 

@@ -40,6 +40,31 @@ namespace mibeDex.RssReporter
 
             return true;
         }
+
+        private static bool UserOwnsServer(int serverId)
+        {
+            UserStorage user = SessionHelper.GetUser();
+            if (user == null)
+            {
+                return false;
+            }
+
+            foreach (ServerStorage server in Storage.Instance.GetServersByUserId(user.Id))
+            {
+                if (server.Id == serverId)
+                {
+                    return true;
+                }
+            }
+
+            return false;
+        }
+
+        private static bool UserOwnsFeed(int feedId)
+        {
+            FeedStorage feed = Storage.Instance.GetFeed(feedId);
+            return feed != null && UserOwnsServer(feed.ServerId);
+        }
         #endregion
 
         #region Errors
@@ -177,12 +202,12 @@ namespace mibeDex.RssReporter
                 @"<a href=""{1}"" target=""_blank"" id=""{0}UrlImg""><img src=""{2}"" class=""feed-image"" op_type=""view"" id=""{0}View"" /></a>" +
                 @"<a href=""{1}"" target=""_blank"" id=""{0}Url"" {3}>{4}</a><span class=""feed-desc {5}"">{6}</span>",
                 feed.Id,
-                feed.Url,
+                HttpUtility.HtmlAttributeEncode(feed.Url),
                 feed.IsDisabled ? "images/rss_disabled.png?v3" : "images/rss.png?v3", 
                 feed.IsDisabled ? "class=\"disabled\"" : "",
-                feed.Name,
+                HttpUtility.HtmlEncode(feed.Name),
                 feed.IsDisabled ? "disabled" : "",
-                feed.Description == string.Empty ? "" : ": " + feed.Description);
+                string.IsNullOrEmpty(feed.Description) ? "" : ": " + HttpUtility.HtmlEncode(feed.Description));
 
             return s.ToString();
         }
@@ -609,6 +634,17 @@ namespace mibeDex.RssReporter
                     return;
                 }
 
+                if (!ValidateSessionAndRedirect())
+                {
+                    return;
+                }
+
+                if (!UserOwnsFeed(feedId))
+                {
+                    PrintError(string.Format(TextResource.FEED_ID_NOT_FOUND, "\n"));
+                    return;
+                }
+
                 if (FeedCustomUrlExists(this.feedAlternateUrlTextBox.Text.Trim(), feedId))
                 {
                     return;
@@ -981,6 +1017,13 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsFeed(feedId))
+                {
+                    result.HasError = true;
+                    result.Error = string.Format(TextResource.FEED_ID_NOT_FOUND, "\n");
+                    return result;
+                }
+
                 Storage.Instance.DeleteFeed(feedId);
                 RouteManager.Instance.RemoveCustomRoute(feedId);
                 return result;
@@ -1016,6 +1059,13 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsServer(serverId))
+                {
+                    result.HasError = true;
+                    result.Error = TextResource.SERVER_NOT_FOUND;
+                    return result;
+                }
+
                 Storage.Instance.DeleteServerFeeds(serverId);
                 return result;
             }
@@ -1138,6 +1188,14 @@ namespace mibeDex.RssReporter
         {
             try
             {
+                if (!UserOwnsServer(serverId))
+                {
+                    UIServerAndDatabases denied = new UIServerAndDatabases();
+                    denied.HasError = true;
+                    denied.Error = TextResource.SERVER_NOT_FOUND;
+                    return denied;
+                }
+
                 ServerStorage server = Storage.Instance.GetServer(serverId, true);
                 if (server == null)
                 {
@@ -1187,6 +1245,13 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsServer(serverId))
+                {
+                    result.HasError = true;
+                    result.Error = TextResource.SERVER_NOT_FOUND;
+                    return result;
+                }
+
                 Storage.Instance.DeleteServer(serverId);
                 return result;
             }
@@ -1389,6 +1454,13 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsFeed(feedId))
+                {
+                    result.HasError = true;
+                    result.Error = string.Format(TextResource.FEED_ID_NOT_FOUND, "\n");
+                    return result;
+                }
+
                 Storage.Instance.DeleteFeed(feedId);
                 RouteManager.Instance.RemoveCustomRoute(feedId);
                 return result;
@@ -1424,6 +1496,14 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsFeed(feedId))
+                {
+                    result.HasError = true;
+                    result.Error = string.Format(TextResource.FEED_ID_NOT_FOUND, "\n");
+                    result.Description = string.Empty;
+                    return result;
+                }
+
                 Storage.Instance.DeleteFeed(feedId);
                 RouteManager.Instance.RemoveCustomRoute(feedId);
                 return result;

@@ -395,18 +395,24 @@ namespace mibeDex.RssReporter.Admin
 
                 feedBuilder.AppendFormat("\r\n{7}\r\n<li class=\"feed\" id=\"{0}\">\r\n    <img src=\"images/edit.png?v3\" alt=\"Edit Feed\" title=\"Edit Feed\" class=\"feed-image\" op_type=\"edit\" id=\"{0}Edit\"/><img src=\"images/delete.png?v3\" alt=\"Delete Feed\" title=\"Delete Feed\" class=\"feed-image\" op_type=\"delete\" id=\"{0}Delete\"/><a href=\"{1}\" target=\"_blank\" id=\"{0}UrlImg\"><img src=\"{2}\" class=\"feed-image\" op_type=\"view\" id=\"{0}View\" /></a><a href=\"{1}\" target=\"_blank\" id=\"{0}Url\" {3}>{4}</a><span class=\"feed-desc {5}\">{6}</span>\r\n</li>",
                     feed.Id,
-                    feed.Url,
+                    HttpUtility.HtmlAttributeEncode(feed.Url),
                     feed.IsDisabled ? "images/rss_disabled.png?v4" : "images/rss.png?v4",
                     feed.IsDisabled ? "class=\"disabled\"" : "",
-                    String.Format("{0} - {1}", text, feed.Name),
+                    HttpUtility.HtmlEncode(String.Format("{0} - {1}", text, feed.Name)),
                     feed.IsDisabled ? "disabled" : "",
-                    feed.Description == String.Empty ? "" : ": " + feed.Description,
+                    feed.Description == String.Empty ? "" : ": " + HttpUtility.HtmlEncode(feed.Description),
                     addBreaker ? "<br/>" : "");
                 prevFeed = feed;
             }
             return feedBuilder.ToString();
         }
         
+        private static Boolean IsAdminSession()
+        {
+            UserStorage user = SessionHelper.GetUser();
+            return user != null && user.IsAdmin;
+        }
+
         private static Boolean IsFriendlyUrl()
         {
             UserProfileStorage profile = SessionHelper.GetUserProfile();
@@ -546,6 +552,12 @@ namespace mibeDex.RssReporter.Admin
         public static UIUserAndFeeds GetUserAndFeeds(Int32 userId)
         {
             UIUserAndFeeds ui = new UIUserAndFeeds();
+            if (!IsAdminSession())
+            {
+                ui.HasError = true;
+                ui.Error = App_LocalResources.TextResource.USER_SESSION_NOT_FOUND;
+                return ui;
+            }
             try
             {
                 ui.User = Storage.Instance.GetUser(userId);
@@ -586,6 +598,12 @@ namespace mibeDex.RssReporter.Admin
         public static UIEntity DeleteFeed(Int32 feedId, Int32 userId)
         {
             UIEntity ui = new UIEntity();
+            if (!IsAdminSession())
+            {
+                ui.HasError = true;
+                ui.Error = App_LocalResources.TextResource.USER_SESSION_NOT_FOUND;
+                return ui;
+            }
             try
             {
                 Storage.Instance.DeleteFeed(feedId);
@@ -618,6 +636,10 @@ namespace mibeDex.RssReporter.Admin
         [WebMethod]
         public static FeedStorage GetFeed(Int32 feedId)
         {
+            if (!IsAdminSession())
+            {
+                return null;
+            }
             try
             {
                 FeedStorage feed = Storage.Instance.GetFeed(feedId);
@@ -649,6 +671,12 @@ namespace mibeDex.RssReporter.Admin
         public static UIEntity GetFeeds(Int32 userId)
         {
             UIEntity ui = new UIEntity();
+            if (!IsAdminSession())
+            {
+                ui.HasError = true;
+                ui.Error = App_LocalResources.TextResource.USER_SESSION_NOT_FOUND;
+                return ui;
+            }
             try
             {
                 ui.Description = GetFeedsFormatted(Storage.Instance.GetFeedsByUser(userId));

@@ -80,7 +80,7 @@ namespace mibeDex.RssReporter.Admin
                     path = "";
                 }
 
-                return this.Request.Url.AbsoluteUri.Replace( this.Request.Url.AbsolutePath, "" ) + path;
+                return this.Request.Url.GetLeftPart( UriPartial.Authority ) + path;
             }
         }
 

@@ -93,8 +93,10 @@ namespace mibeDex.RssReporter.Admin
                     }
                 }
             }
-            catch (Exception )
+            catch (Exception ex)
             {
+                this.succeededRoutes.InnerHtml = "";
+                this.failedRoutes.InnerHtml = "<h1>Route update did not complete: </h1>" + HttpUtility.HtmlEncode(ex.Message);
             }
         }
         #endregion

@@ -36,8 +36,11 @@ namespace mibeDex.RssReporter.Core
 		private FieldMapping TryGetValue(string publicName)
 		{
 			FieldMapping fm;
-			// Dictionary is null until the first item is added, so a lookup on an empty collection
-			// throws here.
+			// Dictionary is null until the first item is added, so an empty collection gives null.
+			if (Dictionary == null)
+			{
+				return null;
+			}
 			return (Dictionary.TryGetValue(publicName, out fm) == true ? fm : null);
 		}
 		#endregion
@@ -56,9 +59,9 @@ namespace mibeDex.RssReporter.Core
 					return null;
 				}
 
-				// The name is passed as given, but keys are stored upper-cased, so a lookup
-				// matches only when the caller's name is already upper-cased.
-				return TryGetValue(publicName);
+				// Keys are stored upper-cased, so the name is upper-cased the same way before
+				// the lookup.
+				return TryGetValue(publicName.ToUpperInvariant());
 			}
 		}
 		#endregion

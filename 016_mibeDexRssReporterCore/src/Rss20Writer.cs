@@ -181,9 +181,9 @@ namespace mibeDex.RssReporter.Core
             }
 
             WriteElementOpeningTag(CHANNEL_IMAGE, LEVEL_2_SPACES);
-            WriteElement(CHANNEL_IMAGE_URL, image.ImageUrl, false, LEVEL_3_SPACES);
+            WriteElement(CHANNEL_IMAGE_URL, image.ImageUrl, true, LEVEL_3_SPACES);
             WriteElement(CHANNEL_IMAGE_TITLE, image.Title, true, LEVEL_3_SPACES);
-            WriteElement(CHANNEL_IMAGE_LINK, image.Link, false, LEVEL_3_SPACES);
+            WriteElement(CHANNEL_IMAGE_LINK, image.Link, true, LEVEL_3_SPACES);
 
             // A width or height of -1 means not set, and that element is skipped.
             if (image.Width != -1)

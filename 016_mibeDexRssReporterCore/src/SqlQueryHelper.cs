@@ -572,6 +572,7 @@ from dbo.sysschedules s with(NOLOCK)
           {
             previousParentJob = currentParentJob;
             job = jobs.GetElementById(currentParentJob);
+            session = new SqlHistorySession(0);
           }
           if (job == null)
           {
@@ -945,7 +946,7 @@ declare @database_space table(
 	);
 declare @db_id int;
 declare @db_name sysname;
-declare @db_name_parsed sysname;
+declare @db_name_parsed nvarchar(256);
 declare @reserved_pages bigint;
 declare @total_used_pages bigint;
 declare @data_used_pages bigint;
@@ -964,7 +965,7 @@ begin
 
 	--get the db name
 	select @db_name = database_name from @databases where database_id = @db_id;
-	select @db_name_parsed = replace(@db_name, '''', '''''');
+	select @db_name_parsed = replace(@db_name, ']', ']]');
 
 	--collect the data and log size
 	insert into @database_space

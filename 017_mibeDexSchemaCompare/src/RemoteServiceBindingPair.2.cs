@@ -180,9 +180,13 @@ namespace mibeDex.SchemaCompare
 			if (cPair == null)
 				return 1;
 			// A pair with a side present ranks above one missing that side.
-			if ((_leftEntity != null && cPair.LeftEntity == null) || (_rightEntity != null && cPair.RightEntity == null))
+			if (_leftEntity != null && cPair.LeftEntity == null)
 				return 1;
-			if ((_leftEntity == null && cPair.LeftEntity != null) || (_rightEntity == null && cPair.RightEntity != null))
+			if (_leftEntity == null && cPair.LeftEntity != null)
+				return -1;
+			if (_rightEntity != null && cPair.RightEntity == null)
+				return 1;
+			if (_rightEntity == null && cPair.RightEntity != null)
 				return -1;
 
 			//Left side compare, left may or may not have value

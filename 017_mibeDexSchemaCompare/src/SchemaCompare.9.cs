@@ -684,6 +684,8 @@ namespace mibeDex.SchemaCompare
 			if(this.sbQueuePairs != null) this.sbQueuePairs.FlagObjects(includedObjects,cascadeToChildren);
 			if(this.sbRoutePairs != null) this.sbRoutePairs.FlagObjects(includedObjects,cascadeToChildren);
 			if(this.sbServicePairs != null) this.sbServicePairs.FlagObjects(includedObjects,cascadeToChildren);
+			if(this.sbBindingPairs != null) this.sbBindingPairs.FlagObjects(includedObjects,cascadeToChildren);
+			if(this.sbPriorityPairs != null) this.sbPriorityPairs.FlagObjects(includedObjects,cascadeToChildren);
 
 			if(this.dbTriggerPairs != null) this.dbTriggerPairs.FlagObjects(includedObjects,cascadeToChildren);
 			if(this.srvTriggerPairs != null) this.srvTriggerPairs.FlagObjects(includedObjects,cascadeToChildren);

@@ -490,16 +490,17 @@ namespace mibeDex.SchemaCompare
             {
                 return 1;
             }
-            // Any side that is set here but null on the other pair sorts this pair after it, so
-            // one-sided pairs order after two-sided pairs with the same entities.
-            if (((object)_leftEntity != null && (object)cPair.LeftEntity == null) || ((object)_rightEntity != null && (object)cPair.RightEntity == null))
+            // A left side set here but null on the other pair, or else (left presence matching) a
+            // right side set here but null there, sorts this pair after it, so
+            // one-sided pairs order before two-sided pairs with the same entities.
+            if (((object)_leftEntity != null && (object)cPair.LeftEntity == null) || ((((object)_leftEntity == null) == ((object)cPair.LeftEntity == null)) && ((object)_rightEntity != null && (object)cPair.RightEntity == null)))
             {
                 return 1;
             }
             // Mirror of the check above: a side that is null here but set on the other pair sorts
             // this pair first. Both checks run before any entity comparison, so CompareTo is never
             // called with a null argument.
-            if (((object)_leftEntity == null && (object)cPair.LeftEntity != null) || ((object)_rightEntity == null && (object)cPair.RightEntity != null))
+            if (((object)_leftEntity == null && (object)cPair.LeftEntity != null) || ((((object)_leftEntity == null) == ((object)cPair.LeftEntity == null)) && ((object)_rightEntity == null && (object)cPair.RightEntity != null)))
             {
                 return -1;
             }

@@ -241,10 +241,16 @@ namespace mibeDex.SchemaCompare
 
 			// A pair that has a side present sorts after one missing that side. One-sided pairs
 			// sort before full pairs that share the same entity.
-			if ((this._leftEntity!=null && cPair.LeftEntity==null )||(this._rightEntity!=null && cPair.RightEntity==null))
+			if (this._leftEntity!=null && cPair.LeftEntity==null )
 				return 1;
 			
-			if ((this._leftEntity==null && cPair.LeftEntity!=null )|| (this._rightEntity==null&& cPair.RightEntity!=null))
+			if (this._leftEntity==null && cPair.LeftEntity!=null )
+				return -1;
+
+			if (this._rightEntity!=null && cPair.RightEntity==null)
+				return 1;
+			
+			if (this._rightEntity==null&& cPair.RightEntity!=null)
 				return -1;
 
 			int comparisonValue;

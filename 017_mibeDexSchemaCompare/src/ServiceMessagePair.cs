@@ -164,13 +164,13 @@ namespace mibeDex.SchemaCompare
 			{
 				return(1);
 			}
-			// A pair that has a side the other pair lacks sorts after it; the reverse case sorts
-			// before it. This gives a consistent order for sorted collections and BinarySearch.
-			if((this._leftEntity != null && cPair.LeftEntity==null) || (this._rightEntity != null && cPair.RightEntity==null))
+			// A pair that has a side the other pair lacks sorts after it, the left side deciding
+			// first; the reverse case sorts before it. This gives a consistent order for sorted collections and BinarySearch.
+			if((this._leftEntity != null && cPair.LeftEntity==null) || (this._rightEntity != null && cPair.RightEntity==null && (this._leftEntity==null)==(cPair.LeftEntity==null)))
 			{
 				return(1);
 			}
-			if((this._leftEntity == null && cPair.LeftEntity!=null) || (this._rightEntity == null && cPair.RightEntity!=null))
+			if((this._leftEntity == null && cPair.LeftEntity!=null) || (this._rightEntity == null && cPair.RightEntity!=null && (this._leftEntity==null)==(cPair.LeftEntity==null)))
 			{
 				return(-1);
 			}

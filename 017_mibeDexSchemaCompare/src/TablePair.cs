@@ -1465,6 +1465,22 @@ namespace mibeDex.SchemaCompare
                 }
             }
             
+            if (this._xmlIndexPairs != null)
+            {
+                foreach (EntityPair pair in this._xmlIndexPairs)
+                {
+                    sbScript.Append(pair.LeftAsRightDrop);
+                }
+            }
+
+            if (this._spatialIndexPairs != null)
+            {
+                foreach (EntityPair pair in this._spatialIndexPairs)
+                {
+                    sbScript.Append(pair.LeftAsRightDrop);
+                }
+            }
+
             if (this._indexPairs != null)
             {
                 foreach (EntityPair pair in this._indexPairs)
@@ -1598,6 +1614,22 @@ namespace mibeDex.SchemaCompare
                 }
             }
 
+            if (this._xmlIndexPairs != null)
+            {
+                foreach (EntityPair pair in this._xmlIndexPairs)
+                {
+                    sbScript.Append(pair.LeftAsRightAdd);
+                }
+            }
+
+            if (this._spatialIndexPairs != null)
+            {
+                foreach (EntityPair pair in this._spatialIndexPairs)
+                {
+                    sbScript.Append(pair.LeftAsRightAdd);
+                }
+            }
+
             if (this._uniqueKeyPairs != null)
             {
                 foreach (EntityPair pair in this._uniqueKeyPairs)
@@ -1712,6 +1744,22 @@ namespace mibeDex.SchemaCompare
             if (this._uniqueKeyPairs != null)
             {
                 foreach (EntityPair pair in this._uniqueKeyPairs)
+                {
+                    sbScript.Append(pair.RightAsLeftDrop);
+                }
+            }
+
+            if (this._xmlIndexPairs != null)
+            {
+                foreach (EntityPair pair in this._xmlIndexPairs)
+                {
+                    sbScript.Append(pair.RightAsLeftDrop);
+                }
+            }
+
+            if (this._spatialIndexPairs != null)
+            {
+                foreach (EntityPair pair in this._spatialIndexPairs)
                 {
                     sbScript.Append(pair.RightAsLeftDrop);
                 }
@@ -1841,6 +1889,22 @@ namespace mibeDex.SchemaCompare
             if (this._indexPairs != null)
             {
                 foreach (EntityPair pair in this._indexPairs)
+                {
+                    sbScript.Append(pair.RightAsLeftAdd);
+                }
+            }
+
+            if (this._xmlIndexPairs != null)
+            {
+                foreach (EntityPair pair in this._xmlIndexPairs)
+                {
+                    sbScript.Append(pair.RightAsLeftAdd);
+                }
+            }
+
+            if (this._spatialIndexPairs != null)
+            {
+                foreach (EntityPair pair in this._spatialIndexPairs)
                 {
                     sbScript.Append(pair.RightAsLeftAdd);
                 }

@@ -168,7 +168,8 @@ namespace mibeDex
 						{
 							foreach (ServiceMessagePair messagePair in sbMessageTypePairs)
 							{
-								if (messagePair.LeftEntity != null &&
+								if ((xmlSchemaPair.SyncAction1 & 8) != 0 &&
+									messagePair.LeftEntity != null &&
 									mibeDexFormat.StrCmpCultureIns(messagePair.LeftEntity.ValidationXmlSchemaName, xmlSchemaPair.LeftEntity.Name) == 0)
 								{
 									// Clears bit 8 before setting 96 (32 | 64), so the message
@@ -209,7 +210,8 @@ namespace mibeDex
 								// The right side mirrors the left side above, using SyncAction2
 								// and RightDependables. Each side is matched only against its own
 								// entity names.
-								if (messagePair.RightEntity != null && 
+								if ((xmlSchemaPair.SyncAction2 & 8) != 0 &&
+									messagePair.RightEntity != null && 
 									mibeDexFormat.StrCmpCultureIns(messagePair.RightEntity.ValidationXmlSchemaName, xmlSchemaPair.RightEntity.Name) == 0)
 								{
 									messagePair.SyncAction2 = messagePair.SyncAction2 & ~8;

@@ -3031,7 +3031,7 @@ namespace mibeDex.SchemaCompare
       // A contract that is otherwise equal becomes Alter when any mapping differs. A contract that
       // is created, dropped or altered keeps its own action.
       if(syncAction1 != 16 && contractPair.SyncAction1 == 16)
-        contractPair.SyncAction1 |= 8; // Alter
+        contractPair.SyncAction1 = 8; // Alter
       if(syncAction2 != 16 && contractPair.SyncAction2 == 16)
         contractPair.SyncAction2 = 8; // Alter
 

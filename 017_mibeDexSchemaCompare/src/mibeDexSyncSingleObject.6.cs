@@ -80,7 +80,7 @@ namespace mibeDex.SchemaCompare {
 				} else if ((defaultPair.SyncAction2 & (long)SyncActionType.Add) != 0) {
 					scriptObject.ScriptAdd2 = mibeDexScriptObject.Script(defaultPair.LeftEntity, ScriptActionAdd, Batch2);
 					scriptObject.LogAdd2 += mibeDexSyncScriptLogConst.ADD_DEFAULT.Replace("%s", mibeDexFormat.FullNameB(defaultPair.LeftEntity)) + mibeDexFormat.FormatLineBreak(1);
-				} else if ((defaultPair.SyncAction2 & (long)SyncActionType_Type.AddSource) != 0 && (defaultPair.SyncAction1 & (long)SyncActionType.Drop) == 0) {
+				} else if ((defaultPair.SyncAction2 & (long)SyncActionType_Type.AddSource) != 0 && (defaultPair.SyncAction2 & (long)SyncActionType.Drop) == 0) {
 					scriptObject.ScriptAdd2 = mibeDexScriptObject.Script(defaultPair.RightEntity, ScriptActionAdd, Batch2) + mibeDexFormat.FormatLineBreak(1);
 					scriptObject.LogAdd2 += mibeDexSyncScriptLogConst.ADD_DEFAULT.Replace("%s", mibeDexFormat.FullNameB(defaultPair.RightEntity)) + mibeDexFormat.FormatLineBreak(1);
 				}
@@ -153,7 +153,7 @@ namespace mibeDex.SchemaCompare {
 				} else if ((rulePair.SyncAction2 & (long)SyncActionType.Add) != 0) {
 					scriptObject.ScriptAdd2 = rulePair.LeftEntity.ScriptObject(ScriptActionAdd, Batch2, rightCompatibility);
 					scriptObject.LogAdd2 += mibeDexSyncScriptLogConst.sLogAddRule.Replace("%s", mibeDexFormat.FullNameB(rulePair.LeftEntity)) + mibeDexFormat.FormatLineBreak(1);
-				} else if ((rulePair.SyncAction2 & (long)SyncActionType_Type.AddSource) != 0 && (rulePair.SyncAction1 & (long)SyncActionType.Drop) == 0) {
+				} else if ((rulePair.SyncAction2 & (long)SyncActionType_Type.AddSource) != 0 && (rulePair.SyncAction2 & (long)SyncActionType.Drop) == 0) {
 					scriptObject.ScriptAdd2 = rulePair.RightEntity.ScriptObject(ScriptActionAdd, Batch2, rightCompatibility) + mibeDexFormat.FormatLineBreak(1);
 					scriptObject.LogAdd2 += mibeDexSyncScriptLogConst.sLogAddRule.Replace("%s", mibeDexFormat.FullNameB(rulePair.RightEntity)) + mibeDexFormat.FormatLineBreak(1);
 				}
@@ -332,7 +332,7 @@ namespace mibeDex.SchemaCompare {
 						.Replace("%t", mibeDexFormat.ParentFullNameB(defaultBoundColumnLeft))
 						.Replace("%s", mibeDexFormat.FullNameB(defaultBoundColumnLeft)) + mibeDexFormat.FormatLineBreak(1);
 				} else if ((entityPair.SyncAction2 & (long)SyncActionType_Type.UpdateDependenceSource) != 0 || (entityPair.SyncAction2 & (long)SyncActionType_Type.AddSource) != 0) {
-					if ((entityPair.SyncAction1 & (long)SyncActionType.Drop) == 0) {
+					if ((entityPair.SyncAction2 & (long)SyncActionType.Drop) == 0) {
 						scriptObject.ScriptAdd2 = ((Entity)entityPair.RightEntity).ScriptObject(ScriptActionAdd, "", rightCompatibility);
 						scriptObject.LogAdd2 += mibeDexSyncScriptLogConst.sLogBindDefault
 							.Replace("%d", mibeDexFormat.FullNameB(defaultBoundColumnRight.BoundDefault))

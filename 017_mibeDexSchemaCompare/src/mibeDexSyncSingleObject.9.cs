@@ -366,7 +366,7 @@ namespace mibeDex.SchemaCompare
 				}
 				// 1. case, rigth db has user missing in the left db
 				// in that side add all users of left db
-				else if ((entityPair.SyncAction1 & SA_ADD_OBJECT) != 0
+				if ((entityPair.SyncAction1 & SA_ADD_OBJECT) != 0
 							||
 						(entityPair.SyncAction1 & SA_INVALIDATED_OBJECT) != 0)
 				{

@@ -424,8 +424,7 @@ namespace mibeDex.telneLio
 			return GetDataTypeCasting(toType, fromType);
 		}
 		/// <summary>
-		/// Both types must index the tables, so passing sql_unknown here throws
-		/// IndexOutOfRangeException.
+		/// A type that is not in the tables, sql_unknown, casts only to itself.
 		/// </summary>
 		[System.ComponentModel.EditorBrowsable(System.ComponentModel.EditorBrowsableState.Never)]
 		public static SqlDataTypeCastingEnum GetDataTypeCasting(SqlDataTypeEnum toType, SqlDataTypeEnum fromType)
@@ -437,6 +436,9 @@ namespace mibeDex.telneLio
 					return SqlDataTypeCastingEnum.Explicit;
 				else
 					return SqlDataTypeCastingEnum.Implicit;
+
+			if (toType == SqlDataTypeEnum.sql_unknown || fromType == SqlDataTypeEnum.sql_unknown)
+				return SqlDataTypeCastingEnum.NotAllowed;
 			
 			// The (max) types share the bit of their base type, so varchar(max) is treated as
 			// varchar.

@@ -1186,7 +1186,7 @@ namespace mibeDex.ObjectSchema
 					// ... + ' splices that expression into the surrounding dynamic string. Running
 					// the script later gives a shorter lifetime.
 					if(route.ExpirationDate != DateTime.MaxValue)
-						sCreateRouteLine = sCreateRouteLine + mibeDexFormat.FormatLineBreak(1) + mibeDexFormat.FormatTabs(1) + "LIFETIME = ' + CAST(DATEDIFF(ss, GETUTCDATE(), '" + route.ExpirationDate.ToString("yyyy-MM-dd HH:mm:ss.fff") + "') as VARCHAR(20)) + '," ;
+						sCreateRouteLine = sCreateRouteLine + mibeDexFormat.FormatLineBreak(1) + mibeDexFormat.FormatTabs(1) + "LIFETIME = ' + CAST(DATEDIFF(ss, GETUTCDATE(), '" + route.ExpirationDate.ToString("yyyy-MM-dd HH:mm:ss.fff", System.Globalization.CultureInfo.InvariantCulture) + "') as VARCHAR(20)) + '," ;
 
 					if(route.Address != string.Empty)
 						sCreateRouteLine = sCreateRouteLine + mibeDexFormat.FormatLineBreak(1) + mibeDexFormat.FormatTabs(1) + "ADDRESS = '" + sQuote + mibeDexFormat.FormatForOutputScript(route.Address) + sQuote + "',";
@@ -2385,7 +2385,7 @@ namespace mibeDex.ObjectSchema
 
 			if (partFunction == null)
 				return sbMain;
-			// "T" here is a literal; the ":" follow the current culture's time separator. The
+			// "T" here is a literal; the invariant culture keeps the ":" and the calendar. The
 			// range value 2024-01-31 00:00 is written as '2024-01-31T00:00:00.000'.
 			string sDateTimeFormat = "yyyy-MM-ddTHH:mm:ss.fff";
 
@@ -2457,12 +2457,12 @@ namespace mibeDex.ObjectSchema
 						// '20').
 						if(sRangeValues == string.Empty)
 							if(sqlDataType == global::mibeDex.telneLio.SqlDataTypeEnum.DateDatetimeString || sqlDataType == global::mibeDex.telneLio.SqlDataTypeEnum.TimeString)
-								sRangeValues = sRangeValues + sStringBegin + ((DateTime)partFunction.Ranges[i]).ToString(sDateTimeFormat) + sStringEnd;
+								sRangeValues = sRangeValues + sStringBegin + ((DateTime)partFunction.Ranges[i]).ToString(sDateTimeFormat, System.Globalization.CultureInfo.InvariantCulture) + sStringEnd;
 							else
 								sRangeValues = sRangeValues + sStringBegin + partFunction.Ranges[i].ToString() + sStringEnd;
 						else
 							if(sqlDataType == global::mibeDex.telneLio.SqlDataTypeEnum.DateDatetimeString || sqlDataType == global::mibeDex.telneLio.SqlDataTypeEnum.TimeString)
-								sRangeValues = sRangeValues + ", " + sStringBegin + ((DateTime)partFunction.Ranges[i]).ToString(sDateTimeFormat) + sStringEnd;
+								sRangeValues = sRangeValues + ", " + sStringBegin + ((DateTime)partFunction.Ranges[i]).ToString(sDateTimeFormat, System.Globalization.CultureInfo.InvariantCulture) + sStringEnd;
 							else
 								sRangeValues = sRangeValues + ", " + sStringBegin + partFunction.Ranges[i].ToString() + sStringEnd;
 					}

@@ -205,11 +205,13 @@ namespace mibeDex.ObjectSchema
 			if (true==bUseTConnection) 
 			{
 				// Open a connection with Windows authentication
-				sNewConnString = "Integrated Security=SSPI;"
-					+ "Initial Catalog=" + sDatabase + ";"
-					+ "Data Source=" + sSQLInstance + ";"
-					+ "Pooling=" + ((bPooled) ? "true" : "false") + ";"
-					+ "Connect Timeout=" + this.iConnTimeout.ToString();
+				SqlConnectionStringBuilder oBuilder = new SqlConnectionStringBuilder();
+				oBuilder.IntegratedSecurity = true;
+				oBuilder.InitialCatalog = sDatabase;
+				oBuilder.DataSource = sSQLInstance ?? string.Empty;
+				oBuilder.Pooling = bPooled;
+				oBuilder.ConnectTimeout = this.iConnTimeout;
+				sNewConnString = oBuilder.ConnectionString;
 			} 
 			else 
 			{
@@ -254,11 +256,13 @@ namespace mibeDex.ObjectSchema
 			if (true==bUseTConnection) 
 			{
 				// Open a connection with Windows authentication
-				sNewConnString = "Integrated Security=SSPI;"
-					+ "Initial Catalog=" + database + ";"
-					+ "Data Source=" + sSQLInstance + ";"
-					+ "Pooling=" + ((bPooled) ? "true" : "false") + ";"
-					+ "Connect Timeout=" + this.iConnTimeout.ToString();
+				SqlConnectionStringBuilder oBuilder = new SqlConnectionStringBuilder();
+				oBuilder.IntegratedSecurity = true;
+				oBuilder.InitialCatalog = database ?? string.Empty;
+				oBuilder.DataSource = sSQLInstance ?? string.Empty;
+				oBuilder.Pooling = bPooled;
+				oBuilder.ConnectTimeout = this.iConnTimeout;
+				sNewConnString = oBuilder.ConnectionString;
 			} 
 			else 
 			{

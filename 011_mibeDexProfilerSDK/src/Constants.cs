@@ -27,8 +27,8 @@ namespace mibeDex.Profiler.SDK
             // Databases are listed from master, so the query does not depend on which database the
             // login would open by default.
             connectionStringBuilder.InitialCatalog = "master";
-            connectionStringBuilder.Password = server.Password;
-            connectionStringBuilder.UserID = server.Username;
+            connectionStringBuilder.Password = server.Password ?? string.Empty;
+            connectionStringBuilder.UserID = server.Username ?? string.Empty;
             // When IntegratedSecurity is true, SqlClient authenticates with the Windows identity
             // and ignores the UserID and Password set above.
             connectionStringBuilder.IntegratedSecurity = server.UseWindowsAuthentication;

@@ -167,8 +167,8 @@ namespace mibeDex.Profiler.SDK
             SqlConnectionStringBuilder connectionStringBuilder = new SqlConnectionStringBuilder();
             connectionStringBuilder.DataSource = this.SqlServer.ServerName;
             connectionStringBuilder.IntegratedSecurity = this.SqlServer.UseWindowsAuthentication;
-            connectionStringBuilder.Password = this.SqlServer.Password;
-            connectionStringBuilder.UserID = this.SqlServer.Username;
+            connectionStringBuilder.Password = this.SqlServer.Password ?? string.Empty;
+            connectionStringBuilder.UserID = this.SqlServer.Username ?? string.Empty;
             // A one-second connect timeout lets an unreachable server fail fast, which then also
             // yields 0.
             connectionStringBuilder.ConnectTimeout = 1;

@@ -156,8 +156,8 @@ namespace mibeDex.Profiler.SDK {
                 SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
                 csb.DataSource = sqlServer.ServerName;
                 csb.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
-                csb.Password = sqlServer.Password;
-                csb.UserID = sqlServer.Username;
+                csb.Password = sqlServer.Password ?? string.Empty;
+                csb.UserID = sqlServer.Username ?? string.Empty;
 
                 cmQueryChanged.Connection = new SqlConnection();
                 cmQueryChanged.Connection.ConnectionString = csb.ConnectionString;
@@ -232,8 +232,8 @@ namespace mibeDex.Profiler.SDK {
                 SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
                 csb.DataSource = sqlServer.ServerName;
                 csb.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
-                csb.Password = sqlServer.Password;
-                csb.UserID = sqlServer.Username;
+                csb.Password = sqlServer.Password ?? string.Empty;
+                csb.UserID = sqlServer.Username ?? string.Empty;
 
                 cmQueryChanged.Connection = new SqlConnection();
                 cmQueryChanged.Connection.ConnectionString = csb.ConnectionString;

@@ -206,8 +206,8 @@ namespace mibeDex.Profiler.SDK
 
                 csb.DataSource = sqlServer.ServerName;
                 csb.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
-                csb.Password = sqlServer.Password;
-                csb.UserID = sqlServer.Username;
+                csb.Password = sqlServer.Password ?? string.Empty;
+                csb.UserID = sqlServer.Username ?? string.Empty;
 
                 cmQueryChanged.Connection=new SqlConnection();
                 cmQueryChanged.Connection.ConnectionString = csb.ConnectionString;
@@ -315,8 +315,8 @@ namespace mibeDex.Profiler.SDK
 
                 csb.DataSource = sqlServer.ServerName;
                 csb.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
-                csb.Password = sqlServer.Password;
-                csb.UserID = sqlServer.Username;
+                csb.Password = sqlServer.Password ?? string.Empty;
+                csb.UserID = sqlServer.Username ?? string.Empty;
 
                 cmQueryChanged.Connection = new SqlConnection();
                 cmQueryChanged.Connection.ConnectionString = csb.ConnectionString;

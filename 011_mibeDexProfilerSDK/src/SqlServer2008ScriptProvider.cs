@@ -38,8 +38,8 @@ namespace mibeDex.Profiler.SDK
                 cmd.CommandType = System.Data.CommandType.Text;
                 builder.DataSource = sqlServer.ServerName;
                 builder.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
-                builder.Password = sqlServer.Password;
-                builder.UserID = sqlServer.Username;
+                builder.Password = sqlServer.Password ?? string.Empty;
+                builder.UserID = sqlServer.Username ?? string.Empty;
                 cmd.Connection = new SqlConnection();
                 cmd.Connection.ConnectionString = builder.ConnectionString;
                 cmd.Connection.Open();
@@ -102,8 +102,8 @@ namespace mibeDex.Profiler.SDK
                 cmd.CommandType = System.Data.CommandType.Text;
                 builder.DataSource = sqlServer.ServerName;
                 builder.IntegratedSecurity = sqlServer.UseWindowsAuthentication;
-                builder.Password = sqlServer.Password;
-                builder.UserID = sqlServer.Username;
+                builder.Password = sqlServer.Password ?? string.Empty;
+                builder.UserID = sqlServer.Username ?? string.Empty;
                 cmd.Connection = new SqlConnection();
                 cmd.Connection.ConnectionString = builder.ConnectionString;
                 cmd.Connection.Open();

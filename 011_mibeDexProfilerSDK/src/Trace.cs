@@ -555,8 +555,8 @@ namespace mibeDex.Profiler.SDK
             // With Windows authentication on, the user name and password set below are ignored by
             // the connection.
             objSqlCnStrBld.IntegratedSecurity = traceSqlServer.SqlServer.UseWindowsAuthentication;
-            objSqlCnStrBld.Password = traceSqlServer.SqlServer.Password;
-            objSqlCnStrBld.UserID = traceSqlServer.SqlServer.Username;
+            objSqlCnStrBld.Password = traceSqlServer.SqlServer.Password ?? string.Empty;
+            objSqlCnStrBld.UserID = traceSqlServer.SqlServer.Username ?? string.Empty;
 
             objSqlCommand.Connection = new System.Data.SqlClient.SqlConnection();
             objSqlCommand.Connection.ConnectionString = objSqlCnStrBld.ConnectionString;

@@ -728,8 +728,8 @@ namespace mibeDex.Profiler.SDK
 			var connectionStringBuilder = new SqlConnectionStringBuilder();
 			connectionStringBuilder.DataSource = SqlServer.ServerName;
 			connectionStringBuilder.IntegratedSecurity = SqlServer.UseWindowsAuthentication;
-			connectionStringBuilder.Password = SqlServer.Password;
-			connectionStringBuilder.UserID = SqlServer.Username;
+			connectionStringBuilder.Password = SqlServer.Password ?? string.Empty;
+			connectionStringBuilder.UserID = SqlServer.Username ?? string.Empty;
             
 			sqlCommand.Connection = new SqlConnection();
 			sqlCommand.Connection.ConnectionString = connectionStringBuilder.ConnectionString;
@@ -857,8 +857,8 @@ namespace mibeDex.Profiler.SDK
 		                                          DataSource = SqlServer.ServerName,
 		                                          InitialCatalog = "tempdb",
 		                                          IntegratedSecurity = SqlServer.UseWindowsAuthentication,
-		                                          Password = SqlServer.Password,
-		                                          UserID = SqlServer.Username
+		                                          Password = SqlServer.Password ?? string.Empty,
+		                                          UserID = SqlServer.Username ?? string.Empty
 		                                      };
 
 		    sqlCommand.Connection = new SqlConnection();
@@ -1319,8 +1319,8 @@ namespace mibeDex.Profiler.SDK
 			var connectionStringBuilder = new SqlConnectionStringBuilder();
 			connectionStringBuilder.DataSource = SqlServer.ServerName;
 			connectionStringBuilder.IntegratedSecurity = SqlServer.UseWindowsAuthentication;
-			connectionStringBuilder.Password = SqlServer.Password;
-			connectionStringBuilder.UserID = SqlServer.Username;
+			connectionStringBuilder.Password = SqlServer.Password ?? string.Empty;
+			connectionStringBuilder.UserID = SqlServer.Username ?? string.Empty;
 
             sqlCommand.Connection = new SqlConnection();
 			sqlCommand.Connection.ConnectionString = connectionStringBuilder.ConnectionString;
@@ -1375,8 +1375,8 @@ namespace mibeDex.Profiler.SDK
 			connectionStringBuilder.DataSource = SqlServer.ServerName;
 			connectionStringBuilder.InitialCatalog = "tempdb";
 			connectionStringBuilder.IntegratedSecurity = SqlServer.UseWindowsAuthentication;
-			connectionStringBuilder.Password = SqlServer.Password;
-			connectionStringBuilder.UserID = SqlServer.Username;
+			connectionStringBuilder.Password = SqlServer.Password ?? string.Empty;
+			connectionStringBuilder.UserID = SqlServer.Username ?? string.Empty;
 			
 			sqlCommand.Connection = new SqlConnection();
 			sqlCommand.Connection.ConnectionString = connectionStringBuilder.ConnectionString;

@@ -71,8 +71,8 @@ namespace mibeDex.Profiler.Service
             SqlConnectionStringBuilder sb = new SqlConnectionStringBuilder();
             sb.DataSource = entity.SqlServer.ServerName;
             sb.IntegratedSecurity = entity.SqlServer.UseWindowsAuthentication;
-            sb.Password = entity.SqlServer.Password;
-            sb.UserID = entity.SqlServer.Username;
+            sb.Password = entity.SqlServer.Password ?? string.Empty;
+            sb.UserID = entity.SqlServer.Username ?? string.Empty;
             // A one-second connect timeout keeps an unreachable server from blocking for long; a
             // failure to connect throws.
             sb.ConnectTimeout = 1;

@@ -961,8 +961,8 @@ namespace mibeDex.Profiler.Service
             SqlConnectionStringBuilder csb = new SqlConnectionStringBuilder();
             csb.DataSource = server.ServerName;
             csb.InitialCatalog = "";
-            csb.Password = server.Password;
-            csb.UserID = server.Username;
+            csb.Password = server.Password ?? string.Empty;
+            csb.UserID = server.Username ?? string.Empty;
             csb.IntegratedSecurity = server.UseWindowsAuthentication;
 
             result = TestServerConnectionSuccessful(csb.ConnectionString);

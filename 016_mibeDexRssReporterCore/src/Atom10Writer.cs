@@ -338,7 +338,7 @@ namespace mibeDex.RssReporter.Core
 				return;
 			}
 
-			WriteElement(FEED_LOGO, image.ImageUrl, false, LEVEL_2_SPACES);
+			WriteElement(FEED_LOGO, image.ImageUrl, true, LEVEL_2_SPACES);
 		}
 
 		/// <summary>

@@ -65,6 +65,28 @@ namespace mibeDex.RssReporter
             FeedStorage feed = Storage.Instance.GetFeed(feedId);
             return feed != null && UserOwnsServer(feed.ServerId);
         }
+
+        private static bool UserOwnsDatabase(int databaseId)
+        {
+            UserStorage user = SessionHelper.GetUser();
+            if (user == null)
+            {
+                return false;
+            }
+
+            foreach (ServerStorage server in Storage.Instance.GetServersByUserId(user.Id))
+            {
+                foreach (DatabaseStorage database in server.Databases)
+                {
+                    if (database.Id == databaseId)
+                    {
+                        return true;
+                    }
+                }
+            }
+
+            return false;
+        }
         #endregion
 
         #region Errors
@@ -235,7 +257,7 @@ namespace mibeDex.RssReporter
 
                 if (pageMode == PAGE_MODE_EDIT_QUERY)
                 {
-                    if (!GetFeedId(out feedId))
+                    if (!GetFeedId(out feedId) || !UserOwnsFeed(feedId))
                     {
                         PrintError(string.Format(TextResource.FEED_ID_NOT_FOUND, "\n"));
                         return;
@@ -518,7 +540,7 @@ namespace mibeDex.RssReporter
                 }
                 else
                 {
-                    if (!GetServerId(out serverId))
+                    if (!GetServerId(out serverId) || !UserOwnsServer(serverId))
                     {
                         PrintError(TextResource.SERVER_ID_NOT_FOUND);
                         return;
@@ -1541,6 +1563,13 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsDatabase(databaseId))
+                {
+                    result.HasError = true;
+                    result.Error = string.Format(TextResource.DATABASE_ID_NOT_FOUND, "\n");
+                    return result;
+                }
+
                 Storage.Instance.DeleteDatabase(databaseId);
                 return result;
             }

@@ -188,9 +188,13 @@ namespace mibeDex.SchemaCompare
 				return 1;
 			// A pair with a side present ranks above one missing that side, so single-sided pairs
 			// sort before full pairs.
-			if ((_leftEntity != null && cPair.LeftEntity == null) || (_rightEntity != null && cPair.RightEntity == null))
+			if (_leftEntity != null && cPair.LeftEntity == null)
 				return 1;
-			if ((_leftEntity == null && cPair.LeftEntity != null) || (_rightEntity == null && cPair.RightEntity != null))
+			if (_leftEntity == null && cPair.LeftEntity != null)
+				return -1;
+			if (_rightEntity != null && cPair.RightEntity == null)
+				return 1;
+			if (_rightEntity == null && cPair.RightEntity != null)
 				return -1;
 
 			//Left side compare, left may or may not have value

@@ -144,10 +144,16 @@ using SchemaOption = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 			// A pair that has a side the other lacks sorts after it; a pair missing a side sorts
 			// before.
-			if((_leftEntity!=null && cPair.LeftEntity==null) || (_rightEntity!=null && cPair.RightEntity==null))
+			if(_leftEntity!=null && cPair.LeftEntity==null)
 				return 1;
 
-			if((_leftEntity==null && cPair.LeftEntity!=null) || (_rightEntity==null && cPair.RightEntity!=null))
+			if(_leftEntity==null && cPair.LeftEntity!=null)
+				return -1;
+
+			if(_rightEntity!=null && cPair.RightEntity==null)
+				return 1;
+
+			if(_rightEntity==null && cPair.RightEntity!=null)
 				return -1;
 				
 			// Compare left entities

@@ -313,11 +313,13 @@ namespace mibeDex.SchemaCompare
             // side that the other pair has sorts before it.
             if (cPair == null) return 1;
 
-            if ((_leftEntity != null && cPair.LeftEntity == null) ||
-                (_rightEntity != null && cPair.RightEntity == null))
+            if (_leftEntity != null && cPair.LeftEntity == null)
                 return 1;
-            if ((_leftEntity == null && cPair.LeftEntity != null) ||
-                (_rightEntity == null && cPair.RightEntity != null))
+            if (_leftEntity == null && cPair.LeftEntity != null)
+                return -1;
+            if (_rightEntity != null && cPair.RightEntity == null)
+                return 1;
+            if (_rightEntity == null && cPair.RightEntity != null)
                 return -1;
 
 

@@ -161,6 +161,16 @@ namespace mibeDex.SchemaCompare
 				if (this.sbServicePairs != null)
 					this.sbServicePairs.FlagObjects((DBObjectCollection)null, cascadeToChildren);
 			}
+			if ((includedObjectTypes & (long)DDStateObjectTypes.RemoteServiceBinding) == 0)
+			{
+				if (this.sbBindingPairs != null)
+					this.sbBindingPairs.FlagObjects((DBObjectCollection)null, cascadeToChildren);
+			}
+			if ((includedObjectTypes & (long)DDStateObjectTypes.ServicePriority) == 0)
+			{
+				if (this.sbPriorityPairs != null)
+					this.sbPriorityPairs.FlagObjects((DBObjectCollection)null, cascadeToChildren);
+			}
 			if ((includedObjectTypes & (long)DDStateObjectTypes.DatabaseDMLTrigger) == 0)
 			{
 				if (this.dbTriggerPairs != null)
@@ -246,6 +256,10 @@ namespace mibeDex.SchemaCompare
 				this.sbRoutePairs.FlagObjects(includedRelationTypes, cascadeToChildren);
 			if (this.sbServicePairs != null)
 				this.sbServicePairs.FlagObjects(includedRelationTypes, cascadeToChildren);
+			if (this.sbBindingPairs != null)
+				this.sbBindingPairs.FlagObjects(includedRelationTypes, cascadeToChildren);
+			if (this.sbPriorityPairs != null)
+				this.sbPriorityPairs.FlagObjects(includedRelationTypes, cascadeToChildren);
 			if (this.dbTriggerPairs != null)
 				this.dbTriggerPairs.FlagObjects(includedRelationTypes, cascadeToChildren);
 			if (this.srvTriggerPairs != null)

@@ -331,6 +331,13 @@ namespace mibeDex.Tests.DataCompareUI
             Assert.Contains("DELETE FROM \"SALES_PROD\".\"CUSTOMER\" WHERE \"ID\" = 4;", script);
             Assert.Contains("INSERT INTO \"SALES_PROD\".\"CUSTOMER\"", script);
 
+            // The script's menu offers Copy once text is selected (the viewer was made empty).
+            OracleScriptViewer viewer = P.All<OracleScriptViewer>(form).First(v => v.Text.Contains("UPDATE"));
+            viewer.SelectAll();
+            viewer.ContextMenuStrip.Show(viewer, System.Drawing.Point.Empty);
+            Assert.True(GridMenu(viewer, "Copy").Enabled);
+            viewer.ContextMenuStrip.Close();
+
             string file = Path.Combine(program.Root, "sync.sql");
             AnswerSaveDialog(file);
             program.OnMessage("OK");

@@ -173,6 +173,12 @@ namespace mibeDex.Tests.Profiler
         /// <summary>A trace of SQL:BatchCompleted (TextData, LoginName, DatabaseName, Duration) on Orders, for logins LIKE 'ali%'.</summary>
         private ITraceDto SaveTrace(string name, int loadIntervalInSeconds)
         {
+            return SaveTrace(name, loadIntervalInSeconds, "ali%");
+        }
+
+        /// <summary>The same trace, for logins LIKE loginPattern.</summary>
+        private ITraceDto SaveTrace(string name, int loadIntervalInSeconds, string loginPattern)
+        {
             IEventCategoryDto category = factory.CreateEventCategory();
             category.Name = name + " category";
             factory.SaveEventCategory(category);
@@ -208,7 +214,7 @@ namespace mibeDex.Tests.Profiler
             filter.EventColumn = definition.EventColumnDtos.Single(c => c.Name == "LoginName");
             ITraceFilterItemDto item = factory.CreateTraceFilterItem();
             item.ComparisonOperator = 6;
-            item.Value = "ali%";
+            item.Value = loginPattern;
             filter.TraceFilterItems = new List<ITraceFilterItemDto> { item };
             trace.TraceFilterDtos.Add(filter);
             factory.SaveTraceDefinition(trace);
@@ -265,6 +271,16 @@ namespace mibeDex.Tests.Profiler
         }
 
         [Fact]
+        public void TraceFilteredOnAValueWithBracesStarts()
+        {
+            ITraceDto trace = SetStatus(SaveTrace("Braces " + traced.Port, 30, "{ali}%"), 1, true);
+
+            Assert.Equal("Started", trace.StatusName);
+            SetStatus(factory.GetTraceById(trace.Id), 0, false);
+            factory.DeleteTrace(trace);
+        }
+
+        [Fact]
         public void StoppedTraceIsDisabledEnabledAndDeleted()
         {
             ITraceDto trace = SaveTrace("Switched " + traced.Port, 30);
@@ -295,6 +311,41 @@ namespace mibeDex.Tests.Profiler
             ProfilerServiceProcess.WaitFor(() => factory.GetTraceById(trace.Id).Status == 1, 75);
             Assert.True(factory.GetTraceById(trace.Id).StartedFromSchedule);
             SetStatus(factory.GetTraceById(trace.Id), 0, false);
+            factory.DeleteTrace(trace);
+        }
+
+        [Fact]
+        public void ScheduleWithoutEndDateIsReadAndKeptOpenWhenTheTraceIsSaved()
+        {
+            ITraceDto trace = SaveTrace("Open-ended " + traced.Port, 30);
+            ITraceScheduleDto schedule = factory.CreateTraceSchedule();
+            schedule.ScheduleInterval = 0;
+            schedule.RepeatPeriod = 1;
+            schedule.StartDate = DateTime.Today;
+            schedule.EndDate = DateTime.Today.AddDays(1);
+            schedule.FromTime = DateTime.Today;
+            schedule.ToTime = DateTime.Today.AddSeconds(1);
+            trace.TraceSchedulesDtos.Add(schedule);
+            factory.SaveTraceDefinition(trace);
+            // an open-ended schedule: stored without an end date
+            using (SqlConnection connection = new SqlConnection(database.ConnectionString("Profiler")))
+            {
+                connection.Open();
+                SqlCommand update = new SqlCommand("UPDATE TRACE_SCHEDULES SET EndDate = NULL WHERE TraceId = @TraceId", connection);
+                update.Parameters.AddWithValue("@TraceId", trace.Id);
+                Assert.Equal(1, update.ExecuteNonQuery());
+            }
+
+            trace = factory.GetTraceById(trace.Id);
+            Assert.Equal(DateTime.Today, Assert.Single(factory.GetTraceSchedules(trace)).StartDate);
+            factory.SaveTraceDefinition(trace);
+            using (SqlConnection connection = new SqlConnection(database.ConnectionString("Profiler")))
+            {
+                connection.Open();
+                SqlCommand query = new SqlCommand("SELECT EndDate FROM TRACE_SCHEDULES WHERE TraceId = @TraceId", connection);
+                query.Parameters.AddWithValue("@TraceId", trace.Id);
+                Assert.Equal(DBNull.Value, query.ExecuteScalar());
+            }
             factory.DeleteTrace(trace);
         }
 

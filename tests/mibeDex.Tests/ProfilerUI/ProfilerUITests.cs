@@ -133,6 +133,20 @@ namespace mibeDex.Tests.ProfilerUI
             Assert.True(handled, typeof(T).Name + " was not shown");
         }
 
+        /// <summary>Runs step once the message loop that is running now has turned again.</summary>
+        private static void Later(Action step)
+        {
+            Timer timer = new Timer();
+            timer.Interval = 200;
+            timer.Tick += delegate
+            {
+                timer.Stop();
+                timer.Dispose();
+                step();
+            };
+            timer.Start();
+        }
+
         /// <summary>Runs open and answers each message box it shows with Yes (else OK); gives their texts.</summary>
         private static List<string> AnswerMessageBoxes(Action open)
         {
@@ -179,6 +193,11 @@ namespace mibeDex.Tests.ProfilerUI
 
         private IEventDefinitionDto AddEventDefinition(string name)
         {
+            return AddEventDefinition(name, "SQL:BatchCompleted");
+        }
+
+        private IEventDefinitionDto AddEventDefinition(string name, string eventName)
+        {
             IEventCategoryDto category = factory.CreateEventCategory();
             category.Name = name + " category";
             factory.SaveEventCategory(category);
@@ -189,7 +208,7 @@ namespace mibeDex.Tests.ProfilerUI
             definition.SqlEvents = new List<ISqlEventDto>();
             foreach (ISqlEventDto e in factory.GetAllSqlEvents())
             {
-                if (e.Name == "SQL:BatchCompleted") definition.SqlEvents.Add(e);
+                if (e.Name == eventName) definition.SqlEvents.Add(e);
             }
             definition.EventColumnDtos = factory.GetSqlEventColumns(definition.SqlEvents);
             definition.EventFilters = new List<IEventDefinitionFilterDto>();
@@ -350,6 +369,27 @@ namespace mibeDex.Tests.ProfilerUI
             Assert.Contains("<td><b>" + Environment.NewLine + "TextData" + Environment.NewLine + "</b></td>", export);
             Assert.Contains("SELECT * FROM Orders", export);
             Assert.DoesNotContain("UPDATE Customers", export);
+
+            // Markup in the captured text is exported as text.
+            InsertRawData(trace, "Data server", "Data batches", "SELECT Name FROM Products WHERE Price < 5 AND Code = 'R&D'");
+            ((TextBox)Get(view, "txtTextData")).Text = "Products";
+            Click(view, "btnFilter");
+            Call(view, "CreateFile", file);
+            export = File.ReadAllText(file);
+            File.Delete(file);
+            Assert.Contains("WHERE Price &lt; 5 AND Code = ", export);
+            Assert.Contains("R&amp;D", export);
+
+            // A trace whose events have other columns: filtering by every trace shows them again.
+            List<string> batchColumns = factory.GetAllEventDefitions().Single(d => d.Name == "Data batches").EventColumnDtos.Select(c => c.Name).ToList();
+            IEventDefinitionDto deadlocks = AddEventDefinition("Data deadlocks", "Lock:Deadlock");
+            DefineTrace("Deadlock trace", server, "Data deadlocks");
+            GridEXColumn other = grid.RootTable.Columns.Cast<GridEXColumn>().First(c => c.Index >= 5 && !batchColumns.Contains(c.Caption) && deadlocks.EventColumnDtos.Any(d => d.Name == c.Caption));
+            Assert.False(other.Visible);
+            ((TextBox)Get(view, "txtTextData")).Text = "";
+            ((ComboBox)Get(view, "cmbTraces")).SelectedIndex = -1;
+            Click(view, "btnFilter");
+            Assert.True(other.Visible);
         }
 
         /// <summary>Selects the named trace's row in the Traces tab, as a click on it does.</summary>
@@ -502,6 +542,35 @@ namespace mibeDex.Tests.ProfilerUI
         }
 
         [Fact]
+        public void AddServer_AMissingTracePathKeepsTheDialogOpenAndTheCorrectedServerIsSaved()
+        {
+            bool correctedInTheSameDialog = false;
+            List<string> messages = AnswerMessageBoxes(delegate
+            {
+                WithDialog<AddServerForm>(delegate { Call(main, "mniAddServer_Activate", main, EventArgs.Empty); }, delegate(AddServerForm dialog)
+                {
+                    ((ComboBox)Get(dialog, "cmbServers")).Text = "127.0.0.1," + fixture.Server.Port;
+                    ((TextBox)Get(dialog, "txtName")).Text = "Corrected server";
+                    ((RadioButton)Get(dialog, "rSQLServerAuthentication")).Checked = true;
+                    ((TextBox)Get(dialog, "txtUsername")).Text = "sa";
+                    ((TextBox)Get(dialog, "txtPassword")).Text = "x";
+                    Click(dialog, "btnOk");
+                    // The user corrects the field once the dialog is back in its own loop.
+                    Later(delegate
+                    {
+                        correctedInTheSameDialog = true;
+                        ((TextBox)Get(dialog, "txtTracePath")).Text = Path.GetTempPath();
+                        Click(dialog, "btnOk");
+                    });
+                });
+            });
+            Assert.True(correctedInTheSameDialog, "the dialog closed on the missing trace path");
+            Assert.Single(messages);
+            ISqlServerDto saved = factory.GetServers().Single(s => s.Name == "Corrected server");
+            Assert.StartsWith(Path.GetTempPath(), saved.TracePath);
+        }
+
+        [Fact]
         public void Categories_ACategoryWithEventDefinitionsIsNotDeleted()
         {
             AddEventDefinition("Kept");
@@ -526,6 +595,29 @@ namespace mibeDex.Tests.ProfilerUI
                 Click(dialog, "btnOk");
             });
             Assert.Equal(7, factory.GetApplicationSettings().MaximumFileCount);
+        }
+
+        [Fact]
+        public void Settings_AWrongFieldKeepsTheDialogOpenAndTheCorrectedValueIsSaved()
+        {
+            bool correctedInTheSameDialog = false;
+            List<string> messages = AnswerMessageBoxes(delegate
+            {
+                WithDialog<AppSettingsForm>(delegate { Call(main, "mniAppSettings_Activate", main, EventArgs.Empty); }, delegate(AppSettingsForm dialog)
+                {
+                    ((TextBox)Get(dialog, "txtMaxFileCount")).Text = "seven";
+                    Click(dialog, "btnOk");
+                    Later(delegate
+                    {
+                        correctedInTheSameDialog = true;
+                        ((TextBox)Get(dialog, "txtMaxFileCount")).Text = "9";
+                        Click(dialog, "btnOk");
+                    });
+                });
+            });
+            Assert.True(correctedInTheSameDialog, "the dialog closed on the wrong field");
+            Assert.Single(messages);
+            Assert.Equal(9, factory.GetApplicationSettings().MaximumFileCount);
         }
 
         [Fact]

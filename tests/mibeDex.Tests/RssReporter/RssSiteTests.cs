@@ -208,7 +208,7 @@ namespace mibeDex.Tests.RssReporter
             ServerStorage server = SaveServer(user, "server-new", "", "Sales");
             Assert.Equal(new[] { "Sales" }, server.Databases.Select(d => d.Name));
             Assert.Equal(3, server.Connection.ConnectionTimeout);
-            UIServerAndDatabases read = WorkspacePage.GetServer(server.Id);
+            UIServerAndDatabases read = InRequest(() => WorkspacePage.GetServer(server.Id));
             Assert.Contains("checked />Sales", read.Databases);
             Assert.DoesNotContain("checked />RssReporter", read.Databases);
 
@@ -246,7 +246,7 @@ namespace mibeDex.Tests.RssReporter
             bool suspended;
             Assert.Contains("Media is damaged", FeedGenerator.Instance.CreateJobHistoryFeed(server.Guid, RssServerFixture.JobA, "0", "http://h", "http://h/f", out suspended).CreateFeed());
             Assert.Equal(2, Items(FeedGenerator.Instance.CreateJobLastExecutionSummaryFeed(feeds[1].Guid, "http://h", "http://h/f", out suspended)));
-            WorkspacePage.DeleteServerFeeds(server.Id);
+            InRequest(() => WorkspacePage.DeleteServerFeeds(server.Id));
             Assert.Empty(Storage.Instance.GetFeedsByServerId(server.Id));
         }
 
@@ -281,17 +281,23 @@ namespace mibeDex.Tests.RssReporter
             Assert.Contains("href=\"owner/orders\"", InRequest(() => WorkspacePage.GetDatabaseFeeds(salesId)).QueryFeeds);
             Assert.NotNull(RouteTable.Routes["rss." + query.Id]);
 
+            UserProfileStorage profile = Storage.Instance.GetUserProfile(user.Id);
+            profile.FeedImage = "http://h/logo.png?size=2&v=3";
+            profile.FeedImageUrl = "http://h/?page=1&sort=2";
+            Storage.Instance.InsertOrUpdateUserProfile(profile);
             bool suspended;
             string rss = FeedGenerator.Instance.CreateQueryFeed(query.Guid, "http://h", "http://h/owner/orders", out suspended).CreateFeed();
             Assert.Contains("<rss version='2.0'", rss);
+            Assert.Equal("http://h/?page=1&sort=2", XDocument.Parse(rss).Descendants("image").Single().Element("link").Value);
             Assert.Contains("Smith & Sons", rss);
             Assert.Contains("Total", rss);
             Assert.Equal(3, Items(FeedGenerator.Instance.CreateDatabaseSizeFeed(server.Guid, "Sales", "http://h", "http://h/f", out suspended)));
 
-            UserProfileStorage profile = Storage.Instance.GetUserProfile(user.Id);
             profile.IsAtomFeed = true;
             Storage.Instance.InsertOrUpdateUserProfile(profile);
-            Assert.Contains("<feed xmlns='http://www.w3.org/2005/Atom'", FeedGenerator.Instance.CreateQueryFeed(query.Guid, "http://h", "http://h/f", out suspended).CreateFeed());
+            string atom = FeedGenerator.Instance.CreateQueryFeed(query.Guid, "http://h", "http://h/f", out suspended).CreateFeed();
+            Assert.Contains("<feed xmlns='http://www.w3.org/2005/Atom'", atom);
+            Assert.Equal("http://h/logo.png?size=2&v=3", XDocument.Parse(atom).Root.Element(XName.Get("logo", "http://www.w3.org/2005/Atom")).Value);
             Assert.Null(FeedGenerator.Instance.CreateQueryFeed(Guid.NewGuid().ToString(), "http://h", "http://h/f", out suspended));
             Assert.Null(FeedGenerator.Instance.CreateDatabaseSizeSummeryFeed(query.Guid, "http://h", "http://h/f", out suspended));
         }

@@ -211,6 +211,32 @@ namespace mibeDex.Tests.Schema
         }
 
         [Fact]
+        public void BindingsOnEitherSideOnlyArePairedAndFlagged()
+        {
+            SQLServer sqlServer = new SQLServer(connection);
+            Database left = sqlServer.GetDatabase("A"), right = sqlServer.GetDatabase("B");
+            SchemaCompare.SchemaCompare compare = new SchemaCompare.SchemaCompare(left, right);
+            compare.SchemaObjects = (long)ObjectType.DefaultObjects;
+            compare.SchemaOptions = Options;
+            compare.ReadSchema();
+            // the stand-in holds no Service Broker objects: the bindings are given as read
+            right.RemoteServiceBindings.Add(new RemoteServiceBinding("dbo", "Billing"));
+            left.RemoteServiceBindings.Add(new RemoteServiceBinding("dbo", "Shipping"));
+            right.RemoteServiceBindings.Add(new RemoteServiceBinding("dbo", "Stock"));
+            compare.PairObjects();
+
+            foreach (string name in new[] { "Billing", "Shipping", "Stock" })
+                Assert.NotNull(compare.RemoteServiceBindingPairs.GetItem("dbo", name));
+
+            DBObjectCollection included = new DBObjectCollection();
+            included.Add(new DBObject("dbo", "Billing", ObjectType.RemoteServiceBinding));
+            compare.FlagObjects(included);
+
+            Assert.True(compare.RemoteServiceBindingPairs.GetItem("dbo", "Billing").IncludeInSynchronization);
+            Assert.False(compare.RemoteServiceBindingPairs.GetItem("dbo", "Shipping").IncludeInSynchronization);
+        }
+
+        [Fact]
         public void ViewWithBrokenDependenciesIsPairedOnlyWhenAsked()
         {
             Run("A", "ALTER TABLE dbo.Customer DROP COLUMN Name");

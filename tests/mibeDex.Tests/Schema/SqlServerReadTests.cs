@@ -40,5 +40,15 @@ namespace mibeDex.Tests.Schema
 
             Assert.Equal("nvarchar(max)", db.Tables.GetItem("dbo", "Item").Columns.GetItem("Note").DataType.Name);
         }
+
+        [Fact]
+        public void LoginWhosePasswordHoldsSeparatorsReadsTheDatabase()
+        {
+            server.Logins["reader"] = "a;b=c";
+            Database db = new SQLServer(new Connection("127.0.0.1," + server.Port, "master", "reader", "a;b=c", false, 3, 30)).GetDatabase("Shop");
+            db.ReadSchemaInformation((long)ObjectType.AllObjects, 0);
+
+            Assert.NotNull(db.Tables.GetItem("dbo", "Item"));
+        }
     }
 }

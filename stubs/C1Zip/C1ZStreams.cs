@@ -7,8 +7,8 @@ using System.IO.Compression;
 namespace C1.C1Zip
 {
 	/// <summary>
-	/// Write-only stream that compresses what is written to it. Callers flush it and never close
-	/// it, so each Flush writes a complete compressed copy of all data so far to the base stream,
+	/// Write-only stream that compresses what is written to it. Each Flush, and the Close that
+	/// callers end with, writes a complete compressed copy of all data so far to the base stream,
 	/// in place of the previous one.
 	/// </summary>
 	public class C1ZStreamWriter : Stream

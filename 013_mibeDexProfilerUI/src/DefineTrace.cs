@@ -1035,7 +1035,8 @@ namespace mibeDex.Profiler.UI
 
             chkStatus.Checked = editingSchedule.Active;
             dtpStartDate.Value = editingSchedule.StartDate;
-            dtpEndDate.Value = editingSchedule.EndDate;
+            if (editingSchedule.EndDate != DateTime.MinValue)
+                dtpEndDate.Value = editingSchedule.EndDate;
             dtpFromTime.Value = editingSchedule.FromTime;
             dtpToTime.Value = editingSchedule.ToTime;
             // Selecting a new CmbItem relies on struct value equality, with Name and Value both

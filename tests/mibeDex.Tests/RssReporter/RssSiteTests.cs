@@ -33,7 +33,7 @@ namespace mibeDex.Tests.RssReporter
             new System.Web.UI.Page(); // Mono's first page puts the web's configuration in place, with settings of its own
             NameValueCollection settings = ConfigurationManager.AppSettings;
             typeof(NameObjectCollectionBase).GetProperty("IsReadOnly", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(settings, false, null);
-            foreach (XElement add in XDocument.Load(root + "014_mibeDexRssReporter/src/web.config").Descendants("add").Where(a => a.Attribute("key").Value != "RssDatabase"))
+            foreach (XElement add in XDocument.Load(root + "mibeDex.RssReporter/web.config").Descendants("add").Where(a => a.Attribute("key").Value != "RssDatabase"))
             {
                 settings[add.Attribute("key").Value] = add.Attribute("value").Value;
             }
@@ -43,7 +43,7 @@ namespace mibeDex.Tests.RssReporter
                 c.Open();
                 new SqlCommand("CREATE DATABASE RssReporter", c).ExecuteNonQuery();
                 c.ChangeDatabase("RssReporter");
-                new SqlCommand(File.ReadAllText(root + "025_mibeDexRssReporterData/src/Database/RssDatabase.sql"), c).ExecuteNonQuery();
+                new SqlCommand(File.ReadAllText(root + "mibeDex.RssReporter.Data/Database/RssDatabase.sql"), c).ExecuteNonQuery();
             }
         }
 

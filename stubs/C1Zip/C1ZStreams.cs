@@ -1,5 +1,5 @@
 // Stand-in for the third-party C1.C1Zip library (not the original): the two compression streams
-// 009's mibeDexCompress uses, over System.IO.Compression's Deflate.
+// mibeDex.ObjectSchema's mibeDexCompress uses, over System.IO.Compression's Deflate.
 using System;
 using System.IO;
 using System.IO.Compression;

@@ -57,7 +57,7 @@ namespace mibeDex.Tests.Builder
                 .Select(r => (string)r[0]));
         }
 
-        /// <summary>Builds the package of the config (as 003 and the wizard do) and runs it; its console output.</summary>
+        /// <summary>Builds the package of the config (as the command line and the wizard do) and runs it; its console output.</summary>
         private string BuildAndRun(string destinationXml)
         {
             BuilderContext context = BuilderContext.CreateFromXml(BuilderCmdTests.SourceAndConfig(server, folder, destinationXml));

@@ -14,7 +14,7 @@ using static mibeDex.Tests.BuilderUI.UiDriver;
 namespace mibeDex.Tests.BuilderUI
 {
     /// <summary>
-    /// The licence activator (004) run from its own Main, with its own app.config, in an application
+    /// The licence activator run from its own Main, with its own app.config, in an application
     /// domain of its own, against the vendor services stand-in on 8733 (a stand-in already serving the
     /// port is used as it is). A script, started when the program's message loop first idles, works
     /// the dialogs as a user would; what the message boxes said comes back to the test.

@@ -15,7 +15,7 @@ using static mibeDex.Tests.BuilderUI.UiDriver;
 namespace mibeDex.Tests.BuilderUI
 {
     /// <summary>
-    /// The builder wizard (005) opened as Program.Main opens it, behind a fresh licence store (trial),
+    /// The builder wizard opened as Program.Main opens it, behind a fresh licence store (trial),
     /// against the SQL Server stand-in, and worked through its own buttons and pages.
     /// </summary>
     [Collection("WinForms")]

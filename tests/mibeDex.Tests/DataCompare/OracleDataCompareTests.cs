@@ -8,7 +8,7 @@ using Xunit;
 namespace mibeDex.Tests.DataCompare
 {
     /// <summary>
-    /// The data compare engine as 006's OracleDataCompareManager drives it, on two schemas the
+    /// The data compare engine as the program's OracleDataCompareManager drives it, on two schemas the
     /// tests make themselves (the Oracle client stand-in keeps each schema in a SQLite file).
     /// </summary>
     public class OracleDataCompareTests : IDisposable

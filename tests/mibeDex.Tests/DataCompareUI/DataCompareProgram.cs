@@ -11,7 +11,7 @@ using mibeDex.Licensing.Oracle;
 namespace mibeDex.Tests.DataCompareUI
 {
     /// <summary>
-    /// The Oracle data compare program (006) running in the test process as its Main starts it
+    /// The Oracle data compare program running in the test process as its Main starts it
     /// (licence store, then the main window), over two schemas this class makes in the Oracle
     /// client stand-in. The program's singletons (workspace, manager, renderer) live once a
     /// process, so one main window serves every test (the test class's fixture). Modal dialogs are answered by handlers a

@@ -13,7 +13,7 @@ using P = mibeDex.Tests.DataCompareUI.DataCompareProgram;
 namespace mibeDex.Tests.DataCompareUI
 {
     /// <summary>
-    /// The jobs of the Oracle data compare program (006), driven through its own windows as a
+    /// The jobs of the Oracle data compare program, driven through its own windows as a
     /// user drives them: ribbon buttons, landing page links, dialogs and grids.
     /// </summary>
     [Collection("WinForms")]

@@ -12,7 +12,7 @@ using Xunit;
 namespace mibeDex.Tests.Schema
 {
     /// <summary>
-    /// Schema compare (017) on two databases of the SQL Server stand-in: A and B differ by a table on A only, a table on
+    /// Schema compare on two databases of the SQL Server stand-in: A and B differ by a table on A only, a table on
     /// B only, a column's length, a table's column, key, default, check and index, a view and a procedure.
     /// </summary>
     public class SchemaCompareTests : IDisposable

@@ -1,307 +1,192 @@
 using System;
-using System.Collections;
-using mibeDex.ObjectSchema;
+using System.Text;
+using System.ComponentModel;
+
 using mibeDex.telneLio;
+using mibeDex.ObjectSchema;
+using SyncSchemaOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
+using SyncScriptTransformType = mibeDex.SchemaCompare.SyncDirection;
 
 namespace mibeDex.SchemaCompare
 {
-    /// <summary>
-    /// Walks the collection by index. The position starts before the first item, so Current is only
-    /// valid after MoveNext returns true.
-    /// </summary>
-    public class SynonymPairEnumerator : IEnumerator
-    {
-        int _position;
-        SynonymPairCollection _synonymPairs;
+	/// <exclude/>
+	public class SynonymPair : EntityPairBase, System.IComparable, IExtendedPropertyPair
+	{
+		#region "Members"
 
-        public SynonymPairEnumerator(SynonymPairCollection synonymPairs)
-        {
-            _synonymPairs = synonymPairs;
-            _position = -1;
-        }
+		/// <summary>
+		/// Either side may be null when the synonym exists in only one schema.
+		/// </summary>
+		private Synonym _leftEntity;
+		private Synonym _rightEntity;
 
-        public void Reset()
-        {
-            _position = -1;
-        }
+		private EntityPairCollection _permissionPairs;
+		private EntityPairCollection _extendedPropertyPairs;
 
-        object IEnumerator.Current
-        {
-            get
-            {
-                return _synonymPairs[_position];
-            }
-        }
+		#endregion
 
-        public SynonymPair Current
-        {
-            get
-            {
-                return _synonymPairs[_position];
-            }
-        }
+		#region "Construction"
 
-        public bool MoveNext()
-        {
-            // The count is read on every step, so items added during enumeration are visited too.
-            if (_position < (_synonymPairs.Count - 1))
-            {
-                _position++;
-                return true;
-            }
-            else
-            {
-                return false;
-            }
-        }
-    }
+		/// <exclude/>
+		public SynonymPair(Synonym leftSynonym, Synonym rightSynonym)
+            : base(ObjectType.Synonym)
+		{
+			_leftEntity = leftSynonym;
+			_rightEntity = rightSynonym;
+			_permissionPairs = new EntityPairCollection();
+			// Permission and extended-property pair lists start empty and are filled by the
+			// caller.
+			_extendedPropertyPairs = new EntityPairCollection();
+		}
 
-    public class SynonymPairCollection : EntityPairBaseCollection
-    {
-        #region Search Functions
-        /// <summary>
-        /// Binary search is only correct while the list is kept sorted by pair CompareTo, which Add
-        /// ensures unless update mode is on.
-        /// </summary>
-        private object BinarySearch(SynonymPair searchEntity)
-        {
-            if (searchEntity == null) return null; // not found
-            if (this.oElements == null) return null; // not found
+		#endregion
 
-            int location = this.oElements.BinarySearch(searchEntity);
-            if (location >= 0)
-                return this.oElements[location];
+		#region "Public Properties"
 
-            return null;
-        }
+		/// <exclude/>
+		public Synonym LeftEntity
+		{
+			get { return _leftEntity; }
+			set { _leftEntity = value; }
+		}
 
-        private object RegularSearch(SynonymPair searchEntity)
-        {
-            object on = null;
+		/// <exclude/>
+		public Synonym RightEntity
+		{
+			get { return _rightEntity; }
+			set { _rightEntity = value; }
+		}
 
-            if (searchEntity == null) return null; // not found
+		/// <exclude/>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		internal EntityPairCollection PermissionPairs
+		{
+			get { return _permissionPairs; }
+		}
 
-            if (this.oElements == null) return null; // not found
+		/// <exclude/>
+		public EntityPairCollection ExtendedPropertyPairs
+		{
+			get { return _extendedPropertyPairs; }
+		}
 
-            // use regular find
-            foreach (SynonymPair s in oElements)
-            {
-                if (s.Equals(searchEntity))
-                {
-                    on = s;
-                    break;
-                }
-            }
+		#endregion
 
-            return on;
-        }
+		#region "Public Methods"
 
-        private object GetElement(SynonymPair entityPair)
-        {
-            // return element from both collections.
-            if (bSorted)
-                return BinarySearch(entityPair);
-            else
-                return RegularSearch(entityPair);
-        }
-        #endregion
+		/// <exclude/>
+		public override string GetLeftAsRightScript()
+		{
+			StringBuilder sb = new StringBuilder();
 
-        #region Flag Functions
-        /// <summary>
-        /// INTERNAL: recursively turn on or off a flag for every pair by a schema Object collection.
-        /// This function checks EVERY pair against every object in the schema object collection
-        /// </summary>
-        /// <param name="includedObjects"></param>
-        /// <returns></returns>
-        internal void FlagObjects(DBObjectCollection includedObjects, bool cascadeToChildren)
-        {
-            DBObject dbo;
-            // The result depends on whether the pair's object is found in includedObjects, matched
-            // by owner, name and object type. The left entity takes precedence. A null collection
-            // excludes every pair.
-            foreach (SynonymPair objPair in oElements)
-            {
-                if (includedObjects == null)
-                    objPair.IncludeInSynchronization = false;
-                else
-                {
-                    dbo = null;
+			// Identical synonyms script to an empty string.
+			if (ObjectRelation == ObjectRelation.Equal)
+			{
+				return string.Empty;
+			}
 
-                    // find the corresponding object to flag
-                    if (objPair.LeftEntity != null)
-                    {
-                        dbo = includedObjects.GetItem(objPair.LeftEntity.Owner, objPair.LeftEntity.Name, objPair.LeftEntity.SqlObjectType);
-                    }
-                    else if (objPair.RightEntity != null)
-                    {
-                        dbo = includedObjects.GetItem(objPair.RightEntity.Owner, objPair.RightEntity.Name, objPair.RightEntity.SqlObjectType);
-                    }
-                    if (dbo == null)
-                    {
-                        objPair.IncludeInSynchronization = false;
-                    }
-                    else
-                    {
-                        objPair.IncludeInSynchronization = true;
-                    }
-                }
+			if (schemaParent != null)
+			{
+				sb.Append(mibeDexSyncSetting.SyncObjectScriptDescription(schemaParent, _leftEntity, _rightEntity, (int)SyncScriptTransformType.LeftToRight));
 
-                if (cascadeToChildren)
-                {
-                    // Child extended properties copy the flag their parent just received.
-                    mibeDexCollectionHelper.FlagCollectionPairs(objPair.ExtendedPropertyPairs, objPair.IncludeInSynchronization);
-                }
-            }
+				// Header and set options go in only under this flag, and the footer below checks
+				// the same flag, so they stay matched.
+				if ((schemaParent.SchemaOptions & SyncSchemaOptions.IncludeSetVariables) != 0)
+				{
+					sb.Append(mibeDexSyncSetting.SyncSetOptions(schemaParent, (int)SyncScriptTransformType.LeftToRight));
+					sb.Append(mibeDexSyncSetting.SyncScriptHeader(schemaParent, (int)SyncScriptTransformType.LeftToRight));
+				}
+			}
 
-        }
+			// The base drop/add text for this direction comes first, then the child pairs.
+			mibeDexCollectionHelper.GetObjectSyncScript(ref sb, LeftAsRightDrop, LeftAsRightAdd, _extendedPropertyPairs, _permissionPairs, (int)SyncScriptTransformType.LeftToRight);
 
+			// Without a schema parent the result has neither header nor footer.
+			if (schemaParent != null && (schemaParent.SchemaOptions & SyncSchemaOptions.IncludeSetVariables) != 0)
+			{
+				sb.Append(mibeDexSyncSetting.SyncScriptFooter(schemaParent, (int)SyncScriptTransformType.LeftToRight) + mibeDexSyncSetting.SyncScriptVeryEnd());
+			}
 
-        /// <summary>
-        /// INTERNAL: recursively turn on or off a flag on every pair depending on the ObjectRelation Status.
-        /// This function checks EVERY pair and evaluates if the object will be in the schema
-        /// </summary>
-        /// <param name="includeRelationTypes"></param>
-        /// <returns></returns>
-        internal void FlagObjects(int includeRelationTypes, bool cascadeToChildren)
-        {
-            foreach (SynonymPair pair in this.oElements)
-            {
-                // includeRelationTypes is a bit mask. A pair is included when its relation shares
-                // any bit with the mask.
-                if (((int)pair.ObjectRelation & includeRelationTypes) != 0)
-                {
-                    pair.IncludeInSynchronization = true;
-                }
-                else
-                {
-                    pair.IncludeInSynchronization = false;
-                }
-                if (cascadeToChildren && (pair.ExtendedPropertyPairs != null))
-                    pair.ExtendedPropertyPairs.FlagObjects(includeRelationTypes);
-            }
-        }
-        #endregion
+			return sb.ToString();
+		}
 
-        //--------------------------------------------
-        //
-        // constructors
-        //
-        //--------------------------------------------
-        #region Synonym constructors and special functions
-        public SynonymPairCollection() : base() { }
-        public SynonymPairCollection(bool sortCollection) : base(sortCollection) { }
+		/// <exclude/>
+		public override string GetRightAsLeftScript()
+		{
+			StringBuilder sb = new StringBuilder();
 
-        public SynonymPair this[int idx]
-        {
-            get
-            {
-                // An index past the end returns null instead of throwing.
-                if (idx >= this.oElements.Count) return null;
-                return (SynonymPair)oElements[idx];
-            }
-        }
-        #endregion
+			if (ObjectRelation == ObjectRelation.Equal)
+			{
+				return string.Empty;
+			}
 
-        //--------------------------------------------------
-        //
-        // Contains/Item method - by entity and by parameters
-        //
-        //-------------------------------------------------
-        #region Contains
-        public bool Contains(SynonymPair synonymPair)
-        {
-            return (this.GetElement(synonymPair) != null);
-        }
+			if (schemaParent != null)
+			{
+				sb.Append(mibeDexSyncSetting.SyncObjectScriptDescription(schemaParent, _leftEntity, _rightEntity, (int)SyncScriptTransformType.RightToLeft));
 
-        public bool Contains(Synonym synonym)
-        {
-            return (this.GetItem(synonym) != null);
-        }
+				if ((schemaParent.SchemaOptions & SyncSchemaOptions.IncludeSetVariables) != 0)
+				{
+					sb.Append(mibeDexSyncSetting.SyncSetOptions(schemaParent, (int)SyncScriptTransformType.RightToLeft));
+					sb.Append(mibeDexSyncSetting.SyncScriptHeader(schemaParent, (int)SyncScriptTransformType.RightToLeft));
+				}
+			}
 
-        #endregion
+			// This direction uses the RightAsLeft drop/add text.
+			mibeDexCollectionHelper.GetObjectSyncScript(ref sb, RightAsLeftDrop, RightAsLeftAdd, _extendedPropertyPairs, _permissionPairs, (int)SyncScriptTransformType.RightToLeft);
 
-        #region GetItem
+			if (schemaParent != null && (schemaParent.SchemaOptions & SyncSchemaOptions.IncludeSetVariables) != 0)
+			{
+				sb.Append(mibeDexSyncSetting.SyncScriptFooter(schemaParent, (int)SyncScriptTransformType.RightToLeft) + mibeDexSyncSetting.SyncScriptVeryEnd());
+			}
 
-        public SynonymPair GetItem(string owner, string name)
-        {
-            // An empty or null name returns null before any probe is built. The owner may be null.
-            if (name == null || name == string.Empty) return null;
-            return this.GetItem(new Synonym(owner, name));
-        }
+			return sb.ToString();
+		}
 
-        /// <summary>
-        /// The collection may hold a both-sided pair or a pair on either side alone. Each shape is
-        /// probed in turn, both-sided first, and the first hit wins.
-        /// </summary>
-        public SynonymPair GetItem(Synonym synonym)
-        {
-            SynonymPair element = null;
+		#endregion
 
-            SynonymPair s1 = new SynonymPair(synonym, synonym);
-            SynonymPair s2 = new SynonymPair(synonym, null);
-            SynonymPair s3 = new SynonymPair(null, synonym);
+		#region "Public Interfaces"
 
-            element = (SynonymPair)GetElement(s1);
-            if (element == null)
-                element = (SynonymPair)GetElement(s2);
-            if (element == null)
-                element = (SynonymPair)GetElement(s3);
+		/// <exclude/>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public override bool Equals(object obj)
+		{
+			// Equality depends on CompareTo, not on reference identity.
+			return (this.CompareTo(obj) == 0);
+		}
 
-            return element;
-        }
-        #endregion
+		/// <exclude/>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public int CompareTo(object obj)
+		{
+			try
+			{
+				// Objects of other types compare as greater through the caught cast failure.
+				return this.CompareTo((SynonymPair)obj);
+			}
+			catch (Exception)
+			{
+				return 1;
+			}
+		}
 
-        //--------------------------------------------------
-        //
-        // Add, Remove 
-        //
-        //-------------------------------------------------
-        #region Add/Remove
-        public int Add(SynonymPair synonymPair)
-        {
-            if (!this.bSorted) // just add a new one
-                return this.oElements.Add(synonymPair);
+		/// <exclude/>
+		[EditorBrowsable(EditorBrowsableState.Never)]
+		public int CompareTo(SynonymPair cPair)
+		{
+			if (cPair == null)
+				return 1;
 
-            // In update mode items are appended unsorted, so binary search is unreliable until the
-            // list is sorted again.
-            if (this.bUpdateMode) // don't need to order it if in update mode
-                return this.oElements.Add(synonymPair);
+			// The shared comparer orders by presence of sides, then left, then right.
+			return EntityPairComparer<Synonym>.Compare(_leftEntity, _rightEntity, cPair.LeftEntity, cPair.RightEntity);
+		}
 
-            // get new list location
-            int loc = 0;
-            int hr;
-            // This is a linear scan for the first element that sorts after the new one. Equal
-            // elements keep insertion order. The returned value is the insert position.
-            foreach (SynonymPair trm in oElements)
-            {
-                hr = trm.CompareTo(synonymPair);
-                if (hr > 0)
-                    break;
-                loc++;
-            }
-
-            oElements.Insert(loc, synonymPair);
-            return loc;
-        }
-
-        public void Remove(SynonymPair synonymPair)
-        {
-            this.oElements.Remove(synonymPair);
-        }
-        #endregion
-
-        //--------------------------------------------------
-        //
-        // Enumerator
-        //
-        //-------------------------------------------------
-        #region Enumerator
-        public SynonymPairEnumerator GetEnumerator()
-        {
-            return new SynonymPairEnumerator(this);
-        }
-        #endregion
-
-
-    }
+		/// <exclude/>
+		public override string ToString()
+		{
+			// The display name is built from the pair's sides.
+			return GetName(_leftEntity, _rightEntity);
+		}
+	
+		#endregion
+	}
 }

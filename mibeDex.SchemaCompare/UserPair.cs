@@ -1,311 +1,138 @@
 using System;
 using System.Collections;
+using System.ComponentModel;
+using System.Text;
 using mibeDex.ObjectSchema;
 using mibeDex.telneLio;
+using SchemaOptions = mibeDex.SchemaCompare.mibeDexSchemaOptions;
 
 namespace mibeDex.SchemaCompare
 {
-    /// <summary>
-    /// Walks the collection by index. The position starts before the first item, so Current is only
-    /// valid after MoveNext returns true.
-    /// </summary>
-    public class UserPairEnumerator : IEnumerator
+    public class UserPair : EntityPairBase, IComparable, IExtendedPropertyPair
     {
-        int _position;
-        UserPairCollection _userPairs;
+        private User _leftEntity;
+        private User _rightEntity;
+        private EntityPairCollection _extendedPropertyPairs;
 
-        public UserPairEnumerator(UserPairCollection userPairs)
+        public UserPair(User leftUser, User rightUser) : base(ObjectType.User)
         {
-            _userPairs = userPairs;
-            _position = -1;
+            _leftEntity = leftUser;
+            _rightEntity = rightUser;
+            _extendedPropertyPairs = new EntityPairCollection();
         }
 
-        public void Reset()
+        public User LeftEntity
         {
-            _position = -1;
+            get { return _leftEntity; }
+            set { _leftEntity = value; }
         }
 
-        object IEnumerator.Current
+        public User RightEntity
         {
-            get
+            get { return _rightEntity; }
+            set { _rightEntity = value; }
+        }
+
+        public EntityPairCollection ExtendedPropertyPairs
+        {
+            get { return _extendedPropertyPairs; }
+        }
+
+        public override string GetLeftAsRightScript()
+        {
+            StringBuilder sb = new StringBuilder();
+            // Pairs that are already equal produce no script at all. The description, header and
+            // footer are also skipped, so callers can test for an empty string.
+            if (this.ObjectRelation == ObjectRelation.Equal)
             {
-                // At position -1 this reads a negative index, which the collection indexer does
-                // not guard against.
-                return _userPairs[_position];
+                return string.Empty;
+            }
+            // Without a schema parent only the bare drop/add statements are written. The
+            // description and the commit-control wrapping both need the parent's options.
+            if (schemaParent != null)
+            {
+                sb.Append(mibeDexSyncSetting.SyncObjectScriptDescription(schemaParent, _leftEntity, _rightEntity, SyncDirection.LeftToRight));
+                // The set-options and header are written only when ScriptForCommitControl is set.
+                // The same flag gates the footer below, so header and footer always come in a
+                // matching pair.
+                if ((schemaParent.SchemaOptions & (long)SchemaOptions.ScriptForCommitControl) != 0L)
+                {
+                    sb.Append(mibeDexSyncSetting.SyncSetOptions(schemaParent, SyncDirection.LeftToRight));
+                    sb.Append(mibeDexSyncSetting.SyncScriptHeader(schemaParent, SyncDirection.LeftToRight));
+                }
+            }
+            // Object drop/add statements come before the extended property changes held in
+            // _extendedPropertyPairs.
+            mibeDexCollectionHelper.GetObjectSyncScript(ref sb, LeftAsRightDrop, LeftAsRightAdd, _extendedPropertyPairs, SyncDirection.LeftToRight);
+            if (schemaParent != null && (schemaParent.SchemaOptions & (long)SchemaOptions.ScriptForCommitControl) != 0L)
+            {
+                sb.Append(mibeDexSyncSetting.SyncScriptFooter(schemaParent, SyncDirection.LeftToRight) + mibeDexSyncSetting.SyncScriptVeryEnd());
+            }
+            return sb.ToString();
+        }
+
+        public override string GetRightAsLeftScript()
+        {
+            StringBuilder sb = new StringBuilder();
+            if (this.ObjectRelation == ObjectRelation.Equal)
+            {
+                return string.Empty;
+            }
+            if (schemaParent != null)
+            {
+                sb.Append(mibeDexSyncSetting.SyncObjectScriptDescription(schemaParent, _leftEntity, _rightEntity, SyncDirection.RightToLeft));
+                if ((schemaParent.SchemaOptions & (long)SchemaOptions.ScriptForCommitControl) != 0L)
+                {
+                    sb.Append(mibeDexSyncSetting.SyncSetOptions(schemaParent, SyncDirection.RightToLeft));
+                    sb.Append(mibeDexSyncSetting.SyncScriptHeader(schemaParent, SyncDirection.RightToLeft));
+                }
+            }
+            // Mirror of GetLeftAsRightScript with the roles swapped. It uses the RightAsLeft
+            // drop/add texts and the RightToLeft direction for every section.
+            mibeDexCollectionHelper.GetObjectSyncScript(ref sb, RightAsLeftDrop, RightAsLeftAdd, _extendedPropertyPairs, SyncDirection.RightToLeft);
+            if (schemaParent != null && (schemaParent.SchemaOptions & (long)SchemaOptions.ScriptForCommitControl) != 0L)
+            {
+                sb.Append(mibeDexSyncSetting.SyncScriptFooter(schemaParent, SyncDirection.RightToLeft) + mibeDexSyncSetting.SyncScriptVeryEnd());
+            }
+            return sb.ToString();
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public override bool Equals(object obj)
+        {
+            return CompareTo(obj) == 0;
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public int CompareTo(object obj)
+        {
+            // Any argument that is not a UserPair, including a cast failure, compares as greater
+            // and never as equal. As a result Equals returns false for foreign types instead of
+            // throwing.
+            try
+            {
+                return CompareTo((UserPair)obj);
+            }
+            catch (Exception)
+            {
+                return 1;
             }
         }
 
-        public UserPair Current
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public int CompareTo(UserPair cPair)
         {
-            get
+            if (cPair == null)
             {
-                return _userPairs[_position];
+                return 1;
             }
+            return EntityPairComparer<User>.Compare(_leftEntity, _rightEntity, cPair.LeftEntity, cPair.RightEntity);
         }
 
-        public bool MoveNext()
+        public override string ToString()
         {
-            // The count is read on every step, so items added during enumeration are visited too.
-            if (_position < (_userPairs.Count - 1))
-            {
-                _position++;
-                return true;
-            }
-            else
-            {
-                return false;
-            }
+            return GetName(_leftEntity, _rightEntity);
         }
     }
 
-    public class UserPairCollection : EntityPairBaseCollection
-    {
-        #region Search Functions
-        /// <summary>
-        /// Binary search is only correct while the list is kept sorted by pair CompareTo, which Add
-        /// ensures unless update mode is on.
-        /// </summary>
-        private object BinarySearch(UserPair searchEntity)
-        {
-            if (searchEntity == null) return null; // not found
-            if (this.oElements == null) return null; // not found
-
-            int location = this.oElements.BinarySearch(searchEntity);
-            if (location >= 0)
-                return this.oElements[location];
-
-            return null;
-        }
-
-        private object RegularSearch(UserPair searchEntity)
-        {
-            object on = null;
-
-            if (searchEntity == null) return null; // not found
-
-            if (this.oElements == null) return null; // not found
-
-            // use regular find
-            foreach (UserPair s in oElements)
-            {
-                if (s.Equals(searchEntity))
-                {
-                    on = s;
-                    break;
-                }
-            }
-
-            return on;
-        }
-
-        private object GetElement(UserPair entityPair)
-        {
-            // return element from both collections.
-            if (bSorted)
-                return BinarySearch(entityPair);
-            else
-                return RegularSearch(entityPair);
-        }
-        #endregion
-
-        #region Flag Functions
-        /// <summary>
-        /// INTERNAL: recursively turn on or off a flag for every pair by a schema Object collection.
-        /// This function checks EVERY pair against every object in the schema object collection
-        /// </summary>
-        /// <param name="includedObjects"></param>
-        /// <returns></returns>
-        internal void FlagObjects(DBObjectCollection includedObjects, bool cascadeToChildren)
-        {
-            DBObject dbo;
-            // The result depends on whether the pair's object is found in includedObjects. The
-            // left entity takes precedence, and the right one is used only for create-only pairs.
-            // A null collection excludes every pair.
-            foreach (UserPair objPair in oElements)
-            {
-                if (includedObjects == null)
-                    objPair.IncludeInSynchronization = false;
-                else
-                {
-                    dbo = null;
-
-                    // find the corresponding object to flag
-                    if (objPair.LeftEntity != null)
-                    {
-                        dbo = includedObjects.GetItem(objPair.LeftEntity.Owner, objPair.LeftEntity.Name, objPair.LeftEntity.SqlObjectType);
-                    }
-                    else if (objPair.RightEntity != null)
-                    {
-                        dbo = includedObjects.GetItem(objPair.RightEntity.Owner, objPair.RightEntity.Name, objPair.RightEntity.SqlObjectType);
-                    }
-                    if (dbo == null)
-                    {
-                        objPair.IncludeInSynchronization = false;
-                    }
-                    else
-                    {
-                        objPair.IncludeInSynchronization = true;
-                    }
-                }
-
-                if (cascadeToChildren)
-                {
-                    // Child extended properties copy the flag their parent just received.
-                    mibeDexCollectionHelper.FlagCollectionPairs(objPair.ExtendedPropertyPairs, objPair.IncludeInSynchronization);
-                }
-            }
-
-        }
-
-
-        /// <summary>
-        /// INTERNAL: recursively turn on or off a flag on every pair depending on the ObjectRelation Status.
-        /// This function checks EVERY pair and evaluates if the object will be in the schema
-        /// </summary>
-        /// <param name="includeRelationTypes"></param>
-        /// <returns></returns>
-        internal void FlagObjects(int includeRelationTypes, bool cascadeToChildren)
-        {
-            foreach (UserPair pair in this.oElements)
-            {
-                // includeRelationTypes is a bit mask. A pair is included when its relation shares
-                // any bit with the mask.
-                if (((int)pair.ObjectRelation & includeRelationTypes) != 0)
-                {
-                    pair.IncludeInSynchronization = true;
-                }
-                else
-                {
-                    pair.IncludeInSynchronization = false;
-                }
-                if (cascadeToChildren && (pair.ExtendedPropertyPairs != null))
-                    pair.ExtendedPropertyPairs.FlagObjects(includeRelationTypes);
-            }
-        }
-        #endregion
-
-        //--------------------------------------------
-        //
-        // constructors & index
-        //
-        //--------------------------------------------
-        #region UserCollection constructors and special functions
-        public UserPairCollection() : base() { }
-        public UserPairCollection(bool sortCollection) : base(sortCollection) { }
-
-        public UserPair this[int idx]
-        {
-            get
-            {
-                // An index past the end returns null instead of throwing.
-                if (idx >= this.oElements.Count) return null;
-                return (UserPair)oElements[idx];
-            }
-        }
-        #endregion
-
-        //--------------------------------------------------
-        //
-        // Contains/Item method - by entity and by parameters
-        //
-        //-------------------------------------------------
-        #region Contains
-        
-        public bool Contains(UserPair userPair)
-        {
-            return (this.GetElement(userPair) != null);
-        }
-
-        public bool Contains(User user)
-        {
-            return (this.GetItem(user) != null);
-        }
-
-        #endregion
-
-        #region GetItem
-
-        public UserPair GetItem(string name)
-        {
-            if (name == null || name == string.Empty) return null;
-            // The name is wrapped in a probe user so that lookup goes through pair comparison.
-            return this.GetItem(new User(name));
-        }
-
-        /// <summary>
-        /// The collection may hold a both-sided pair or a pair on either side alone. Each shape is
-        /// probed in turn because pair comparison orders pairs by which sides are present.
-        /// </summary>
-        public UserPair GetItem(User user)
-        {
-            UserPair element = null;
-
-            UserPair s1 = new UserPair(user, user);
-            UserPair s2 = new UserPair(user, null);
-            UserPair s3 = new UserPair(null, user);
-
-            element = (UserPair)GetElement(s1);
-            if (element == null)
-                element = (UserPair)GetElement(s2);
-            if (element == null)
-                element = (UserPair)GetElement(s3);
-
-            return element;
-        }
-        #endregion
-
-        //--------------------------------------------------
-        //
-        // Add, Remove 
-        //
-        //-------------------------------------------------
-        #region Add/Remove
-        public int Add(UserPair userPair)
-        {
-            if (!this.bSorted) // just add a new one
-                return this.oElements.Add(userPair);
-
-            // In update mode items are appended unsorted, so binary search is unreliable until the
-            // list is sorted again.
-            if (this.bUpdateMode) // don't need to order it if in update mode
-                return this.oElements.Add(userPair);
-
-            // get new list location
-            int loc = 0;
-            int hr;
-            // This is a linear scan for the first element that sorts after the new one. Equal
-            // elements keep insertion order. Inserting into a list of 3 where the first greater
-            // element is at index 2 returns loc 2.
-            foreach (UserPair trm in oElements)
-            {
-                hr = trm.CompareTo(userPair);
-                if (hr > 0)
-                    break;
-                loc++;
-            }
-
-            oElements.Insert(loc, userPair);
-            return loc;
-        }
-
-        public void Remove(UserPair userPair)
-        {
-            this.oElements.Remove(userPair);
-        }
-        #endregion
-
-        //--------------------------------------------------
-        //
-        // Enumerator
-        //
-        //-------------------------------------------------
-        #region Enumerator
-        public UserPairEnumerator GetEnumerator()
-        {
-            return new UserPairEnumerator(this);
-        }
-        #endregion
-
-
-    }
 }

@@ -32,79 +32,79 @@ namespace mibeDex.SchemaCompare
 			}
 			if (tablePair.UniqueConstraintPairs != null)
 			{
-				foreach (EntityPair pair2 in tablePair.UniqueConstraintPairs)
+				foreach (EntityPair uniqueConstraintPair in tablePair.UniqueConstraintPairs)
 				{
-					pair2.ObjectRelation = relation;
+					uniqueConstraintPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.IndexPairs != null)
 			{
-				foreach (EntityPair pair3 in tablePair.IndexPairs)
+				foreach (EntityPair indexPair in tablePair.IndexPairs)
 				{
-					pair3.ObjectRelation = relation;
+					indexPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.XmlIndexPairs != null)
 			{
-				foreach (EntityPair pair4 in tablePair.XmlIndexPairs)
+				foreach (EntityPair xmlIndexPair in tablePair.XmlIndexPairs)
 				{
-					pair4.ObjectRelation = relation;
+					xmlIndexPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.SpatialIndexPairs != null)
 			{
-				foreach (EntityPair pair5 in tablePair.SpatialIndexPairs)
+				foreach (EntityPair spatialIndexPair in tablePair.SpatialIndexPairs)
 				{
-					pair5.ObjectRelation = relation;
+					spatialIndexPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.ForeignKeyPairs != null)
 			{
-				foreach (EntityPair pair6 in tablePair.ForeignKeyPairs)
+				foreach (EntityPair foreignKeyPair in tablePair.ForeignKeyPairs)
 				{
-					pair6.ObjectRelation = relation;
+					foreignKeyPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.CheckConstraintPairs != null)
 			{
-				foreach (EntityPair pair7 in tablePair.CheckConstraintPairs)
+				foreach (EntityPair checkConstraintPair in tablePair.CheckConstraintPairs)
 				{
-					pair7.ObjectRelation = relation;
+					checkConstraintPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.DefaultConstraintPairs != null)
 			{
-				foreach (EntityPair pair8 in tablePair.DefaultConstraintPairs)
+				foreach (EntityPair defaultConstraintPair in tablePair.DefaultConstraintPairs)
 				{
-					pair8.ObjectRelation = relation;
+					defaultConstraintPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.TriggerPairs != null)
 			{
-				foreach (EntityPair pair9 in tablePair.TriggerPairs)
+				foreach (EntityPair triggerPair in tablePair.TriggerPairs)
 				{
-					pair9.ObjectRelation = relation;
+					triggerPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.DefaultBoundColumnPairs != null)
 			{
-				foreach (EntityPair pair10 in tablePair.DefaultBoundColumnPairs)
+				foreach (EntityPair defaultBoundColumnPair in tablePair.DefaultBoundColumnPairs)
 				{
-					pair10.ObjectRelation = relation;
+					defaultBoundColumnPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.RuleBoundColumnPairs != null)
 			{
-				foreach (EntityPair pair11 in tablePair.RuleBoundColumnPairs)
+				foreach (EntityPair ruleBoundColumnPair in tablePair.RuleBoundColumnPairs)
 				{
-					pair11.ObjectRelation = relation;
+					ruleBoundColumnPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.SchemaBoundPairs != null)
 			{
-				foreach (EntityPair pair12 in tablePair.SchemaBoundPairs)
+				foreach (EntityPair schemaBoundPair in tablePair.SchemaBoundPairs)
 				{
-					pair12.ObjectRelation = relation;
+					schemaBoundPair.ObjectRelation = relation;
 				}
 			}
 			if (tablePair.FullTextIndexPair != null)
@@ -124,16 +124,16 @@ namespace mibeDex.SchemaCompare
 			}
 			if (viewPair.TriggerPairs != null)
 			{
-				foreach (EntityPair pair2 in viewPair.TriggerPairs)
+				foreach (EntityPair triggerPair in viewPair.TriggerPairs)
 				{
-					pair2.ObjectRelation = relation;
+					triggerPair.ObjectRelation = relation;
 				}
 			}
 			if (viewPair.SchemaBoundPairs != null)
 			{
-				foreach (EntityPair pair3 in viewPair.SchemaBoundPairs)
+				foreach (EntityPair schemaBoundPair in viewPair.SchemaBoundPairs)
 				{
-					pair3.ObjectRelation = relation;
+					schemaBoundPair.ObjectRelation = relation;
 				}
 			}
 		}
@@ -168,20 +168,20 @@ namespace mibeDex.SchemaCompare
 				{
 					if (pair.DefaultBoundPairs != null)
 					{
-						foreach (EntityPair pair2 in pair.DefaultBoundPairs)
+						foreach (EntityPair boundDefaultPair in pair.DefaultBoundPairs)
 						{
-							pair2.SyncAction1 = pair.SyncAction1;
-							pair2.ObjectRelation = pair.ObjectRelation;
-							pair.LeftDependables.Add(pair2);
+							boundDefaultPair.SyncAction1 = pair.SyncAction1;
+							boundDefaultPair.ObjectRelation = pair.ObjectRelation;
+							pair.LeftDependables.Add(boundDefaultPair);
 						}
 					}
 					if (pair.RuleBoundPairs != null)
 					{
-						foreach (EntityPair pair3 in pair.RuleBoundPairs)
+						foreach (EntityPair boundRulePair in pair.RuleBoundPairs)
 						{
-							pair3.SyncAction1 = pair.SyncAction1;
-							pair3.ObjectRelation = pair.ObjectRelation;
-							pair.LeftDependables.Add(pair3);
+							boundRulePair.SyncAction1 = pair.SyncAction1;
+							boundRulePair.ObjectRelation = pair.ObjectRelation;
+							pair.LeftDependables.Add(boundRulePair);
 						}
 					}
 				}
@@ -189,8 +189,8 @@ namespace mibeDex.SchemaCompare
 				{
 					foreach (Column column in pair.LeftEntity.BoundColumns)
 					{
-						Table item = this.leftDatabase.Tables.GetItem(column.Parent.Owner, column.Parent.Name);
-						if (item == null)
+						Table table = this.leftDatabase.Tables.GetItem(column.Parent.Owner, column.Parent.Name);
+						if (table == null)
 						{
 							// A bound column whose table is not in this database is skipped. If
 							// there are no table pairs at all, the loop stops because nothing can
@@ -201,15 +201,15 @@ namespace mibeDex.SchemaCompare
 						{
 							break;
 						}
-						EntityPair pair4 = null;
-						columnTable = this.tablePairs.GetItem(item);
+						EntityPair columnPair = null;
+						columnTable = this.tablePairs.GetItem(table);
 						if (columnTable != null)
 						{
-							pair4 = columnTable.ColumnPairs.GetItem(column);
+							columnPair = columnTable.ColumnPairs.GetItem(column);
 						}
-						if (pair4 != null)
+						if (columnPair != null)
 						{
-							pair4.SyncAction1 |= 8192;
+							columnPair.SyncAction1 |= 8192;
 							columnTable.SyncAction1 |= 1024 | 512;
 							// The same table pair can be added once per bound column, so it may
 							// appear more than once in the dependables.
@@ -221,20 +221,20 @@ namespace mibeDex.SchemaCompare
 				{
 					if (pair.DefaultBoundPairs != null)
 					{
-						foreach (EntityPair pair5 in pair.DefaultBoundPairs)
+						foreach (EntityPair boundDefaultPair in pair.DefaultBoundPairs)
 						{
-							pair5.SyncAction2 = pair.SyncAction2;
-							pair5.ObjectRelation = pair.ObjectRelation;
-							pair.RightDependables.Add(pair5);
+							boundDefaultPair.SyncAction2 = pair.SyncAction2;
+							boundDefaultPair.ObjectRelation = pair.ObjectRelation;
+							pair.RightDependables.Add(boundDefaultPair);
 						}
 					}
 					if (pair.RuleBoundPairs != null)
 					{
-						foreach (EntityPair pair6 in pair.RuleBoundPairs)
+						foreach (EntityPair boundRulePair in pair.RuleBoundPairs)
 						{
-							pair6.SyncAction2 = pair.SyncAction2;
-							pair6.ObjectRelation = pair.ObjectRelation;
-							pair.RightDependables.Add(pair6);
+							boundRulePair.SyncAction2 = pair.SyncAction2;
+							boundRulePair.ObjectRelation = pair.ObjectRelation;
+							pair.RightDependables.Add(boundRulePair);
 						}
 					}
 					// When the right side is added or dropped, the column walk is skipped entirely
@@ -245,10 +245,10 @@ namespace mibeDex.SchemaCompare
 				{
 					continue;
 				}
-				foreach (Column column2 in pair.RightEntity.BoundColumns)
+				foreach (Column column in pair.RightEntity.BoundColumns)
 				{
-					Table table2 = this.rightDatabase.Tables.GetItem(column2.Parent.Owner, column2.Parent.Name);
-					if (table2 == null)
+					Table table = this.rightDatabase.Tables.GetItem(column.Parent.Owner, column.Parent.Name);
+					if (table == null)
 					{
 						continue;
 					}
@@ -256,15 +256,15 @@ namespace mibeDex.SchemaCompare
 					{
 						break;
 					}
-					EntityPair pair7 = null;
-					columnTable = this.tablePairs.GetItem(table2);
+					EntityPair columnPair = null;
+					columnTable = this.tablePairs.GetItem(table);
 					if (columnTable != null)
 					{
-						pair7 = columnTable.ColumnPairs.GetItem(column2);
+						columnPair = columnTable.ColumnPairs.GetItem(column);
 					}
-					if (pair7 != null)
+					if (columnPair != null)
 					{
-						pair7.SyncAction2 |= 8192;
+						columnPair.SyncAction2 |= 8192;
 						columnTable.SyncAction2 |= 1024 | 512;
 						pair.RightDependables.Add(columnTable);
 					}
@@ -290,20 +290,20 @@ namespace mibeDex.SchemaCompare
 					{
 						foreach (Column column in pair.LeftEntity.BoundColumns)
 						{
-							Table item = this.leftDatabase.Tables.GetItem(column.Parent.Owner, column.Parent.Name);
-							if (item != null)
+							Table table = this.leftDatabase.Tables.GetItem(column.Parent.Owner, column.Parent.Name);
+							if (table != null)
 							{
-								EntityPair pair2 = null;
-								TablePair pair3 = this.tablePairs.GetItem(item);
-								if (pair3 != null)
+								EntityPair columnPair = null;
+								TablePair tablePair = this.tablePairs.GetItem(table);
+								if (tablePair != null)
 								{
-									pair2 = pair3.ColumnPairs.GetItem(column);
+									columnPair = tablePair.ColumnPairs.GetItem(column);
 								}
-								if (pair2 != null)
+								if (columnPair != null)
 								{
-									pair2.SyncAction1 |= 8192;
-									pair3.SyncAction1 |= 1024 | 512;
-									pair.LeftDependables.Add(pair3);
+									columnPair.SyncAction1 |= 8192;
+									tablePair.SyncAction1 |= 1024 | 512;
+									pair.LeftDependables.Add(tablePair);
 								}
 							}
 						}
@@ -315,22 +315,22 @@ namespace mibeDex.SchemaCompare
 				}
 				if (pair.RightEntity.BoundColumns != null)
 				{
-					foreach (Column column2 in pair.RightEntity.BoundColumns)
+					foreach (Column column in pair.RightEntity.BoundColumns)
 					{
-						Table table2 = this.rightDatabase.Tables.GetItem(column2.Parent.Owner, column2.Parent.Name);
-						if (table2 != null)
+						Table table = this.rightDatabase.Tables.GetItem(column.Parent.Owner, column.Parent.Name);
+						if (table != null)
 						{
-							EntityPair pair4 = null;
-							TablePair pair5 = this.tablePairs.GetItem(table2);
-							if (pair5 != null)
+							EntityPair columnPair = null;
+							TablePair tablePair = this.tablePairs.GetItem(table);
+							if (tablePair != null)
 							{
-								pair4 = pair5.ColumnPairs.GetItem(column2);
+								columnPair = tablePair.ColumnPairs.GetItem(column);
 							}
-							if (pair4 != null)
+							if (columnPair != null)
 							{
-								pair4.SyncAction2 |= 8192;
-								pair5.SyncAction2 |= 1024 | 512;
-								pair.RightDependables.Add(pair5);
+								columnPair.SyncAction2 |= 8192;
+								tablePair.SyncAction2 |= 1024 | 512;
+								pair.RightDependables.Add(tablePair);
 							}
 						}
 					}
@@ -366,56 +366,56 @@ namespace mibeDex.SchemaCompare
 							// enumerated with no null check, unlike most collections in this file.
 							foreach (CheckConstraint check in pair.LeftEntity.BoundCheckConstraints)
 							{
-								TablePair table = this.tablePairs.GetItem(check.Parent.Owner, check.Parent.Name);
-								if (table != null && table.CheckConstraintPairs != null)
+								TablePair checkTable = this.tablePairs.GetItem(check.Parent.Owner, check.Parent.Name);
+								if (checkTable != null && checkTable.CheckConstraintPairs != null)
 								{
 									// Check constraints are looked up by name with an empty owner
 									// within the owning table's pairs. Default constraints have no
 									// name lookup and are found by comparing entity equality on
 									// the same side.
-									EntityPair pair2 = table.CheckConstraintPairs.GetItem("", check.Name);
-									if (pair2 != null)
+									EntityPair checkPair = checkTable.CheckConstraintPairs.GetItem("", check.Name);
+									if (checkPair != null)
 									{
-										pair2.SyncAction1 |= 32 | 64;
-										pair.LeftDependables.Add(pair2);
+										checkPair.SyncAction1 |= 32 | 64;
+										pair.LeftDependables.Add(checkPair);
 									}
 								}
 							}
 							foreach (DefaultConstraint constraint in pair.LeftEntity.BoundDefaultConstraints)
 							{
-								TablePair table2 = this.tablePairs.GetItem(constraint.Parent.Owner, constraint.Parent.Name);
-								if (table2 != null && table2.DefaultConstraintPairs != null)
+								TablePair constraintTable = this.tablePairs.GetItem(constraint.Parent.Owner, constraint.Parent.Name);
+								if (constraintTable != null && constraintTable.DefaultConstraintPairs != null)
 								{
-									EntityPair pair3 = null;
-									foreach (EntityPair pair4 in table2.DefaultConstraintPairs)
+									EntityPair constraintPair = null;
+									foreach (EntityPair defaultConstraintPair in constraintTable.DefaultConstraintPairs)
 									{
-										if (pair4.LeftEntity != null && pair4.LeftEntity.Equals(constraint))
+										if (defaultConstraintPair.LeftEntity != null && defaultConstraintPair.LeftEntity.Equals(constraint))
 										{
-											pair3 = pair4;
+											constraintPair = defaultConstraintPair;
 											break;
 										}
 									}
-									if (pair3 != null)
+									if (constraintPair != null)
 									{
-										pair3.SyncAction1 |= 32 | 64;
-										pair.LeftDependables.Add(pair3);
+										constraintPair.SyncAction1 |= 32 | 64;
+										pair.LeftDependables.Add(constraintPair);
 									}
 								}
 							}
 							foreach (Column column in pair.LeftEntity.BoundColumns)
 							{
-								TablePair table3 = this.tablePairs.GetItem(column.Parent.Owner, column.Parent.Name);
-								if (table3 != null && table3.ColumnPairs != null)
+								TablePair columnTable = this.tablePairs.GetItem(column.Parent.Owner, column.Parent.Name);
+								if (columnTable != null && columnTable.ColumnPairs != null)
 								{
-									EntityPair pair5 = table3.ColumnPairs.GetItem("", column.Name);
-									if (pair5 != null)
+									EntityPair columnPair = columnTable.ColumnPairs.GetItem("", column.Name);
+									if (columnPair != null)
 									{
 										// Columns bound to a function get bit 16384, not the 8192
 										// used for type-bound columns, and their table gets 1024 |
 										// 512 so it is rebuilt.
-										pair5.SyncAction1 |= 16384;
-										table3.SyncAction1 |= 1024 | 512;
-										pair.LeftDependables.Add(table3);
+										columnPair.SyncAction1 |= 16384;
+										columnTable.SyncAction1 |= 1024 | 512;
+										pair.LeftDependables.Add(columnTable);
 									}
 								}
 							}
@@ -427,23 +427,23 @@ namespace mibeDex.SchemaCompare
 					{
 						if (pair.ExtendedPropertyPairs != null)
 						{
-							foreach (EntityPair pair6 in pair.ExtendedPropertyPairs)
+							foreach (EntityPair extendedPropertyPair in pair.ExtendedPropertyPairs)
 							{
-								pair6.SyncAction1 |= 2048;
-								pair.LeftDependables.Add(pair6);
+								extendedPropertyPair.SyncAction1 |= 2048;
+								pair.LeftDependables.Add(extendedPropertyPair);
 							}
 						}
 						if (this.permissionPairs != null)
 						{
-							foreach (EntityPair pair7 in this.permissionPairs)
+							foreach (EntityPair permissionPair in this.permissionPairs)
 							{
-								if (pair7.LeftEntity != null)
+								if (permissionPair.LeftEntity != null)
 								{
-									Permission leftEntity = (Permission)pair7.LeftEntity;
-									if (leftEntity.GrantedObject.SqlObjectType == ObjectType.UserDefinedFunction && mibeDexFormat.StrCmpCultureIns(pair.LeftEntity.FullName, leftEntity.GrantedObject.FullName, true) == 0)
+									Permission leftPermission = (Permission)permissionPair.LeftEntity;
+									if (leftPermission.GrantedObject.SqlObjectType == ObjectType.UserDefinedFunction && mibeDexFormat.StrCmpCultureIns(pair.LeftEntity.FullName, leftPermission.GrantedObject.FullName, true) == 0)
 									{
-										pair7.SyncAction1 |= 2048;
-										pair.LeftDependables.Add(pair7);
+										permissionPair.SyncAction1 |= 2048;
+										pair.LeftDependables.Add(permissionPair);
 									}
 								}
 							}
@@ -454,51 +454,51 @@ namespace mibeDex.SchemaCompare
 						this.FlagObjectBoundWithSchema(pair, pair.SchemaBoundPairs, 2);
 						if (this.tablePairs != null)
 						{
-							foreach (CheckConstraint check2 in pair.RightEntity.BoundCheckConstraints)
+							foreach (CheckConstraint check in pair.RightEntity.BoundCheckConstraints)
 							{
-								TablePair table4 = this.tablePairs.GetItem(check2.Parent.Owner, check2.Parent.Name);
-								if (table4 != null && table4.CheckConstraintPairs != null)
+								TablePair checkTable = this.tablePairs.GetItem(check.Parent.Owner, check.Parent.Name);
+								if (checkTable != null && checkTable.CheckConstraintPairs != null)
 								{
-									EntityPair pair8 = table4.CheckConstraintPairs.GetItem("", check2.Name);
-									if (pair8 != null)
+									EntityPair checkPair = checkTable.CheckConstraintPairs.GetItem("", check.Name);
+									if (checkPair != null)
 									{
-										pair8.SyncAction2 |= 32 | 64;
-										pair.RightDependables.Add(pair8);
+										checkPair.SyncAction2 |= 32 | 64;
+										pair.RightDependables.Add(checkPair);
 									}
 								}
 							}
-							foreach (DefaultConstraint constraint2 in pair.RightEntity.BoundDefaultConstraints)
+							foreach (DefaultConstraint constraint in pair.RightEntity.BoundDefaultConstraints)
 							{
-								TablePair table5 = this.tablePairs.GetItem(constraint2.Parent.Owner, constraint2.Parent.Name);
-								if (table5 != null && table5.DefaultConstraintPairs != null)
+								TablePair constraintTable = this.tablePairs.GetItem(constraint.Parent.Owner, constraint.Parent.Name);
+								if (constraintTable != null && constraintTable.DefaultConstraintPairs != null)
 								{
-									EntityPair pair9 = null;
-									foreach (EntityPair pair10 in table5.DefaultConstraintPairs)
+									EntityPair constraintPair = null;
+									foreach (EntityPair defaultConstraintPair in constraintTable.DefaultConstraintPairs)
 									{
-										if (pair10.RightEntity != null && pair10.RightEntity.Equals(constraint2))
+										if (defaultConstraintPair.RightEntity != null && defaultConstraintPair.RightEntity.Equals(constraint))
 										{
-											pair9 = pair10;
+											constraintPair = defaultConstraintPair;
 											break;
 										}
 									}
-									if (pair9 != null)
+									if (constraintPair != null)
 									{
-										pair9.SyncAction2 |= 32 | 64;
-										pair.RightDependables.Add(pair9);
+										constraintPair.SyncAction2 |= 32 | 64;
+										pair.RightDependables.Add(constraintPair);
 									}
 								}
 							}
-							foreach (Column column2 in pair.RightEntity.BoundColumns)
+							foreach (Column column in pair.RightEntity.BoundColumns)
 							{
-								TablePair table6 = this.tablePairs.GetItem(column2.Parent.Owner, column2.Parent.Name);
-								if (table6 != null && table6.ColumnPairs != null)
+								TablePair columnTable = this.tablePairs.GetItem(column.Parent.Owner, column.Parent.Name);
+								if (columnTable != null && columnTable.ColumnPairs != null)
 								{
-									EntityPair pair11 = table6.ColumnPairs.GetItem("", column2.Name);
-									if (pair11 != null)
+									EntityPair columnPair = columnTable.ColumnPairs.GetItem("", column.Name);
+									if (columnPair != null)
 									{
-										pair11.SyncAction2 |= 16384;
-										table6.SyncAction2 |= 1024 | 512;
-										pair.RightDependables.Add(table6);
+										columnPair.SyncAction2 |= 16384;
+										columnTable.SyncAction2 |= 1024 | 512;
+										pair.RightDependables.Add(columnTable);
 									}
 								}
 							}
@@ -510,25 +510,25 @@ namespace mibeDex.SchemaCompare
 					}
 					if (pair.ExtendedPropertyPairs != null)
 					{
-						foreach (EntityPair pair12 in pair.ExtendedPropertyPairs)
+						foreach (EntityPair extendedPropertyPair in pair.ExtendedPropertyPairs)
 						{
-							pair12.SyncAction2 |= 2048;
-							pair.RightDependables.Add(pair12);
+							extendedPropertyPair.SyncAction2 |= 2048;
+							pair.RightDependables.Add(extendedPropertyPair);
 						}
 					}
 					if (this.permissionPairs == null)
 					{
 						continue;
 					}
-					foreach (EntityPair pair13 in this.permissionPairs)
+					foreach (EntityPair permissionPair in this.permissionPairs)
 					{
-						if (pair13.RightEntity != null)
+						if (permissionPair.RightEntity != null)
 						{
-							Permission rightEntity = (Permission)pair13.RightEntity;
-							if (rightEntity.GrantedObject.SqlObjectType == ObjectType.UserDefinedFunction && mibeDexFormat.StrCmpCultureIns(pair.RightEntity.FullName, rightEntity.GrantedObject.FullName, true) == 0)
+							Permission rightPermission = (Permission)permissionPair.RightEntity;
+							if (rightPermission.GrantedObject.SqlObjectType == ObjectType.UserDefinedFunction && mibeDexFormat.StrCmpCultureIns(pair.RightEntity.FullName, rightPermission.GrantedObject.FullName, true) == 0)
 							{
-								pair13.SyncAction2 |= 2048;
-								pair.RightDependables.Add(pair13);
+								permissionPair.SyncAction2 |= 2048;
+								pair.RightDependables.Add(permissionPair);
 							}
 						}
 					}
@@ -553,11 +553,11 @@ namespace mibeDex.SchemaCompare
 					this.FlagFKReferencingTable(pair.LeftEntity, 1, mibeDexSynchronizeAction.DependencyDrop, pair.LeftDependables);
 					if (pair.TriggerPairs != null)
 					{
-						foreach (EntityPair pair2 in pair.TriggerPairs)
+						foreach (EntityPair triggerPair in pair.TriggerPairs)
 						{
-							if (pair2.LeftEntity != null)
+							if (triggerPair.LeftEntity != null)
 							{
-								pair2.SyncAction1 = 2;
+								triggerPair.SyncAction1 = 2;
 							}
 						}
 					}
@@ -595,11 +595,11 @@ namespace mibeDex.SchemaCompare
 					}
 					else if (pair.RightEntity.FileStream.UniqueConstraint != null)
 					{
-						EntityPair pair3 = pair.UniqueConstraintPairs.GetItem(pair.RightEntity.FileStream.UniqueConstraint);
-						if (pair3 != null)
+						EntityPair uniqueConstraintPair = pair.UniqueConstraintPairs.GetItem(pair.RightEntity.FileStream.UniqueConstraint);
+						if (uniqueConstraintPair != null)
 						{
-							pair3.SyncAction1 = 0;
-							pair.LeftDependables.Remove(pair3);
+							uniqueConstraintPair.SyncAction1 = 0;
+							pair.LeftDependables.Remove(uniqueConstraintPair);
 						}
 					}
 				}
@@ -608,11 +608,11 @@ namespace mibeDex.SchemaCompare
 					this.FlagFKReferencingTable(pair.RightEntity, 2, mibeDexSynchronizeAction.DependencyDrop, pair.RightDependables);
 					if (pair.TriggerPairs != null)
 					{
-						foreach (EntityPair pair4 in pair.TriggerPairs)
+						foreach (EntityPair triggerPair in pair.TriggerPairs)
 						{
-							if (pair4.RightEntity != null)
+							if (triggerPair.RightEntity != null)
 							{
-								pair4.SyncAction2 = 2;
+								triggerPair.SyncAction2 = 2;
 							}
 						}
 					}
@@ -648,11 +648,11 @@ namespace mibeDex.SchemaCompare
 				}
 				else if (pair.LeftEntity.FileStream.UniqueConstraint != null)
 				{
-					EntityPair pair5 = pair.UniqueConstraintPairs.GetItem(pair.LeftEntity.FileStream.UniqueConstraint);
-					if (pair5 != null)
+					EntityPair uniqueConstraintPair = pair.UniqueConstraintPairs.GetItem(pair.LeftEntity.FileStream.UniqueConstraint);
+					if (uniqueConstraintPair != null)
 					{
-						pair5.SyncAction2 = 0;
-						pair.RightDependables.Remove(pair5);
+						uniqueConstraintPair.SyncAction2 = 0;
+						pair.RightDependables.Remove(uniqueConstraintPair);
 					}
 				}
 			}
@@ -670,11 +670,11 @@ namespace mibeDex.SchemaCompare
 			{
 				if (pair.SyncAction1 == 2 && pair.ForeignKeyPairs != null)
 				{
-					foreach (EntityPair pair2 in pair.ForeignKeyPairs)
+					foreach (EntityPair foreignKeyPair in pair.ForeignKeyPairs)
 					{
-						if (pair2.LeftEntity != null && pair2.SyncAction1 != 0)
+						if (foreignKeyPair.LeftEntity != null && foreignKeyPair.SyncAction1 != 0)
 						{
-							pair2.SyncAction1 |= 2;
+							foreignKeyPair.SyncAction1 |= 2;
 						}
 					}
 				}
@@ -682,11 +682,11 @@ namespace mibeDex.SchemaCompare
 				{
 					continue;
 				}
-				foreach (EntityPair pair3 in pair.ForeignKeyPairs)
+				foreach (EntityPair foreignKeyPair in pair.ForeignKeyPairs)
 				{
-					if (pair3.RightEntity != null && pair3.SyncAction2 != 0)
+					if (foreignKeyPair.RightEntity != null && foreignKeyPair.SyncAction2 != 0)
 					{
-						pair3.SyncAction2 |= 2;
+						foreignKeyPair.SyncAction2 |= 2;
 					}
 				}
 			}
@@ -700,14 +700,14 @@ namespace mibeDex.SchemaCompare
 			}
 			foreach (ViewPair pair in this.viewPairs)
 			{
-				Permission leftEntity;
+				Permission permission;
 				if ((pair.SyncAction1 & 2) != 0)
 				{
 					if (pair.TriggerPairs != null)
 					{
-						foreach (EntityPair pair2 in pair.TriggerPairs)
+						foreach (EntityPair triggerPair in pair.TriggerPairs)
 						{
-							pair2.SyncAction1 = 2;
+							triggerPair.SyncAction1 = 2;
 						}
 					}
 					this.FlagViewEntities(pair, ObjectRelation.OnLeftDBOnly);
@@ -716,21 +716,21 @@ namespace mibeDex.SchemaCompare
 				{
 					if (pair.IndexPairs != null)
 					{
-						foreach (EntityPair pair3 in pair.IndexPairs)
+						foreach (EntityPair indexPair in pair.IndexPairs)
 						{
-							if (mibeDexCompareObject.IsIndexComparable((Index)pair3.RightEntity, this.schemaOptions, this.compareSql2005OrHigher, this.compareSql2008))
+							if (mibeDexCompareObject.IsIndexComparable((Index)indexPair.RightEntity, this.schemaOptions, this.compareSql2005OrHigher, this.compareSql2008))
 							{
-								pair3.SyncAction1 = 4;
+								indexPair.SyncAction1 = 4;
 							}
 						}
 					}
 					if (pair.TriggerPairs != null)
 					{
-						foreach (EntityPair pair4 in pair.TriggerPairs)
+						foreach (EntityPair triggerPair in pair.TriggerPairs)
 						{
-							if (mibeDexCompareObject.IsTriggerComparable((Trigger)pair4.RightEntity, this.schemaOptions, this.compareSql2005OrHigher))
+							if (mibeDexCompareObject.IsTriggerComparable((Trigger)triggerPair.RightEntity, this.schemaOptions, this.compareSql2005OrHigher))
 							{
-								pair4.SyncAction1 = 4;
+								triggerPair.SyncAction1 = 4;
 							}
 						}
 					}
@@ -742,19 +742,19 @@ namespace mibeDex.SchemaCompare
 				}
 				if ((pair.SyncAction1 & 256) != 0 && pair.IndexPairs != null)
 				{
-					foreach (EntityPair pair5 in pair.IndexPairs)
+					foreach (EntityPair indexPair in pair.IndexPairs)
 					{
-						if ((pair5.SyncAction1 & 2) == 0)
+						if ((indexPair.SyncAction1 & 2) == 0)
 						{
-							pair5.SyncAction1 |= 64;
-							pair.LeftDependables.Add(pair5);
+							indexPair.SyncAction1 |= 64;
+							pair.LeftDependables.Add(indexPair);
 						}
 						else
 						{
 							// This clears only the drop bit and leaves any other bits already set
 							// on the index pair.
-							pair5.SyncAction1 &= ~2;
-							pair.LeftDependables.Add(pair5);
+							indexPair.SyncAction1 &= ~2;
+							pair.LeftDependables.Add(indexPair);
 						}
 					}
 				}
@@ -762,42 +762,42 @@ namespace mibeDex.SchemaCompare
 				{
 					if (pair.TriggerPairs != null)
 					{
-						foreach (EntityPair pair6 in pair.TriggerPairs)
+						foreach (EntityPair triggerPair in pair.TriggerPairs)
 						{
-							pair6.SyncAction1 |= 3072;
-							pair.LeftDependables.Add(pair6);
+							triggerPair.SyncAction1 |= 3072;
+							pair.LeftDependables.Add(triggerPair);
 						}
 					}
 					if (pair.IndexPairs != null)
 					{
-						foreach (EntityPair pair7 in pair.IndexPairs)
+						foreach (EntityPair indexPair in pair.IndexPairs)
 						{
-							pair7.SyncAction1 |= 2048;
-							pair.LeftDependables.Add(pair7);
+							indexPair.SyncAction1 |= 2048;
+							pair.LeftDependables.Add(indexPair);
 						}
 					}
 					if (pair.ExtendedPropertyPairs != null)
 					{
-						foreach (EntityPair pair8 in pair.ExtendedPropertyPairs)
+						foreach (EntityPair extendedPropertyPair in pair.ExtendedPropertyPairs)
 						{
-							pair8.SyncAction1 |= 2048;
-							pair.LeftDependables.Add(pair8);
+							extendedPropertyPair.SyncAction1 |= 2048;
+							pair.LeftDependables.Add(extendedPropertyPair);
 						}
 					}
 					if (this.permissionPairs != null)
 					{
-						foreach (EntityPair pair9 in this.permissionPairs)
+						foreach (EntityPair permissionPair in this.permissionPairs)
 						{
-							if (pair9.LeftEntity != null)
+							if (permissionPair.LeftEntity != null)
 							{
 								// Permissions are matched to this view by object type plus a
 								// case-insensitive compare of the full name. A same-named object
 								// of another type never matches.
-								leftEntity = (Permission)pair9.LeftEntity;
-								if (leftEntity.GrantedObject.SqlObjectType == ObjectType.View && mibeDexFormat.StrCmpCultureIns(pair.LeftEntity.FullName, leftEntity.GrantedObject.FullName, true) == 0)
+								permission = (Permission)permissionPair.LeftEntity;
+								if (permission.GrantedObject.SqlObjectType == ObjectType.View && mibeDexFormat.StrCmpCultureIns(pair.LeftEntity.FullName, permission.GrantedObject.FullName, true) == 0)
 								{
-									pair9.SyncAction1 |= 2048;
-									pair.LeftDependables.Add(pair9);
+									permissionPair.SyncAction1 |= 2048;
+									pair.LeftDependables.Add(permissionPair);
 								}
 							}
 						}
@@ -809,30 +809,30 @@ namespace mibeDex.SchemaCompare
 				// branch does not.
 				if ((pair.SyncAction2 & 2) != 0 && pair.TriggerPairs != null)
 				{
-					foreach (EntityPair pair10 in pair.TriggerPairs)
+					foreach (EntityPair triggerPair in pair.TriggerPairs)
 					{
-						pair10.SyncAction2 = 2;
+						triggerPair.SyncAction2 = 2;
 					}
 				}
 				if ((pair.SyncAction2 & 4) != 0)
 				{
 					if (pair.IndexPairs != null)
 					{
-						foreach (EntityPair pair11 in pair.IndexPairs)
+						foreach (EntityPair indexPair in pair.IndexPairs)
 						{
-							if (mibeDexCompareObject.IsIndexComparable((Index)pair11.LeftEntity, this.schemaOptions, this.compareSql2005OrHigher, this.compareSql2008))
+							if (mibeDexCompareObject.IsIndexComparable((Index)indexPair.LeftEntity, this.schemaOptions, this.compareSql2005OrHigher, this.compareSql2008))
 							{
-								pair11.SyncAction2 = 4;
+								indexPair.SyncAction2 = 4;
 							}
 						}
 					}
 					if (pair.TriggerPairs != null)
 					{
-						foreach (EntityPair pair12 in pair.TriggerPairs)
+						foreach (EntityPair triggerPair in pair.TriggerPairs)
 						{
-							if (mibeDexCompareObject.IsTriggerComparable((Trigger)pair12.LeftEntity, this.schemaOptions, this.compareSql2005OrHigher))
+							if (mibeDexCompareObject.IsTriggerComparable((Trigger)triggerPair.LeftEntity, this.schemaOptions, this.compareSql2005OrHigher))
 							{
-								pair12.SyncAction2 = 4;
+								triggerPair.SyncAction2 = 4;
 							}
 						}
 					}
@@ -846,17 +846,17 @@ namespace mibeDex.SchemaCompare
 				}
 				if ((pair.SyncAction2 & 256) != 0 && pair.IndexPairs != null)
 				{
-					foreach (EntityPair pair13 in pair.IndexPairs)
+					foreach (EntityPair indexPair in pair.IndexPairs)
 					{
-						if ((pair13.SyncAction2 & 2) == 0)
+						if ((indexPair.SyncAction2 & 2) == 0)
 						{
-							pair13.SyncAction2 |= 64;
-							pair.RightDependables.Add(pair13);
+							indexPair.SyncAction2 |= 64;
+							pair.RightDependables.Add(indexPair);
 						}
 						else
 						{
-							pair13.SyncAction2 &= ~2;
-							pair.RightDependables.Add(pair13);
+							indexPair.SyncAction2 &= ~2;
+							pair.RightDependables.Add(indexPair);
 						}
 					}
 				}
@@ -864,41 +864,39 @@ namespace mibeDex.SchemaCompare
 				{
 					if (pair.TriggerPairs != null)
 					{
-						foreach (EntityPair pair14 in pair.TriggerPairs)
+						foreach (EntityPair triggerPair in pair.TriggerPairs)
 						{
-							pair14.SyncAction2 |= 3072;
-							pair.RightDependables.Add(pair14);
+							triggerPair.SyncAction2 |= 3072;
+							pair.RightDependables.Add(triggerPair);
 						}
 					}
 					if (pair.IndexPairs != null)
 					{
-						foreach (EntityPair pair15 in pair.IndexPairs)
+						foreach (EntityPair indexPair in pair.IndexPairs)
 						{
-							pair15.SyncAction2 |= 2048;
-							pair.RightDependables.Add(pair15);
+							indexPair.SyncAction2 |= 2048;
+							pair.RightDependables.Add(indexPair);
 						}
 					}
 					if (pair.ExtendedPropertyPairs != null)
 					{
-						foreach (EntityPair pair16 in pair.ExtendedPropertyPairs)
+						foreach (EntityPair extendedPropertyPair in pair.ExtendedPropertyPairs)
 						{
-							pair16.SyncAction2 |= 2048;
-							pair.RightDependables.Add(pair16);
+							extendedPropertyPair.SyncAction2 |= 2048;
+							pair.RightDependables.Add(extendedPropertyPair);
 						}
 					}
 					if (this.permissionPairs != null)
 					{
-						foreach (EntityPair pair17 in this.permissionPairs)
+						foreach (EntityPair permissionPair in this.permissionPairs)
 						{
-							if (pair17.RightEntity != null)
+							if (permissionPair.RightEntity != null)
 							{
-								// This variable is named leftEntity, but it holds the right-side
-								// permission.
-								leftEntity = (Permission)pair17.RightEntity;
-								if (leftEntity.GrantedObject.SqlObjectType == ObjectType.View && mibeDexFormat.StrCmpCultureIns(pair.RightEntity.FullName, leftEntity.GrantedObject.FullName, true) == 0)
+								permission = (Permission)permissionPair.RightEntity;
+								if (permission.GrantedObject.SqlObjectType == ObjectType.View && mibeDexFormat.StrCmpCultureIns(pair.RightEntity.FullName, permission.GrantedObject.FullName, true) == 0)
 								{
-									pair17.SyncAction2 |= 2048;
-									pair.RightDependables.Add(pair17);
+									permissionPair.SyncAction2 |= 2048;
+									pair.RightDependables.Add(permissionPair);
 								}
 							}
 						}

@@ -38,7 +38,7 @@ namespace mibeDex.ObjectSchema
 		{
 			get
 			{
-				return (Certificate)_certificates[_position];
+				return _certificates[_position];
 			}
 		}
 		/// <summary>
@@ -48,7 +48,7 @@ namespace mibeDex.ObjectSchema
 		{
 			get
 			{
-				return (Certificate)_certificates[_position];
+				return _certificates[_position];
 			}
 		}
 		/// <summary>

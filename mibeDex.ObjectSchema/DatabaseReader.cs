@@ -1091,7 +1091,7 @@ namespace mibeDex.ObjectSchema
 						Entity granted = (Entity)tables.GetItem(permission.GrantedObject.Owner, permission.GrantedObject.Name)
 							?? (Entity)views.GetItem(permission.GrantedObject.Owner, permission.GrantedObject.Name)
 							?? (Entity)storedProcedures.GetItem(permission.GrantedObject.Owner, permission.GrantedObject.Name)
-							?? (Entity)userDefinedFunctions.GetItem(permission.GrantedObject.Owner, permission.GrantedObject.Name);
+							?? userDefinedFunctions.GetItem(permission.GrantedObject.Owner, permission.GrantedObject.Name);
 						permission.GrantedObject.SqlObjectType = granted == null ? ObjectType.Unknown : granted.SqlObjectType;
 					}
 					permissions.Add(permission);

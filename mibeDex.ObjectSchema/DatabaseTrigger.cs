@@ -72,7 +72,7 @@ namespace mibeDex.ObjectSchema
         {
             // The default constructor sets the object type itself because the base default
             // constructor is given no type.
-            objectType	= (ObjectType)ObjectType.mibeDex_DDL_DB_TRIGGER;
+            objectType	= ObjectType.mibeDex_DDL_DB_TRIGGER;
             Init();
         }
 

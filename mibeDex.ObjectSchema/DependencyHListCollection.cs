@@ -229,7 +229,7 @@ namespace mibeDex.ObjectSchema
 			// The enumerator here is the ArrayList's own, unlike GetEnumerator, which returns a
 			// DependencyHListEnumerator.
 			if ( oElements != null )
-				return((IEnumerator)oElements.GetEnumerator());
+				return(oElements.GetEnumerator());
 			else
 				return null;
 		}

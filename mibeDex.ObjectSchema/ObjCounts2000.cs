@@ -156,7 +156,7 @@ namespace mibeDex.ObjectSchema
 			// A missing type yields -1, which is always within the limits, so absent types pass
 			// validation.
 			if (objectCounts.Contains(objectType))
-				return (int)objectCounts[objectType];
+				return objectCounts[objectType];
 			else
 				return	-1;
 		}

@@ -37,7 +37,7 @@ namespace mibeDex.ObjectSchema
 				if (idx < 0 | idx >= iDim)
 					return "";
                 else
-					return (string) _property[idx];
+					return _property[idx];
 			}
 			set { _property[idx] = value;}
 		}

@@ -38,7 +38,7 @@ namespace mibeDex.ObjectSchema
 		{
 			get
 			{
-				return (RuleBoundColumn)_ruleBoundColumns[_position];
+				return _ruleBoundColumns[_position];
 			}
 		}
 		/// <summary>
@@ -48,7 +48,7 @@ namespace mibeDex.ObjectSchema
 		{
 			get
 			{
-				return (RuleBoundColumn)_ruleBoundColumns[_position];
+				return _ruleBoundColumns[_position];
 			}
 		}
 		/// <summary>

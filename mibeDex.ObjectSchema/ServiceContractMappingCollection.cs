@@ -38,7 +38,7 @@ namespace mibeDex.ObjectSchema
 		{
 			get
 			{
-				return (ServiceContractMapping)_serviceContractMappings[_position];
+				return _serviceContractMappings[_position];
 			}
 		}
 		/// <summary>
@@ -48,7 +48,7 @@ namespace mibeDex.ObjectSchema
 		{
 			get
 			{
-				return (ServiceContractMapping)_serviceContractMappings[_position];
+				return _serviceContractMappings[_position];
 			}
 		}
 		/// <summary>

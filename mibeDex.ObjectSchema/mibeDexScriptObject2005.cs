@@ -286,7 +286,7 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				//CERTIFICATE
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((ScriptOptions & 134217728L) != 0) 
@@ -392,7 +392,7 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((ScriptOptions & 134217728L) != 0) 
@@ -492,7 +492,7 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((ScriptOptions & 134217728L) != 0) 
@@ -609,7 +609,7 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -719,7 +719,7 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -833,7 +833,7 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -972,7 +972,7 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -1133,7 +1133,7 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -1272,7 +1272,7 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -1419,7 +1419,7 @@ namespace mibeDex.ObjectSchema
 		
 			try
 			{
-				long iScriptObjOptions = (long)(SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((ScriptOptions & 134217728L) != 0) 
@@ -1490,7 +1490,7 @@ namespace mibeDex.ObjectSchema
 					if(scriptType == mibeDexScriptType.CreateObject && managedAssembly.AssemblyFiles.Count > 0)
 					{
 						//Create Assembly command
-						ManagedAssemblyFile oFile = (ManagedAssemblyFile)managedAssembly.AssemblyFiles[0];
+						ManagedAssemblyFile oFile = managedAssembly.AssemblyFiles[0];
 						if ((ScriptOptions & SharedScriptOptions.OP_TEXT_ASSEMAL_FRM_VAREBAILE) != 0)
 							sbCreateAssemblyLine1.Append(mibeDexFormat.FormatTabs(1)).Append(oFile.GetFileContent());
 						else
@@ -1506,7 +1506,7 @@ namespace mibeDex.ObjectSchema
 						// AS N'file name'.
 						for (int i=1; i<managedAssembly.AssemblyFiles.Count; i++)
 						{
-							oFile = (ManagedAssemblyFile)managedAssembly.AssemblyFiles[i];
+							oFile = managedAssembly.AssemblyFiles[i];
 							sbAssemblyFiles.Append(sContent + mibeDexFormat.FormatTabs(1));
 							if ((ScriptOptions & SharedScriptOptions.OP_TEXT_ASSEMAL_FRM_VAREBAILE) != 0)
 								sbAssemblyFiles.Append(oFile.GetFileContent());
@@ -1595,7 +1595,7 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((ScriptOptions & 134217728L) != 0) 
@@ -1714,7 +1714,7 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((ScriptOptions & 134217728L) != 0) 
@@ -1824,7 +1824,7 @@ namespace mibeDex.ObjectSchema
 				if (objTrigger == null)
 					return sbMain;
 
-				long iScriptObjOptions = (long)(SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((ScriptOptions & 134217728L) != 0) 
@@ -1975,7 +1975,7 @@ namespace mibeDex.ObjectSchema
 				if (objTrigger == null)
 					return sbMain;
 
-				long iScriptObjOptions = (long)(SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
 				if ((ScriptOptions & 134217728L) != 0) 
@@ -2085,7 +2085,7 @@ namespace mibeDex.ObjectSchema
 				return sbMain;
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 											
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -2181,7 +2181,7 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -2276,7 +2276,7 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -2391,7 +2391,7 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 
@@ -2513,7 +2513,7 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
 				if ((scriptOptions & 134217728L) != 0) 

@@ -395,17 +395,17 @@ namespace mibeDex.ObjectSchema
 					if (Has(scriptOptions, (long)ScriptOption.Index) && table.Indexes != null)
 					{
 						foreach (Index index in table.Indexes)
-							ret += Script(index, (long)SharedScriptOptions.OP_ADD, batchSeparator, errorChecking, compatibility, "");
+							ret += Script(index, SharedScriptOptions.OP_ADD, batchSeparator, errorChecking, compatibility, "");
 					}
 					if (Has(scriptOptions, (long)ScriptOption.ForeignKey) && table.ForeignKeys != null)
 					{
 						foreach (ForeignKey fk in table.ForeignKeys)
-							ret += Script(fk, (long)SharedScriptOptions.OP_ADD, batchSeparator, compatibility, true);
+							ret += Script(fk, SharedScriptOptions.OP_ADD, batchSeparator, compatibility, true);
 					}
 					if (Has(scriptOptions, (long)ScriptOption.Trigger) && table.Triggers != null)
 					{
 						foreach (Trigger trigger in table.Triggers)
-							ret += Script(trigger, (long)SharedScriptOptions.OP_ADD, batchSeparator, true, errorChecking);
+							ret += Script(trigger, SharedScriptOptions.OP_ADD, batchSeparator, true, errorChecking);
 					}
 					AppendProperties(ret, table, scriptOptions, batchSeparator);
 				}

@@ -239,9 +239,9 @@ namespace mibeDex.ObjectSchema
 			switch (options)
 			{
 				case FullTextCatalogScriptingOptions.DropFullTextCatalog:
-					return Script(catalog, (long)SharedScriptOptions.OP_DROP, batchSeparator, FullTextCatalogScriptingOptions.DomainIntegrityChecks);
+					return Script(catalog, SharedScriptOptions.OP_DROP, batchSeparator, FullTextCatalogScriptingOptions.DomainIntegrityChecks);
 				case FullTextCatalogScriptingOptions.AddFullTextCatalog:
-					return Script(catalog, (long)SharedScriptOptions.OP_ADD, batchSeparator, FullTextCatalogScriptingOptions.DomainIntegrityChecks);
+					return Script(catalog, SharedScriptOptions.OP_ADD, batchSeparator, FullTextCatalogScriptingOptions.DomainIntegrityChecks);
 			}
 			mibeDexScriptChunk ret = new mibeDexScriptChunk();
 			if (catalog == null)

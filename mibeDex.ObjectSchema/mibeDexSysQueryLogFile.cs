@@ -31,17 +31,17 @@ namespace mibeDex.ObjectSchema
 				{	objLog.FileGrowthType = DatabaseFileGrowthType.FileGrowthMB ;
 					// Growth and size are counted in 8 KB pages, so multiplying by 8 and dividing
 					// by 1024 gives whole MB; for example 1280 pages is 10 MB.
-					objLog.FileGrowth		= (int)  ((int) ObjDataRow["growth"]  * 8 / 1024) ;
+					objLog.FileGrowth		= (int) ObjDataRow["growth"]  * 8 / 1024 ;
 				}
 
 				// size properties
-				objLog.Size			= (int)  ((int) ObjDataRow["size"]  * 8 / 1024) ;
+				objLog.Size			= (int) ObjDataRow["size"]  * 8 / 1024 ;
 
 				// -1 means unlimited and is kept as it is rather than converted.
 				if( (int) ObjDataRow["maxsize"] == -1 )
 					objLog.MaxSize		= -1 ;
 				else
-					objLog.MaxSize		= (int)  ((int) ObjDataRow["maxsize"]   * 8 / 1024) ;
+					objLog.MaxSize		= (int) ObjDataRow["maxsize"]   * 8 / 1024 ;
 				objLog.PhysicalName	= ((string) ObjDataRow["filename"]).Trim() ; 
 
 				return objLog ;

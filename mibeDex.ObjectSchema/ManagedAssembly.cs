@@ -187,7 +187,7 @@ namespace mibeDex.ObjectSchema
 			if (Parent != null)	batch = ((Database)Parent).BatchDelimiter;
 			// Uses the 2005 script generator with extra default arguments, unlike the role, which
 			// uses the general generator.
-			scr	= mibeDexScriptObject2005.Script(this, scriptType, batch, (mibeDexScriptType)0, null, null, true);
+			scr	= mibeDexScriptObject2005.Script(this, scriptType, batch, mibeDexScriptType.CreateObject, null, null, true);
 			if (scr != null) return scr.Script;
 			return "";
 		}

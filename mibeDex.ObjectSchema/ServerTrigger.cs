@@ -76,7 +76,7 @@ namespace mibeDex.ObjectSchema
 
         // Bit 2 of iOptions selects a length-prefixed compressed definition. It must match the
         // flag used when writing.
-        if ((iOptions & 2) != 0)
+        if ((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
         {
           iLen									= oReader.ReadInt32();
           bytes									= oReader.ReadBytes(iLen);
@@ -288,7 +288,7 @@ namespace mibeDex.ObjectSchema
         oWriter.Write(bIsEncrypted);
         // The compressed form is written as a byte count followed by the bytes, so the reader
         // knows how many bytes to take.
-        if ((iOptions & 2) != 0)
+        if ((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
         {
           compressBytes										    = mibeDexCompress.CompressData(sObjText);
           oWriter.Write(compressBytes.Length);

@@ -80,7 +80,7 @@ namespace mibeDex.ObjectSchema
 				oWriter.Write(owner);
 				oWriter.Write(name);
 				// compressed snapshot
-				if( (iOptions & 2) != 0 )
+				if( (iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0 )
 				{	byte[] bCompData = mibeDexCompress.CompressData(this.sObjText) ;
 					// Bit 2 of the options marks a compressed snapshot; the byte length is written
 					// first so the reader knows how many bytes to take.
@@ -110,7 +110,7 @@ namespace mibeDex.ObjectSchema
 				owner		=oReader.ReadString();
 				name		=oReader.ReadString();
 				// compressed snapshot
-				if( (iOptions & 2) != 0 )
+				if( (iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0 )
 				{	int iComprLength = oReader.ReadInt32() ;
 					// The read path must test the same option bit as the write path, or the stream
 					// goes out of step.

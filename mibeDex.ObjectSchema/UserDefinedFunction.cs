@@ -107,7 +107,7 @@ namespace mibeDex.ObjectSchema
 
         // Bit 2 of iOptions means the definition is stored compressed, as an Int32 byte count
         // followed by that many bytes. It must match the flag used when writing.
-        if ((iOptions & 2) != 0)
+        if ((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
         {
           iLen									= oReader.ReadInt32();
           bytes									= oReader.ReadBytes(iLen);
@@ -503,7 +503,7 @@ namespace mibeDex.ObjectSchema
 
         // A length prefix comes before the compressed bytes so the reader knows how many bytes to
         // take.
-        if ((iOptions & 2) != 0)
+        if ((iOptions & (byte)mibeDexSerializeOptions.CompressText) != 0)
         {
           compressBytes							= mibeDexCompress.CompressData(sObjText);
           oWriter.Write(compressBytes.Length);

@@ -35,11 +35,11 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				// When bit 134217728 is set in scriptType, the DROP is wrapped in an "if exists"
+				// When the CheckIfExists bit is set in scriptType, the DROP is wrapped in an "if exists"
 				// guard and the CREATE in an "if not exists" guard, so re-running the script skips
 				// objects already in the target state. Both guards look the index up by name and
 				// by the object_id of its parent table.
-				if ((scriptType & 134217728L) != 0)
+				if ((scriptType & (long)ScriptOption.CheckIfExists) != 0)
 				{	
 					sDropIfExist = "if exists (select * from sys.indexes where [name] = N'" + mibeDexFormat.FormatForOutputScript(objIndex.Name) + "' and [object_id] = object_id(N'" + mibeDexFormat.FormatForOutputScript(mibeDexFormat.ParentFullNameB(objIndex)) + "')) " + mibeDexFormat.FormatLineBreak(1);
 					sInsertIfNotExist = "if not exists (select * from sys.indexes where [name] = N'" + mibeDexFormat.FormatForOutputScript(objIndex.Name) + "' and [object_id] = object_id(N'" + mibeDexFormat.FormatForOutputScript(mibeDexFormat.ParentFullNameB(objIndex)) + "')) " + mibeDexFormat.FormatLineBreak(1);
@@ -185,7 +185,7 @@ namespace mibeDex.ObjectSchema
 			{
 				// The existence guards match the XML index version: lookup by index name and by
 				// the parent's object_id.
-				if ((scriptType & 134217728L) != 0)
+				if ((scriptType & (long)ScriptOption.CheckIfExists) != 0)
 				{	
 					sDropIfExist = "if exists (select * from sys.indexes where [name] = N'" + mibeDexFormat.FormatForOutputScript(objIndex.Name) + "' and [object_id] = object_id(N'" + mibeDexFormat.FormatForOutputScript(mibeDexFormat.ParentFullNameB(objIndex)) + "')) " + mibeDexFormat.FormatLineBreak(1);
 					sInsertIfNotExist = "if not exists (select * from sys.indexes where [name] = N'" + mibeDexFormat.FormatForOutputScript(objIndex.Name) + "' and [object_id] = object_id(N'" + mibeDexFormat.FormatForOutputScript(mibeDexFormat.ParentFullNameB(objIndex)) + "')) " + mibeDexFormat.FormatLineBreak(1);
@@ -289,12 +289,12 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropCertLine = "IF  EXISTS (SELECT * FROM sys.certificates WHERE name = N'" + mibeDexFormat.FormatForOutputScript(certificate.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 					// The guard flag is passed on to the permission scripts so their statements
 					// are guarded as well.
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -395,11 +395,11 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropKeyLine = "IF  EXISTS (SELECT * FROM sys.asymmetric_keys WHERE name = N'" + mibeDexFormat.FormatForOutputScript(asymKey.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -495,11 +495,11 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropKeyLine = "IF  EXISTS (SELECT * FROM sys.symmetric_keys WHERE name = N'" + mibeDexFormat.FormatForOutputScript(symKey.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -612,10 +612,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropTypeLine = "IF  EXISTS (SELECT * FROM sys.service_message_types WHERE name = N'" + mibeDexFormat.FormatForOutputScript(messageType.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -722,10 +722,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropContractLine = "IF  EXISTS (SELECT * FROM sys.service_contracts WHERE name = N'" + mibeDexFormat.FormatForOutputScript(contract.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -836,10 +836,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropQueueLine = "IF  EXISTS (SELECT * FROM sys.service_queues WHERE name = N'" + mibeDexFormat.FormatForOutputScript(queue.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -975,10 +975,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropServiceLine = "IF  EXISTS (SELECT * FROM sys.services WHERE name = N'" + mibeDexFormat.FormatForOutputScript(service.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1136,10 +1136,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropRouteLine = "IF  EXISTS (SELECT * FROM sys.routes WHERE name = N'" + mibeDexFormat.FormatForOutputScript(route.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1275,10 +1275,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropBindingLine = "IF  EXISTS (SELECT * FROM sys.remote_service_bindings WHERE name = N'" + mibeDexFormat.FormatForOutputScript(remoteBinding.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1350,7 +1350,7 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropPriorityLine = "IF  EXISTS (SELECT * FROM sys.conversation_priorities WHERE name = N'" + mibeDexFormat.FormatForOutputScript(brokerPriority.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 				}
@@ -1422,11 +1422,11 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropAssemblyLine = "IF  EXISTS (SELECT * FROM sys.assemblies WHERE name = N'" + mibeDexFormat.FormatForOutputScript(managedAssembly.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1598,13 +1598,13 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					// The guard resolves the name with OBJECT_ID and requires type 'AF', the type
 					// code for CLR aggregates, so an object of another type with the same name
 					// does not match.
 					sDropAggregateLine = "IF  EXISTS (SELECT * FROM sys.objects WHERE object_id = OBJECT_ID(N'" + mibeDexFormat.FormatForOutputScript(uda.Name) + "') and type='AF')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1717,12 +1717,12 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					// The guard matches the type by both name and schema, because type names are
 					// unique only within a schema.
 					sDropTypeLine = "IF  EXISTS (SELECT udt.name FROM sys.assembly_types udt, sys.schemas udt_ss WHERE udt.schema_id = udt_ss.schema_id AND udt.name = N'" + mibeDexFormat.FormatForOutputScript(udt.Name) + "' AND udt_ss.name=N'" + mibeDexFormat.FormatForOutputScript(udt.Owner) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1827,12 +1827,12 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 
 					sTriggerDrop = "if exists (select * from sys.triggers where parent_class=0 and name=N'" + mibeDexFormat.FormatForOutputScript(objTrigger.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 
@@ -1978,14 +1978,14 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 
 					// parent_class 100 selects server-scoped triggers, and the database version
 					// uses 0, so the two guards never match each other's triggers.
 					sTriggerDrop = "if exists (select * from sys.server_triggers where name=N'" + mibeDexFormat.FormatForOutputScript(objTrigger.Name) + "' AND parent_class=100)" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 
@@ -2088,10 +2088,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 											
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "IF  EXISTS (SELECT * FROM sys.schemas WHERE name = N'" + mibeDexFormat.FormatForOutputScript(schema.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -2184,10 +2184,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "if exists (select * from sys.xml_schema_collections sch_coll, sys.schemas sch where sch_coll.schema_id=sch.schema_id and sch_coll.name=N'" + mibeDexFormat.FormatForOutputScript(xmlSchema.Name) + "' AND sch.name = N'" + mibeDexFormat.FormatForOutputScript(xmlSchema.Owner) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -2279,10 +2279,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "if exists (select * from sys.synonyms where name=N'" + mibeDexFormat.FormatForOutputScript(synonym.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -2394,10 +2394,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "if exists (select * from sys.partition_functions where name=N'" + mibeDexFormat.FormatForOutputScript(partFunction.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -2516,10 +2516,10 @@ namespace mibeDex.ObjectSchema
 				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "if exists (select * from sys.partition_schemes where name=N'" + mibeDexFormat.FormatForOutputScript(partScheme.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part

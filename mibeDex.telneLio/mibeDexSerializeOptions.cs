@@ -12,7 +12,7 @@ namespace mibeDex.telneLio
 	{
 		None = 0,
 		ExcludesSerializeSchemaDBIDs = 1,
-		// Text and binary data compressed; the readers that test the literal bit use 2.
+		// Text and binary data compressed.
 		CompressData = 2,
 		CompressText = CompressData,
 		SerializeCompact = CompressData

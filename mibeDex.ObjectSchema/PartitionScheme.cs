@@ -72,9 +72,9 @@ namespace mibeDex.ObjectSchema {
             if (this.Parent != null)
                 batchSeparator = ((Database)this.Parent).BatchDelimiter;
 
-            mibeDexScriptChunk iscript = mibeDexScriptObject2005.Script(this, scriptType, batchSeparator, mibeDexScriptType.Object, String.Empty);
-            if (iscript != null)
-                return iscript.Script;
+            mibeDexScriptChunk chunk = mibeDexScriptObject2005.Script(this, scriptType, batchSeparator, mibeDexScriptType.Object, String.Empty);
+            if (chunk != null)
+                return chunk.Script;
             else
                 return "";
         }

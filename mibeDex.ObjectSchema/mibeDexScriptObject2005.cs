@@ -1402,13 +1402,13 @@ namespace mibeDex.ObjectSchema
 		{
 			mibeDexScriptChunk sbMain = new mibeDexScriptChunk();
 			System.Text.StringBuilder sbCreateAssemblyLine = new System.Text.StringBuilder();
-			System.Text.StringBuilder sbCreateAssemblyLine1 = new System.Text.StringBuilder();
+			System.Text.StringBuilder sbFromFileList = new System.Text.StringBuilder();
 			string sDropAssemblyLine = string.Empty;
 			string sContent = string.Empty;
 			string sObjectHeader = string.Empty;
 			string sBatchSep;
 			System.Text.StringBuilder sbAssemblyFiles = new System.Text.StringBuilder();
-			System.Text.StringBuilder sbAssemblyFile2 = new System.Text.StringBuilder();
+			System.Text.StringBuilder sbAddFileLine = new System.Text.StringBuilder();
 
 
 			sbMain = new mibeDexScriptChunk();
@@ -1460,7 +1460,7 @@ namespace mibeDex.ObjectSchema
 					{
 						if(includeAssemblyDefinition)
 						{
-							sbCreateAssemblyLine1 = new System.Text.StringBuilder();
+							sbFromFileList = new System.Text.StringBuilder();
 							sContent = string.Empty;
 							
 							foreach(ManagedAssemblyFile oFile in managedAssembly.AssemblyFiles)
@@ -1470,15 +1470,15 @@ namespace mibeDex.ObjectSchema
 								// is written, so the script expects that path to be readable by
 								// the server.
 								if ((ScriptOptions & SharedScriptOptions.OP_TEXT_ASSEMAL_FRM_VAREBAILE) != 0)
-									sbCreateAssemblyLine1.Append(sContent + mibeDexFormat.FormatTabs(1)).Append(oFile.GetFileContent());
+									sbFromFileList.Append(sContent + mibeDexFormat.FormatTabs(1)).Append(oFile.GetFileContent());
 								else
-									sbCreateAssemblyLine1.Append(sContent + mibeDexFormat.FormatTabs(1)).Append("'" + mibeDexFormat.FormatForOutputScript(oFile.Name) + "'");
+									sbFromFileList.Append(sContent + mibeDexFormat.FormatTabs(1)).Append("'" + mibeDexFormat.FormatForOutputScript(oFile.Name) + "'");
 												
 								sContent = "," + mibeDexFormat.FormatLineBreak(1);
 							}
 
-							if(sbCreateAssemblyLine1.Length != 0)
-								sbCreateAssemblyLine.Append(mibeDexFormat.FormatLineBreak(1) + "FROM " + mibeDexFormat.FormatLineBreak(1)).Append(sbCreateAssemblyLine1.ToString()).Append(mibeDexFormat.FormatLineBreak(1));
+							if(sbFromFileList.Length != 0)
+								sbCreateAssemblyLine.Append(mibeDexFormat.FormatLineBreak(1) + "FROM " + mibeDexFormat.FormatLineBreak(1)).Append(sbFromFileList.ToString()).Append(mibeDexFormat.FormatLineBreak(1));
 						}
 						sbCreateAssemblyLine.Append("WITH PERMISSION_SET = " + (managedAssembly.AssemblyPermissionType == ManagedAssemblyPermissionType.Safe ? "SAFE" : (managedAssembly.AssemblyPermissionType == ManagedAssemblyPermissionType.ExternalAccess ? "EXTERNAL_ACCESS" : "UNSAFE")));
 						sbCreateAssemblyLine.Append(";");
@@ -1492,11 +1492,11 @@ namespace mibeDex.ObjectSchema
 						//Create Assembly command
 						ManagedAssemblyFile oFile = managedAssembly.AssemblyFiles[0];
 						if ((ScriptOptions & SharedScriptOptions.OP_TEXT_ASSEMAL_FRM_VAREBAILE) != 0)
-							sbCreateAssemblyLine1.Append(mibeDexFormat.FormatTabs(1)).Append(oFile.GetFileContent());
+							sbFromFileList.Append(mibeDexFormat.FormatTabs(1)).Append(oFile.GetFileContent());
 						else
-							sbCreateAssemblyLine1.Append(mibeDexFormat.FormatTabs(1)).Append("'" + mibeDexFormat.FormatForOutputScript(oFile.Name) + "'");
+							sbFromFileList.Append(mibeDexFormat.FormatTabs(1)).Append("'" + mibeDexFormat.FormatForOutputScript(oFile.Name) + "'");
 									
-						sbCreateAssemblyLine.Append(mibeDexFormat.FormatLineBreak(1) + "FROM " + mibeDexFormat.FormatLineBreak(1)).Append(sbCreateAssemblyLine1.ToString()).Append(mibeDexFormat.FormatLineBreak(1));
+						sbCreateAssemblyLine.Append(mibeDexFormat.FormatLineBreak(1) + "FROM " + mibeDexFormat.FormatLineBreak(1)).Append(sbFromFileList.ToString()).Append(mibeDexFormat.FormatLineBreak(1));
 						sbCreateAssemblyLine.Append("WITH PERMISSION_SET = " + (managedAssembly.AssemblyPermissionType == ManagedAssemblyPermissionType.Safe ? "SAFE" : (managedAssembly.AssemblyPermissionType == ManagedAssemblyPermissionType.ExternalAccess ? "EXTERNAL_ACCESS" : "UNSAFE")));
 						sbCreateAssemblyLine.Append(";");
 						
@@ -1520,10 +1520,10 @@ namespace mibeDex.ObjectSchema
 						
 						if(sbAssemblyFiles.Length != 0)
 						{
-							sbAssemblyFile2.Append("ALTER ASSEMBLY [" + managedAssembly.Name + "] " + mibeDexFormat.FormatLineBreak(1));
-							sbAssemblyFile2.Append("ADD FILE FROM " + mibeDexFormat.FormatLineBreak(1));
-							sbAssemblyFile2.Append(sbAssemblyFiles.ToString());
-							sbAssemblyFile2.Append(";");
+							sbAddFileLine.Append("ALTER ASSEMBLY [" + managedAssembly.Name + "] " + mibeDexFormat.FormatLineBreak(1));
+							sbAddFileLine.Append("ADD FILE FROM " + mibeDexFormat.FormatLineBreak(1));
+							sbAddFileLine.Append(sbAssemblyFiles.ToString());
+							sbAddFileLine.Append(";");
 						}
 
 					}
@@ -1559,8 +1559,8 @@ namespace mibeDex.ObjectSchema
 					
 					// The ADD FILE statement gets its own batch after CREATE, because the assembly
 					// must exist first.
-					if(sbAssemblyFile2.Length != 0)
-						sbMain.AppendChunk(sbAssemblyFile2.ToString(), sBatchSep);
+					if(sbAddFileLine.Length != 0)
+						sbMain.AppendChunk(sbAddFileLine.ToString(), sBatchSep);
 
 					if(!sbPresEP.IsBlank)
 						sbMain += sbPresEP;

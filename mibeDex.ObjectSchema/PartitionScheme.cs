@@ -125,8 +125,7 @@ namespace mibeDex.ObjectSchema {
 
                 // Reads the null-or-empty marker written by SerializeEntity; only a non-null
                 // marker has a count and names after it.
-                String temp = oReader.ReadString();
-                if (temp == null)
+                if (oReader.ReadString() == null)
                     this.fileGroups = null;
                 else {
                     int iGroups = oReader.ReadInt32();

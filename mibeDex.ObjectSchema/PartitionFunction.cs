@@ -1,197 +1,220 @@
 using System;
-using System.Collections;
+using System.Data.SqlClient;
 using System.ComponentModel;
-
 using mibeDex.telneLio;
+
 
 namespace mibeDex.ObjectSchema
 {
-	#region PartitionFunctionEnumerator
-	/// <summary>
-	/// Summary description for PartitionFunctionEnumerator.
-	/// </summary>
-	public class PartitionFunctionEnumerator : IEnumerator
-	{
-		// get access to our entity collection
-		private int _position;
-		private PartitionFunctionCollection _partitionFunctions;
-		/// <summary>
-		/// The enumerator indexes into the live collection, so adding or removing items while
-		/// enumerating shifts what Current returns.
-		/// </summary>
-		public PartitionFunctionEnumerator(PartitionFunctionCollection partitionFunctions)
-		{
-			_partitionFunctions = partitionFunctions;
-			_position = -1;
-		}
+    /// <summary>
+    /// SQL Server partition function
+    /// </summary>
+    public class PartitionFunction : Entity, IExtendedProperty
+    {
+        #region public methods and properties
+        /// <summary>
+        /// constructor
+        /// </summary>
+        public PartitionFunction()
+        {
+            iPartitions = 0;
+            iRangeType = PartitionFunctionRangeType.Left;
+            oParameter = null;
+            ranges = null;
+            extendedProperties = new ExtendedPropertyCollection();
+        }
 
-		// Declare the Reset method required by IEnumerator:
-		public void Reset()
-		{
-			_position = -1;
-		}
+        /// <summary>
+        /// constructor
+        /// </summary>
+        /// <param name="name"></param>
+        public PartitionFunction(string name)
+            : base("", name, ObjectType.PartitionFunction)
+        {
+            iPartitions = 0;
+            iRangeType = PartitionFunctionRangeType.Left;
+            oParameter = null;
+            ranges = null;
+            extendedProperties = new ExtendedPropertyCollection();
+        }
 
-		// Declare the Current property required by IEnumerator:
-		object IEnumerator.Current 
-		{
-			get 
-			{
-				return _partitionFunctions[_position];
-			}
-		}
+        /// <summary>
+        /// total number of partitions
+        /// </summary>
+        public int NumberPartions
+        {
+            get { return iPartitions; }
+            set { iPartitions = value; }
+        }
 
-		public PartitionFunction Current
-		{
-			get
-			{
-				return _partitionFunctions[_position];
-			}
-		}
+        /// <summary>
+        /// range type of partition:
+        /// PartitionFunctionRangeType.Left;
+        /// PartitionFunctionRangeType.Right;
+        /// </summary>
+        public PartitionFunctionRangeType RangeType
+        {
+            get { return iRangeType; }
+            set { iRangeType = value; }
+        }
 
-		// Declare the MoveNext method required by IEnumerator:
-		public bool MoveNext()
-		{
-			// With an empty collection Count - 1 is -1, so the first MoveNext returns false.
-			if (_position < _partitionFunctions.Count - 1)
-			{
-				_position++;
-				return true;
-			}
-			else
-			{
-				return false;
-			}
-		}
-	}
-	#endregion
+        /// <summary>
+        /// data type of the column the partition is partitioning on
+        /// </summary>
+        public PartitionFunctionParameter Parameter
+        {
+            get { return oParameter; }
+            set { oParameter = value; }
+        }
 
-	/// <summary>
-	/// Summary description for PartitionFunctionCollection.
-	/// </summary>
-	public class PartitionFunctionCollection : EntityCollection
-	{
-		#region Constructors
-		public PartitionFunctionCollection():base()
-		{
-		}
+        /// <summary>
+        /// list of boundaries for each partition, for
+        /// numeric and time data type, only total number 
+        /// of partitions - 1 boundaries are provided
+        /// </summary>
+        public object[] Ranges
+        {
+            get { return ranges; }
+            set { ranges = value; }
+        }
 
-		public PartitionFunctionCollection(bool sortCollection): base(sortCollection)
-		{
-		}
-		#endregion
+        public ExtendedPropertyCollection ExtendedProperties
+        {
+            get { return extendedProperties; }
+        }
 
-		#region Public properties
-		public PartitionFunction this[int idx]
-		{
-			get
-			{
-				// An index past the end returns null instead of throwing; a negative index still
-				// reaches the ArrayList and throws.
-				if (idx >= base.elements.Count)
-					return null;
-				else
-					return (PartitionFunction)base.elements[idx];
-			}
-		}
+        #endregion public methods and properties
 
-		#endregion
+        /// <summary>
+        /// ScriptObject
+        /// </summary>
+        /// <param name="scriptType"></param>
+        /// <returns></returns>
+        public override string ScriptObject(long scriptType)
+        {
+            // "GO" is used when the function has no parent database.
+            string batchTerm = "GO";
+            if (Parent != null)
+                batchTerm = ((Database)Parent).BatchDelimiter;
 
-		#region Methods
-		public bool Contains(PartitionFunction partitionFunction)
-		{
-			return (base.GetElement(partitionFunction) != null);
-		}
+            // Scripting always goes through the 2005 scripter; a null chunk gives an empty script.
+            mibeDexScriptChunk chunk = mibeDexScriptObject2005.Script(this, scriptType, batchTerm);
 
-		public bool Contains(string name)
-		{
-			// Lookup by name builds a probe with an empty owner, so matching depends on the
-			// collection's comparer ignoring or accepting that owner.
-			Entity itemIn = new Entity("", name, ObjectType.PartitionFunction);
-			return (base.GetElement(itemIn) != null);
-		}
+            if (chunk != null)
+                return chunk.Script;
+            return "";
+        }
 
-		public PartitionFunction GetItem(string name)
-		{
-			Entity itemIn = new Entity("", name, ObjectType.PartitionFunction);
-			return (PartitionFunction)base.GetElement(itemIn);
-		}
-
-		public new int Add(PartitionFunction partitionFunction)
-		{
-			return base.Add (partitionFunction);
-		}
-
-		public void Remove(PartitionFunction partitionFunction)
-		{
-			base.elements.Remove(partitionFunction);
-		}
-
-		public PartitionFunctionEnumerator GetEnumerator()
-		{	
-			return new PartitionFunctionEnumerator(this);
-		}
-		#endregion
-
-		#region Serialization
         [EditorBrowsable(EditorBrowsableState.Never)]
-		public override void SerializeEntity(
-			mibeDexBinaryWriter oWriter, 
-			byte iOptions, mibeDexLogUtil oLog)
-		{
-			try 
-			{      
-				// The base writes the collection header that the reading constructor reads back:
-				// the sorted flag, the duplicate flag and the count, in that order.
-				base.SerializeEntity(oWriter, iOptions, oLog);
-				foreach(PartitionFunction partitionFunction in this.elements)
-				{
-					partitionFunction.SerializeEntity(oWriter, iOptions, oLog);
-				}
-			}
-			catch(SchemaDataException oEx)
-			{
-				// Schema errors from the items are passed on unwrapped so their specific message
-				// key is kept.
-				throw oEx;
-			}
-			catch(Exception oEx) 
-			{
-				SchemaDataException oDataEx;
-				oDataEx = new SchemaDataException("errSerializeSaveObjects", oEx);
-				throw oDataEx;
-			}
-		}
+        public override void SerializeEntity(mibeDexBinaryWriter oWriter, byte iOptions, mibeDexLogUtil oLog)
+        {
+            try
+            {
+                if (oLog != null)
+                    oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "partition function " + this.FullName));
+
+                // The write order below must match the reading constructor: owner, name, partition
+                // count, range type, parameter, ranges, extended properties.
+                oWriter.Write(owner);
+                oWriter.Write(name);
+                oWriter.Write(iPartitions);
+                oWriter.Write((int)iRangeType);
+
+                // A null string marks a missing parameter and an empty string marks a present one.
+                if (oParameter == null)
+                    oWriter.Write((string)null);
+                else
+                {
+                    oWriter.Write("");
+                    oParameter.SerializeEntity(oWriter, iOptions, oLog);
+                }
+
+                if (ranges == null)
+                    oWriter.Write((string)null);
+                else
+                {
+                    oWriter.Write("");
+                    oWriter.Write(ranges.Length);
+                    // Writing ranges needs Parameter, so ranges without a parameter throw here,
+                    // and that error is wrapped below.
+                    mibeDex.telneLio.SqlDataTypeEnum nativeType = mibeDex.telneLio.SqlDataTypeHelper.GetSqlDataType(Parameter.DataType.NativeType);
+                    for (int i = 0; i < ranges.Length; i++)
+                    {
+                        // Dates are written in a fixed invariant layout to millisecond precision
+                        // so they read back the same way. Every other type is stored as its
+                        // ToString text.
+                        if ((nativeType == telneLio.SqlDataTypeEnum.DateTime) || (nativeType == telneLio.SqlDataTypeEnum.SmallDateTime))
+                            oWriter.Write(((DateTime)ranges[i]).ToString("yyyy-MM-dd HH:mm:ss.fff"));
+                        else
+                            oWriter.Write(ranges[i].ToString());
+                    }
+                }
+                extendedProperties.SerializeEntity(oWriter, iOptions, oLog);
+            }
+            catch (Exception e)
+            {
+                // Every failure is wrapped in a SchemaDataException with a save-specific message
+                // key.
+                telneLio.SchemaDataException oEx = new telneLio.SchemaDataException("errSerializeSavePartFunct", e);
+                throw (oEx);
+            }
+        }
+
         [EditorBrowsable(EditorBrowsableState.Never)]
-		public PartitionFunctionCollection(mibeDexBinaryReader oReader , 
-			IComparer comparer,	byte iOptions, Database oParent, string sVersion)
-		{
-			try 
-			{
-				this.comparer		= comparer;
-				this.isSorted		= oReader.ReadBoolean();
-				this.allowDoubleEntries = oReader.ReadBoolean();
-				int iCount			= oReader.ReadInt32();
-				this.elements		= new ArrayList();
+        public PartitionFunction(mibeDexBinaryReader oReader, byte iOptions, Database oParent, string sVersion)
+        {
+            try
+            {
+                objectType = ObjectType.PartitionFunction;
+                parent = oParent;
+                // oParent must not be null; its server version is copied onto the function.
+                version = oParent.SqlServerVersion;
 
-				for(int i=0; i < iCount; i++)
-				{					
-					// Add goes through the base collection, so the sorted flag read above applies
-					// while loading.
-					this.Add(new PartitionFunction(oReader, iOptions, oParent, sVersion));
-				}
-			}
-			catch(SchemaDataException oEx)
-			{
-				throw oEx;
-			}
-			catch(Exception oEx) 
-			{
-				SchemaDataException oDataEx;
-				oDataEx = new SchemaDataException("errSerializeLoadObjects", oEx);
-				throw oDataEx;
-			}
-		}
-		#endregion
+                owner = oReader.ReadString();
+                name = oReader.ReadString();
+                iPartitions = oReader.ReadInt32();
+                iRangeType = (PartitionFunctionRangeType)oReader.ReadInt32();
 
-	}
+                if (oReader.ReadString() == null)
+                    oParameter = null;
+                else
+                    oParameter = new PartitionFunctionParameter(oReader, iOptions);
+
+                if (oReader.ReadString() == null)
+                    ranges = null;
+                else
+                {
+                    int iLength = oReader.ReadInt32();
+                    ranges = new object[iLength];
+                    // Parameter is read before the ranges because the data type decides how each
+                    // boundary is parsed.
+                    mibeDex.telneLio.SqlDataTypeEnum nativeType = mibeDex.telneLio.SqlDataTypeHelper.GetSqlDataType(Parameter.DataType.NativeType);
+                    for (int i = 0; i < iLength; i++)
+                    {
+                        if ((nativeType == mibeDex.telneLio.SqlDataTypeEnum.DateTime) ||
+                            (nativeType == mibeDex.telneLio.SqlDataTypeEnum.SmallDateTime))
+                            ranges[i] = Convert.ToDateTime(oReader.ReadString());
+                        else
+                            ranges[i] = oReader.ReadString();
+                    }
+                }
+
+                extendedProperties = new ExtendedPropertyCollection(oReader, null, iOptions, this, sVersion);
+            }
+            catch (Exception e)
+            {
+                telneLio.SchemaDataException oEx = new telneLio.SchemaDataException("errSerializeLoadPartFunct", e);
+                throw (oEx);
+            }
+        }
+
+        #region private fields
+        private int iPartitions;
+        private PartitionFunctionRangeType iRangeType;
+        private PartitionFunctionParameter oParameter;
+        private object[] ranges;
+        ExtendedPropertyCollection extendedProperties;
+        #endregion private fields
+
+    }
 }

@@ -1,268 +1,152 @@
 using System;
 using System.ComponentModel;
-using System.Data.SqlClient;
-using System.Collections;
 using mibeDex.telneLio;
 
-/// <summary>
-/// Contains mibeDex.ObjectSchema base class and objects
-/// </summary>
-namespace mibeDex.ObjectSchema
-{
-	/// <summary>
-	/// PartitionScheme enumerator
-	/// </summary>
-	public class PartitionSchemeEnumerator : IEnumerator
-	{
-		private int _position;
-		private PartitionSchemeCollection _partitionSchemes;
+namespace mibeDex.ObjectSchema {
+    /// <summary>
+    /// A partition scheme: the partition function it uses, the ordered file group list and the file
+    /// group marked next used.
+    /// </summary>
+    public class PartitionScheme : Entity, IExtendedProperty {
+        private String[] fileGroups;
+        private String sNextUsedFileGroup;
+        private String sPartitionFunction;
+        // properties
+        private ExtendedPropertyCollection extendedProperties = null;
 
-		/// <summary>
-		/// Initializes a new instance of the <see cref="PartitionSchemeEnumerator/> class.
-		/// </summary>
-		/// <param name="partitionSchemes">Collection of PartitionScheme objects.</param>
-		public PartitionSchemeEnumerator(PartitionSchemeCollection partitionSchemes)
-		{
-			_partitionSchemes = partitionSchemes;
-			_position = -1;
-		}
-        
-		/// <summary>
-		/// Reset enumerator.
-		/// </summary>
-		public void Reset()
-		{
-			_position = -1;
-		}
 
-		#region IEnumerator Members
+        public PartitionScheme() {
+            // Null here means no file group list at all, which the snapshot keeps apart from an
+            // empty array.
+            this.fileGroups = null;
+            this.sNextUsedFileGroup = String.Empty;
+            this.sPartitionFunction = String.Empty;
 
-		object IEnumerator.Current
-		{
-			get
-			{
-				// If the position is past the end, null comes back; a position of -1 throws.
-				return _partitionSchemes[_position];
-			}
-		}
-        
-		/// <summary>
-		/// Gets the current PartitionScheme.
-		/// </summary>
-		public PartitionScheme Current
-		{
-			get
-			{
-				return _partitionSchemes[_position];
-			}
-		}
+            this.extendedProperties = new ExtendedPropertyCollection();
+        }
 
-		/// <summary>
-		/// Moves to next PartitionScheme.
-		/// </summary>
-		/// <returns>Returns false if no mor entries in collection.</returns>
-		public bool MoveNext()
-		{
-			// The count is checked again on each step, so the walk follows changes made to the
-			// collection while it runs.
-			if(_position < _partitionSchemes.Count-1)
-			{
-				_position++;
-				return true;
-			}
-			else
-				return false;
-		}
-		#endregion
-	}
-    
-	#region PartitionSchemeCollection class
-	/// <summary>
-	/// Represents a collection of the PartitionScheme objects.
-	/// </summary>
-	public class PartitionSchemeCollection : EntityCollection
-	{   
-		/// <summary>
-		/// Initializes a new instance of the <see cref="PartitionSchemeCollection/> class.
-		/// </summary>
-		public PartitionSchemeCollection() : base()
-		{
-		}
+        public PartitionScheme(String name) : base("", name, ObjectType.PartitionScheme) {
+            this.fileGroups = null;
+            this.sNextUsedFileGroup = String.Empty;
+            this.sPartitionFunction = String.Empty;
 
-		/// <summary>
-		/// Initializes a new instance of the <see cref="PartitionSchemeCollection/> class.
-		/// </summary>
-		/// <param name="sortCollection">Set to true if collection have to be sorted.</param>
-		public PartitionSchemeCollection(bool sortCollection) : base(sortCollection)
-		{
-		}
+            this.extendedProperties = new ExtendedPropertyCollection();
+        }
 
-		/// <summary>
-		/// Gets partition scheme at the specified index.
-		/// </summary>
-		/// <param name="idx">The zero-based index.</param>
-		public PartitionScheme this[int idx]
-		{
-			get
-			{   
-				// A high index returns null and a negative index throws.
-				if(idx >= this.elements.Count)
-				{
-					return null;
-				}
+        public String[] FileGroups {
+            get {
+                return this.fileGroups;
+            }
+            set {
+                this.fileGroups = value;
+            }
+        }
 
-				return (PartitionScheme)this.elements[idx]; 
-			}
-		}
+        public String NextUsedFileGroup {
+            get {
+                return this.sNextUsedFileGroup;
+            }
+            set {
+                this.sNextUsedFileGroup = value;
+            }
+        }
 
-		/// <summary>
-		/// Explicit search for PartitionScheme in collection.
-		/// </summary>
-		/// <param name="partitionScheme">The instance of PartitionScheme.</param>
-		/// <returns>True if specified PartitionScheme object is in collection, else false.</returns>
-		public bool Contains(PartitionScheme partitionScheme)
-		{
-			if ( this.GetElement(partitionScheme)==null)
-			{
-				return false;
-			}
-			else
-			{
-				return true;
-			}
-		}
-        
-		/// <summary>
-		/// The search PartitionScheme by name.
-		/// </summary>
-		/// <param name="name">Is name of searched PartitionScheme.</param>
-		/// <returns>True if the specified PartitionScheme exists in collection, else false.</returns>
-		public bool Contains(string name)
-		{
-			// Partition schemes are matched with an empty owner, unlike service instances, which
-			// use "dbo".
-			Entity _ent = new Entity("", name, ObjectType.PartitionScheme);
-			if ( this.GetElement(_ent) == null)
-			{
-				return false;
-			}
-			else
-			{
-				return true;
-			}
-		}
-        
-		/// <summary>
-		/// Explicit search for PartitionScheme in collection.
-		/// </summary>
-		/// <param name="name">Is name of wanted PartitionScheme object.</param>
-		/// <returns>Instance of PartitionScheme if name variable is found else null.</returns>
-		public PartitionScheme GetItem(string name)
-		{
-			Entity _ent = new Entity("", name, ObjectType.PartitionScheme);
-			return (PartitionScheme)this.GetElement(_ent);
-		}
-        
-		/// <summary>
-		/// Adds instance of PartitionScheme object to collection.
-		/// </summary>
-		/// <param name="partitionScheme">Instance of PartitionScheme object that will be added to collection.</param>
-		/// <returns>The index at which the value has been added.</returns>
-		public int Add(PartitionScheme partitionScheme)
-		{  
-			return base.Add (partitionScheme);
-		}
+        public String PartitionFunction {
+            get {
+                return this.sPartitionFunction;
+            }
+            set {
+                this.sPartitionFunction = value;
+            }
+        }
 
-		/// <summary>
-		/// Removes instance of PartitionScheme from collection.
-		/// </summary>
-		/// <param name="partitionScheme">Instance of PartitionScheme object that will be removed from collection.</param>
-		public void Remove(PartitionScheme partitionScheme)
-		{   
-			this.elements.Remove(partitionScheme);
-		}
-        
-		/// <summary>
-		/// Gets an enumerator that can iterate the entire collection.
-		/// </summary>
-		/// <returns>An IEnumerator for the entire collection.</returns>
-		public PartitionSchemeEnumerator GetEnumerator()
-		{
-			return new PartitionSchemeEnumerator(this);
-		}
+        public ExtendedPropertyCollection ExtendedProperties {
+            get {
+                return this.extendedProperties;
+            }
+        }
 
-		#region ISerializable implementation
+        public override string ScriptObject(long scriptType) {
+            String batchSeparator = "GO";
 
-		/// <summary>
-		/// Serialize database object.
-		/// </summary>
-		/// <param name="oWriter">Writer instance.</param>
-		/// <param name="iOptions">Serialization options.</param>
-		/// <param name="oLog">Log instance.</param>
-		[EditorBrowsable( EditorBrowsableState.Never )]
-		public override void SerializeEntity( mibeDexBinaryWriter oWriter, byte iOptions, mibeDexLogUtil oLog )
-		{
-			try
-			{
-				// The base header of flags and count must come first, because the load constructor
-				// reads it before the items.
-				base.SerializeEntity(oWriter, iOptions, oLog);
-				foreach(PartitionScheme _sch in this.elements)
-				{  
-					_sch.SerializeEntity(oWriter, iOptions, oLog);
-				}
-			}
-			catch(SchemaDataException ex)
-			{
-				throw ex;
-			}
-			catch(Exception ex)
-			{
-				SchemaDataException _ex = new SchemaDataException ("errSerializeSaveObjects", ex);
-				throw _ex;
-			}
-		}
+            if (this.Parent != null)
+                batchSeparator = ((Database)this.Parent).BatchDelimiter;
 
-		/// <summary>
-		/// Initializes a new instance of the <see cref="PartitionSchemeCollection/> class.
-		/// </summary>
-		/// <param name="oReader">Reader instance.</param>
-		/// <param name="comparer">Object that evaluate instances of Entity. Used in collection sorting.</param>
-		/// <param name="iOptions">Serialization options.</param>
-		/// <param name="oParent">Parent object.</param>
-		/// <param name="sVersion">Serialization file version.</param>
-		[EditorBrowsable( EditorBrowsableState.Never )]
-		public PartitionSchemeCollection(mibeDexBinaryReader oReader, IComparer comparer, byte iOptions, Database oParent, string sVersion) : base()
-		{
-			int iTCount;
-			try
-			{
-				// The comparer is set before the items are added so that sorting applies during
-				// the load.
-				this.comparer=comparer;
-				isSorted = oReader.ReadBoolean();
-				allowDoubleEntries = oReader.ReadBoolean();
-				
-				iTCount = oReader.ReadInt32();
-				elements = new ArrayList();
-				for(int i=0; i<iTCount; i++)
-				{
-					Add( new PartitionScheme(oReader, iOptions, oParent, sVersion));
-				}
-			}
-			catch(SchemaDataException ex)
-			{
-				throw ex;
-			}
-			catch(Exception ex)
-			{
-				SchemaDataException _ex = new SchemaDataException("errSerializeLoadObjects", ex);
-				throw _ex;
-			}
-		}
+            mibeDexScriptChunk chunk = mibeDexScriptObject2005.Script(this, scriptType, batchSeparator, mibeDexScriptType.Object, String.Empty);
+            if (chunk != null)
+                return chunk.Script;
+            else
+                return "";
+        }
 
-		#endregion ISerializable implementation
-	}
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public override void SerializeEntity(mibeDexBinaryWriter oWriter, Byte iOptions, mibeDexLogUtil oLog) {
+            try {
+                if (oLog != null)
+                    oLog.WriteLine(mibeDexSchemaLogMessages.GetMessage("serialDatabaseObject", "partition scheme " + this.FullName));
 
-	#endregion
+                oWriter.Write(this.owner);
+                oWriter.Write(this.name);
+                oWriter.Write(this.sNextUsedFileGroup);
+                oWriter.Write(this.sPartitionFunction);
+
+                // A null string works as a marker; a non-null empty string is followed by the
+                // count and the names, e.g. ["A","B"] is written as "", 2, "A", "B".
+                if (this.fileGroups == null)
+                    oWriter.Write((String)null);
+                else {
+                    oWriter.Write("");
+                    oWriter.Write(this.fileGroups.Length);
+                    for (Int32 i = 0; i < this.fileGroups.Length; i++) {
+                        oWriter.Write(this.fileGroups[i]);
+                    }
+                }
+
+                // properties
+                this.extendedProperties.SerializeEntity(oWriter, iOptions, oLog);
+            } catch (Exception ex) {
+                SchemaDataException exSchData = new SchemaDataException("errSerializeSavePScheme", ex);
+                throw exSchData;
+            }
+        }
+
+        [EditorBrowsable(EditorBrowsableState.Never)]
+        public PartitionScheme(mibeDexBinaryReader oReader, Byte iOptions, Database oParent, String sVersion) {
+            try {
+                this.objectType = ObjectType.PartitionScheme;
+                this.parent = oParent;
+                // The server version comes from the parent database rather than the stream, so
+                // oParent must not be null.
+                this.version = oParent.SqlServerVersion;
+                this.owner = oReader.ReadString();
+                this.name = oReader.ReadString();
+                this.sNextUsedFileGroup = oReader.ReadString();
+                this.sPartitionFunction = oReader.ReadString();
+
+                // Reads the null-or-empty marker written by SerializeEntity; only a non-null
+                // marker has a count and names after it.
+                if (oReader.ReadString() == null)
+                    this.fileGroups = null;
+                else {
+                    int iGroups = oReader.ReadInt32();
+                    // A negative count makes the array allocation throw, which is reported as a
+                    // load error.
+                    this.fileGroups = new String[iGroups];
+
+                    for (Int32 i = 0; i < iGroups; i++) {
+                        this.fileGroups[i] = oReader.ReadString();
+                    }
+                }
+
+                // properties
+                this.extendedProperties = new ExtendedPropertyCollection(oReader, null, iOptions, this, sVersion);
+            } catch (Exception ex) {
+                SchemaDataException exSchData = new SchemaDataException("errSerializeLoadPScheme", ex);
+                throw exSchData;
+            }
+        }
+
+
+
+    }
 }

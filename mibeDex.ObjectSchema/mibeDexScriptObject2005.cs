@@ -35,11 +35,11 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				// When bit 134217728 is set in scriptType, the DROP is wrapped in an "if exists"
+				// When the CheckIfExists bit is set in scriptType, the DROP is wrapped in an "if exists"
 				// guard and the CREATE in an "if not exists" guard, so re-running the script skips
 				// objects already in the target state. Both guards look the index up by name and
 				// by the object_id of its parent table.
-				if ((scriptType & 134217728L) != 0)
+				if ((scriptType & (long)ScriptOption.CheckIfExists) != 0)
 				{	
 					sDropIfExist = "if exists (select * from sys.indexes where [name] = N'" + mibeDexFormat.FormatForOutputScript(objIndex.Name) + "' and [object_id] = object_id(N'" + mibeDexFormat.FormatForOutputScript(mibeDexFormat.ParentFullNameB(objIndex)) + "')) " + mibeDexFormat.FormatLineBreak(1);
 					sInsertIfNotExist = "if not exists (select * from sys.indexes where [name] = N'" + mibeDexFormat.FormatForOutputScript(objIndex.Name) + "' and [object_id] = object_id(N'" + mibeDexFormat.FormatForOutputScript(mibeDexFormat.ParentFullNameB(objIndex)) + "')) " + mibeDexFormat.FormatLineBreak(1);
@@ -185,7 +185,7 @@ namespace mibeDex.ObjectSchema
 			{
 				// The existence guards match the XML index version: lookup by index name and by
 				// the parent's object_id.
-				if ((scriptType & 134217728L) != 0)
+				if ((scriptType & (long)ScriptOption.CheckIfExists) != 0)
 				{	
 					sDropIfExist = "if exists (select * from sys.indexes where [name] = N'" + mibeDexFormat.FormatForOutputScript(objIndex.Name) + "' and [object_id] = object_id(N'" + mibeDexFormat.FormatForOutputScript(mibeDexFormat.ParentFullNameB(objIndex)) + "')) " + mibeDexFormat.FormatLineBreak(1);
 					sInsertIfNotExist = "if not exists (select * from sys.indexes where [name] = N'" + mibeDexFormat.FormatForOutputScript(objIndex.Name) + "' and [object_id] = object_id(N'" + mibeDexFormat.FormatForOutputScript(mibeDexFormat.ParentFullNameB(objIndex)) + "')) " + mibeDexFormat.FormatLineBreak(1);
@@ -286,15 +286,15 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				//CERTIFICATE
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropCertLine = "IF  EXISTS (SELECT * FROM sys.certificates WHERE name = N'" + mibeDexFormat.FormatForOutputScript(certificate.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 					// The guard flag is passed on to the permission scripts so their statements
 					// are guarded as well.
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -392,14 +392,14 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropKeyLine = "IF  EXISTS (SELECT * FROM sys.asymmetric_keys WHERE name = N'" + mibeDexFormat.FormatForOutputScript(asymKey.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -492,14 +492,14 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropKeyLine = "IF  EXISTS (SELECT * FROM sys.symmetric_keys WHERE name = N'" + mibeDexFormat.FormatForOutputScript(symKey.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -609,13 +609,13 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropTypeLine = "IF  EXISTS (SELECT * FROM sys.service_message_types WHERE name = N'" + mibeDexFormat.FormatForOutputScript(messageType.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -719,13 +719,13 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropContractLine = "IF  EXISTS (SELECT * FROM sys.service_contracts WHERE name = N'" + mibeDexFormat.FormatForOutputScript(contract.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -833,13 +833,13 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropQueueLine = "IF  EXISTS (SELECT * FROM sys.service_queues WHERE name = N'" + mibeDexFormat.FormatForOutputScript(queue.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -972,13 +972,13 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropServiceLine = "IF  EXISTS (SELECT * FROM sys.services WHERE name = N'" + mibeDexFormat.FormatForOutputScript(service.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1133,13 +1133,13 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropRouteLine = "IF  EXISTS (SELECT * FROM sys.routes WHERE name = N'" + mibeDexFormat.FormatForOutputScript(route.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1272,13 +1272,13 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropBindingLine = "IF  EXISTS (SELECT * FROM sys.remote_service_bindings WHERE name = N'" + mibeDexFormat.FormatForOutputScript(remoteBinding.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1350,7 +1350,7 @@ namespace mibeDex.ObjectSchema
 			try
 			{
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropPriorityLine = "IF  EXISTS (SELECT * FROM sys.conversation_priorities WHERE name = N'" + mibeDexFormat.FormatForOutputScript(brokerPriority.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 				}
@@ -1402,13 +1402,13 @@ namespace mibeDex.ObjectSchema
 		{
 			mibeDexScriptChunk sbMain = new mibeDexScriptChunk();
 			System.Text.StringBuilder sbCreateAssemblyLine = new System.Text.StringBuilder();
-			System.Text.StringBuilder sbCreateAssemblyLine1 = new System.Text.StringBuilder();
+			System.Text.StringBuilder sbFromFileList = new System.Text.StringBuilder();
 			string sDropAssemblyLine = string.Empty;
 			string sContent = string.Empty;
 			string sObjectHeader = string.Empty;
 			string sBatchSep;
 			System.Text.StringBuilder sbAssemblyFiles = new System.Text.StringBuilder();
-			System.Text.StringBuilder sbAssemblyFile2 = new System.Text.StringBuilder();
+			System.Text.StringBuilder sbAddFileLine = new System.Text.StringBuilder();
 
 
 			sbMain = new mibeDexScriptChunk();
@@ -1419,14 +1419,14 @@ namespace mibeDex.ObjectSchema
 		
 			try
 			{
-				long iScriptObjOptions = (long)(SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropAssemblyLine = "IF  EXISTS (SELECT * FROM sys.assemblies WHERE name = N'" + mibeDexFormat.FormatForOutputScript(managedAssembly.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1460,7 +1460,7 @@ namespace mibeDex.ObjectSchema
 					{
 						if(includeAssemblyDefinition)
 						{
-							sbCreateAssemblyLine1 = new System.Text.StringBuilder();
+							sbFromFileList = new System.Text.StringBuilder();
 							sContent = string.Empty;
 							
 							foreach(ManagedAssemblyFile oFile in managedAssembly.AssemblyFiles)
@@ -1470,15 +1470,15 @@ namespace mibeDex.ObjectSchema
 								// is written, so the script expects that path to be readable by
 								// the server.
 								if ((ScriptOptions & SharedScriptOptions.OP_TEXT_ASSEMAL_FRM_VAREBAILE) != 0)
-									sbCreateAssemblyLine1.Append(sContent + mibeDexFormat.FormatTabs(1)).Append(oFile.GetFileContent());
+									sbFromFileList.Append(sContent + mibeDexFormat.FormatTabs(1)).Append(oFile.GetFileContent());
 								else
-									sbCreateAssemblyLine1.Append(sContent + mibeDexFormat.FormatTabs(1)).Append("'" + mibeDexFormat.FormatForOutputScript(oFile.Name) + "'");
+									sbFromFileList.Append(sContent + mibeDexFormat.FormatTabs(1)).Append("'" + mibeDexFormat.FormatForOutputScript(oFile.Name) + "'");
 												
 								sContent = "," + mibeDexFormat.FormatLineBreak(1);
 							}
 
-							if(sbCreateAssemblyLine1.Length != 0)
-								sbCreateAssemblyLine.Append(mibeDexFormat.FormatLineBreak(1) + "FROM " + mibeDexFormat.FormatLineBreak(1)).Append(sbCreateAssemblyLine1.ToString()).Append(mibeDexFormat.FormatLineBreak(1));
+							if(sbFromFileList.Length != 0)
+								sbCreateAssemblyLine.Append(mibeDexFormat.FormatLineBreak(1) + "FROM " + mibeDexFormat.FormatLineBreak(1)).Append(sbFromFileList.ToString()).Append(mibeDexFormat.FormatLineBreak(1));
 						}
 						sbCreateAssemblyLine.Append("WITH PERMISSION_SET = " + (managedAssembly.AssemblyPermissionType == ManagedAssemblyPermissionType.Safe ? "SAFE" : (managedAssembly.AssemblyPermissionType == ManagedAssemblyPermissionType.ExternalAccess ? "EXTERNAL_ACCESS" : "UNSAFE")));
 						sbCreateAssemblyLine.Append(";");
@@ -1490,13 +1490,13 @@ namespace mibeDex.ObjectSchema
 					if(scriptType == mibeDexScriptType.CreateObject && managedAssembly.AssemblyFiles.Count > 0)
 					{
 						//Create Assembly command
-						ManagedAssemblyFile oFile = (ManagedAssemblyFile)managedAssembly.AssemblyFiles[0];
+						ManagedAssemblyFile oFile = managedAssembly.AssemblyFiles[0];
 						if ((ScriptOptions & SharedScriptOptions.OP_TEXT_ASSEMAL_FRM_VAREBAILE) != 0)
-							sbCreateAssemblyLine1.Append(mibeDexFormat.FormatTabs(1)).Append(oFile.GetFileContent());
+							sbFromFileList.Append(mibeDexFormat.FormatTabs(1)).Append(oFile.GetFileContent());
 						else
-							sbCreateAssemblyLine1.Append(mibeDexFormat.FormatTabs(1)).Append("'" + mibeDexFormat.FormatForOutputScript(oFile.Name) + "'");
+							sbFromFileList.Append(mibeDexFormat.FormatTabs(1)).Append("'" + mibeDexFormat.FormatForOutputScript(oFile.Name) + "'");
 									
-						sbCreateAssemblyLine.Append(mibeDexFormat.FormatLineBreak(1) + "FROM " + mibeDexFormat.FormatLineBreak(1)).Append(sbCreateAssemblyLine1.ToString()).Append(mibeDexFormat.FormatLineBreak(1));
+						sbCreateAssemblyLine.Append(mibeDexFormat.FormatLineBreak(1) + "FROM " + mibeDexFormat.FormatLineBreak(1)).Append(sbFromFileList.ToString()).Append(mibeDexFormat.FormatLineBreak(1));
 						sbCreateAssemblyLine.Append("WITH PERMISSION_SET = " + (managedAssembly.AssemblyPermissionType == ManagedAssemblyPermissionType.Safe ? "SAFE" : (managedAssembly.AssemblyPermissionType == ManagedAssemblyPermissionType.ExternalAccess ? "EXTERNAL_ACCESS" : "UNSAFE")));
 						sbCreateAssemblyLine.Append(";");
 						
@@ -1506,7 +1506,7 @@ namespace mibeDex.ObjectSchema
 						// AS N'file name'.
 						for (int i=1; i<managedAssembly.AssemblyFiles.Count; i++)
 						{
-							oFile = (ManagedAssemblyFile)managedAssembly.AssemblyFiles[i];
+							oFile = managedAssembly.AssemblyFiles[i];
 							sbAssemblyFiles.Append(sContent + mibeDexFormat.FormatTabs(1));
 							if ((ScriptOptions & SharedScriptOptions.OP_TEXT_ASSEMAL_FRM_VAREBAILE) != 0)
 								sbAssemblyFiles.Append(oFile.GetFileContent());
@@ -1520,10 +1520,10 @@ namespace mibeDex.ObjectSchema
 						
 						if(sbAssemblyFiles.Length != 0)
 						{
-							sbAssemblyFile2.Append("ALTER ASSEMBLY [" + managedAssembly.Name + "] " + mibeDexFormat.FormatLineBreak(1));
-							sbAssemblyFile2.Append("ADD FILE FROM " + mibeDexFormat.FormatLineBreak(1));
-							sbAssemblyFile2.Append(sbAssemblyFiles.ToString());
-							sbAssemblyFile2.Append(";");
+							sbAddFileLine.Append("ALTER ASSEMBLY [" + managedAssembly.Name + "] " + mibeDexFormat.FormatLineBreak(1));
+							sbAddFileLine.Append("ADD FILE FROM " + mibeDexFormat.FormatLineBreak(1));
+							sbAddFileLine.Append(sbAssemblyFiles.ToString());
+							sbAddFileLine.Append(";");
 						}
 
 					}
@@ -1559,8 +1559,8 @@ namespace mibeDex.ObjectSchema
 					
 					// The ADD FILE statement gets its own batch after CREATE, because the assembly
 					// must exist first.
-					if(sbAssemblyFile2.Length != 0)
-						sbMain.AppendChunk(sbAssemblyFile2.ToString(), sBatchSep);
+					if(sbAddFileLine.Length != 0)
+						sbMain.AppendChunk(sbAddFileLine.ToString(), sBatchSep);
 
 					if(!sbPresEP.IsBlank)
 						sbMain += sbPresEP;
@@ -1595,16 +1595,16 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					// The guard resolves the name with OBJECT_ID and requires type 'AF', the type
 					// code for CLR aggregates, so an object of another type with the same name
 					// does not match.
 					sDropAggregateLine = "IF  EXISTS (SELECT * FROM sys.objects WHERE object_id = OBJECT_ID(N'" + mibeDexFormat.FormatForOutputScript(uda.Name) + "') and type='AF')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1714,15 +1714,15 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					// The guard matches the type by both name and schema, because type names are
 					// unique only within a schema.
 					sDropTypeLine = "IF  EXISTS (SELECT udt.name FROM sys.assembly_types udt, sys.schemas udt_ss WHERE udt.schema_id = udt_ss.schema_id AND udt.name = N'" + mibeDexFormat.FormatForOutputScript(udt.Name) + "' AND udt_ss.name=N'" + mibeDexFormat.FormatForOutputScript(udt.Owner) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -1824,15 +1824,15 @@ namespace mibeDex.ObjectSchema
 				if (objTrigger == null)
 					return sbMain;
 
-				long iScriptObjOptions = (long)(SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 
 					sTriggerDrop = "if exists (select * from sys.triggers where parent_class=0 and name=N'" + mibeDexFormat.FormatForOutputScript(objTrigger.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 
@@ -1975,17 +1975,17 @@ namespace mibeDex.ObjectSchema
 				if (objTrigger == null)
 					return sbMain;
 
-				long iScriptObjOptions = (long)(SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 
 				//drop part
-				if ((ScriptOptions & 134217728L) != 0) 
+				if ((ScriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 
 					// parent_class 100 selects server-scoped triggers, and the database version
 					// uses 0, so the two guards never match each other's triggers.
 					sTriggerDrop = "if exists (select * from sys.server_triggers where name=N'" + mibeDexFormat.FormatForOutputScript(objTrigger.Name) + "' AND parent_class=100)" + mibeDexFormat.FormatLineBreak(1);
 
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 
@@ -2085,13 +2085,13 @@ namespace mibeDex.ObjectSchema
 				return sbMain;
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 											
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "IF  EXISTS (SELECT * FROM sys.schemas WHERE name = N'" + mibeDexFormat.FormatForOutputScript(schema.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -2181,13 +2181,13 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "if exists (select * from sys.xml_schema_collections sch_coll, sys.schemas sch where sch_coll.schema_id=sch.schema_id and sch_coll.name=N'" + mibeDexFormat.FormatForOutputScript(xmlSchema.Name) + "' AND sch.name = N'" + mibeDexFormat.FormatForOutputScript(xmlSchema.Owner) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -2276,13 +2276,13 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "if exists (select * from sys.synonyms where name=N'" + mibeDexFormat.FormatForOutputScript(synonym.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -2391,13 +2391,13 @@ namespace mibeDex.ObjectSchema
 
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "if exists (select * from sys.partition_functions where name=N'" + mibeDexFormat.FormatForOutputScript(partFunction.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part
@@ -2513,13 +2513,13 @@ namespace mibeDex.ObjectSchema
 			
 			try
 			{
-				long iScriptObjOptions = (long)( SharedScriptOptions.OP_ADD);
+				long iScriptObjOptions = SharedScriptOptions.OP_ADD;
 		
 				//drop part
-				if ((scriptOptions & 134217728L) != 0) 
+				if ((scriptOptions & (long)ScriptOption.CheckIfExists) != 0) 
 				{
 					sDropSchemaLine = "if exists (select * from sys.partition_schemes where name=N'" + mibeDexFormat.FormatForOutputScript(partScheme.Name) + "')" + mibeDexFormat.FormatLineBreak(1);
-					iScriptObjOptions |= 134217728L;
+					iScriptObjOptions |= (long)ScriptOption.CheckIfExists;
 				}
 
 				//create part

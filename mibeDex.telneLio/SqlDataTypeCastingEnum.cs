@@ -1,15 +1,17 @@
+using System.ComponentModel;
+
 namespace mibeDex.telneLio
 {
-	/// <summary>
-	/// Kinds of conversion between Sql Server types.
-	/// </summary>
-	public enum SqlDataTypeCastingEnum
-	{
-		/// <summary>
-		/// Results from SqlDataTypeHelper.GetDataTypeCasting.
-		/// </summary>
-		Implicit,
-		Explicit,
-		NotAllowed,
-	}
+    /// <summary>
+    /// Powers of two, so casting rules can be combined as flags.
+    /// </summary>
+    [EditorBrowsable(EditorBrowsableState.Never)]
+    public enum SqlDataTypeCastingEnum
+    {
+        NotAllowed = 1,
+        Explicit = 2,
+        Implicit = 4,
+        RequiredExplicit = 8,
+        None = NotAllowed, IMPLICIT = Implicit, Full = Implicit, DataLoss = Explicit
+    }
 }

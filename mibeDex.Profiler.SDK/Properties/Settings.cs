@@ -3,7 +3,7 @@ namespace mibeDex.Profiler.SDK.Properties
 	/// <summary>
 	/// The SDK settings, read from the program's config
 	/// (applicationSettings/mibeDex.Profiler.SDK.Properties.Settings). The ids are those of the rows
-	/// that the profiler database's seed script (010, ProfilerDatabase.sql) inserts.
+	/// that the profiler database's seed script (mibeDex.Profiler.DataAccess's ProfilerDatabase.sql) inserts.
 	/// </summary>
 	internal sealed partial class Settings : global::System.Configuration.ApplicationSettingsBase
 	{

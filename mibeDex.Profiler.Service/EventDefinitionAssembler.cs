@@ -194,13 +194,13 @@ namespace mibeDex.Profiler.Service
             }
 
 
-            SqlEvent sqlevent2;
+            SqlEvent sqlevententity;
             foreach (ISqlEventDto sqlval in dto.SqlEvents)
             {
-                sqlevent2 = session.LoadEntity<SqlEvent>((PrimaryKey)sqlval.Id);
-                if (!entity.SqlEvents.Contains(sqlevent2))
+                sqlevententity = session.LoadEntity<SqlEvent>((PrimaryKey)sqlval.Id);
+                if (!entity.SqlEvents.Contains(sqlevententity))
                 {
-                    entity.SqlEvents.Add(sqlevent2);
+                    entity.SqlEvents.Add(sqlevententity);
                 }
             }
 
@@ -279,14 +279,14 @@ namespace mibeDex.Profiler.Service
             TraceAssembler traceassembler = new TraceAssembler();
             SqlEventAssembler sqleventassembler = new SqlEventAssembler();
             
-            Trace entity1 = session.LoadEntity<Trace>((PrimaryKey) trace.Id);
+            Trace traceentity = session.LoadEntity<Trace>((PrimaryKey) trace.Id);
             SqlEvent sqlevententity = null;
             EventDefinition eventdefinition = null;
 
             if (sqlevent != null)
             {
                 sqlevententity = session.LoadEntity<SqlEvent>((PrimaryKey)sqlevent.Id);
-                eventdefinition = EventDefinition.GetEventForTraceSqlEvent(entity1, sqlevententity);
+                eventdefinition = EventDefinition.GetEventForTraceSqlEvent(traceentity, sqlevententity);
             }
             IEventDefinitionDto dto = null;
             if (eventdefinition != null)

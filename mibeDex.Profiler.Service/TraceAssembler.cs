@@ -514,7 +514,7 @@ namespace mibeDex.Profiler.Service
         private void ProcessTraceEvents(SessionManager session, Trace traceEntity, ITraceDto traceDto)
         {
             // Add and process Trace Events
-            TraceEventAssembler assembler2 = new TraceEventAssembler();
+            TraceEventAssembler traceEventAssembler = new TraceEventAssembler();
 
             // See if we need to delete any trace events first
             int foundIndex;
@@ -561,7 +561,7 @@ namespace mibeDex.Profiler.Service
             // Loop 2 : Add any traceEvents
             for (int i = 0; i < traceDto.TraceEventDtos.Count; i++)
             {
-                traceEvent = assembler2.CreateNewEntity(session, traceDto.TraceEventDtos[i], traceEntity);
+                traceEvent = traceEventAssembler.CreateNewEntity(session, traceDto.TraceEventDtos[i], traceEntity);
                 traceEntity.Events.Add(traceEvent);
             }
         }
@@ -598,7 +598,7 @@ namespace mibeDex.Profiler.Service
                 traceEntity.TraceSqlServers.Remove(traceSqlServers[i]);
             }
 
-            TraceSqlServerAssembler assembler2 = new TraceSqlServerAssembler();
+            TraceSqlServerAssembler traceSqlServerAssembler = new TraceSqlServerAssembler();
 
             // clear the server traces of the remaining trace sql servers
             foreach (TraceSqlServer tser in traceEntity.TraceSqlServers)
@@ -629,7 +629,7 @@ namespace mibeDex.Profiler.Service
                 // Create the TraceSqlServer if it has not be found
                 if (!found)
                 {
-                    TraceSqlServer traceSqlServer = assembler2.CreateNewEntity(session, traceDto.TraceSqlServerDtos[i], traceEntity);
+                    TraceSqlServer traceSqlServer = traceSqlServerAssembler.CreateNewEntity(session, traceDto.TraceSqlServerDtos[i], traceEntity);
                     traceEntity.TraceSqlServers.Add(traceSqlServer);
                 }
             }

@@ -335,7 +335,7 @@ namespace mibeDex.Profiler.Service
 				// A server status of 1 marks a server counted as unable to delete trace files;
 				// only those appear in Notes. Note this uses SqlServerDto.Name while ServersList
 				// uses ServerName.
-				if (dto.Status == 1)
+				if (dto.Status == (int)mibeDex.Profiler.SDK.TraceSqlServerStatus.FilesNotDeleted)
 				{
 					servers.Append(dto.SqlServerDto.Name);
 					servers.Append(", ");

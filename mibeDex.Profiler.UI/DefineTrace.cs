@@ -525,7 +525,7 @@ namespace mibeDex.Profiler.UI
         /// </summary>
         private void CheckIfTraceIsStarted()
         {
-            if (Trace.Status == 1)
+            if (Trace.Status == (int)TraceStatus.Started)
             {
                 MessageBox.Show(Resources.TraceCannotChangeBecauseIsAlreadyStarted, Resources.MessageBoxTitle, MessageBoxButtons.OK, MessageBoxIcon.Asterisk);
                 btnOk.Enabled = false;

@@ -104,7 +104,7 @@ namespace Ixrovia.Business
 
         protected override void RemoveItem(int index)
         {
-            BaseEntity item = (BaseEntity)this[index];
+            BaseEntity item = this[index];
             EditableEntity editable = item as EditableEntity;
 
             if (RaiseEvents)

@@ -1168,7 +1168,7 @@ namespace mibeDex.Profiler.SDK
                     // The key comes from application settings, so Current is always the Profiler
                     // row whose Id equals the configured VersionId. If that row is missing, the
                     // load fails the same way DoLoad does.
-                    current = (Profiler)profilerSession.LoadEntity<Profiler>((PrimaryKey)Properties.Settings.Default.VersionId);
+                    current = profilerSession.LoadEntity<Profiler>((PrimaryKey)Properties.Settings.Default.VersionId);
                 }
 
                 return current;

@@ -260,7 +260,7 @@ namespace mibeDex.Profiler.SDK
                             new EntityCollection<Database>(this);
                     else
                         _databasesCollection = Database.GetDataByServerId(
-                           (Guid)_row.Id, this);
+                           _row.Id, this);
                 }
 
                 return _databasesCollection;

@@ -1060,7 +1060,7 @@ namespace mibeDex.Profiler.SDK
                 // returns null until the creator is set.
                 if (this.createdBy == null && !this.IsNew && !this.IsDeleted)
                 {
-                    this.createdBy = (User)this.CurrentSession.LoadEntity<User>((PrimaryKey)this.row.CreatedBy);
+                    this.createdBy = this.CurrentSession.LoadEntity<User>((PrimaryKey)this.row.CreatedBy);
                 }
 
                 return this.createdBy;
@@ -1099,7 +1099,7 @@ namespace mibeDex.Profiler.SDK
                     }
                     else
                     {
-                        this.schedulesCollection = (EntityCollection<TraceSchedule>)TraceSchedule.GetDataByTraceId((Guid)this.Key, this);
+                        this.schedulesCollection = TraceSchedule.GetDataByTraceId((Guid)this.Key, this);
                     }
                 }
 
@@ -1123,7 +1123,7 @@ namespace mibeDex.Profiler.SDK
                     }
                     else
                     {
-                        this.filtersCollection = (EntityCollection<TraceFilter>)TraceFilter.GetDataByTraceId((Guid)this.Key, this);
+                        this.filtersCollection = TraceFilter.GetDataByTraceId((Guid)this.Key, this);
                     }
                 }
 
@@ -1147,7 +1147,7 @@ namespace mibeDex.Profiler.SDK
                     }
                     else
                     {
-                        this.rawDataCollection = (EntityCollection<RawTraceData>)RawTraceData.GetDataByTraceId((Guid)this.Key, this);
+                        this.rawDataCollection = RawTraceData.GetDataByTraceId((Guid)this.Key, this);
                     }
                 }
 
@@ -1171,7 +1171,7 @@ namespace mibeDex.Profiler.SDK
                     }
                     else
                     {
-                        this.eventsCollection = (EntityCollection<TraceEvent>)TraceEvent.GetDataByTraceId((Guid)this.Key, this);
+                        this.eventsCollection = TraceEvent.GetDataByTraceId((Guid)this.Key, this);
                     }
                 }
 
@@ -1195,7 +1195,7 @@ namespace mibeDex.Profiler.SDK
                     }
                     else
                     {
-                        this.traceSqlServersCollection = (EntityCollection<TraceSqlServer>)TraceSqlServer.GetDataByTraceId((Guid)this.Key, this);
+                        this.traceSqlServersCollection = TraceSqlServer.GetDataByTraceId((Guid)this.Key, this);
                     }
                 }
 
@@ -1223,8 +1223,8 @@ namespace mibeDex.Profiler.SDK
                     }
                     else
                     {
-                        this.databasesCollection = (EntityCollection<Database>)Database.GetDataByTraceId((Guid)this.Key, this);
-                        this.traceDatabaseCollection = (EntityCollection<TraceDatabase>)TraceDatabase.GetDataByTraceId((Guid)this.Key, this);
+                        this.databasesCollection = Database.GetDataByTraceId((Guid)this.Key, this);
+                        this.traceDatabaseCollection = TraceDatabase.GetDataByTraceId((Guid)this.Key, this);
                     }
 
                     // The handlers are attached only once, when the collection is first created,
@@ -1244,7 +1244,7 @@ namespace mibeDex.Profiler.SDK
         {
             get
             {
-                return this.row as DataRow;
+                return this.row;
             }
         }
 
@@ -1256,7 +1256,7 @@ namespace mibeDex.Profiler.SDK
         private void DatabasesCollection_EntityAdded(object sender, EntityEventArgs e)
         {
             // Each added database gets a new TraceDatabase link row in the current session.
-            TraceDatabase traceDatabase = (TraceDatabase)this.CurrentSession.CreateChildEntity<TraceDatabase>(new object[] { this, (Database)e.Entity });
+            TraceDatabase traceDatabase = this.CurrentSession.CreateChildEntity<TraceDatabase>(new object[] { this, (Database)e.Entity });
             this.traceDatabaseCollection.Add(traceDatabase);
         }
 
@@ -1289,7 +1289,7 @@ namespace mibeDex.Profiler.SDK
         /// <returns>TraceSchedule Entity.</returns>
         public TraceSchedule AddTraceSchedule()
         {
-            TraceSchedule traceSchedule = (TraceSchedule)this.CurrentSession.CreateChildEntity<TraceSchedule>(new object[] { this });
+            TraceSchedule traceSchedule = this.CurrentSession.CreateChildEntity<TraceSchedule>(new object[] { this });
             this.Schedules.Add(traceSchedule);
             return traceSchedule;
         }
@@ -1300,7 +1300,7 @@ namespace mibeDex.Profiler.SDK
         /// <remarks>This method is called by the session manager and should not be called directly.</remarks>
         protected override void DoSave()
         {
-            Trace.TableAdapter.Update(this.row as DataRow);
+            Trace.TableAdapter.Update(this.row);
         }
 
         /// <summary>
@@ -1339,7 +1339,7 @@ namespace mibeDex.Profiler.SDK
         public static EntityCollection<Trace> GetData()
         {
             // A null owner means the returned traces are not children of another entity.
-            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetData() as DataTable, null);
+            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetData(), null);
         }
 
         /// <summary>
@@ -1350,7 +1350,7 @@ namespace mibeDex.Profiler.SDK
         /// <returns>A collection of Trace.</returns>
         internal static EntityCollection<Trace> GetDataByDatabaseId(Guid DATABASE_ID, BaseEntity owner)
         {
-            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetDataByDatabaseId(DATABASE_ID) as DataTable, owner);
+            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetDataByDatabaseId(DATABASE_ID), owner);
         }
         /// <summary>
         /// Gets a collection of Traces for a given EventDefinition.
@@ -1360,7 +1360,7 @@ namespace mibeDex.Profiler.SDK
         /// <returns>A collection of Trace.</returns>
         internal static EntityCollection<Trace> GetDataByEventDefinitionId(Guid PROFILER_EVENT_DEFINITION_ID, BaseEntity owner)
         {
-            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetDataByEventDefinitionId(PROFILER_EVENT_DEFINITION_ID) as DataTable, owner);
+            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetDataByEventDefinitionId(PROFILER_EVENT_DEFINITION_ID), owner);
         }
         /// <summary>
         /// Gets a collection of Traces for a given SqlServer.
@@ -1370,7 +1370,7 @@ namespace mibeDex.Profiler.SDK
         /// <returns>A collection of Trace.</returns>
         internal static EntityCollection<Trace> GetDataBySqlServer(Guid SQL_SERVER_ID, BaseEntity owner)
         {
-            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetDataBySqlServer(SQL_SERVER_ID) as DataTable, owner);
+            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetDataBySqlServer(SQL_SERVER_ID), owner);
         }
         /// <summary>
         /// Gets a collection of Traces for a given User.
@@ -1380,7 +1380,7 @@ namespace mibeDex.Profiler.SDK
         /// <returns>A collection of Trace.</returns>
         internal static EntityCollection<Trace> GetDataByUserId(Guid USER_ID, BaseEntity owner)
         {
-            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetDataByUserId(USER_ID) as DataTable, owner);
+            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetDataByUserId(USER_ID), owner);
         }
 
         /// <summary>
@@ -1390,7 +1390,7 @@ namespace mibeDex.Profiler.SDK
         public static EntityCollection<Trace> GetStartedTraces()
         {
             // This returns only the traces that the adapter's GetStartedTraces query selects.
-            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetStartedTraces() as DataTable, null);
+            return SessionManager.GetEntityListFromDataTable<Trace>(Trace.TableAdapter.GetStartedTraces(), null);
         }
     }
 }

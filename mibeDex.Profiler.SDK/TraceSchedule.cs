@@ -330,7 +330,7 @@ namespace mibeDex.Profiler.SDK
         private int GetDayOfMonth()
         {
             int day = System.DateTime.Now.Day;
-            int result = (int)day;
+            int result = day;
             result = (int)Math.Pow(2, result - 1);
             return result;
         }

@@ -1630,7 +1630,7 @@ namespace mibeDex.Profiler.SDK
 
         protected override void DoSave()
         {
-            TableAdapter.Update((DataRow)row);
+            TableAdapter.Update(row);
         }
 
         protected override void DoLoad(PrimaryKey entityKey)
@@ -1651,7 +1651,7 @@ namespace mibeDex.Profiler.SDK
 
         public static EntityCollection<TraceSqlServer> GetData()
         {
-            return SessionManager.GetEntityListFromDataTable<TraceSqlServer>(TableAdapter.GetData(), (BaseEntity)null);
+            return SessionManager.GetEntityListFromDataTable<TraceSqlServer>(TableAdapter.GetData(), null);
         }
 
         internal static EntityCollection<TraceSqlServer> GetDataByTraceId(Guid traceId, BaseEntity owner)

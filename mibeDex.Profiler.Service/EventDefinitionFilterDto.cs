@@ -85,7 +85,7 @@ namespace mibeDex.Profiler.Service
             {
                 // Every item must implement ICloneable or this cast throws; each copy is
                 // re-pointed at the cloned filter so it does not refer back to the source.
-                IEventDefinitionFilterItemDto clonedFilterItem = (IEventDefinitionFilterItemDto)((ICloneable)filterItem).Clone();
+                IEventDefinitionFilterItemDto clonedFilterItem = (IEventDefinitionFilterItemDto)filterItem.Clone();
                 clonedFilterItem.EventDefinitionFilter = clonedFilter;
                 clonedFilter.EventDefinitionFilterItems.Add(clonedFilterItem);
             }

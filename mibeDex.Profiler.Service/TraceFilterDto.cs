@@ -65,7 +65,7 @@ namespace mibeDex.Profiler.Service
             {
                 // Items must implement ICloneable; each copy is linked to the new filter because
                 // item Clone leaves TraceFilter unset.
-                ITraceFilterItemDto clonedItem = (ITraceFilterItemDto)((ICloneable)traceFilterItem).Clone();
+                ITraceFilterItemDto clonedItem = (ITraceFilterItemDto)traceFilterItem.Clone();
                 clonedItem.TraceFilter = clonedTraceFilter;
                 clonedTraceFilter.TraceFilterItems.Add(clonedItem);
             }

@@ -1160,7 +1160,7 @@ namespace mibeDex.Profiler.UI
         {
             for (int i = 0; i < source.Count; i++)
             {
-                dest.Add((ITraceFilterDto)((ICloneable)source[i]).Clone());
+                dest.Add((ITraceFilterDto)source[i].Clone());
             }
         }
 
@@ -1656,7 +1656,7 @@ namespace mibeDex.Profiler.UI
                         traceEventExists = true;
                         for (int k = 0; k < Trace.TraceEventDtos[i].EventColumnDtos.Count; k++)
                         {
-                            IEventColumnDto eventColumnDto = (IEventColumnDto)((ICloneable)Trace.TraceEventDtos[i].EventColumnDtos[k]).Clone();
+                            IEventColumnDto eventColumnDto = (IEventColumnDto)Trace.TraceEventDtos[i].EventColumnDtos[k].Clone();
                             traceEvents[j].EventColumnDtos.Add(eventColumnDto);
                         }
                         SetUnboundColumnValues(traceEvents[j]);

@@ -654,7 +654,7 @@ namespace mibeDex.Profiler.UI
             // The clones bound to the grid are detached from the filter's own list, so grid edits
             // do not reach the filter; the parent reference is copied back because the clone may
             // not carry it.
-            IEventDefinitionFilterItemDto itemDto = (IEventDefinitionFilterItemDto)((ICloneable)source[i]).Clone();
+            IEventDefinitionFilterItemDto itemDto = (IEventDefinitionFilterItemDto)source[i].Clone();
             itemDto.EventDefinitionFilter = source[i].EventDefinitionFilter;
             dest.Add(itemDto);
          }

@@ -364,7 +364,7 @@ namespace mibeDex.Profiler.UI
             {
                 // The clone gets its parent link set to the source item's filter, so the copy
                 // points at the same filter object.
-                traceFilterItem = (ITraceFilterItemDto)((ICloneable)source[index]).Clone();
+                traceFilterItem = (ITraceFilterItemDto)source[index].Clone();
                 traceFilterItem.TraceFilter = source[index].TraceFilter;
                 dest.Add(traceFilterItem);
             }

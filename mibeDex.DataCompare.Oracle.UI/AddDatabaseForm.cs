@@ -217,27 +217,27 @@ namespace mibeDex.DataCompare.Oracle.UI
 				userIdTextBox.Text = startingServer.Connection.UserId;
 				passwordTextBox.Text = startingServer.Connection.Password;
 			}
-			ConnectionPropertyStorage port = startingServer.Connection.DbaPrivilege;
-			if(port != null)
+			ConnectionPropertyStorage property = startingServer.Connection.DbaPrivilege;
+			if(property != null)
 			{
 				// The stored role is the EnumDescriptor Id written by BuildConnectionProperties.
 				// It is used directly as a list index, so Id and position must agree.
-				roleComboBox.SelectedItem = OracleEnumHelper.Instance.OracleDbaPrivileges[Byte.Parse(port.Value)];
+				roleComboBox.SelectedItem = OracleEnumHelper.Instance.OracleDbaPrivileges[Byte.Parse(property.Value)];
 			}
 			else
 				roleComboBox.SelectedItem = OracleEnumHelper.Instance.OracleDbaPrivileges[(byte)OracleDbaPrivilegeEnum.None];			
 
-			port = startingServer.Connection.ConnectionType;
-			if(port == null)
+			property = startingServer.Connection.ConnectionType;
+			if(property == null)
 				connectionTypeComboBox.SelectedItem = OracleEnumHelper.Instance.OracleConnectionTypes[(byte)OracleConnectionTypeEnum.Basic];
 			else
 			{
 				// Selecting the type raises SelectedIndexChanged, which moves the matching group
 				// box into view before its fields are filled below.
-				connectionTypeComboBox.SelectedItem = OracleEnumHelper.Instance.OracleConnectionTypes[Byte.Parse(port.Value)];
+				connectionTypeComboBox.SelectedItem = OracleEnumHelper.Instance.OracleConnectionTypes[Byte.Parse(property.Value)];
 				
-				OracleConnectionTypeEnum cT = (OracleConnectionTypeEnum)Byte.Parse(port.Value);
-				switch(cT)
+				OracleConnectionTypeEnum connectionType = (OracleConnectionTypeEnum)Byte.Parse(property.Value);
+				switch(connectionType)
 				{
 					case OracleConnectionTypeEnum.Basic:
 						LoadServerFromBasicConnection();
@@ -257,21 +257,21 @@ namespace mibeDex.DataCompare.Oracle.UI
 				}
 			}
 			
-			port = startingServer.Connection.ConnectionTimeoutProperty;
-			if(port != null)
-				connTimeoutNumericUpDown.Value = Int32.Parse(port.Value);
+			property = startingServer.Connection.ConnectionTimeoutProperty;
+			if(property != null)
+				connTimeoutNumericUpDown.Value = Int32.Parse(property.Value);
 			else
 				connTimeoutNumericUpDown.Value = settings.ConnectionTimeout;
 
-			port = startingServer.Connection.CommandTimeoutProperty;
-			if(port != null)
-				queryTimeoutNumericUpDown.Value = Int32.Parse(port.Value);
+			property = startingServer.Connection.CommandTimeoutProperty;
+			if(property != null)
+				queryTimeoutNumericUpDown.Value = Int32.Parse(property.Value);
 			else
 				queryTimeoutNumericUpDown.Value = settings.CommandTimeout;
 
-			port = startingServer.Connection.PooledProperty;
-			if(port != null)
-				pooledCheckBox.Checked = (port.Value == "1");
+			property = startingServer.Connection.PooledProperty;
+			if(property != null)
+				pooledCheckBox.Checked = (property.Value == "1");
 			else
 				pooledCheckBox.Checked = settings.ConnectionPooled;
 

@@ -135,8 +135,8 @@ namespace mibeDex.DataCompare.Oracle.UI
 			// connection type, but not name, credentials or the connector text fields.
 			UISettings settings = UISettings.Instance;
 			portNumericUpDown.Value = OracleInternalSettings.PORT_NUMBER;
-			connTimeoutNumericUpDown.Value = (int)settings.ConnectionTimeout;
-			queryTimeoutNumericUpDown.Value = (int)settings.CommandTimeout;
+			connTimeoutNumericUpDown.Value = settings.ConnectionTimeout;
+			queryTimeoutNumericUpDown.Value = settings.CommandTimeout;
 			pooledCheckBox.Checked = settings.ConnectionPooled;
 
 			// Set the default values for inner combo
@@ -154,7 +154,7 @@ namespace mibeDex.DataCompare.Oracle.UI
 				hostNameTextBox.Text = port.Value;
 			port = startingServer.Connection.Port;
 			if(port != null)
-				portNumericUpDown.Value = (int)(UInt16.Parse(port.Value));
+				portNumericUpDown.Value = UInt16.Parse(port.Value);
 			port = startingServer.Connection.Service;
 			if(port != null)
 				serviceNameTextBox.Text = port.Value;

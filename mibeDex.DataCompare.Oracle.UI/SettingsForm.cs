@@ -103,8 +103,8 @@ namespace mibeDex.DataCompare.Oracle.UI
 			// selects index 0; a stored value outside that range makes SelectedIndex throw.
 			this.sessionSortingComboBox.SelectedIndex = (int)settings.SessionSorting-1;
 			
-			this.connTimeoutNumericUpDown.Value = (decimal)settings.ConnectionTimeout;
-			this.queryTimeoutNumericUpDown.Value = (decimal)settings.CommandTimeout;
+			this.connTimeoutNumericUpDown.Value = settings.ConnectionTimeout;
+			this.queryTimeoutNumericUpDown.Value = settings.CommandTimeout;
 			this.pooledCheckBox.Checked = settings.ConnectionPooled;
             this.checkUniquenessCheckBox.Checked = settings.CheckCustomIndexUniqueness;
             this.parselineBreaksCheckBox.Checked = settings.ParseLineBreaks;

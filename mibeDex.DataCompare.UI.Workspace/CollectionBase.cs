@@ -14,7 +14,7 @@ namespace mibeDex.DataCompare.UI.Workspace {
 			TItem[] itemArray = new TItem[this.Items.Count];
 
 			for (int i = 0; i < this.Items.Count; i++)
-				itemArray[i] = (TItem)this.Items[i];
+				itemArray[i] = this.Items[i];
 
 			return itemArray;
 		}

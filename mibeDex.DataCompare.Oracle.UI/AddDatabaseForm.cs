@@ -105,9 +105,9 @@ namespace mibeDex.DataCompare.Oracle.UI
 			// BuildServerFromBasicConnection).
 			portNumericUpDown.Maximum = 65535;
 			connTimeoutNumericUpDown.Minimum = 0;
-			connTimeoutNumericUpDown.Maximum = 30000;
+			connTimeoutNumericUpDown.Maximum = UIInternalSettings.MAX_CONNECTION_TIMEOUT;
 			queryTimeoutNumericUpDown.Minimum = 0;
-			queryTimeoutNumericUpDown.Maximum = 32000;
+			queryTimeoutNumericUpDown.Maximum = UIInternalSettings.MAX_COMMAND_TIMEOUT;
 
 			// A null startingServer means add mode. Otherwise the dialog edits the server passed
 			// to the constructor.

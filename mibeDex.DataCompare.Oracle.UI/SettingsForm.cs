@@ -77,11 +77,11 @@ namespace mibeDex.DataCompare.Oracle.UI
             this.connTimeoutSecondLabel.Text = UILabelResource.SECONDS;
             this.queryTimeoutSecondLabel.Text = UILabelResource.SECONDS;
             this.maxSessionNumericUpDown.Minimum = 1;
-            this.maxSessionNumericUpDown.Maximum = 25;
+            this.maxSessionNumericUpDown.Maximum = UIInternalSettings.MAX_SESSION_HISTORY;
             this.connTimeoutNumericUpDown.Minimum = 0;
-            this.connTimeoutNumericUpDown.Maximum = 30000;
+            this.connTimeoutNumericUpDown.Maximum = UIInternalSettings.MAX_CONNECTION_TIMEOUT;
             this.queryTimeoutNumericUpDown.Minimum = 0;
-            this.queryTimeoutNumericUpDown.Maximum = 32000;
+            this.queryTimeoutNumericUpDown.Maximum = UIInternalSettings.MAX_COMMAND_TIMEOUT;
             
             this.miscGroupBox.Text = UILabelResource.APP_SETTINGS_MISC_GROUP_BOX;
 			this.checkUniquenessCheckBox.Text = UILabelResource.APP_SETTINGS_CHECK_KEY_UNIQUENESS;

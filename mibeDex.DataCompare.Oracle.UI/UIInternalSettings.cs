@@ -17,7 +17,7 @@ namespace mibeDex.DataCompare.Oracle.UI
         /// </summary>
         internal const string SESSION_FILE = "s_{0}.xml";
         /// <summary>
-        /// Upper limits in milliseconds, 30000 being 30 seconds and 32000 being 32 seconds.
+        /// Upper limits of the connection and command timeouts, in seconds as the settings dialogs offer them.
         /// </summary>
         internal const int MAX_CONNECTION_TIMEOUT = 30000;
         internal const int MAX_COMMAND_TIMEOUT = 32000;

@@ -32,10 +32,10 @@ namespace mibeDex.DataCompare.Oracle.UI
         private ToolStripEx workspaceToolStrip;
         private ToolStripEx compareToolStrip;
         private ToolStripEx exitToolStrip;
-        private ToolStripEx panel1ToolStrip;
-        private ToolStripEx panel2ToolStrip;
-        private ToolStripEx panel3ToolStrip;
-        private ToolStripEx panel4ToolStrip;
+        private ToolStripEx optionsCompareToolStrip;
+        private ToolStripEx generateScriptToolStrip;
+        private ToolStripEx viewToolStrip;
+        private ToolStripEx differencesToolStrip;
         private ToolStripEx executeToolStrip;
         private ToolStripEx scriptToolStrip;
 
@@ -402,17 +402,17 @@ namespace mibeDex.DataCompare.Oracle.UI
             homeTab.Panel.PerformLayout();
         }
         /// <summary>
-        /// Panels appear in the order their tool strips are added. The differences panel, panel 4,
-        /// is therefore added before the options panel, panel 3, so it shows to its left.
+        /// Panels appear in the order their tool strips are added. The differences panel is
+        /// therefore added before the view panel, so it shows to its left.
         /// </summary>
         private void InitOptionsTab()
         {
             optionsTab.Panel.SuspendLayout();
 
-            InitPanel1();
-            InitPanel2();
-            InitPanel4();
-            InitPanel3();
+            InitOptionsComparePanel();
+            InitGenerateScriptPanel();
+            InitDifferencesPanel();
+            InitViewPanel();
 
             optionsTab.Panel.ResumeLayout(false);
             optionsTab.Panel.PerformLayout();
@@ -511,15 +511,15 @@ namespace mibeDex.DataCompare.Oracle.UI
         /// Compare panel. Every button starts disabled so EnableItems can record it when a view
         /// turns it on.
         /// </summary>
-        private void InitPanel1()
+        private void InitOptionsComparePanel()
         {
-            panel1ToolStrip = new ToolStripEx();
-            SetToolStripProperties(panel1ToolStrip);
-            panel1ToolStrip.Text = RibbonResource.OPTIONS_COMPARE_PANEL;
-            panel1ToolStrip.Size = new System.Drawing.Size(220, 200);
-            panel1ToolStrip.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            optionsCompareToolStrip = new ToolStripEx();
+            SetToolStripProperties(optionsCompareToolStrip);
+            optionsCompareToolStrip.Text = RibbonResource.OPTIONS_COMPARE_PANEL;
+            optionsCompareToolStrip.Size = new System.Drawing.Size(220, 200);
+            optionsCompareToolStrip.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
 
-            optionsTab.Panel.Controls.Add(panel1ToolStrip);
+            optionsTab.Panel.Controls.Add(optionsCompareToolStrip);
 
             ToolStripButton compareToolStripButton = new VerticallyStackedToolStripButton(RibbonResource.OPTIONS_COMPARE_DATA_TEXT, RibbonImageManager.Instance.CompareDataImage);
             compareToolStripButton.AutoSize = false;
@@ -554,7 +554,7 @@ namespace mibeDex.DataCompare.Oracle.UI
             p.ShowItemToolTips = true;
             p.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { refreshToolStripButton, compareOptionsToolStripButton, mappingRulesToolStripButton });
 
-            panel1ToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { compareToolStripButton, new ToolStripSeparator(), p });
+            optionsCompareToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { compareToolStripButton, new ToolStripSeparator(), p });
             // Compare data and mapping rules only apply to the mapping view. Refresh and compare
             // options are in both the mapping and compare sets.
             mappingToggledItems.AddRange(new ToolStripItem[] { compareToolStripButton, refreshToolStripButton, compareOptionsToolStripButton, mappingRulesToolStripButton });
@@ -564,21 +564,21 @@ namespace mibeDex.DataCompare.Oracle.UI
         /// Script target panel. Its two buttons are only part of the compare set, and their labels
         /// are replaced by SetLeftServerLabel and SetRightServerLabel.
         /// </summary>
-        private void InitPanel2()
+        private void InitGenerateScriptPanel()
         {
             // Each target button is 135 pixels wide, so two of them plus the separator fit in the
             // 283-pixel strip.
             int rightLeftPanel = 283;
             int panelButtonWidth = 135;
 
-            panel2ToolStrip = new ToolStripEx();
-            SetToolStripProperties(panel2ToolStrip);
-            panel2ToolStrip.Text = RibbonResource.OPTIONS_GENERATE_SCRIPT_PANEL;
-            panel2ToolStrip.Size = new System.Drawing.Size(rightLeftPanel, 200);
-            panel2ToolStrip.AutoSize = false;
-            panel2ToolStrip.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            generateScriptToolStrip = new ToolStripEx();
+            SetToolStripProperties(generateScriptToolStrip);
+            generateScriptToolStrip.Text = RibbonResource.OPTIONS_GENERATE_SCRIPT_PANEL;
+            generateScriptToolStrip.Size = new System.Drawing.Size(rightLeftPanel, 200);
+            generateScriptToolStrip.AutoSize = false;
+            generateScriptToolStrip.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
 
-            optionsTab.Panel.Controls.Add(panel2ToolStrip);
+            optionsTab.Panel.Controls.Add(generateScriptToolStrip);
 
             leftTargetToolStripButton = new VerticallyStackedToolStripButton(RibbonResource.OPTIONS_GENERATE_LEFT_SCRIPT_GENERIC_TEXT, RibbonImageManager.Instance.TargetLeftImage);
             leftTargetToolStripButton.AutoSize = false;
@@ -598,7 +598,7 @@ namespace mibeDex.DataCompare.Oracle.UI
 
             // The right target button is added before the left one, so it appears first in the
             // panel.
-            panel2ToolStrip.Items.AddRange(new ToolStripItem[] { rightTargetToolStripButton, new ToolStripSeparator(), leftTargetToolStripButton });
+            generateScriptToolStrip.Items.AddRange(new ToolStripItem[] { rightTargetToolStripButton, new ToolStripSeparator(), leftTargetToolStripButton });
             compareToggledItems.AddRange(new ToolStripItem[] { leftTargetToolStripButton, rightTargetToolStripButton });
         }
         /// <summary>
@@ -606,15 +606,15 @@ namespace mibeDex.DataCompare.Oracle.UI
         /// clear, table and view toggles and the font menu serve both the mapping and comparison
         /// views.
         /// </summary>
-        private void InitPanel3()
+        private void InitViewPanel()
         {
-            panel3ToolStrip = new ToolStripEx();
-            SetToolStripProperties(panel3ToolStrip);
-            panel3ToolStrip.Text = RibbonResource.OPTIONS_OPTION_PANEL;
-            panel3ToolStrip.Size = new System.Drawing.Size(350, 200);
-            panel3ToolStrip.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            viewToolStrip = new ToolStripEx();
+            SetToolStripProperties(viewToolStrip);
+            viewToolStrip.Text = RibbonResource.OPTIONS_OPTION_PANEL;
+            viewToolStrip.Size = new System.Drawing.Size(350, 200);
+            viewToolStrip.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
 
-            optionsTab.Panel.Controls.Add(panel3ToolStrip);
+            optionsTab.Panel.Controls.Add(viewToolStrip);
 
             ToolStripButton selectAllToolStripButton = new HorizontallyStackedToolStripButton(RibbonResource.OPTIONS_SELECT_ALL_TEXT, RibbonImageManager.Instance.SelectAllImage);
             selectAllToolStripButton.AutoSize = true;
@@ -678,7 +678,7 @@ namespace mibeDex.DataCompare.Oracle.UI
             viewOptionsPanelItem.ShowItemToolTips = true;
             viewOptionsPanelItem.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { toggleTablesToolStripButton, toggleViewsToolStripButton, toggleInvalidObjectsToolStripButton });
 
-            panel3ToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { refreshPanelItem, new ToolStripSeparator(), viewOptionsPanelItem, new ToolStripSeparator(), fontDropDownButton });
+            viewToolStrip.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { refreshPanelItem, new ToolStripSeparator(), viewOptionsPanelItem, new ToolStripSeparator(), fontDropDownButton });
             mappingToggledItems.AddRange(new ToolStripItem[] { selectAllToolStripButton, clearAllToolStripButton, toggleTablesToolStripButton, toggleViewsToolStripButton, fontDropDownButton });
             compareToggledItems.AddRange(new ToolStripItem[] { selectAllToolStripButton, clearAllToolStripButton, toggleTablesToolStripButton, toggleViewsToolStripButton, fontDropDownButton, toggleInvalidObjectsToolStripButton });
         }
@@ -686,15 +686,15 @@ namespace mibeDex.DataCompare.Oracle.UI
         /// Difference navigation applies only to comparison results, so these three buttons are
         /// only in the compare set.
         /// </summary>
-        private void InitPanel4()
+        private void InitDifferencesPanel()
         {
-            panel4ToolStrip = new ToolStripEx();
-            SetToolStripProperties(panel4ToolStrip);
-            panel4ToolStrip.Text = RibbonResource.OPTIONS_DIFFERENCES_PANEL;
-            panel4ToolStrip.Size = new System.Drawing.Size(160, 200);
-            panel4ToolStrip.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
+            differencesToolStrip = new ToolStripEx();
+            SetToolStripProperties(differencesToolStrip);
+            differencesToolStrip.Text = RibbonResource.OPTIONS_DIFFERENCES_PANEL;
+            differencesToolStrip.Size = new System.Drawing.Size(160, 200);
+            differencesToolStrip.LayoutStyle = ToolStripLayoutStyle.HorizontalStackWithOverflow;
 
-            optionsTab.Panel.Controls.Add(panel4ToolStrip);
+            optionsTab.Panel.Controls.Add(differencesToolStrip);
 
             ToolStripButton nextDifferenceToolStripButton = new HorizontallyStackedToolStripButton(RibbonResource.OPTIONS_NEXT_DIFFERENCE_TEXT, RibbonImageManager.Instance.NextDifferenceImage);
             nextDifferenceToolStripButton.AutoSize = true;
@@ -721,7 +721,7 @@ namespace mibeDex.DataCompare.Oracle.UI
             differencesPanelItem.ShowItemToolTips = true;
             differencesPanelItem.Items.AddRange(new System.Windows.Forms.ToolStripItem[] { nextDifferenceToolStripButton, previousDifferenceToolStripButton, toggleEqualObjectsToolStripButton });
 
-            panel4ToolStrip.Items.Add(differencesPanelItem);
+            differencesToolStrip.Items.Add(differencesPanelItem);
             compareToggledItems.AddRange(new ToolStripItem[] { nextDifferenceToolStripButton, previousDifferenceToolStripButton, toggleEqualObjectsToolStripButton });
         }
         /// <summary>

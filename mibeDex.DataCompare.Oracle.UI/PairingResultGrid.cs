@@ -396,19 +396,19 @@ namespace mibeDex.DataCompare.Oracle.UI
 
             ToolStripMenuItem fontSizeMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.GRID_CONTEXT_FONT_SIZE);
             {
-                ToolStripMenuItem foninIncMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.GRID_CONTEXT_INCREASE_FONT, resmgr.FontIncreaseImage);
-                foninIncMenuItem.Click += new EventHandler(increaseFontMenuItem_Click);
-                foninIncMenuItem.ShortcutKeys = ShortcutKeys.Instance.FontIncrease;
+                ToolStripMenuItem increaseFontMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.GRID_CONTEXT_INCREASE_FONT, resmgr.FontIncreaseImage);
+                increaseFontMenuItem.Click += new EventHandler(increaseFontMenuItem_Click);
+                increaseFontMenuItem.ShortcutKeys = ShortcutKeys.Instance.FontIncrease;
 
-                ToolStripMenuItem foninDecMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.GRID_CONTEXT_DESCREASE_FONT, resmgr.FontDecreaseImage);
-                foninDecMenuItem.Click += new EventHandler(decreaseFontMenuItem_Click);
-                foninDecMenuItem.ShortcutKeys = ShortcutKeys.Instance.FontDecrease;
+                ToolStripMenuItem decreaseFontMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.GRID_CONTEXT_DESCREASE_FONT, resmgr.FontDecreaseImage);
+                decreaseFontMenuItem.Click += new EventHandler(decreaseFontMenuItem_Click);
+                decreaseFontMenuItem.ShortcutKeys = ShortcutKeys.Instance.FontDecrease;
 
-                ToolStripMenuItem foninDefaultMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.GRID_CONTEXT_DEFAULT_FONT);
-                foninDefaultMenuItem.Click += new EventHandler(defaultFontMenuItem_Click);
-                foninDefaultMenuItem.ShortcutKeys = ShortcutKeys.Instance.FontDefault;
+                ToolStripMenuItem defaultFontMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.GRID_CONTEXT_DEFAULT_FONT);
+                defaultFontMenuItem.Click += new EventHandler(defaultFontMenuItem_Click);
+                defaultFontMenuItem.ShortcutKeys = ShortcutKeys.Instance.FontDefault;
 
-                fontSizeMenuItem.DropDownItems.AddRange(new ToolStripItem[] { foninDefaultMenuItem, new ToolStripSeparator(), foninIncMenuItem, foninDecMenuItem });
+                fontSizeMenuItem.DropDownItems.AddRange(new ToolStripItem[] { defaultFontMenuItem, new ToolStripSeparator(), increaseFontMenuItem, decreaseFontMenuItem });
             }
 
             ToolStripMenuItem checkAllMenuItem = new ToolStripMenuItem(Resources.Text.UILabelResource.GRID_CONTEXT_SELECT_ALL, resmgr.SelectAllImage);

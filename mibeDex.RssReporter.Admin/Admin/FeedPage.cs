@@ -29,28 +29,28 @@ namespace mibeDex.RssReporter.Admin
             session = string.Empty;
 
             // category
-            string value1 = Request.QueryString["category"];
+            string categoryValue = Request.QueryString["category"];
 
-            if (!string.IsNullOrEmpty(value1))
+            if (!string.IsNullOrEmpty(categoryValue))
             {
-                if (Utils.StringEquals(value1.Trim(), "database"))
+                if (Utils.StringEquals(categoryValue.Trim(), "database"))
                     category = FeedCategoryParamEnum.Database;
-                else if (Utils.StringEquals(value1.Trim(), "job"))
+                else if (Utils.StringEquals(categoryValue.Trim(), "job"))
                     category = FeedCategoryParamEnum.Job;
             }
 
             // sub category
-            string value2 = Request.QueryString["subcategory"];
+            string subCategoryValue = Request.QueryString["subcategory"];
 
-            if (!string.IsNullOrEmpty(value2))
+            if (!string.IsNullOrEmpty(subCategoryValue))
             {
-                if (Utils.StringEquals(value2.Trim(), "size"))
+                if (Utils.StringEquals(subCategoryValue.Trim(), "size"))
                     subCategory = FeedSubCategoryParamEnum.Size;
-                else if (Utils.StringEquals(value2.Trim(), "query"))
+                else if (Utils.StringEquals(subCategoryValue.Trim(), "query"))
                     subCategory = FeedSubCategoryParamEnum.Query;
-                else if (Utils.StringEquals(value2.Trim(), "history"))
+                else if (Utils.StringEquals(subCategoryValue.Trim(), "history"))
                     subCategory = FeedSubCategoryParamEnum.History;
-                else if (Utils.StringEquals(value2.Trim(), "definition"))
+                else if (Utils.StringEquals(subCategoryValue.Trim(), "definition"))
                     subCategory = FeedSubCategoryParamEnum.Definition;
             }
 

@@ -497,30 +497,30 @@ namespace mibeDex.RssReporter.UI.Common
             try
             {
                 // category
-                string value1 = routeData.Values["category"] as string;
+                string categoryValue = routeData.Values["category"] as string;
 
-                if (!string.IsNullOrEmpty(value1))
+                if (!string.IsNullOrEmpty(categoryValue))
                 {
                     // The value is trimmed before it is compared, so padding around a segment
                     // still matches.
-                    if (Utils.StringEquals(value1.Trim(), "database"))
+                    if (Utils.StringEquals(categoryValue.Trim(), "database"))
                         category = FeedCategoryParamEnum.Database;
-                    else if (Utils.StringEquals(value1.Trim(), "job"))
+                    else if (Utils.StringEquals(categoryValue.Trim(), "job"))
                         category = FeedCategoryParamEnum.Job;
                 }
 
                 // sub category
-                string value2 = routeData.Values["subcategory"] as string;
+                string subCategoryValue = routeData.Values["subcategory"] as string;
 
-                if (!string.IsNullOrEmpty(value2))
+                if (!string.IsNullOrEmpty(subCategoryValue))
                 {
-                    if (Utils.StringEquals(value2.Trim(), "size"))
+                    if (Utils.StringEquals(subCategoryValue.Trim(), "size"))
                         subCategory = FeedSubCategoryParamEnum.Size;
-                    else if (Utils.StringEquals(value2.Trim(), "query"))
+                    else if (Utils.StringEquals(subCategoryValue.Trim(), "query"))
                         subCategory = FeedSubCategoryParamEnum.Query;
-                    else if (Utils.StringEquals(value2.Trim(), "history"))
+                    else if (Utils.StringEquals(subCategoryValue.Trim(), "history"))
                         subCategory = FeedSubCategoryParamEnum.History;
-                    else if (Utils.StringEquals(value2.Trim(), "definition"))
+                    else if (Utils.StringEquals(subCategoryValue.Trim(), "definition"))
                         subCategory = FeedSubCategoryParamEnum.Definition;
                 }
 

@@ -572,7 +572,7 @@ namespace mibeDex.RssReporter
                     server.Connection.PacketSize = parseResult;
                 }
 
-                server.Connection.Protocol = (SqlConnectionProtocolEnum)(byte)int.Parse(this.serverProtocolListBox.SelectedItem.Value);
+                server.Connection.Protocol = (SqlConnectionProtocolEnum)int.Parse(this.serverProtocolListBox.SelectedItem.Value);
                 server.Connection.AdvancedSettings = this.serverOtherSettingsTextBox.Text.Trim();
 
                 if (this.serverSelectedDatabasesHidden.Value != "")
@@ -1170,7 +1170,7 @@ namespace mibeDex.RssReporter
 
                 if (protocol >= 0 && protocol <= 3 && protocol != (int)PublicSettings.Instance.DefaultProtocol)
                 {
-                    server.Connection.Protocol = (SqlConnectionProtocolEnum)(byte)protocol;
+                    server.Connection.Protocol = (SqlConnectionProtocolEnum)protocol;
                 }
 
                 sqlServer = server.CreateSqlServer();

@@ -91,7 +91,7 @@ namespace mibeDex.RssReporter.UI.Common
         /// and one of the four subcategories are accepted, so other paths fall through to later
         /// routes.
         /// </summary>
-        private void RegisterBuiltInRoute1(bool forceRefresh)
+        private void RegisterFeedRoute(bool forceRefresh)
         {
             string routeName = "Rss.Route1";
             string url = "{category}/{subcategory}/{id}/";
@@ -112,7 +112,7 @@ namespace mibeDex.RssReporter.UI.Common
         /// Four-segment form, where selector is "all", "last" or a server guid. It carries the same
         /// constraints as the three-segment route.
         /// </summary>
-        private void RegisterBuiltInRoute2(bool forceRefresh)
+        private void RegisterFeedSelectorRoute(bool forceRefresh)
         {
             string routeName = "Rss.Route2";
             string url = "{category}/{subcategory}/{selector}/{id}/";
@@ -129,7 +129,7 @@ namespace mibeDex.RssReporter.UI.Common
         /// <summary>
         /// Five-segment form, used by job history feeds that carry a session value after the id.
         /// </summary>
-        private void RegisterBuiltInRoute3(bool forceRefresh)
+        private void RegisterFeedSessionRoute(bool forceRefresh)
         {
             string routeName = "Rss.Route3";
             string url = "{category}/{subcategory}/{selector}/{id}/{session}/";
@@ -143,7 +143,7 @@ namespace mibeDex.RssReporter.UI.Common
         }
 
 
-        private void RegisterBuiltInRoute4(bool forceRefresh)
+        private void RegisterWorkspaceRoute(bool forceRefresh)
         {
             string routeName = "Rss.Route4";
             string url = "workspace";
@@ -153,7 +153,7 @@ namespace mibeDex.RssReporter.UI.Common
         }
 
 
-        private void RegisterBuiltInRoute5(bool forceRefresh)
+        private void RegisterAdminRoute(bool forceRefresh)
         {
             string routeName = "Rss.Route5";
             string url = "admin";
@@ -397,11 +397,11 @@ namespace mibeDex.RssReporter.UI.Common
 
             try
             {
-                RegisterBuiltInRoute1(forceRefresh);
-                RegisterBuiltInRoute2(forceRefresh);
-                RegisterBuiltInRoute3(forceRefresh);
-                RegisterBuiltInRoute4(forceRefresh);
-                RegisterBuiltInRoute5(forceRefresh);
+                RegisterFeedRoute(forceRefresh);
+                RegisterFeedSelectorRoute(forceRefresh);
+                RegisterFeedSessionRoute(forceRefresh);
+                RegisterWorkspaceRoute(forceRefresh);
+                RegisterAdminRoute(forceRefresh);
             }
             catch (Exception ex)
             {

@@ -40,6 +40,12 @@ namespace mibeDex.DataCompare.UI.Common
         public PrintDocumentComponent(IPrintable control)
         {
             this.control = control;
+
+            // The fixed margins are set once, so that page setup can change them; they are given
+            // through the property, as .NET then keeps them when the print dialog sets the printer.
+            PageSettings pageSettings = base.DefaultPageSettings;
+            pageSettings.Margins = new Margins(30, 30, 40, 50);
+            base.DefaultPageSettings = pageSettings;
         }
 
         #endregion
@@ -53,9 +59,6 @@ namespace mibeDex.DataCompare.UI.Common
         protected override void OnBeginPrint(PrintEventArgs e)
         {
             base.OnBeginPrint(e);
-
-            Margins margins = new Margins(30, 30, 40, 50);
-            base.DefaultPageSettings.Margins = margins;
 
             header = this.control.GetHeader();
             text = this.control.GetText();

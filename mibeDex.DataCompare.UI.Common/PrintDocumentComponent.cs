@@ -117,6 +117,17 @@ namespace mibeDex.DataCompare.UI.Common
 
             string line = null;
 
+            // Pages before a chosen page range are laid out as they would be printed, but not drawn.
+            while ((this.PrinterSettings.PrintRange == PrintRange.SomePages) && (this.currentPageNumber + 1 < this.PrinterSettings.FromPage) && (stream.Peek() != -1))
+            {
+                this.currentPageNumber += 1;
+                float skippedTextTop = textTop;
+                while ((skippedTextTop < (footerLineTop - TEXT_PADDING_BOTTOM)) && ((line = stream.ReadLine()) != null))
+                {
+                    skippedTextTop += e.Graphics.MeasureString(line, this.font, e.MarginBounds.Width).Height;
+                }
+            }
+
             this.currentPageNumber += 1;
 
             e.Graphics.DrawString(this.header, this.font, this.brush, headerLeft, headerTop);
@@ -137,8 +148,9 @@ namespace mibeDex.DataCompare.UI.Common
             }
 
             // The last ReadLine is non-null only when the loop stopped for lack of space, which is
-            // when another page is needed; that line is dropped, not carried over.
-            e.HasMorePages = (line != null);
+            // when another page is needed; that line is dropped, not carried over. A chosen page range
+            // ends at its last page.
+            e.HasMorePages = (line != null) && ((this.PrinterSettings.PrintRange != PrintRange.SomePages) || (this.currentPageNumber < this.PrinterSettings.ToPage));
         }
 
         #endregion

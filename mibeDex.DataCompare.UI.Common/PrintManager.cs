@@ -14,11 +14,11 @@ namespace mibeDex.DataCompare.UI.Common
 
         public void Print()
         {
-            // Print to file and printing a selection are turned off; the current page and page
-            // ranges stay available.
+            // Print to file, printing a selection and the current page (the text has no current
+            // page) are turned off; page ranges stay available.
             PrintDialog dialog = new PrintDialog();
 
-            dialog.AllowCurrentPage = true;
+            dialog.AllowCurrentPage = false;
             dialog.AllowPrintToFile = false;
             dialog.AllowSelection = false;
             dialog.AllowSomePages = true;

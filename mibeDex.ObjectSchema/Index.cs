@@ -334,7 +334,7 @@ namespace mibeDex.ObjectSchema
 		{
 			try
 			{
-				objectType = telneLio.ObjectType.Db_FullTextIndex;
+				objectType = telneLio.ObjectType.Index;
 
 				owner = reader.ReadString();
 				name = reader.ReadString();

@@ -445,7 +445,7 @@ namespace mibeDex.ObjectSchema
 
         /// <summary>
         /// A null or empty name returns -1 without scanning. Otherwise the loop counts elements up
-        /// to the first one equal to a Column built from the name.
+        /// to the first one equal to a Column built from the name, and a name not found gives -1.
         /// </summary>
         public int IndexOf(string name)
         {
@@ -456,9 +456,9 @@ namespace mibeDex.ObjectSchema
             {
                 iVal++;
                 if (item.Equals(new Column(name)))
-                    break;
+                    return iVal;
             }
-            return iVal;
+            return -1;
         }
 
         public int Add(Column column)

@@ -148,6 +148,7 @@ namespace mibeDex.ObjectSchema
 					this.bAnsiNull = _rdr.GetBoolean(_rdr.GetOrdinal("AnsiNulls"));
 					this.bQuotedIdentifier = _rdr.GetBoolean(_rdr.GetOrdinal("QuotedIdentifier"));
 					this.bIsFullTextInstalled = (_rdr.GetInt32( _rdr.GetOrdinal("IsFullTextInstalled"))==1);
+					this.bCaseSensitive = _rdr.GetString(_rdr.GetOrdinal("Collation")).IndexOf("_CS", StringComparison.OrdinalIgnoreCase) >= 0;
 					// The delimiter is set to "GO" only here; snapshots carry whatever was stored.
 					this.sBatchDelimiter = "GO";
 					

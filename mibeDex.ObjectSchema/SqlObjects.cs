@@ -121,6 +121,7 @@ namespace mibeDex.ObjectSchema
 			"            SERVERPROPERTY('IsFullTextInstalled') as IsFullTextInstalled, \r\n" +
 			"            SERVERPROPERTY('ProductVersion') as ProductVersion, \r\n" +
 			"            SERVERPROPERTY('Edition') as Edition, \r\n" +
+			"            SERVERPROPERTY('Collation') as Collation, \r\n" +
 			"            @@VERSION as Version\r\n" +
 			"            ";
 		internal static string sTableListSysQuery =

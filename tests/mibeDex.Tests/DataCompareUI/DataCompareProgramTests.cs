@@ -1,4 +1,6 @@
 using System;
+using System.Drawing;
+using System.Drawing.Printing;
 using System.IO;
 using System.Linq;
 using System.Windows.Forms;
@@ -617,6 +619,39 @@ namespace mibeDex.Tests.DataCompareUI
             program.Pump(() => File.Exists(file));
             Assert.Contains("CUSTOMER", File.ReadAllText(file));
             CloseComparisons();
+        }
+
+        [Fact]
+        public void PrintsTheChosenPagesWithThePageSetupMargins()
+        {
+            // Mono prints only to an installed printer, so the pages are drawn here as a print job draws them.
+            TextViewerUserControl viewer = new TextViewerUserControl();
+            viewer.Header = "Script Log";
+            viewer.Text = string.Join(Environment.NewLine, Enumerable.Range(1, 300).Select(i => "line " + i));
+            PrintDocumentComponent document = new PrintDocumentComponent(viewer);
+            Assert.Equal(new Margins(30, 30, 40, 50), P.Field<Margins>(document.DefaultPageSettings, "margins"));
+            Margins chosen = new Margins(100, 100, 100, 100);
+            document.DefaultPageSettings.Margins = chosen;
+            document.PrinterSettings.PrintRange = PrintRange.SomePages;
+            document.PrinterSettings.FromPage = 2;
+            document.PrinterSettings.ToPage = 3;
+            System.Reflection.BindingFlags flags = System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.NonPublic;
+            typeof(PrintDocumentComponent).GetMethod("OnBeginPrint", flags).Invoke(document, new object[] { new PrintEventArgs() });
+            Assert.Same(chosen, P.Field<Margins>(document.DefaultPageSettings, "margins"));
+            System.Collections.Generic.List<int> printed = new System.Collections.Generic.List<int>();
+            using (Bitmap sheet = new Bitmap(850, 1100))
+            using (Graphics graphics = Graphics.FromImage(sheet))
+            {
+                PrintPageEventArgs page;
+                do
+                {
+                    page = new PrintPageEventArgs(graphics, new Rectangle(100, 100, 650, 900), new Rectangle(0, 0, 850, 1100), document.DefaultPageSettings);
+                    typeof(PrintDocumentComponent).GetMethod("OnPrintPage", flags).Invoke(document, new object[] { page });
+                    printed.Add(P.Field<int>(document, "currentPageNumber"));
+                }
+                while (page.HasMorePages && printed.Count < 20);
+            }
+            Assert.Equal(new[] { 2, 3 }, printed);
         }
     }
 }

@@ -172,6 +172,10 @@ namespace mibeDex.Tests.Schema
             left.SaveSnapshot(file);
 
             Assert.Equal(Relations(Compared("A", "B")), Relations(Compared(Database.LoadSnapshot(file), sqlServer.GetDatabase("B"))));
+            // an index read back from the snapshot is an index: the sync log names it so
+            SchemaCompare.SchemaCompare fromSnapshot = Compared(Database.LoadSnapshot(file), sqlServer.GetDatabase("B"));
+            fromSnapshot.SynchronizeSchema();
+            Assert.Contains("Drop index [IX_Product_Price]", fromSnapshot.LeftAsRightSchemaScript.GetLog());
 
             // the snapshot is not read again from its server: against its own database it differs only by what changed since
             Run("A", "DROP VIEW dbo.CustomerNames");

@@ -39,6 +39,7 @@ namespace mibeDex.Tests.Schema
             db.ReadSchemaInformation((long)ObjectType.AllObjects, 0);
 
             Assert.Equal("nvarchar(max)", db.Tables.GetItem("dbo", "Item").Columns.GetItem("Note").DataType.Name);
+            Assert.Equal(-1, db.Tables.GetItem("dbo", "Item").PrimaryKey.KeyColumns.IndexOf("Note"));
         }
 
         [Fact]

@@ -26,7 +26,8 @@ namespace mibeDex.RssReporter
 				if (newUser != null)
 				{
                     this.signInUsernameTextBox.Text = newUser.Username;
-                    this.signInPasswordTextBox.Attributes.Add("value", newUser.Password);
+                    // The password stays out of the page: the cookie's token signs the user in with it left empty.
+                    this.signInPasswordRequired.Enabled = false;
                     this.rememberMeCheckBox.Checked = true;
 				}
 			}
@@ -48,6 +49,12 @@ namespace mibeDex.RssReporter
 			try
 			{
                 bool isValid = Storage.Instance.ValidateCredentials(signInUsernameTextBox.Text.Trim(), signInPasswordTextBox.Text.Trim(), false, out user) == UserValidationStatus.IsValid;
+                if (!isValid && this.signInPasswordTextBox.Text.Trim().Length == 0)
+                {
+                    UserTokenStorage token = TokenManager.GetToken(this.Request, this.Response);
+                    user = token == null ? null : Storage.Instance.GetUser(token.Id);
+                    isValid = user != null && !user.IsDisabled && user.Username == this.signInUsernameTextBox.Text.Trim();
+                }
 				if (!isValid || user == null)
 				{
                     messageLabel.InnerText = App_LocalResources.TextResource.CREDENTIALS_INVALID;

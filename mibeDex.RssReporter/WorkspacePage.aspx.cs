@@ -271,13 +271,13 @@ namespace mibeDex.RssReporter
                 }
                 else
                 {
-                    if (!GetServerId(out serverId))
+                    if (!GetServerId(out serverId) || !UserOwnsServer(serverId))
                     {
                         PrintError(string.Format(TextResource.SERVER_ID_NOT_FOUND, "\n"));
                         return;
                     }
 
-                    if (!GetDatabaseId(out databaseId))
+                    if (!GetDatabaseId(out databaseId) || !UserOwnsDatabase(databaseId))
                     {
                         PrintError(string.Format(TextResource.DATABASE_ID_NOT_FOUND, "\n"));
                         return;
@@ -385,7 +385,7 @@ namespace mibeDex.RssReporter
 
             try
             {
-                if (!GetServerId(out serverId))
+                if (!GetServerId(out serverId) || !UserOwnsServer(serverId))
                 {
                     return new FeedStorageCollection();
                 }
@@ -894,6 +894,11 @@ namespace mibeDex.RssReporter
         {
             try
             {
+                if (!UserOwnsFeed(feedId))
+                {
+                    return null;
+                }
+
                 FeedStorage feed = Storage.Instance.GetFeed(feedId);
                 feed.Url = RouteManager.Instance.GetFeedUrl(feed, IsFriendlyUrl(), true);
                 return feed;
@@ -1005,6 +1010,13 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsServer(serverId))
+                {
+                    result.HasError = true;
+                    result.Error = TextResource.SERVER_NOT_FOUND;
+                    return result;
+                }
+
                 result.Description = GetServerFeedsFormatted(Storage.Instance.GetFeedsByServerId(serverId));
                 return result;
             }
@@ -1309,6 +1321,13 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsDatabase(databaseId))
+                {
+                    result.HasError = true;
+                    result.Error = string.Format(TextResource.DATABASE_ID_NOT_FOUND, "\n");
+                    return result;
+                }
+
                 feed = Storage.Instance.GetDatabaseSizeFeed(databaseId);
                 if (feed != null)
                 {
@@ -1351,6 +1370,13 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsServer(serverId) || !UserOwnsDatabase(databaseId))
+                {
+                    result.HasError = true;
+                    result.Error = string.Format(TextResource.DATABASE_ID_NOT_FOUND, "\n");
+                    return result;
+                }
+
                 feed = Storage.Instance.CreateDatabaseSizeFeed(serverId, databaseId);
                 result.Description = GetDatabaseSizeFeedFormatted(feed);
 
@@ -1389,6 +1415,13 @@ namespace mibeDex.RssReporter
 
             try
             {
+                if (!UserOwnsDatabase(databaseId))
+                {
+                    result.HasError = true;
+                    result.Error = string.Format(TextResource.DATABASE_ID_NOT_FOUND, "\n");
+                    return result;
+                }
+
                 result.Description = GetQueryFeedsFormatted(Storage.Instance.GetQueryFeeds(databaseId));
                 return result;
             }

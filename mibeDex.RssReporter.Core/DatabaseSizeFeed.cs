@@ -226,8 +226,8 @@ namespace mibeDex.RssReporter.Core
         /// <param name="feedWriter">The feed writer.</param>
         private void WriteDatabaseItem(FeedWriter feedWriter)
         {
-            // Every item of this feed gets the database Id, so filegroup, data file and log file
-            // items share one id with the database item.
+            // The database item has the database Id; filegroup, data file and log file items add
+            // their kind and own id to it, so every item of this feed has an id of its own.
             FeedItem newItem;
             FeedNamespace nSpace;
 
@@ -353,7 +353,7 @@ namespace mibeDex.RssReporter.Core
 
             newItem = new FeedItem
             {
-                Id = this.database.Id, // Creates a unique id   
+                Id = this.database.Id, // Each filegroup's own id is set below
             };
 
             // Sets the feed item URL
@@ -378,6 +378,7 @@ namespace mibeDex.RssReporter.Core
                 // never show up as data file items.
                 if (!a_filegroup.IsFileStream)
                 {
+                    newItem.Id = String.Format("{0}-filegroup-{1}", this.database.Id, a_filegroup.Id);
                     WriteItem(newItem,
                               myType,
                               this,
@@ -454,14 +455,14 @@ namespace mibeDex.RssReporter.Core
 
             newItem = new FeedItem
             {
-                Id = this.database.Id, // Creates a unique id      
+                Id = this.database.Id, // Each data file's own id is set below
             };
 
             // Sets the feed item URL
 
             if (!String.IsNullOrEmpty(headerLink))
             {
-                // The same link and id are shared by every data file item.
+                // The same link is shared by every data file item.
                 newItem.Link = new FeedLink(this.headerLink);
             }
 
@@ -479,6 +480,7 @@ namespace mibeDex.RssReporter.Core
                     // a filegroup with no files writes nothing.
                     foreach (SqlDataFile a_datafile in a_filegroup.SqlDataFiles)
                     {
+                        newItem.Id = String.Format("{0}-file-{1}", this.database.Id, a_datafile.Id);
                         WriteItem(newItem,
                                   myType,
                                   this,
@@ -556,7 +558,7 @@ namespace mibeDex.RssReporter.Core
 
             newItem = new FeedItem
             {
-                Id = this.database.Id, // Creates a unique id
+                Id = this.database.Id, // Each log file's own id is set below
             };
 
             // Sets the feed item URL
@@ -575,7 +577,8 @@ namespace mibeDex.RssReporter.Core
             foreach (SqlLogFile a_logfile in this.database.SqlLogFiles)
             {
                 // Log files are not grouped, so each one is written straight from the database's
-                // log file list.
+                // log file list. Data and log files share one numbering, so "file" keeps their ids apart.
+                newItem.Id = String.Format("{0}-file-{1}", this.database.Id, a_logfile.Id);
                 WriteItem(newItem,
                           myType,
                           this,

@@ -199,8 +199,10 @@ INSERT INTO dbo.Orders VALUES (2, 'Jones', 99.00, '2024-03-02 11:00:00', NULL);"
             Assert.Equal(kb, db.DatabaseSize);
             Assert.True(db.DataUsed > 0 && db.IndexesUsed > 0 && db.Reserved == db.DataUsed + db.IndexesUsed + db.Unused && db.Reserved <= kb);
             Assert.Empty(db.SqlLogFiles);
-            string[] items = Write(new DatabaseSizeFeed(db))[0];
+            DatabaseSizeFeed size = new DatabaseSizeFeed(db);
+            string[] items = Write(size)[0];
             Assert.Equal(new[] { "[SRV].[Sales]", "Filegroup: [PRIMARY]", "Data File: [PRIMARY].[Sales]" }, items.Select(s => s.Split('|')[0]));
+            Assert.Equal(3, XDocument.Parse(size.CreateFeed()).Descendants(Atom + "entry").Select(e => e.Element(Atom + "id").Value).Distinct().Count());
             Assert.Contains(string.Format("{0:N} KB", kb), items[0]);
 
             // The server's user databases, listed without sizes (as the workspace lists them) and with them.

@@ -190,6 +190,16 @@ namespace mibeDex.Tests.RssReporter
             UserTokenStorage second = Storage.Instance.CreateUserToken(ann.Id);
             Assert.Null(Storage.Instance.GetUserToken(ann.Id, first.Token));
             Assert.Null(Storage.Instance.GetUserToken(ann.Id, second.Token.ToUpperInvariant()));
+
+            // The remembered user's sign-in page (its request holding the token's cookie) fills the name, not the password.
+            TextBox name = Text(""), password = Text("");
+            global::mibeDex.RssReporter.DefaultPage signIn = Page<global::mibeDex.RssReporter.DefaultPage>("signInUsernameTextBox", name,
+                "signInPasswordTextBox", password, "signInPasswordRequired", new RequiredFieldValidator(), "rememberMeCheckBox", new CheckBox());
+            HttpContext remembered = new HttpContext(new HttpRequest("Default.aspx", "http://localhost/Default.aspx", ""), new HttpResponse(TextWriter.Null));
+            remembered.Request.Cookies.Add(new HttpCookie("mibedex.rss.token", ann.Id + "|" + second.Token));
+            typeof(System.Web.UI.Page).GetMethod("SetContext", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(signIn, new object[] { remembered });
+            signIn.GetType().GetMethod("ValidateToken", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(signIn, null);
+            Assert.Equal(new[] { "ann", null }, new[] { name.Text, password.Attributes["value"] });
             Storage.Instance.DeleteUserToken(ann.Id);
             Assert.Null(Storage.Instance.GetUserToken(ann.Id, second.Token));
         }
@@ -300,6 +310,13 @@ namespace mibeDex.Tests.RssReporter
             Assert.Equal("http://h/logo.png?size=2&v=3", XDocument.Parse(atom).Root.Element(XName.Get("logo", "http://www.w3.org/2005/Atom")).Value);
             Assert.Null(FeedGenerator.Instance.CreateQueryFeed(Guid.NewGuid().ToString(), "http://h", "http://h/f", out suspended));
             Assert.Null(FeedGenerator.Instance.CreateDatabaseSizeSummeryFeed(query.Guid, "http://h", "http://h/f", out suspended));
+
+            // Another user reaches none of the owner's feeds, server or database.
+            SignIn(NewUser("stranger", false));
+            Assert.Null(InRequest(() => WorkspacePage.GetFeed(query.Id)));
+            Assert.True(InRequest(() => WorkspacePage.GetServerFeeds(server.Id)).HasError);
+            Assert.True(InRequest(() => WorkspacePage.GetDatabaseFeeds(salesId)).HasError);
+            Assert.True(InRequest(() => WorkspacePage.CreateDatabaseSizeFeed(server.Id, salesId)).HasError);
         }
 
         /// <summary>The feed dialog (any feed, no query on it) keeps a query feed's query; a custom URL taken by another feed is

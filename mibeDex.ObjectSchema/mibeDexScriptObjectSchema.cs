@@ -292,20 +292,20 @@ namespace mibeDex.ObjectSchema
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(Table table, long scriptOptions, string batchSeparator, string errorChecking,
-			bool replaceComputedColumns, string tableName, string fileGroup)
+			bool replaceComputedColumns, string fileGroup, string textFileGroup)
 		{
 			SqlServerCompatibility compatibility = table != null && table.SqlServerVersion == SqlServerVersion.SQL2000 ? SqlServerCompatibility.SQL2000 : SqlServerCompatibility.SQL2005;
-			return Script(table, scriptOptions, batchSeparator, errorChecking, compatibility, replaceComputedColumns, tableName, fileGroup);
+			return Script(table, scriptOptions, batchSeparator, errorChecking, compatibility, replaceComputedColumns, fileGroup, textFileGroup);
 		}
 
 		/// <summary>
 		/// Drop and create script of a table: its columns, then, each with its option bit, their
 		/// defaults, the primary key, unique and check constraints inline, indexes, foreign keys and
-		/// triggers. A non-empty tableName or fileGroup replaces the table's own.
+		/// triggers. A non-empty fileGroup or textFileGroup replaces the table's own.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(Table table, long scriptOptions, string batchSeparator, string errorChecking,
-			SqlServerCompatibility compatibility, bool replaceComputedColumns, string tableName, string fileGroup)
+			SqlServerCompatibility compatibility, bool replaceComputedColumns, string fileGroup, string textFileGroup)
 		{
 			try
 			{
@@ -316,7 +316,7 @@ namespace mibeDex.ObjectSchema
 				}
 				string sep = BatchSep(batchSeparator);
 				string header = Header(table, scriptOptions);
-				string name = tableName != null && tableName != "" ? tableName : mibeDexFormat.FullNameB(table);
+				string name = mibeDexFormat.FullNameB(table);
 
 				if (Has(scriptOptions, SharedScriptOptions.OP_DROP))
 				{
@@ -386,9 +386,10 @@ namespace mibeDex.ObjectSchema
 					{
 						sb.Append(" ON ").Append(Identifier(group));
 					}
-					if (table.TextFileGroup != null && table.TextFileGroup != "")
+					string textGroup = textFileGroup != null && textFileGroup != "" ? textFileGroup : table.TextFileGroup;
+					if (textGroup != null && textGroup != "")
 					{
-						sb.Append(" TEXTIMAGE_ON ").Append(Identifier(table.TextFileGroup));
+						sb.Append(" TEXTIMAGE_ON ").Append(Identifier(textGroup));
 					}
 					ret.AppendChunk(WithCheck(sb.ToString(), errorChecking), sep);
 
@@ -485,38 +486,38 @@ namespace mibeDex.ObjectSchema
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public static mibeDexScriptChunk Script(PrimaryKey primaryKey, long scriptOptions, string batchSeparator, string errorChecking)
+		public static mibeDexScriptChunk Script(PrimaryKey primaryKey, long scriptOptions, string batchSeparator, string fileGroup)
 		{
-			return Script(primaryKey, scriptOptions, batchSeparator, SqlServerCompatibility.SQL2005, true, errorChecking);
+			return Script(primaryKey, scriptOptions, batchSeparator, SqlServerCompatibility.SQL2005, true, fileGroup);
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(PrimaryKey primaryKey, long scriptOptions, string batchSeparator, SqlServerCompatibility compatibility,
-			bool fullStatement, string errorChecking)
+			bool fullStatement, string fileGroup)
 		{
 			if (primaryKey == null)
 			{
 				return new mibeDexScriptChunk();
 			}
-			return ScriptConstraint(primaryKey, KeyConstraintClause(primaryKey.Name, "PRIMARY KEY", primaryKey.IsClustered, primaryKey.KeyColumns, primaryKey.FillFactor, primaryKey.FileGroup),
-				scriptOptions, batchSeparator, fullStatement, errorChecking, "errSCSyncPK");
+			return ScriptConstraint(primaryKey, KeyConstraintClause(primaryKey.Name, "PRIMARY KEY", primaryKey.IsClustered, primaryKey.KeyColumns, primaryKey.FillFactor, fileGroup != null && fileGroup != "" ? fileGroup : primaryKey.FileGroup),
+				scriptOptions, batchSeparator, fullStatement, "", "errSCSyncPK");
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public static mibeDexScriptChunk Script(UniqueConstraint uniqueKey, long scriptOptions, string batchSeparator, string errorChecking)
+		public static mibeDexScriptChunk Script(UniqueConstraint uniqueKey, long scriptOptions, string batchSeparator, string fileGroup)
 		{
-			return Script(uniqueKey, scriptOptions, batchSeparator, SqlServerCompatibility.SQL2005, errorChecking);
+			return Script(uniqueKey, scriptOptions, batchSeparator, SqlServerCompatibility.SQL2005, fileGroup);
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public static mibeDexScriptChunk Script(UniqueConstraint uniqueKey, long scriptOptions, string batchSeparator, SqlServerCompatibility compatibility, string errorChecking)
+		public static mibeDexScriptChunk Script(UniqueConstraint uniqueKey, long scriptOptions, string batchSeparator, SqlServerCompatibility compatibility, string fileGroup)
 		{
 			if (uniqueKey == null)
 			{
 				return new mibeDexScriptChunk();
 			}
-			return ScriptConstraint(uniqueKey, KeyConstraintClause(uniqueKey.Name, "UNIQUE", uniqueKey.IsClustered, uniqueKey.KeyColumns, uniqueKey.FillFactor, uniqueKey.FileGroup),
-				scriptOptions, batchSeparator, true, errorChecking, "errSCSyncUQ");
+			return ScriptConstraint(uniqueKey, KeyConstraintClause(uniqueKey.Name, "UNIQUE", uniqueKey.IsClustered, uniqueKey.KeyColumns, uniqueKey.FillFactor, fileGroup != null && fileGroup != "" ? fileGroup : uniqueKey.FileGroup),
+				scriptOptions, batchSeparator, true, "", "errSCSyncUQ");
 		}
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
@@ -628,18 +629,18 @@ namespace mibeDex.ObjectSchema
 		#region Indexes
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public static mibeDexScriptChunk Script(Index index, long scriptOptions, string batchSeparator, string errorChecking, string tableName)
+		public static mibeDexScriptChunk Script(Index index, long scriptOptions, string batchSeparator, string errorChecking, string fileGroup)
 		{
 			SqlServerCompatibility compatibility = index != null && index.SqlServerVersion == SqlServerVersion.SQL2000 ? SqlServerCompatibility.SQL2000 : SqlServerCompatibility.SQL2005;
-			return Script(index, scriptOptions, batchSeparator, errorChecking, compatibility, tableName);
+			return Script(index, scriptOptions, batchSeparator, errorChecking, compatibility, fileGroup);
 		}
 
 		/// <summary>
-		/// Drop and create script of an index; a non-empty tableName puts it on another table.
+		/// Drop and create script of an index; a non-empty fileGroup puts it on that file group.
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk Script(Index index, long scriptOptions, string batchSeparator, string errorChecking,
-			SqlServerCompatibility compatibility, string tableName)
+			SqlServerCompatibility compatibility, string fileGroup)
 		{
 			try
 			{
@@ -649,7 +650,7 @@ namespace mibeDex.ObjectSchema
 					return ret;
 				}
 				string sep = BatchSep(batchSeparator);
-				string table = tableName != null && tableName != "" ? tableName : TableOf(index);
+				string table = TableOf(index);
 				string header = Header(index, scriptOptions);
 				if (Has(scriptOptions, SharedScriptOptions.OP_DROP))
 				{
@@ -715,9 +716,10 @@ namespace mibeDex.ObjectSchema
 					{
 						sb.Append(" WITH (").Append(with.Substring(2)).Append(")");
 					}
-					if (index.FileGroup != null && index.FileGroup != "")
+					string group = fileGroup != null && fileGroup != "" ? fileGroup : index.FileGroup;
+					if (group != null && group != "")
 					{
-						sb.Append(" ON ").Append(Identifier(index.FileGroup));
+						sb.Append(" ON ").Append(Identifier(group));
 					}
 					ret.AppendChunk(WithCheck(sb.ToString(), errorChecking), sep);
 					if (index.IsDisabled && compatibility != SqlServerCompatibility.SQL2000)

@@ -128,9 +128,9 @@ namespace mibeDex.ObjectSchema
 		#region Keys and triggers
 
 		[EditorBrowsable(EditorBrowsableState.Never)]
-		public static mibeDexScriptChunk Script(PrimaryKey primaryKey, long scriptOptions, string batchSeparator, bool fullStatement, string errorChecking)
+		public static mibeDexScriptChunk Script(PrimaryKey primaryKey, long scriptOptions, string batchSeparator, bool fullStatement, string fileGroup)
 		{
-			return Script(primaryKey, scriptOptions, batchSeparator, SqlServerCompatibility.SQL2005, fullStatement, errorChecking);
+			return Script(primaryKey, scriptOptions, batchSeparator, SqlServerCompatibility.SQL2005, fullStatement, fileGroup);
 		}
 
 		/// <summary>
@@ -139,10 +139,10 @@ namespace mibeDex.ObjectSchema
 		/// </summary>
 		[EditorBrowsable(EditorBrowsableState.Never)]
 		public static mibeDexScriptChunk ScriptPK_2005(PrimaryKey primaryKey, long scriptOptions, string batchSeparator, bool fullStatement,
-			string errorChecking, bool checkExistence)
+			string fileGroup, bool checkExistence)
 		{
 			long options = checkExistence ? scriptOptions | (long)mibeDexScriptType.CheckExistence : scriptOptions;
-			return Script(primaryKey, options, batchSeparator, SqlServerCompatibility.SQL2005, fullStatement, errorChecking);
+			return Script(primaryKey, options, batchSeparator, SqlServerCompatibility.SQL2005, fullStatement, fileGroup);
 		}
 
 		/// <summary>

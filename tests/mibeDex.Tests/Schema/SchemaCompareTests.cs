@@ -147,6 +147,29 @@ namespace mibeDex.Tests.Schema
         }
 
         [Fact]
+        public void AddedObjectsGoOnTheTranslatedFileGroup()
+        {
+            Database right = new SQLServer(connection).GetDatabase("B");
+            SchemaCompare.SchemaCompare compare = new SchemaCompare.SchemaCompare(new SQLServer(connection).GetDatabase("A"), right);
+            compare.SchemaObjects = (long)(ObjectType.DefaultObjects | ObjectType.FileGroup);
+            compare.SchemaOptions = Options | (long)SchemaCompareOption.PerformFileGroupTranslation;
+            compare.ReadSchema();
+            // B's new table, its key and index on DATA2, which A lacks: they go on PRIMARY, which PK_Product maps it to
+            right.FileGroups.Add(new FileGroup("DATA2"));
+            Table region = right.Tables.GetItem("dbo", "Region"), product = right.Tables.GetItem("dbo", "Product");
+            region.TableFileGroup = region.PrimaryKey.FileGroup = product.PrimaryKey.FileGroup = product.Indexes.GetItem("IX_Product_Code").FileGroup = "DATA2";
+            compare.PairObjects();
+            compare.CompareSchema();
+            compare.SynchronizeSchema();
+            string script = compare.LeftAsRightSchemaScript.GetScript();
+
+            Assert.Contains("CREATE TABLE [dbo].[Region] (", script);
+            Assert.Contains("CREATE NONCLUSTERED INDEX [IX_Product_Code] ON [dbo].[Product] ([Code] DESC) ON [PRIMARY]", script);
+            compare.LeftAsRightSchemaScript.ExecuteScript(); // the stand-in has no DATA2
+            Assert.All(Relations(Compared("A", "B")), r => Assert.EndsWith(" Equal", r));
+        }
+
+        [Fact]
         public void StatementTheServerRefusesComesBackAsScriptExecutionException()
         {
             SchemaCompare.SchemaCompare compare = Compared("A", "B");

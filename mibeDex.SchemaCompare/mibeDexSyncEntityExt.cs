@@ -28,12 +28,12 @@ namespace mibeDex.SchemaCompare
 
 		#region Constructors
 		public mibeDexSyncEntityExt(mibeDexCollection scriptBlocks, string syncLog, int syncOrder)
-			: this(scriptBlocks, syncLog, syncOrder, 0, "", false)
+			: this(scriptBlocks, syncLog, syncOrder, 0, "", true)
 		{
 		}
 
 		public mibeDexSyncEntityExt(mibeDexCollection scriptBlocks, string syncLog, int syncOrder, int dependencyRank, string objectName)
-			: this(scriptBlocks, syncLog, syncOrder, dependencyRank, objectName, false)
+			: this(scriptBlocks, syncLog, syncOrder, dependencyRank, objectName, true)
 		{
 		}
 

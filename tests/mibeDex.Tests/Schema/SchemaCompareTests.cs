@@ -135,6 +135,9 @@ namespace mibeDex.Tests.Schema
             Assert.False(script.IsEmpty);
             Assert.Contains("DROP TABLE [dbo].[Orders]", script.GetScript());
             Assert.Contains("Drop", script.GetLog());
+            // the keys and indexes are put back inside the script's transaction, ahead of its error exit
+            string text = script.GetScript();
+            Assert.InRange(text.IndexOf("ADD CONSTRAINT [PK_Customer]"), 0, text.IndexOf("QuitWithErrors:"));
 
             script.ExecuteScript();
 

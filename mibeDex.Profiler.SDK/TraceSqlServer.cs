@@ -1292,6 +1292,13 @@ namespace mibeDex.Profiler.SDK
 					Trace.RawData.Add(trace);
                     Trace.TotalRows += 1;					
 				}
+				else
+				{
+					// The session made the row when it was read; removing it from the collection
+					// deletes it, so the commit does not store it.
+					Trace.RawData.Add(trace);
+					Trace.RawData.Remove(trace);
+				}
 			}
 			sqlDataReader.Close();
 			LogUtils.Write(TraceLevel.Info, "Finished reading data from data reader.");

@@ -1,4 +1,5 @@
 using System.Text.RegularExpressions;
+using Ixrovia.Business;
 
 namespace mibeDex.Profiler.SDK
 {
@@ -10,10 +11,16 @@ namespace mibeDex.Profiler.SDK
 
         private EventColumn column;
 
-        internal RegExFilter(string value, EventColumn column)
+        private LogicalOperator logicalOperator;
+
+        private BaseEntity owner;
+
+        internal RegExFilter(string value, EventColumn column, LogicalOperator logicalOperator, BaseEntity owner)
         {
             this.value = value;
             this.column = column;
+            this.logicalOperator = logicalOperator;
+            this.owner = owner;
         }
 
         internal Regex Expression
@@ -40,6 +47,28 @@ namespace mibeDex.Profiler.SDK
             get
             {
                 return column;
+            }
+        }
+
+        /// <summary>
+        /// An OR item is one of a group, the OR items of the same owner, of which one match is enough.
+        /// </summary>
+        internal LogicalOperator LogicalOperator
+        {
+            get
+            {
+                return logicalOperator;
+            }
+        }
+
+        /// <summary>
+        /// The trace or the event definition whose filter holds this item.
+        /// </summary>
+        internal BaseEntity Owner
+        {
+            get
+            {
+                return owner;
             }
         }
 

@@ -775,10 +775,10 @@ namespace mibeDex.Profiler.SDK
 		}
 
 		/// <summary>
-		/// Gathers the regex items from the trace filters and from the event definition filters;
-		/// these items are never sent to the server and are applied to each loaded row.
+		/// Gathers the regex items from the trace filters and from the filters of the loaded event's
+		/// definition; these items are never sent to the server and are applied to each loaded row.
 		/// </summary>
-		private List<RegExFilter> GetRegularExpressionFilters()
+		private List<RegExFilter> GetRegularExpressionFilters(Guid profilerEventId)
 		{
             var list = new List<RegExFilter>();
 
@@ -790,13 +790,19 @@ namespace mibeDex.Profiler.SDK
                     // it is added to the list of filter items.
 					if (item.ComparisonOperator == ComparisonOperator.RegEx)
 					{
-						list.Add(new RegExFilter(item.Value, (item.TraceFilter.EventColumn)));
+						list.Add(new RegExFilter(item.Value, (item.TraceFilter.EventColumn), filter.LogicalOperator, Trace));
 					}
 				}
 			}
 
             foreach (TraceEvent traceEvent in Trace.Events)
 			{
+                // Another event's filters do not apply to the rows of this one.
+                if ((Guid)traceEvent.EventDefinition.Key != profilerEventId)
+                {
+                    continue;
+                }
+
                 foreach (EventDefinitionFilter eventFilter in traceEvent.EventDefinition.EventDefinitionFilters)
 				{
                     foreach (EventDefinitionFilterItem item in eventFilter.EventDefinitionFilterItems)
@@ -804,7 +810,7 @@ namespace mibeDex.Profiler.SDK
 						if (item.ComparisonOperator == ComparisonOperator.RegEx)
 						{
 							list.Add(
-								new RegExFilter(item.Value, (item.EventDefinitionFilter.EventColumn))
+								new RegExFilter(item.Value, (item.EventDefinitionFilter.EventColumn), eventFilter.LogicalOperator, traceEvent.EventDefinition)
 								);
 						}
 					}
@@ -846,7 +852,7 @@ namespace mibeDex.Profiler.SDK
         {
             string script = SqlServer.Version.ScriptProvider.GenerateLoadDataToProfilerDbScript(session, tableLastPart);
 
-			List<RegExFilter> regularExpressionFilters = GetRegularExpressionFilters();
+			List<RegExFilter> regularExpressionFilters = GetRegularExpressionFilters(profilerEventId);
 
 			var sqlCommand = new SqlCommand();
 			sqlCommand.CommandText = script;
@@ -1272,19 +1278,37 @@ namespace mibeDex.Profiler.SDK
                 }
 
 				bool include = true;
+				List<BaseEntity> matchedOrOwners = new List<BaseEntity>();
+				List<BaseEntity> unmatchedOrOwners = new List<BaseEntity>();
 				
 				// A null column value passes every regex filter, so rows lacking the column are
-				// kept.
+				// kept. Every AND item must match; of the OR items of one owner, one match is enough.
 				foreach (RegExFilter regExFilter in regularExpressionFilters)
 				{
 					object value = trace.GetValue(regExFilter.Column);
 
                     if (value == null || regExFilter.Expression.IsMatch(value.ToString()))
 					{
+						if (regExFilter.LogicalOperator == LogicalOperator.Or)
+						{
+							matchedOrOwners.Add(regExFilter.Owner);
+						}
+						continue;
+					}
+					if (regExFilter.LogicalOperator == LogicalOperator.Or)
+					{
+						unmatchedOrOwners.Add(regExFilter.Owner);
 						continue;
 					}
 					include = false;
 					break;
+				}
+				foreach (BaseEntity owner in unmatchedOrOwners)
+				{
+					if (!matchedOrOwners.Contains(owner))
+					{
+						include = false;
+					}
 				}
 				// TotalRows counts only rows that passed the regex filters.
 				if (include)

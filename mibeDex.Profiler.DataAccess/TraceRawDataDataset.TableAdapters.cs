@@ -93,6 +93,13 @@ namespace mibeDex.Profiler.DataAccess.TraceRawDataDatasetTableAdapters {
         }
         
         [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
+        public virtual TraceRawDataDataset.TraceRawDataDataTable GetDataById(global::System.Guid Id) {
+            TraceRawDataDataset.TraceRawDataDataTable dataTable = new TraceRawDataDataset.TraceRawDataDataTable();
+            this.Fill(dataTable, "ID = @Id", "@Id", Id);
+            return dataTable;
+        }
+        
+        [global::System.Diagnostics.DebuggerNonUserCodeAttribute()]
         public virtual TraceRawDataDataset.TraceRawDataDataTable GetDataByTraceId(global::System.Guid TraceId) {
             TraceRawDataDataset.TraceRawDataDataTable dataTable = new TraceRawDataDataset.TraceRawDataDataTable();
             this.Fill(dataTable, "TRACEID = @TraceId", "@TraceId", TraceId);

@@ -1109,9 +1109,8 @@ namespace mibeDex.Profiler.SDK
         
         protected override void DoLoad(PrimaryKey entityKey)
         {
-            // The key is treated as a trace ID, not a row ID, so loading yields the first event of
-            // that trace. It throws if the trace has no events.
-            TraceRawDataDataset.TraceRawDataDataTable traceRawDataDataTable = TableAdapter.GetDataByTraceId((Guid)entityKey);
+            // The key is the row ID. It throws if no row has it.
+            TraceRawDataDataset.TraceRawDataDataTable traceRawDataDataTable = TableAdapter.GetDataById((Guid)entityKey);
             if (traceRawDataDataTable.Count == 0)
             {
                 throw new System.InvalidOperationException();
@@ -1121,9 +1120,8 @@ namespace mibeDex.Profiler.SDK
         
         public static bool Exists(PrimaryKey key)
         {            
-            // True when the trace has at least one captured event. A row ID passed here will not
-            // match.
-            if (TraceRawDataReadOnly.TableAdapter.GetDataByTraceId((Guid)key).Count > 0)
+            // True when a captured event has this row ID.
+            if (TraceRawDataReadOnly.TableAdapter.GetDataById((Guid)key).Count > 0)
             {
                 return true;
             }

@@ -383,10 +383,9 @@ namespace mibeDex.Profiler.SDK
                 StartDate.Day,this.FromTime.Hour,this.FromTime.Minute, 
                 this.FromTime.Second);
 
-            // EndDate.Value throws InvalidOperationException when EndDate is null, so a one-time
-            // schedule needs an end date.
-            DateTime endtime = new DateTime(EndDate.Value.Year,EndDate.Value.Month,
-            EndDate.Value.Day,this.ToTime.Hour,this.ToTime.Minute,this.ToTime.Second);
+            // A schedule without an end date is open-ended: it has no end time.
+            DateTime endtime = EndDate.HasValue ? new DateTime(EndDate.Value.Year,EndDate.Value.Month,
+            EndDate.Value.Day,this.ToTime.Hour,this.ToTime.Minute,this.ToTime.Second) : DateTime.MaxValue;
 
             DateTime currenttime = System.DateTime.Now;
 

@@ -1267,6 +1267,8 @@ namespace mibeDex.Profiler.SDK
         {
             // Build the sqlparameters
             List<System.Data.SqlClient.SqlParameter> sqlParameters = new List<System.Data.SqlClient.SqlParameter>();           
+            string sqlStatementCLR = queryTemplate.SqlStatementCLR;
+            string sqlStatementTSQL = queryTemplate.SqlStatementTSQL;
             // A template with no parameters runs with an empty parameter list and an unreplaced
             // "(~)" marker.
             if (queryTemplate.Parameters != null)
@@ -1283,10 +1285,10 @@ namespace mibeDex.Profiler.SDK
                         // The TopStatements value is written into the "(~)" marker of both
                         // statement texts rather than bound as a parameter, so it never appears in
                         // sqlParameters. A value that does not parse leaves topCount at 0, giving
-                        // " 0 ". The replacement changes the QueryTemplate passed in, so a second
-                        // call on the same object finds no marker left and keeps the first count.
-                        queryTemplate.SqlStatementCLR = queryTemplate.SqlStatementCLR.Replace("(~)", String.Format(" {0} ", topCount));
-                        queryTemplate.SqlStatementTSQL = queryTemplate.SqlStatementTSQL.Replace("(~)", String.Format(" {0} ", topCount));
+                        // " 0 ". The replacement is made in copies of the texts, so the QueryTemplate
+                        // passed in keeps its marker for the next call.
+                        sqlStatementCLR = sqlStatementCLR.Replace("(~)", String.Format(" {0} ", topCount));
+                        sqlStatementTSQL = sqlStatementTSQL.Replace("(~)", String.Format(" {0} ", topCount));
                         continue;
                     }
 
@@ -1323,11 +1325,11 @@ namespace mibeDex.Profiler.SDK
             // Will we use CLR or TSQL syntax for our Rollup queries?
             if (QueryTemplate.ServerSupportsCLR())
             {
-                sqlStatement = queryTemplate.SqlStatementCLR;
+                sqlStatement = sqlStatementCLR;
             }
             else
             {
-                sqlStatement = queryTemplate.SqlStatementTSQL;
+                sqlStatement = sqlStatementTSQL;
             }
 
             DataTable t = queryTool.QueryRawData(

@@ -86,168 +86,168 @@ namespace mibeDex.Profiler.UI
             // FillExistingDays runs after base.OnLoad, so the controls already exist. It must run
             // after MonthlyMask has been assigned, or the dialog opens with no days ticked.
             base.OnLoad(e);
-            // Ticking boxes here raises CheckedChanged. The handlers only OR in bits that are
-            // already set, so loading leaves MonthlyMask unchanged.
+            // Ticking or unticking boxes here raises CheckedChanged. The handlers only set bits
+            // that are already set and clear bits that are already clear, so loading leaves
+            // MonthlyMask unchanged.
             FillExistingDays();
         }
         private void chkDay1_CheckedChanged(object sender, EventArgs e)
         {
-            // CheckedChanged fires only when the state actually flips. So an uncheck always
-            // follows a check, and at that point the bit is set. The XOR therefore clears it: 5 ^
-            // 1 = 4. The same rule holds for every day handler below. Setting MonthlyMask while a
-            // box is shown out of step with its bit would break it.
+            // A check sets the day's bit and an uncheck clears it, whatever the bit was: 5 & ~1 =
+            // 4, and 4 & ~1 = 4 (a reused form's load unticks boxes whose bit the new mask lacks).
+            // The same rule holds for every day handler below.
             if (chkDay1.Checked) MonthlyMask = MonthlyMask | (int) Monthdays.One;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.One;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.One;
         }
         private void chkDay2_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay2.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Two;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Two;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Two;
         }
         private void chkDay3_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay3.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Three;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Three;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Three;
         }
         private void chkDay4_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay4.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Four;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Four;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Four;
         }
         private void chkDay5_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay5.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Five;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Five;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Five;
         }
         private void chkDay6_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay6.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Six;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Six;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Six;
         }
         private void chkDay7_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay7.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Seven;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Seven;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Seven;
         }
         private void chkDay8_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay8.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Eight;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Eight;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Eight;
         }
         private void chkDay9_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay9.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Nine;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Nine;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Nine;
         }
         private void chkDay10_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay10.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Ten;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Ten;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Ten;
         }
         private void chkDay11_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay11.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Eleven;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Eleven;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Eleven;
         }
         private void chkDay12_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay12.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Twelve;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Twelve;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Twelve;
         }
         private void chkDay13_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay13.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Thirteen;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Thirteen;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Thirteen;
         }
         private void chkDay14_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay14.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Fourteen;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Fourteen;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Fourteen;
         }
         private void chkDay15_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay15.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Fifteen;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Fifteen;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Fifteen;
         }
         private void chkDay16_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay16.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Sixteen;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Sixteen;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Sixteen;
         }
         private void chkDay17_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay17.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Seventeen;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Seventeen;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Seventeen;
         }
         private void chkDay18_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay18.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Eighteen;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Eighteen;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Eighteen;
         }
         private void chkDay19_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay19.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Nineteen;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Nineteen;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Nineteen;
         }
         private void chkDay20_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay20.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Twenty;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Twenty;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Twenty;
         }
         private void chkDay21_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay21.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.TwentyOne;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.TwentyOne;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.TwentyOne;
         }
         private void chkDay22_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay22.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.TwentyTwo;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.TwentyTwo;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.TwentyTwo;
         }
         private void chkDay23_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay23.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.TwentyThree;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.TwentyThree;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.TwentyThree;
         }
         private void chkDay24_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay24.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.TwentyFour;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.TwentyFour;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.TwentyFour;
         }
         private void chkDay25_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay25.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.TwentyFive;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.TwentyFive;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.TwentyFive;
         }
         private void chkDay26_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay26.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.TwentySix;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.TwentySix;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.TwentySix;
         }
         private void chkDay27_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay27.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.TwentySeven;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.TwentySeven;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.TwentySeven;
         }
         private void chkDay28_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay28.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.TwentyEight;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.TwentyEight;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.TwentyEight;
         }
         private void chkDay29_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay29.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.TwentyNine;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.TwentyNine;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.TwentyNine;
         }
         private void chkDay30_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay30.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.Thirty;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.Thirty;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.Thirty;
         }
         private void chkDay31_CheckedChanged(object sender, EventArgs e)
         {
             if (chkDay31.Checked) MonthlyMask = MonthlyMask | (int)Monthdays.ThirtyOne;
-            else MonthlyMask = MonthlyMask ^ (int)Monthdays.ThirtyOne;
+            else MonthlyMask = MonthlyMask & ~(int)Monthdays.ThirtyOne;
         }
         private void btnOk_Click(object sender, EventArgs e)
         {

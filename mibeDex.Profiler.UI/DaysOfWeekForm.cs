@@ -78,8 +78,8 @@ namespace mibeDex.Profiler.UI
 
         /// <summary>
         /// Each day handler keeps one bit in step with its box. Checking uses |, which changes
-        /// nothing if the bit is already set. Unchecking uses ^, which relies on the bit being set
-        /// while the box was checked; FillExistingDays keeps box and bit in step.
+        /// nothing if the bit is already set. Unchecking uses &amp; ~, which changes nothing if the
+        /// bit is already clear, as when a reused form's load unticks a day the new mask lacks.
         /// </summary>
         private void chkMonday_CheckedChanged(object sender, EventArgs e)
         {
@@ -88,7 +88,7 @@ namespace mibeDex.Profiler.UI
                 WeeklyMask = WeeklyMask | (int)Weekdays.Monday;
             }
             else
-                WeeklyMask = WeeklyMask ^ (int)Weekdays.Monday;
+                WeeklyMask = WeeklyMask & ~(int)Weekdays.Monday;
         }
 
         private void chkTuesday_CheckedChanged(object sender, EventArgs e)
@@ -98,7 +98,7 @@ namespace mibeDex.Profiler.UI
                 WeeklyMask = WeeklyMask | (int)Weekdays.Tuesday;
             }
             else
-                WeeklyMask = WeeklyMask ^ (int)Weekdays.Tuesday;
+                WeeklyMask = WeeklyMask & ~(int)Weekdays.Tuesday;
         }
 
         private void chkWednesday_CheckedChanged(object sender, EventArgs e)
@@ -108,7 +108,7 @@ namespace mibeDex.Profiler.UI
                 WeeklyMask = WeeklyMask | (int)Weekdays.Wednesday;
             }
             else
-                WeeklyMask = WeeklyMask ^ (int)Weekdays.Wednesday;
+                WeeklyMask = WeeklyMask & ~(int)Weekdays.Wednesday;
         }
 
         private void chkThursday_CheckedChanged(object sender, EventArgs e)
@@ -118,7 +118,7 @@ namespace mibeDex.Profiler.UI
                 WeeklyMask = WeeklyMask | (int)Weekdays.Thursday;
             }
             else
-                WeeklyMask = WeeklyMask ^ (int)Weekdays.Thursday;
+                WeeklyMask = WeeklyMask & ~(int)Weekdays.Thursday;
         }
 
         private void chkFriday_CheckedChanged(object sender, EventArgs e)
@@ -128,7 +128,7 @@ namespace mibeDex.Profiler.UI
                 WeeklyMask = WeeklyMask | (int)Weekdays.Friday;
             }
             else
-                WeeklyMask = WeeklyMask ^ (int)Weekdays.Friday;
+                WeeklyMask = WeeklyMask & ~(int)Weekdays.Friday;
         }
 
         private void chkSaturday_CheckedChanged(object sender, EventArgs e)
@@ -138,7 +138,7 @@ namespace mibeDex.Profiler.UI
                 WeeklyMask = WeeklyMask | (int)Weekdays.Saturday;
             }
             else
-                WeeklyMask = WeeklyMask ^ (int)Weekdays.Saturday;
+                WeeklyMask = WeeklyMask & ~(int)Weekdays.Saturday;
         }
 
         private void chkSunday_CheckedChanged(object sender, EventArgs e)
@@ -148,7 +148,7 @@ namespace mibeDex.Profiler.UI
                 WeeklyMask = WeeklyMask | (int)Weekdays.Sunday;
             }
             else
-                WeeklyMask = WeeklyMask ^ (int)Weekdays.Sunday;
+                WeeklyMask = WeeklyMask & ~(int)Weekdays.Sunday;
         }
 
         private void btnOk_Click(object sender, EventArgs e)
@@ -166,7 +166,8 @@ namespace mibeDex.Profiler.UI
         }
         /// <summary>
         /// Setting Checked to true fires that day's handler, which ORs the same bit back in, so the
-        /// mask is unchanged. Setting false on a box that is still unchecked fires nothing.
+        /// mask is unchanged. Setting false on a box that is still unchecked fires nothing; on a
+        /// ticked box it clears the bit, which is already clear.
         /// </summary>
         private void FillExistingDays()
         {

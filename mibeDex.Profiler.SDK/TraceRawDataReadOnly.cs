@@ -1109,9 +1109,8 @@ namespace mibeDex.Profiler.SDK
         
         protected override void DoLoad(PrimaryKey entityKey)
         {
-            // The key is treated as a trace ID, not a row ID, so loading yields the first event of
-            // that trace. It throws if the trace has no events.
-            TraceRawDataDataset.TraceRawDataDataTable traceRawDataDataTable = TableAdapter.GetDataByTraceId((Guid)entityKey);
+            // The key is the row ID. It throws if no row has it.
+            TraceRawDataDataset.TraceRawDataDataTable traceRawDataDataTable = TableAdapter.GetDataById((Guid)entityKey);
             if (traceRawDataDataTable.Count == 0)
             {
                 throw new System.InvalidOperationException();
@@ -1121,9 +1120,8 @@ namespace mibeDex.Profiler.SDK
         
         public static bool Exists(PrimaryKey key)
         {            
-            // True when the trace has at least one captured event. A row ID passed here will not
-            // match.
-            if (TraceRawDataReadOnly.TableAdapter.GetDataByTraceId((Guid)key).Count > 0)
+            // True when a captured event has this row ID.
+            if (TraceRawDataReadOnly.TableAdapter.GetDataById((Guid)key).Count > 0)
             {
                 return true;
             }
@@ -1269,6 +1267,8 @@ namespace mibeDex.Profiler.SDK
         {
             // Build the sqlparameters
             List<System.Data.SqlClient.SqlParameter> sqlParameters = new List<System.Data.SqlClient.SqlParameter>();           
+            string sqlStatementCLR = queryTemplate.SqlStatementCLR;
+            string sqlStatementTSQL = queryTemplate.SqlStatementTSQL;
             // A template with no parameters runs with an empty parameter list and an unreplaced
             // "(~)" marker.
             if (queryTemplate.Parameters != null)
@@ -1285,10 +1285,10 @@ namespace mibeDex.Profiler.SDK
                         // The TopStatements value is written into the "(~)" marker of both
                         // statement texts rather than bound as a parameter, so it never appears in
                         // sqlParameters. A value that does not parse leaves topCount at 0, giving
-                        // " 0 ". The replacement changes the QueryTemplate passed in, so a second
-                        // call on the same object finds no marker left and keeps the first count.
-                        queryTemplate.SqlStatementCLR = queryTemplate.SqlStatementCLR.Replace("(~)", String.Format(" {0} ", topCount));
-                        queryTemplate.SqlStatementTSQL = queryTemplate.SqlStatementTSQL.Replace("(~)", String.Format(" {0} ", topCount));
+                        // " 0 ". The replacement is made in copies of the texts, so the QueryTemplate
+                        // passed in keeps its marker for the next call.
+                        sqlStatementCLR = sqlStatementCLR.Replace("(~)", String.Format(" {0} ", topCount));
+                        sqlStatementTSQL = sqlStatementTSQL.Replace("(~)", String.Format(" {0} ", topCount));
                         continue;
                     }
 
@@ -1325,11 +1325,11 @@ namespace mibeDex.Profiler.SDK
             // Will we use CLR or TSQL syntax for our Rollup queries?
             if (QueryTemplate.ServerSupportsCLR())
             {
-                sqlStatement = queryTemplate.SqlStatementCLR;
+                sqlStatement = sqlStatementCLR;
             }
             else
             {
-                sqlStatement = queryTemplate.SqlStatementTSQL;
+                sqlStatement = sqlStatementTSQL;
             }
 
             DataTable t = queryTool.QueryRawData(

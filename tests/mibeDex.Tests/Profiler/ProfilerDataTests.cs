@@ -2,6 +2,7 @@ using System;
 using System.Configuration;
 using System.Data.SqlClient;
 using System.IO;
+using System.Linq;
 using System.Text.RegularExpressions;
 using Ixrovia.Business;
 using mibeDex.Profiler.DataAccess;
@@ -88,6 +89,68 @@ namespace mibeDex.Tests.Profiler
         public ProfilerDataTests(ProfilerDatabaseFixture fixture)
         {
             this.fixture = fixture;
+        }
+
+        /// <summary>Stores one batch per text, of a new trace on a new server, and gives back the rows' ids.</summary>
+        private Guid[] StoreBatches(params string[] texts)
+        {
+            Guid owner = Guid.NewGuid();
+            Guid[] ids = new Guid[texts.Length];
+            using (SqlConnection connection = new SqlConnection(fixture.ConnectionString("Profiler")))
+            {
+                connection.Open();
+                SqlCommand owners = new SqlCommand("INSERT INTO TRACES (Id, Name, CreatedBy, DateCreated, Active, Status, MaxFileSize, MaxFileCount, LoadInterval, StartedFromSchedule, IncludeNullDatabaseName, AutomaticallyDeleteTraceFiles, TotalRowsFromDb, IsServerLevelTrace, LoadTraceFilesDirectlyToProfilerDb) VALUES (@Id, 'Stored', @Id, @Now, 1, 0, 5, 10, 10000, 0, 0, 0, 0, 0, 0); "
+                    + "INSERT INTO SQL_SERVERS (Id, SqlVersionId, Name, ServerName, UseWindowsAuthentication, CreatedBy, TracePath) VALUES (@Id, @Id, 'Stored', 'Stored', 0, @Id, '')", connection);
+                owners.Parameters.AddWithValue("@Id", owner);
+                owners.Parameters.AddWithValue("@Now", DateTime.Now);
+                owners.ExecuteNonQuery();
+                for (int i = 0; i < texts.Length; i++)
+                {
+                    ids[i] = Guid.NewGuid();
+                    SqlCommand insert = new SqlCommand("INSERT INTO RAW_TRACE_DATA (Id, TraceId, SqlServerId, ProfilerEventId, TextData, Duration) VALUES (@Id, @Owner, @Owner, @Owner, @TextData, 10)", connection);
+                    insert.Parameters.AddWithValue("@Id", ids[i]);
+                    insert.Parameters.AddWithValue("@Owner", owner);
+                    insert.Parameters.AddWithValue("@TextData", texts[i]);
+                    insert.ExecuteNonQuery();
+                }
+            }
+            return ids;
+        }
+
+        [Fact]
+        public void StoredTraceDataIsReloadedByItsId()
+        {
+            Guid[] ids = StoreBatches("first of the trace", "second of the trace");
+            TraceRawDataReadOnly row = TraceRawDataReadOnly.GetData().Single(r => (Guid)r.Key == ids[1]);
+
+            row.Reload();
+            Assert.Equal("second of the trace", row.TextData);
+        }
+
+        [Fact]
+        public void QueryTemplateRunsAgainWithAnotherTopCount()
+        {
+            StoreBatches("top one", "top two", "top three");
+            QueryTemplate template = new SessionManager().LoadEntity<QueryTemplate>(new Guid("6f1a0000-0000-0000-0000-00000000c001"));
+            TemplateParameter top = template.Parameters.Single(p => p.Name == "TopStatements");
+
+            top.Value = "1";
+            Assert.Equal(1, TraceRawDataReadOnly.GetForQueryTemplate(template, null, null, 0, null, null, null, "top %", Guid.Empty).Rows.Count);
+            top.Value = "2";
+            Assert.Equal(2, TraceRawDataReadOnly.GetForQueryTemplate(template, null, null, 0, null, null, null, "top %", Guid.Empty).Rows.Count);
+        }
+
+        [Fact]
+        public void OneTimeScheduleWithoutEndDateIsDueOnceStarted()
+        {
+            TraceSchedule schedule = new SessionManager().CreateChildEntity<TraceSchedule>();
+            schedule.Interval = ScheduleInterval.OneTimeOnly;
+            schedule.StartDate = DateTime.Today.AddDays(-1);
+            schedule.FromTime = DateTime.Today;
+            schedule.ToTime = DateTime.Today;
+            schedule.EndDate = null;
+
+            Assert.True(schedule.ConditionsCompleted());
         }
 
         [Fact]

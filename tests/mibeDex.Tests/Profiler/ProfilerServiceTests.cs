@@ -176,8 +176,9 @@ namespace mibeDex.Tests.Profiler
             return SaveTrace(name, loadIntervalInSeconds, "ali%");
         }
 
-        /// <summary>The same trace, for logins LIKE loginPattern.</summary>
-        private ITraceDto SaveTrace(string name, int loadIntervalInSeconds, string loginPattern)
+        /// <summary>The same trace, for logins LIKE loginPattern and, given textPatterns, TextData matching one of
+        /// them (regular expressions), with a second event, RPC:Completed, whose definition keeps only TextData "^none$".</summary>
+        private ITraceDto SaveTrace(string name, int loadIntervalInSeconds, string loginPattern, params string[] textPatterns)
         {
             IEventCategoryDto category = factory.CreateEventCategory();
             category.Name = name + " category";
@@ -217,6 +218,31 @@ namespace mibeDex.Tests.Profiler
             item.Value = loginPattern;
             filter.TraceFilterItems = new List<ITraceFilterItemDto> { item };
             trace.TraceFilterDtos.Add(filter);
+            if (textPatterns.Length > 0)
+            {
+                ITraceFilterDto regex = factory.CreateTraceFilter();
+                regex.LogicalOperator = 1;
+                regex.EventColumn = definition.EventColumnDtos.Single(c => c.Name == "TextData");
+                regex.TraceFilterItems = textPatterns.Select(p => { ITraceFilterItemDto i = factory.CreateTraceFilterItem(); i.ComparisonOperator = 8; i.Value = p; return i; }).ToList();
+                trace.TraceFilterDtos.Add(regex);
+                IEventDefinitionDto rpc = factory.CreateEventDefition();
+                rpc.Name = name + " calls";
+                rpc.Category = category;
+                rpc.SqlEvents = factory.GetAllSqlEvents().Where(e => e.Value == 10).ToList();
+                rpc.EventColumnDtos = factory.GetSqlEventColumns(rpc.SqlEvents);
+                IEventDefinitionFilterDto none = factory.CreateEventDefinitionFilter();
+                none.EventColumn = rpc.EventColumnDtos.Single(c => c.Name == "TextData");
+                IEventDefinitionFilterItemDto noneItem = factory.CreateEventDefinitionFilterItem();
+                noneItem.ComparisonOperator = 8;
+                noneItem.Value = "^none$";
+                none.EventDefinitionFilterItems = new List<IEventDefinitionFilterItemDto> { noneItem };
+                rpc.EventFilters.Add(none);
+                factory.SaveEventDefinition(rpc);
+                ITraceEventDto rpcEvent = factory.CreateTraceEvent();
+                rpcEvent.EventDefinitionDto = factory.GetAllEventDefitions().Single(d => d.Name == rpc.Name);
+                rpcEvent.EventColumnDtos = rpcEvent.EventDefinitionDto.EventColumnDtos.Where(c => c.Name == "TextData").ToList();
+                trace.TraceEventDtos.Add(rpcEvent);
+            }
             factory.SaveTraceDefinition(trace);
             // the traces of this test's server (GetAllTraces maps every trace, those that other tests left too)
             return factory.GetTracesForThisServer(server).Single(t => t.Name == name);
@@ -250,9 +276,10 @@ namespace mibeDex.Tests.Profiler
         [Fact]
         public void StartedTraceRecordsStatementsThatTheLoadTimerBringsBackFiltered()
         {
-            ITraceDto trace = SetStatus(SaveTrace("Recorded " + traced.Port, 1), 1, true);
+            ITraceDto trace = SetStatus(SaveTrace("Recorded " + traced.Port, 1, "ali%", "^INSERT", "COUNT"), 1, true);
             Assert.Equal("Started", trace.StatusName);
 
+            Run("alice", "Orders", "SELECT Name FROM Customers");
             Run("alice", "Orders", "INSERT INTO Customers (Id, Name) VALUES (1, 'Alice''s shop')");
             Run("bob", "Orders", "INSERT INTO Customers (Id, Name) VALUES (2, 'Bob''s shop')");
             Run("alice", "Orders", "SELECT COUNT(*) FROM Customers");

@@ -299,6 +299,26 @@ namespace mibeDex.Tests.ProfilerUI
         }
 
         [Fact]
+        public void DaysDialogs_AReusedDialogKeepsTheMaskItIsGivenNext()
+        {
+            using (DaysOfMonthForm month = new DaysOfMonthForm())
+            using (DaysOfWeekForm week = new DaysOfWeekForm())
+            {
+                month.MonthlyMask = 5;
+                week.WeeklyMask = 5;
+                Call(month, "FillExistingDays");
+                Call(week, "FillExistingDays");
+                // shown again with day 3 (Wednesday) left out: its load unticks that box
+                month.MonthlyMask = 1;
+                week.WeeklyMask = 1;
+                Call(month, "FillExistingDays");
+                Call(week, "FillExistingDays");
+                Assert.Equal(1, month.MonthlyMask);
+                Assert.Equal(1, week.WeeklyMask);
+            }
+        }
+
+        [Fact]
         public void AddServer_SavesTheServerWithTheDatabaseChosenFromItsList()
         {
             using (SqlConnection master = new SqlConnection(fixture.ConnectionString("master")))

@@ -136,27 +136,34 @@ namespace mibeDex.Profiler.Service
                             foreach (TraceSqlServer traceSqlServer in
                                 traces[i].TraceSqlServers)
                             {
-                                // Servers in WithErrors or Error status are skipped until their
-                                // status changes, and a server loads only after its own interval
-                                // has passed.
-                                if (traceSqlServer.IntervalElapsed() &&
-                                    traceSqlServer.TraceSqlServerStatus !=
-                                        TraceSqlServerStatus.WithErrors &&
-                                    traceSqlServer.TraceSqlServerStatus !=
-                                        TraceSqlServerStatus.Error)
+                                try
                                 {
-                                    LogUtils.Write(TraceLevel.Info, "Starting to load data.");
-                                    traceSqlServer.IncorrectSqlTraceStatus = false;
-                                    traceSqlServer.LoadData(session);
-                                    LogUtils.Write(TraceLevel.Info, "Load data finished successfully.");
+                                    // Servers in WithErrors or Error status are skipped until their
+                                    // status changes, and a server loads only after its own interval
+                                    // has passed.
+                                    if (traceSqlServer.IntervalElapsed() &&
+                                        traceSqlServer.TraceSqlServerStatus !=
+                                            TraceSqlServerStatus.WithErrors &&
+                                        traceSqlServer.TraceSqlServerStatus !=
+                                            TraceSqlServerStatus.Error)
+                                    {
+                                        LogUtils.Write(TraceLevel.Info, "Starting to load data.");
+                                        traceSqlServer.IncorrectSqlTraceStatus = false;
+                                        traceSqlServer.LoadData(session);
+                                        LogUtils.Write(TraceLevel.Info, "Load data finished successfully.");
 
-                                    // The load time is stamped before Commit so that it is saved
-                                    // in the same commit as the data.
-                                    traceSqlServer.LastLoadDataTime = DateTime.Now;
+                                        // The load time is stamped before Commit so that it is saved
+                                        // in the same commit as the data.
+                                        traceSqlServer.LastLoadDataTime = DateTime.Now;
 
-                                    LogUtils.Write(TraceLevel.Info, "Committing trace data...");
-                                    session.Commit();
-                                    LogUtils.Write(TraceLevel.Info, "Trace data commited successfully.");
+                                        LogUtils.Write(TraceLevel.Info, "Committing trace data...");
+                                        session.Commit();
+                                        LogUtils.Write(TraceLevel.Info, "Trace data commited successfully.");
+                                    }
+                                }
+                                catch (System.Exception er)
+                                {
+                                    LogUtils.Write(TraceLevel.Error, string.Format("ProcessError {0}", er.Message));
                                 }
                             }
                         }

@@ -111,87 +111,92 @@ namespace mibeDex.RssReporter.Admin
                     return;
                 }
 
-                switch (category)
+                // A feed reads the owner's settings that its Create method leaves in the shared
+                // PublicSettings when it is written, so no other feed request may change them in between.
+                lock (PublicSettings.Instance)
                 {
-                    case FeedCategoryParamEnum.Database:
-                        switch (subCategory)
-                        {
-                            case FeedSubCategoryParamEnum.Size:
-                                // Any selector other than "all" is taken as a server guid and
-                                // needs an id, otherwise nothing is written.
-                                if (Utils.StringEquals(selector, "all"))
-                                {
-                                    feed = FeedGenerator.Instance.CreateDatabaseSizeSummeryFeed(id,
-                                        feedDomain, feedUrl, out suspended);
-                                }
-                                else
-                                {
-                                    if (string.IsNullOrEmpty(selector) || string.IsNullOrEmpty(id))
-                                        return;
+                    switch (category)
+                    {
+                        case FeedCategoryParamEnum.Database:
+                            switch (subCategory)
+                            {
+                                case FeedSubCategoryParamEnum.Size:
+                                    // Any selector other than "all" is taken as a server guid and
+                                    // needs an id, otherwise nothing is written.
+                                    if (Utils.StringEquals(selector, "all"))
+                                    {
+                                        feed = FeedGenerator.Instance.CreateDatabaseSizeSummeryFeed(id,
+                                            feedDomain, feedUrl, out suspended);
+                                    }
+                                    else
+                                    {
+                                        if (string.IsNullOrEmpty(selector) || string.IsNullOrEmpty(id))
+                                            return;
 
-                                    feed = FeedGenerator.Instance.CreateDatabaseSizeFeed(selector, id,
-                                        feedDomain, feedUrl, out suspended);
-                                }
+                                        feed = FeedGenerator.Instance.CreateDatabaseSizeFeed(selector, id,
+                                            feedDomain, feedUrl, out suspended);
+                                    }
 
-                                break;
+                                    break;
 
-                            // Query feeds ignore the selector.
-                            case FeedSubCategoryParamEnum.Query:
-                                feed = FeedGenerator.Instance.CreateQueryFeed(id, feedDomain, feedUrl, out suspended);
+                                // Query feeds ignore the selector.
+                                case FeedSubCategoryParamEnum.Query:
+                                    feed = FeedGenerator.Instance.CreateQueryFeed(id, feedDomain, feedUrl, out suspended);
 
-                                break;
-                        }
+                                    break;
+                            }
 
-                        break;
+                            break;
 
-                    case FeedCategoryParamEnum.Job:
-                        switch (subCategory)
-                        {
-                            case FeedSubCategoryParamEnum.History:
-                                // "last" and "all" are reserved. Any other selector, including
-                                // null, is passed on as a server guid together with the session.
-                                if (Utils.StringEquals(selector, "last"))
-                                {
-                                    feed = FeedGenerator.Instance.CreateJobLastExecutionSummaryFeed(id,
-                                        feedDomain, feedUrl, out suspended);
-                                }
-                                else if (Utils.StringEquals(selector, "all"))
-                                {
-                                    feed = FeedGenerator.Instance.CreateJobHistorySummaryFeed(id, feedDomain,
-                                        feedUrl, out suspended);
-                                }
-                                else
-                                {
-                                    feed = FeedGenerator.Instance.CreateJobHistoryFeed(selector, id, session,
-                                        feedDomain, feedUrl, out suspended);
-                                }
+                        case FeedCategoryParamEnum.Job:
+                            switch (subCategory)
+                            {
+                                case FeedSubCategoryParamEnum.History:
+                                    // "last" and "all" are reserved. Any other selector, including
+                                    // null, is passed on as a server guid together with the session.
+                                    if (Utils.StringEquals(selector, "last"))
+                                    {
+                                        feed = FeedGenerator.Instance.CreateJobLastExecutionSummaryFeed(id,
+                                            feedDomain, feedUrl, out suspended);
+                                    }
+                                    else if (Utils.StringEquals(selector, "all"))
+                                    {
+                                        feed = FeedGenerator.Instance.CreateJobHistorySummaryFeed(id, feedDomain,
+                                            feedUrl, out suspended);
+                                    }
+                                    else
+                                    {
+                                        feed = FeedGenerator.Instance.CreateJobHistoryFeed(selector, id, session,
+                                            feedDomain, feedUrl, out suspended);
+                                    }
 
-                                break;
+                                    break;
 
-                            // As with history, any selector other than "all" is treated as a
-                            // server guid.
-                            case FeedSubCategoryParamEnum.Definition:
-                                if (Utils.StringEquals(selector, "all"))
-                                {
-                                    feed = FeedGenerator.Instance.CreateJobDefinitionSummaryFeed(id, feedDomain,
-                                        feedUrl, out suspended);
-                                }
-                                else
-                                {
-                                    feed = FeedGenerator.Instance.CreateJobDefinitionFeed(selector, id, feedDomain,
-                                        feedUrl, out suspended);
-                                }
-                                break;
+                                // As with history, any selector other than "all" is treated as a
+                                // server guid.
+                                case FeedSubCategoryParamEnum.Definition:
+                                    if (Utils.StringEquals(selector, "all"))
+                                    {
+                                        feed = FeedGenerator.Instance.CreateJobDefinitionSummaryFeed(id, feedDomain,
+                                            feedUrl, out suspended);
+                                    }
+                                    else
+                                    {
+                                        feed = FeedGenerator.Instance.CreateJobDefinitionFeed(selector, id, feedDomain,
+                                            feedUrl, out suspended);
+                                    }
+                                    break;
 
-                        }
+                            }
 
-                        break;
+                            break;
+                    }
+
+
+                    // write the feed out
+                    if (feed != null)
+                        Response.Write(suspended ? feed.CreateSuspendedFeed() : feed.CreateFeed());
                 }
-
-
-                // write the feed out
-                if (feed != null)
-                    Response.Write(suspended ? feed.CreateSuspendedFeed() : feed.CreateFeed());
             }
         }
 

@@ -24,15 +24,21 @@ namespace mibeDex.RssReporter.UI.Common
         {
             // PublicSettings is one shared instance, so each call overwrites the values left by
             // the previous request with this owner's generator, image and history options. That is
-            // why every Create method calls this before it builds its feed.
+            // why every Create method calls this before it builds its feed. The feed reads them
+            // when it is written, so the feed page holds a lock on PublicSettings.Instance from the
+            // Create call until the feed is written.
             PublicSettings.Instance.FeedGenerator = profile.FeedGenerator;
             PublicSettings.Instance.FeedGeneratorUrl = profile.FeedGeneratorUrl;
 
-            // The image is replaced only when the profile names one. With an empty image the
-            // FeedImage set by an earlier call stays as it was.
+            // A profile without an image clears the image, so no image of an earlier call's owner
+            // stays behind.
             if (profile.FeedImage != string.Empty)
             {
                 PublicSettings.Instance.FeedImage = new FeedImage(profile.FeedImage, profile.FeedGenerator, profile.FeedImageUrl);
+            }
+            else
+            {
+                PublicSettings.Instance.FeedImage = null;
             }
 
             PublicSettings.Instance.IncludeJobsWithoutHistory = profile.IncludeJobWithoutHistory;

@@ -6,6 +6,7 @@ using System.Data.SqlClient;
 using System.IO;
 using System.Linq;
 using System.Reflection;
+using System.Threading;
 using System.Web;
 using System.Web.Routing;
 using System.Web.SessionState;
@@ -317,6 +318,60 @@ namespace mibeDex.Tests.RssReporter
             Assert.True(InRequest(() => WorkspacePage.GetServerFeeds(server.Id)).HasError);
             Assert.True(InRequest(() => WorkspacePage.GetDatabaseFeeds(salesId)).HasError);
             Assert.True(InRequest(() => WorkspacePage.CreateDatabaseSizeFeed(server.Id, salesId)).HasError);
+        }
+
+        /// <summary>feed.aspx's page writing two owners' query feeds at once (each request on a thread of its own), then one after
+        /// the other: each feed names its owner's generator, and only the owner with an image has one.</summary>
+        [Fact]
+        public void FeedPageWritesEachFeedWithItsOwnersProfile()
+        {
+            string[] ids = new string[2];
+            for (int i = 0; i < 2; i++)
+            {
+                UserStorage user = NewUser("generator" + i, false);
+                SignIn(user);
+                ServerStorage server = SaveServer(user, "server-new", "", "Sales");
+                FeedStorage query = new FeedStorage { ServerId = server.Id, DatabaseId = server.Databases[0].Id, Category = FeedCategoryEnum.DatabaseQuery,
+                    Name = "Q", Query = "select Customer from dbo.Orders" };
+                Storage.Instance.InsertFeed(query);
+                UserProfileStorage profile = Storage.Instance.GetUserProfile(user.Id);
+                profile.FeedGenerator = "Generator" + i;
+                profile.FeedImage = i == 0 ? "http://h/logo.png" : "";
+                profile.FeedImageUrl = i == 0 ? "http://h/" : "";
+                Storage.Instance.InsertOrUpdateUserProfile(profile);
+                ids[i] = query.Guid;
+            }
+
+            for (int round = 0; round < 3; round++)
+            {
+                FeedPage[] pages = { Page<FeedPage>(), Page<FeedPage>() };
+                string[] written = new string[2];
+                Barrier start = new Barrier(2);
+                Thread[] threads = Enumerable.Range(0, 2).Select(i => new Thread(() => { start.SignalAndWait(); written[i] = FeedAspx(pages[i], ids[i]); })).ToArray();
+                Array.ForEach(threads, t => t.Start());
+                Array.ForEach(threads, t => t.Join());
+                AssertOwnFeeds(written);
+            }
+            AssertOwnFeeds(new[] { FeedAspx(Page<FeedPage>(), ids[0]), FeedAspx(Page<FeedPage>(), ids[1]) });
+        }
+
+        /// <summary>A query feed as feed.aspx writes it for its query-string request.</summary>
+        private static string FeedAspx(FeedPage page, string id)
+        {
+            StringWriter output = new StringWriter();
+            ((IHttpHandler)page).ProcessRequest(new HttpContext(new HttpRequest("feed.aspx", "http://localhost/feed.aspx",
+                "category=database&subcategory=query&id=" + id), new HttpResponse(output)));
+            return output.ToString();
+        }
+
+        private static void AssertOwnFeeds(string[] written)
+        {
+            for (int i = 0; i < 2; i++)
+            {
+                XDocument feed = XDocument.Parse(written[i]);
+                Assert.StartsWith("Generator" + i + ",", feed.Descendants("generator").Single().Value);
+                Assert.Equal(i == 0, feed.Descendants("image").Any());
+            }
         }
 
         /// <summary>The feed dialog (any feed, no query on it) keeps a query feed's query; a custom URL taken by another feed is
